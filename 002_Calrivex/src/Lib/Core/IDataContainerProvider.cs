@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace Calrivex.Lib.Core
+{
+    public interface IDataContainerProvider
+    {
+        IDataContainer Data { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Calrivex.Lib.Core
+{
+    public interface IExecuteProvider
+    {
+        void Execute();
+    }
+}

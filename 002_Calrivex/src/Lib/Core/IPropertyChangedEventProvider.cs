@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace Calrivex.Lib.Core
+{
+    public interface IPropertyChangedEventProvider
+    {
+        event PropertyChangedEventHandler PropertyChanged;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Calrivex.Lib.Core
+{
+    public interface IReportDocument : IAnalysisDocumentAC
+    {
+        String Name { get; set; }
+    }
+}

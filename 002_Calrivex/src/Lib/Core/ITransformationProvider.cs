@@ -1,0 +1,9 @@
+namespace Calrivex.Lib.Core
+{
+    public interface ITransformationProvider<T>
+    {
+        ITransformations Transformations { get; set; }
+
+        T Transform(ITransformations t);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Calrivex.Lib.Core
+{
+    public enum QueryParameterType
+    {
+        String,
+        Long,
+        Double,
+        LogicalOperator
+    }
+}

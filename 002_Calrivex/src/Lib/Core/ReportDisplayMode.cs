@@ -1,0 +1,9 @@
+namespace Calrivex.Lib.Core
+{
+    public enum ReportDisplayMode
+    {
+        Both,
+        Table,
+        Graph
+    }
+}

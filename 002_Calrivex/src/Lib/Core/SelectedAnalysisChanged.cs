@@ -1,0 +1,4 @@
+namespace Calrivex.Lib.Core
+{
+    public delegate void SelectedAnalysisChanged(object sender, IAnalysis analysis);
+}

@@ -1,0 +1,7 @@
+namespace Calrivex.Lib.Extensions
+{
+    public interface ICommandStatusProvider
+    {   
+        CommandStatusEnum CommandStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Calrivex.Lib.Extensions
+{
+    public interface IExtensionStatusProvider
+    {
+        IExtensionState GetStatus();
+    }
+}

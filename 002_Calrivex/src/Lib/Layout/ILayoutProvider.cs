@@ -1,0 +1,7 @@
+namespace Calrivex.Lib.Layout
+{
+    public interface ILayoutProvider
+    {
+        ILayout Layout { get; set; }        
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Calrivex.Lib.Layout
+{    
+    [Serializable]
+    public enum LayoutOrientationEnum
+    {
+        Vertical,
+        Horizontal
+    }
+}

@@ -1,0 +1,10 @@
+using Calrivex.Meta;
+
+namespace Calrivex.Lib.Map
+{    
+    public enum CalculationType
+    {
+        Sum, 
+        Avg
+    }
+}

@@ -1,0 +1,12 @@
+namespace Calrivex.Lib.Map
+{
+    public enum MapViewChangeType
+    {
+        MeasureSelectionChanged,
+        BubbleChartSchemaChanged,
+        OverlapBubblesChanged,
+        BubblesDiameterChanged,
+        ScaleTypeChanged,
+        CalculationTypeChanged
+    }
+}

@@ -1,0 +1,9 @@
+namespace Calrivex.Lib.Mediator
+{
+    public interface IMediatorClient
+    {
+        void Send(object message);
+
+        void Notify(object message);
+    }
+}

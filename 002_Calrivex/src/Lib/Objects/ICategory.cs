@@ -1,0 +1,7 @@
+namespace Calrivex.Lib.Objects
+{
+    public interface ICategory
+    {
+        string Category { get; set; }
+    }
+}

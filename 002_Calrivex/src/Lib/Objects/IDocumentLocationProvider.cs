@@ -1,0 +1,9 @@
+using Calrivex.Lib.Core;
+
+namespace Calrivex.Lib.Objects
+{
+    public interface IDocumentLocationProvider
+    {
+        DocumentLocation Location { get; set; }
+    }
+}

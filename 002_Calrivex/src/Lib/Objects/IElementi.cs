@@ -1,0 +1,7 @@
+namespace Calrivex.Lib.Objects
+{
+    public interface IElementi
+    {
+        ElementiObjekta Elementi { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Calrivex.Lib.Objects
+ {
+    public interface IVerzija
+    {
+        String Verzija { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Calrivex.Lib.Objects
+{
+    public interface IWizard
+    {
+        void ShowWizard();
+    }
+}

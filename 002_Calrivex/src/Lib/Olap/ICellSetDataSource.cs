@@ -1,0 +1,10 @@
+using Microsoft.AnalysisServices.AdomdClient;
+using Calrivex.Lib.Core;
+
+namespace Calrivex.Lib.Olap
+{
+    public interface ICellSetDataSource : IDataSource
+    {
+        CellSet CellSet { get; }
+    }
+}

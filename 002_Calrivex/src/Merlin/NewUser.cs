@@ -1,0 +1,6 @@
+namespace Calrivex.Merlin
+{
+    class NewUser
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Security.Principal;
+using System.Windows.Forms;
+using Calrivex.Lib.Core;
+using Calrivex.Windows.Controls.Base;
+
+namespace Calrivex.Orion.Documents {
+
+    /// <summary>
+    /// NewWindow is a factory set by the host; the argument is untyped and passed through as given.
+    /// </summary>
+    public interface INewDocumentWindowProvider {
+        NewWindowDelegate NewWindow { get; set; }
+    }
+
+    public delegate IDocumentWindow NewWindowDelegate(Object args);
+}

@@ -1,0 +1,41 @@
+using System;
+using Calrivex.Lib;
+using Calrivex.Orion.Objects.Processing.Rules;
+using Calrivex.Orion.Processing.Rules.Text;
+
+namespace Calrivex.Orion.Objects.Processing.Engine{
+    /// <summary>
+    /// Processing engine for string rules; it only picks up rules of type StringProcessingRule.
+    /// </summary>
+    public class StringProcessingEngine : SimpleProcessingEngine<string>{
+        public StringProcessingEngine(){
+            implementedRuleType = typeof (StringProcessingRule);
+        }
+
+        /// <summary>
+        /// Chaining to this() sets the rule type before Init filters the rules by it.
+        /// </summary>
+        public StringProcessingEngine(IRuleList<string> rules, System.Collections.IList marks) : this(){
+            Init(rules, marks);
+        }
+
+        public override bool ExecuteRule(IProcessingRule<string> r, object target){
+            object oPropertyValue;
+            string oPropertyValueStr;
+
+            if (r.Putanja == null){
+                oPropertyValue = target;
+            } else{
+                oPropertyValue = Poly.GetPropertyValue(target, r.Putanja);
+            }
+
+            // A null property value is processed as "".
+            oPropertyValueStr = oPropertyValue == null ? "" : oPropertyValue.ToString();
+            String processed = r.ExecutionRule.Execute(oPropertyValueStr);
+            // The result is written back through the same path; with a null path the setter
+            // receives the target itself.
+            Poly.SetValue(target, r.Putanja, processed);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+
+using Calrivex.Lib.Core;
+using Calrivex.Lib.Olap.Structure;
+
+using C1.Win.C1FlexGrid;
+
+namespace Calrivex.Lib.WinControls.Table.Transformations
+{
+    [Serializable]
+    internal class TransformationPercentInSeries : TransformationBase
+    {
+        internal TransformationPercentInSeries()
+        {
+            affectsDisplayedData = TransformationEffectTypeEnum.Percent;
+        }
+
+        public override void Apply(object destination)
+        {
+            // Totals are cached per apply; a fresh dictionary keeps figures from a previous grid
+            // or layout from leaking in.
+            measureTotals = new Dictionary<KeyValuePair<string, int>, CalculationResult>();
+            if (destination == null)
+            {
+                grid = null;
+            }
+            else
+            {
+                grid = (OlapTableControl)destination;
+                // One extra row or column per measure along the axis that carries the measures,
+                // and a single one on the other axis.
+                int tmpRowExtra = grid.Structure.MeasuresLocation == MeasureLocationEnum.Rows ? grid.Structure.MeasureMap.Keys.Count : 1;
+                int tmpColExtra = grid.Structure.MeasuresLocation == MeasureLocationEnum.Columns ? grid.Structure.MeasureMap.Keys.Count : 1;
+
+                grid.RowsExtra = tmpRowExtra;
+                grid.ColumnsExtra = tmpColExtra;
+
+                // Order matters: the extra rows and columns must be filled before the formats and
+                // styles are applied to them.
+                ShowForRow();
+                ShowForColumns();
+                SetStaylesAndCaptions();
+            }
+        }
+
+        public override void Reset()
+        {
+            if(grid != null)
+                grid.ShowValues();
+        }
+        internal void SetStaylesAndCaptions()
+        {
+            // Numeric measures are shown with the "p" format, so a stored 0.25 is shown as a
+            // percentage; other measures keep their own format.
+            formater.MeasureFormats = new SortedList<string,string>();
+            foreach (var m in grid.Structure.Measures.Values)
+                formater.MeasureFormats.Add(m.UniqueName, m.IsNumeric?"p": m.CurrentFormat);
+            formater.Apply(grid);
+
+            // Ranges start at RowsDataLast and ColumnsDataLast, so the extra area is taken to
+            // begin right after the last data row and column.
+            CellRange rg = grid.GetCellRange(grid.RowsDataLast, grid.ColumnsDataFirst, grid.RowsTotal - 1, grid.ColumnsDataLast - 1);
+            rg.Style = grid.Styles["PercentInSeriesBottom"];
+
+            rg = grid.GetCellRange(grid.RowsDataLast, 0, grid.RowsTotal - 1, grid.ColumnsDataFirst - 1);
+            rg.Style = grid.Styles["ExtraRowHeader"];
+
+            rg = grid.GetCellRange(0, grid.ColumnsDataLast, grid.RowsTotal - 1, grid.ColumnsTotal - 1);
+            rg.Style = grid.Styles["PercentInSeriesRight"];
+
+            rg = grid.GetCellRange(0, grid.ColumnsDataLast, grid.RowsDataFirst - 1, grid.ColumnsTotal - 1);
+            rg.Style = grid.Styles["ExtraColumnHeader"];
+
+            // The corner range is styled last so it overrides the bottom and right styles applied
+            // above it.
+            rg = grid.GetCellRange(grid.RowsDataLast, grid.ColumnsDataLast, grid.RowsTotal - 1, grid.ColumnsTotal - 1);
+            rg.Style = grid.Styles["PercentInSeriesRightBottom"];
+
+            if (grid.Structure.MeasuresLocation == MeasureLocationEnum.Rows)
+            {
+                rg = grid.GetCellRange(0, grid.ColumnsDataLast, grid.RowsDataFirst - 1, grid.ColumnsTotal - 1);
+                rg.Data = i18n.Language.WINCTRL_TranPrcntInSrs;
+                // Labels go by position: measure i in the collection is paired with the i-th extra
+                // row, so both orders must agree.
+                for (int i = 0; i < grid.Structure.MeasureMap.Keys.Count; i++)
+                {
+                    rg = grid.GetCellRange(grid.RowsDataLast + i, 0, grid.RowsDataLast + i, grid.ColumnsDataFirst - 1);
+                    rg.Data = grid.Structure.Measures[i].Caption + "()";
+                    rg.Style.TextAlign = TextAlignEnum.RightCenter;
+                }
+            }
+            else
+            {
+                rg = grid.GetCellRange(grid.RowsDataLast, 0, grid.RowsTotal - 1, grid.ColumnsDataFirst - 1);
+                rg.Data = i18n.Language.WINCTRL_TranPrcntInSrs;
+                rg.Style.TextAlign = TextAlignEnum.CenterCenter;
+                for (int i = 0; i < grid.Structure.MeasureMap.Keys.Count; i++)
+                {
+                    rg = grid.GetCellRange(0, grid.ColumnsDataLast + i, grid.RowsDataFirst - 1, grid.ColumnsDataLast + i);
+                    rg.Data = grid.Structure.Measures[i].Caption + "()";
+                    rg.Style.TextAlign = TextAlignEnum.RightCenter;
+                }
+            }
+        }
+        /// <summary>
+        /// Fills the extra column or columns that hold row totals.
+        /// </summary>
+        internal void ShowForRow()
+        {
+            int l = 0;
+            decimal? d, e;
+            Measure m;
+            MeasureCollection c = grid.Structure.Measures;
+            MeasureMap t = grid.Structure.MeasureMap;
+
+            if (grid.Structure.MeasuresLocation == MeasureLocationEnum.Rows)
+            {
+                for (int i = grid.RowsDataFirst; i < grid.RowsDataLast; i++)
+                {
+                    m = grid.GetMeasure(i, grid.ColumnsDataFirst);
+                    if (m.IsNumeric)
+                        grid[i, grid.ColumnsTotal - 1] = 1M;
+                }
+            }
+            else
+            {
+                foreach (string n in grid.Structure.MeasureMap.Keys)
+                {
+                    if (c[n].IsNumeric)
+                    {
+                        // When the grand total is zero, the column is left as it is; this avoids a
+                        // division by zero.
+                        d = GetMeasureGrandTotal(n).Value;
+                        if (d != 0)
+                        {
+                            for (int i = grid.RowsDataFirst; i < grid.RowsDataLast; i++)
+                            {
+                                e = CalculateRowTotal(i, n).Value;
+                                grid[i, grid.ColumnsDataLast + l] = e / d;
+                            }
+                        }
+                    }
+                    // The counter moves on for non-numeric measures too, so column offsets stay in
+                    // line with MeasureMap order.
+                    l++;
+                }
+            }
+        }
+        internal void ShowForColumns()
+        {
+            MeasureCollection c = grid.Structure.Measures;
+            MeasureMap t = grid.Structure.MeasureMap;
+            decimal? d, e, f;
+
+            if (grid.Structure.MeasuresLocation == MeasureLocationEnum.Rows)
+            {
+                for (int i = grid.RowsDataFirst; i < grid.RowsDataLast; i++)
+                {
+                    for (int j = grid.ColumnsDataFirst; j < grid.ColumnsDataLast; j++)
+                    {
+                        // The measure is read from the first data column only, because with
+                        // measures on rows a whole row belongs to one measure.
+                        if (grid.GetMeasure(i, grid.ColumnsDataFirst).IsNumeric)
+                        {
+                            // Example: for a row total of 200, a cell holding 50 becomes 0.25.
+                            d = CalculateRowTotal(i).Value;
+                            if (d == 0)
+                                continue;
+
+                            grid[i, j] = grid.GetDecimalValue(i, j) / d;
+                        }
+                    }
+                }
+
+                var _ym = grid.RowsDataLast;
+                foreach (string m in grid.Structure.MeasureMap.Keys)
+                {
+                    if (c[m].IsNumeric)
+                    {
+                        e = GetMeasureGrandTotal(m).Value;
+                        // A zero total skips the measure but still moves to the next extra row, so
+                        // later measures keep their row.
+                        if (e == 0)
+                        {
+                            _ym++;
+                            continue;
+                        }
+                        for (int j = grid.ColumnsDataFirst; j < grid.ColumnsDataLast; j++)
+                        {
+                            f = CalculateColumnTotal(j, m).Value;
+                            grid[_ym, j] = f / e;
+                        }
+                    }
+                    _ym++;
+                }
+            }
+            else
+            {
+                for (int j = grid.ColumnsDataFirst; j < grid.ColumnsDataLast; j++)
+                {
+                    if (grid.GetMeasure(grid.RowsDataFirst, j).IsNumeric)
+                    {
+                        d = CalculateColumnTotal(j).Value;
+                        if (d == 0)
+                            continue;
+
+                        for (int i = grid.RowsDataFirst; i < grid.RowsDataLast; i++)
+                            grid[i, j] = grid.GetDecimalValue(i, j) / d;
+                        // With measures on columns, each column sums to itself, so its bottom
+                        // total is 1.
+                        grid[grid.RowsTotal - 1, j] = 1M;
+                    }
+                }
+            }
+        }
+    }
+}

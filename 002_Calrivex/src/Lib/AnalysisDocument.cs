@@ -6,28 +6,15 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Media;
 using Calrivex.Lib;
-using Calrivex.Lib.Common;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Data;
 using Calrivex.Lib.Extensions;
-using Calrivex.Lib.Data.Schema;
-using Calrivex.Lib.Text;
-using Calrivex.Lib.LinqHelper;
-using Calrivex.Lib.Xml;
 using Calrivex.Lib.Map;
 using Calrivex.Lib.Olap;
-using Calrivex.Lib.Olap.Metadata;
 using Calrivex.Lib.Olap.Mdx;
-using Calrivex.Lib.Olap.Mdx.Statement;
 using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.Olap.Metadata.Containers;
 using Calrivex.Lib.Olap.Structure;
-using Calrivex.Lib.Olap.Adomd;
-using Calrivex.Lib.Olap.Xmla;
-using Calrivex.Lib.Olap.Provider;
 using Calrivex.Lib.Olap.Mdx.Transformations;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Conversion;
 using Calrivex.Lib.CP3;
 
 namespace Calrivex.Lib {

@@ -9,11 +9,7 @@ using M = Calrivex.Lib.Extensions.Mathematics;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Core;
 using System.Xml.Serialization;
-using Calrivex.Lib.Core.Serialization;
-using Calrivex.Lib.Serialization;
-using Calrivex.Lib.Meta;
 using Calrivex.Meta;
-using Calrivex.Lib.Core.Licensing;
 using Calrivex.Lib.CP3;
 
 namespace Calrivex.Lib

@@ -6,10 +6,6 @@ using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Olap.Mdx.Generator;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Olap.Query;
-using Calrivex.Lib.Query;
-using Calrivex.Lib.Filter;
-using Calrivex.Lib.State;
 
 
         

@@ -7,7 +7,6 @@ using System.Data;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Layout;
-using Calrivex.Lib.ExecutableObject;
 
 namespace Calrivex.Lib.Core
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Microsoft.AnalysisServices.AdomdClient;
 using Calrivex.Meta.Document;
 
 namespace Calrivex.Lib.Core

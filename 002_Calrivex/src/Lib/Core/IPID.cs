@@ -1,5 +1,4 @@
 using System;
-using Calrivex.Lib.Geography;
 using Calrivex.Meta;
 
 namespace Calrivex.Lib.Core

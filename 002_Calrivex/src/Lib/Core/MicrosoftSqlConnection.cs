@@ -1,4 +1,3 @@
-using Microsoft.SqlServer.Management.Smo;
 using Calrivex.Meta.Document;
 using System;
 using System.Data;

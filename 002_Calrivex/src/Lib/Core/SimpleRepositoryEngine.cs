@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Calrivex.Lib.Logger;
 using Calrivex.Lib.Objects;
 using Calrivex.XmlSerialization;
 

@@ -1,4 +1,3 @@
-using Calrivex.IO;
 using Calrivex.Meta;
 
 namespace Calrivex.Lib.Core

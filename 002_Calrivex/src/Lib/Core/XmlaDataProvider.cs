@@ -11,8 +11,6 @@ using Calrivex.Lib.Olap.Mdx.Parameters;
 using MDX = Calrivex.Lib.Olap.Mdx;
 using OLAP = Calrivex.Lib.Olap;
 using System.Windows;
-using Microsoft.AnalysisServices.AdomdClient;
-using BID.Core;
 
 namespace Calrivex.Lib.Core
 {

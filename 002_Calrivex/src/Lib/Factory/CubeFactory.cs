@@ -3,13 +3,10 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.CP3.Base;
-using Calrivex.Lib.CP3.Structure;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Storage;
-using Calrivex.Meta.Document.Query;
 
 
 namespace Calrivex.Lib.Factory

@@ -7,10 +7,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 
 using Calrivex.XmlSerialization;
-using Calrivex.XmlSerialization.Objects;
 using Calrivex.Lib.Compatibility;
 using Calrivex.MDI.Lib.Analysis;
-using Calrivex.Meta.Report;
 using System.Xml;
 using System.Runtime.Serialization;
 using Calrivex.Lib.Core;
@@ -22,11 +20,9 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Configuration;
 
 
-using Calrivex.Lib.CP3.Agents.Propositions;
 using Calrivex.Lib.Objects;
 using Calrivex.Merlin;
 using Independentsoft.Webdav;
-using Calrivex.Merlin.Nodes;
 using Calrivex.Lib.Scheduler;
 
 using Calrivex.Lib.Olap;

@@ -4,10 +4,6 @@ using Calrivex.Lib.Olap.Mdx.Generator;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Olap;
-using Calrivex.Lib.Olap.PowerOlap;
-using Calrivex.Lib.Olap.Utility;
-using Calrivex.Lib.DataSource.Wrapper;
-using Calrivex.Lib.DataSource.Olap.ReportDefinitionF;
 namespace Calrivex.Lib.Factory
 {
     /// <summary>

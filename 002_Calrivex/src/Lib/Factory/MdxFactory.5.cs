@@ -10,29 +10,18 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Windows.Interop;
 using System.IO.Packaging;
-using Microsoft.AnalysisServices;
 using Calrivex.Lib.Olap.Core;
-using Calrivex.Lib.Cons;
-using Calrivex.Lib.Const;
 using Calrivex.Lib.Olap.Mdx;
-using Calrivex.Lib.Olap.Optimization;
 using Calrivex.Lib.Olap.Mdx.Generator;
-using Calrivex.Lib.Olap.Persistance;
-using Calrivex.Lib.Olap.Repository;
 using Calrivex.Lib;
 using System.Xml.Serialization;
-using GMap.NET.WindowsForms;
-using GMap.NET.WindowsForms.Markers;
-using GMap.NET;
 
 
 using System.Windows.Forms.VisualStyles;
 
-using Calrivex.Lib.Utilities;
 
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using Calrivex.Lib.License;
 using System.Reflection.Emit;
 
 

@@ -4,9 +4,7 @@ namespace Calrivex.Lib.Factory
     using System.Data;
     using Calrivex.Lib.Olap.Core;
     using Calrivex.Lib.Olap.Mdx.Generator;
-    using Calrivex.Lib.Olap.Pivot;
     using Calrivex.Lib.Olap.Structure;
-    using Calrivex.Lib.Olap.Tabular;
     using Calrivex.Lib.Olap.MDX.Generator;
 
     public partial class MdxFactory

@@ -10,22 +10,15 @@ namespace Calrivex.Lib.Factory
     using System.Windows.Forms;
     using System.Xml;
 
-    using C1.Win.C1FlexGrid;
 
     using Microsoft.AnalysisServices.AdomdClient;
 
-    using Calrivex.Lib.Comparer;
     using Calrivex.Lib.Compatibility;
-    using Calrivex.Lib.ExceptionHandling;
     using Calrivex.Lib.Expressions;
-    using Calrivex.Lib.Extender;
-    using Calrivex.Lib.Interface;
     using Calrivex.Lib.Olap;
     using Calrivex.Lib.Olap.Data;
-    using Calrivex.Lib.Olap.Metadata;
     using Calrivex.Lib.Olap.Mdx;
     using Calrivex.Lib.Olap.Structure;
-    using Calrivex.Lib.Report;
     using Calrivex.Meta.Document;
 
     using Axis = Microsoft.AnalysisServices.AdomdClient.Axis;

@@ -1,8 +1,4 @@
 using System;
-using GMap.NET;
-using GMap.NET.WindowsForms;
-using GMap.NET.WindowsForms.Markers;
-using GMap.NET.WindowsForms.ToolTips;
 using System.Windows.Forms;
 using Calrivex.Lib.Core;
 

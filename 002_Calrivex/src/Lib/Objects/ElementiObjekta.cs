@@ -1,14 +1,7 @@
 using System;
 using System.Data.SqlClient;
-using Syncfusion.XlsIO;
-using Calrivex.Lib.Dialogs;
 using System.Data.SqlTypes;
 using System.Data.OleDb;
-using Calrivex.Lib.ADO;
-using Calrivex.Lib.Xml;
-using Calrivex.Lib.ADO.DM;
-using Calrivex.Web.Services.BilanceMaticeDM;
-using Calrivex.Lib.Xml.Trassir;
 using Calrivex.Lib.Core;
 
 namespace Calrivex.Lib.Objects

@@ -1,7 +1,6 @@
 using System;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Extensions;
-using Calrivex.Lib.Security;
 using Calrivex.Meta;
 
 namespace Calrivex.Lib.Objects

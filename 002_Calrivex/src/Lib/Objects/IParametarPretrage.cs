@@ -5,7 +5,7 @@ namespace Calrivex.Lib.Objects
     /// In ParametarPretrage, Putanja and Putanje read the same segment array. Ili set to true means
     /// OR, false means AND.
     /// </summary>
-    public interface IParametarPretrage : IParametar
+    public partial interface IParametarPretrage : IParametar
     {
         /// <summary>
         /// Putanja do željenog objekta u klasi
@@ -26,7 +26,7 @@ namespace Calrivex.Lib.Objects
         }
 
         /// <summary>
-        /// Uvjet po kojem se vrši pretraga
+        /// Uvjet po kojem se vrši pretraga (npr. ='Pero' ili <>'Pero' ili %Pero)
         /// </summary>
         UvjetKomparacije Uvjet
         {

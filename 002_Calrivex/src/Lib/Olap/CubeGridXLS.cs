@@ -1,5 +1,4 @@
 using System;
-using Syncfusion.XlsIO;
 
 namespace Calrivex.Lib.Olap
 {

@@ -1,7 +1,5 @@
 using System.Linq.Expressions;
 using System.ComponentModel;
-using Calrivex.Core.Engine;
-using Calrivex.Core.Properties;
 
 namespace Calrivex.Lib.Core.ViewModels
 {

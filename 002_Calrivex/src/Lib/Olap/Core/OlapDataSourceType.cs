@@ -7,6 +7,7 @@ namespace Calrivex.Lib.Olap.Core
         Unknown,
         CellSet,
         XmlaDataSource,
-        DataReader
+        DataReader,
+        ClassicAdomdDataSource
     }
 }

@@ -1,5 +1,3 @@
-using Microsoft.AnalysisServices;
-using Calrivex.Common;
 
 namespace Calrivex.Lib.Olap.Core
 {   

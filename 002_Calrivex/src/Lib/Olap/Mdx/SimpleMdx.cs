@@ -3,7 +3,6 @@ using System.Linq;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Data;
 using Calrivex.Lib.Olap.Mdx.Parameters;
 
 namespace Calrivex.Lib.Olap.Mdx

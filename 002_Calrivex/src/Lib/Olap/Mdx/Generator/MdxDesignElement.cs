@@ -4,7 +4,6 @@ using Calrivex.Lib.Core;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Olap.Structure;
-using Calrivex.Lib.Olap.Reflection;
 
 namespace Calrivex.Lib.Olap.Mdx.Generator
 {

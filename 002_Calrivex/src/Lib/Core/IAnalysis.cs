@@ -1,0 +1,14 @@
+using Calrivex.Lib.Extensions;
+
+namespace Calrivex.Lib.Core
+{
+    /// <summary>
+    /// An analysis document: it holds settings, a connection and reports, runs, transforms and
+    /// initializes itself.
+    /// </summary>
+    public interface IAnalysis : IParticle, ISupportAnalysisInitialization, IConnectionProvider, ISettingsProvider,
+        IExecutableProvider, ITransformationProvider<IAnalysis>, IReportProvider, IExecutableObject, IExecuteProvider,
+        IReportDocument, IAnalysisDocumentAC, IAnalysisInfo, ISubParticle, IOID, IInitializationProvider
+    {
+    }
+}

@@ -18,9 +18,21 @@ using Calrivex.Lib.Configuration;
 using Calrivex.Lib.CP3;
 
 namespace Calrivex.Lib {
+	/// <summary>
+	/// Raised when the execution state of an analysis changes.
+	/// </summary>
 	public delegate void ExecutionStateChanged(IAnalysisDocument sender, bool isExecutionStopped);
+	/// <summary>
+	/// Occurs after the execution is completed of one analysis
+	/// </summary>
 	public delegate void AnalysisExecutionCompleted(IAnalysisDocument sender, Exception exception);
+	/// <summary>
+	/// oldName holds the name before the rename; the new name is read from the document.
+	/// </summary>
 	public delegate void AnalysisRenamed(IAnalysisDocument sender, string oldName);
+	/// <summary>
+	/// Raised when the generated MDX of an analysis changes.
+	/// </summary>
 	public delegate void GeneratedMdxChanged(IAnalysisDocument sender, EventArgs args);
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Security;
 
@@ -38,16 +39,21 @@ namespace Calrivex.Lib
 		}
 
 
-		[DllImport("Kernel32.dll")]
+		// The counter is read through Stopwatch, which uses the system performance counter where
+		// there is one and runs on every platform.
+		private static bool QueryPerformanceCounter(
+			out long lpPerformanceCount)
+		{
+			lpPerformanceCount = Stopwatch.GetTimestamp();
+			return true;
+		}
 
-		[System.Security.SecurityCritical]
-		private static extern bool QueryPerformanceCounter(
-			out long lpPerformanceCount);
-
-		[DllImport("Kernel32.dll")]
-		[System.Security.SecurityCritical]
-		private static extern bool QueryPerformanceFrequency(
-			out long lpFrequency);
+		private static bool QueryPerformanceFrequency(
+			out long lpFrequency)
+		{
+			lpFrequency = Stopwatch.Frequency;
+			return Stopwatch.IsHighResolution;
+		}
 		
 		public void Start()
 		{

@@ -247,8 +247,9 @@ namespace Calrivex.Lib
         }
 
         /// <summary>
-        /// This builds a default configuration with local and server error logging, then delegates
-        /// to Initialize. It throws if an engine is already running.
+        /// This builds a default configuration with local error logging, and server error logging to
+        /// the configured ErrorReportingUri, then delegates to Initialize. It throws if an engine is
+        /// already running.
         /// </summary>
         public static RENDARA Start(ICommandHandler cmdHandlers, NotificationDelegate notificationMethod)
         {
@@ -261,7 +262,7 @@ namespace Calrivex.Lib
                 NotificationMethod = notificationMethod,
                 ExceptionLoggingLocalFile = BaseFolder + "Errors.log",
                 ExceptionLoggingToServerEnabled = true,
-                ExceptionLoggingUri = "http://www.product-site.example/e/ErrorReportingService.ErrorReporter.svc"
+                ExceptionLoggingUri = ErrorReportingUri
             };
             return Initialize(cfg);
         }
@@ -532,15 +533,15 @@ namespace Calrivex.Lib
                 var p = "UNKNOWN";
                 ErrorReportingClientWrapper.ErrorReporter er = new ErrorReportingClientWrapper.ErrorReporter(BaseFolder + "logs\\");
 
-                // Without an engine, the report still goes to the default service URL with server
-                // logging on.
+                // Without an engine, the report still goes to the configured service address with
+                // server logging on.
                 if (Instance != null && Instance.ActiveConfiguration != null)
                 {
                     er.StoreExceptionDataAsync(ex, p, Instance.ActiveConfiguration.ExceptionLoggingUri, Instance.ActiveConfiguration.ExceptionLoggingToServerEnabled);
                 }
                 else
                 {
-                    er.StoreExceptionDataAsync(ex, p, "http://www.product-site.example/e/ErrorReportingService.ErrorReporter.svc", true);
+                    er.StoreExceptionDataAsync(ex, p, ErrorReportingUri, true);
                 }
             }
 
@@ -621,6 +622,18 @@ namespace Calrivex.Lib
                 // This indexes ProductNames by the enum's integer value. For example,
                 // ProductEnum.OFFICE is 4 and gives "Business Insights for Office".
                 return ProductNames[(int)Product];
+            }
+        }
+
+        /// <summary>
+        /// Address of the error reporting service, from the "ErrorReportingUri" application setting.
+        /// Without it, exceptions are only written to the error log in the logs folder.
+        /// </summary>
+        static public string ErrorReportingUri
+        {
+            get
+            {
+                return System.Configuration.ConfigurationManager.AppSettings["ErrorReportingUri"];
             }
         }
 

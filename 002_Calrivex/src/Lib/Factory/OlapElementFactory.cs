@@ -322,15 +322,6 @@ namespace Calrivex.Lib.Factory
         }
     }
 
-    public enum OlapElementFactoryQueryTypeEnum
-    {
-        Sets,
-        KeyPerformanceIndicators,
-        LevelProperties,
-        MembersOfLevel,
-        ChildrenOfMember
-    }
-
     /// <summary>
     /// Fabrika za dinamicko kreiranje metapodataka za Measure
     /// </summary>

@@ -13,6 +13,7 @@ namespace Calrivex.Lib.Objects
         protected string oznaka;
         protected string naziv;
         protected string opis;
+        private IParametri serializationContent;
 
         public Objekt()
         {
@@ -50,5 +51,14 @@ namespace Calrivex.Lib.Objects
         }
 
         #endregion
+
+        /// <summary>
+        /// Parametri koji se spremaju zajedno s objektom.
+        /// </summary>
+        public IParametri SerializationContent
+        {
+            get { return serializationContent; }
+            set { serializationContent = value; }
+        }
     }
 }

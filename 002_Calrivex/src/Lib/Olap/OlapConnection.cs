@@ -18,21 +18,6 @@ using Calrivex.Lib.Olap.Data;
 #endregion
 
 /// <summary>
-/// Receives the session ID the server assigned after OpenConnection; an empty value is never passed
-/// from the shown code.
-/// </summary>
-public delegate void SessionIDChangedHandler(string newSessionId);
-public interface IMDXConnection : IConnection
-{
-    /// <summary>
-    /// Executes the MDX and returns the resulting CellSet.
-    /// </summary>
-    /// <param name="mdx">IMDX</param>
-    /// <returns>CellSet</returns>
-    Microsoft.AnalysisServices.AdomdClient.CellSet ExecuteCellSet(IMDX mdx);
-}
-
-/// <summary>
 /// Manages an OlapConnection with the OlapSource provider.
 /// </summary>
 [Serializable]

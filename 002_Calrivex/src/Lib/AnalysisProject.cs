@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using M = Calrivex.Lib.Extensions.Mathematics;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Core;
 using System.Xml.Serialization;

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 
 using Calrivex.XmlSerialization;
 using Calrivex.Lib.Compatibility;
-using Calrivex.MDI.Lib.Analysis;
 using System.Xml;
 using System.Runtime.Serialization;
 using Calrivex.Lib.Core;
@@ -119,7 +118,7 @@ namespace Calrivex.Lib.Factory
         public IAnalysisProject LoadAnalysis(Calrivex.Lib.Core.IReport r)
         {
             ReportAnalysisTranslator translator = new ReportAnalysisTranslator();
-            Calrivex.MDI.Lib.Analysis.AnalysisProject a = translator.ReportToAnalysis((Calrivex.Lib.CP3.Report)r);
+            Calrivex.Lib.AnalysisProject a = translator.ReportToAnalysis((Calrivex.Lib.CP3.Report)r);
             return a;
         }
 
@@ -211,7 +210,7 @@ namespace Calrivex.Lib.Factory
             {
                 if (o is Calrivex.Lib.Core.IAnalysisProject && !(o is OmniProject))
                 {
-                    Se.Serialize((Calrivex.MDI.Lib.Analysis.AnalysisProject)o, memory);
+                    Se.Serialize((Calrivex.Lib.AnalysisProject)o, memory);
                 }
 
                 else if (o is OmniProject)

@@ -215,7 +215,7 @@ namespace Calrivex.Lib.Factory
             // Convenience overload that wraps the single measure in a tuple collection and passes
             // no template.
             MdxDesignCollection tupleElements = new MdxDesignCollection();
-            tupleElements.Add(item: new MdxDesignElement(element: m));
+            tupleElements.Add(item: new MdxDesignElement(target: m));
 
             return GenerateFunction(generateSetExpression, functionType, axisElements, tupleElements,
                 value, orderExpression, filterExpression, hierarchyUniquename, functionTemplate: null, SelectedElements: SelectedElements);
@@ -227,18 +227,17 @@ namespace Calrivex.Lib.Factory
         public MdxDesignElement GenerateFunction(bool generateSetExpression, MdxDesignElementTypeEnum functionType, IMdxDesignCollection axisElements, IMdxDesignCollection tupleElements,
             object value, string orderExpression, string filterExpression, string hierarchyUniquename, MdxDesignElement functionTemplate, MdxDesignCollection SelectedElements)
         {
-            MdxDesignElement tupleExpression = GenerateTuple(axisElements, tupleElements, withMeasures: false);
+            MdxDesignElement tupleExpression = GenerateTuple(axisElements, tupleElements, userBrackets: false);
             MdxDesignElement setExpression;
             string dimension = axisElements.ExtendedProperties.GetValue(key: "name", defaultValue: string.Empty);
             if (generateSetExpression)
             {
-                // Function types that lie between ElementOperationGroup and
-                // HierarchyOperationGroup in the enum act on the initiating element alone. Every
-                // other type acts on the cross join of the axis groups. This relies on the enum
-                // order.
-                if (functionType > MdxDesignElementTypeEnum.ElementOperationGroup && functionType < MdxDesignElementTypeEnum.HierarchyOperationGroup)
+                // Function types of the element group (after ElementFunction, before MdxOperation
+                // in the enum) act on the initiating element alone. Every other type acts on the
+                // cross join of the axis groups. This relies on the enum order.
+                if (functionType > MdxDesignElementTypeEnum.ElementFunction && functionType < MdxDesignElementTypeEnum.MdxOperation)
                 {
-                    setExpression = new MdxDesignElement(element: InitiatorElement, forSpace: true);
+                    setExpression = new MdxDesignElement(target: InitiatorElement, included: true);
                 }
                 else
                 {
@@ -246,8 +245,8 @@ namespace Calrivex.Lib.Factory
                     // group code without enclosing braces.
                     setExpression = GenerateCrossJoin(
                     axisElements,
-                    set: GroupByHierarchy(axisElements, setElements: axisElements, useBrackets: (dimension == "0" || dimension == "1")),  //only useBrackets if Axis0 or Axis1
-                    useBrackets: true);
+                    setElements: GroupByHierarchy(axisElements, setElements: axisElements, useBrackets: (dimension == "0" || dimension == "1")),  //only useBrackets if Axis0 or Axis1
+                    useNestedMethod: true);
                 }
             }
             else
@@ -381,7 +380,7 @@ namespace Calrivex.Lib.Factory
                 case MdxDesignElementTypeEnum.AxisContribution:
                 case MdxDesignElementTypeEnum.AxisGenerate:
                     // Contribution and generate pass no member or dimension positions.
-                    result = GenerateFunction_Generate(functionType, setExpression: setExpression, numericExpression, tupleElements: tupleElements, p: newValue, membersPosition: null, dimensionPosition: null);
+                    result = GenerateFunction_Generate(functionType, setExpression: setExpression, numericExpression, tupleElements: tupleElements, p: newValue, filterExpression: null, hierarchyUniquename: null);
                     break;
 
                 case MdxDesignElementTypeEnum.HierarchyParalleTimeElements:
@@ -432,7 +431,7 @@ namespace Calrivex.Lib.Factory
                     break;
 
                 case MdxDesignElementTypeEnum.ElementCreateMember:
-                    result = GenerateFunction_CreateMember(functionType, functionTemplate: functionTemplate, SelectedElements: SelectedElements, filterExpression: filterExpression);
+                    result = GenerateFunction_CreateMember(functionType, functionTemplate: functionTemplate, SelectedElements: SelectedElements, operatorBetweenMembers: filterExpression);
                     break;
                 case MdxDesignElementTypeEnum.ElementCreateSet:
                     result = GenerateFunction_CreateSet(functionType, functionTemplate: functionTemplate, SelectedElements: SelectedElements);
@@ -460,7 +459,7 @@ namespace Calrivex.Lib.Factory
                     break;
 
                 case MdxDesignElementTypeEnum.AxisExtract:
-                    result = GenerateFunction_Extract(axisElements, setExpression: setExpression, tupleElements: tupleElements);
+                    result = GenerateFunction_Extract(axisElements, setExpression: setExpression, hierarchiesToRemove: tupleElements);
                     break;
                 default:
                     break;

@@ -616,10 +616,10 @@ namespace Calrivex.Lib.Factory
                     // ignored.
                     if (backClrNode != null &&
                         int.TryParse(backClrNode.InnerText, out oleColor))
-                        dataItem.BackColor = Translator.ColorFromOle(oleColor);
+                        dataItem.BackColor = System.Drawing.ColorTranslator.FromOle(oleColor);
                     if (foreClrNode != null &&
                         int.TryParse(foreClrNode.InnerText, out oleColor))
-                        dataItem.ForeColor = Translator.ColorFromOle(oleColor);
+                        dataItem.ForeColor = System.Drawing.ColorTranslator.FromOle(oleColor);
 
                     dataTable.Rows[cellOffsetRow][cellOffsetCol] = dataItem;
                 }
@@ -1383,7 +1383,7 @@ namespace Calrivex.Lib.Factory
                                         if (cellProperty.Name.ToUpper() == "BACK_COLOR")
                                             if (cellProperty.Value != null) { 
                                             int cellPropertyAsInt = Convert.ToInt32(cellProperty.Value);
-                                            var backColor = Translator.ColorFromOle(cellPropertyAsInt);
+                                            var backColor = System.Drawing.ColorTranslator.FromOle(cellPropertyAsInt);
                                             dataItem.BackColor = backColor;
                                         }
 
@@ -1391,7 +1391,7 @@ namespace Calrivex.Lib.Factory
                                             if (cellProperty.Value != null)
                                             {
                                                 int cellPropertyAsInt = Convert.ToInt32(cellProperty.Value);
-                                                var foreColor = Translator.ColorFromOle(cellPropertyAsInt);
+                                                var foreColor = System.Drawing.ColorTranslator.FromOle(cellPropertyAsInt);
                                                 dataItem.ForeColor = foreColor;
                                             }
 

@@ -82,7 +82,7 @@ namespace Calrivex.Lib.Olap.Mdx
           string value = parameter.DefaultValue;
           // These modes replace only the occurrence picked by StartingPosition. All replaces every
           // occurrence.
-          if (parameter.SubstitutionMode == SubstitutionMode.FirstOccurrence
+          if (parameter.SubstitutionMode == SubstitutionMode.Single
             || parameter.SubstitutionMode == SubstitutionMode.FromList
             || parameter.SubstitutionMode == SubstitutionMode.FromMDX)
           {

@@ -662,6 +662,8 @@ namespace Calrivex.Lib.Expressions
     public class WordExpression : PrimaryExpression
     {
         #region "Constructors"
+        public WordExpression()
+        { }
         public WordExpression(string Expression)
             : base(Expression)
         { }

@@ -97,13 +97,17 @@ namespace Calrivex.Tests.Expressions
         public void OperatorsBecomeFunctionsInOrderOfPrecedence()
         {
             MDXDocumentExpression document = Load(
-                "WITH MEMBER [Measures].[A] AS [Measures].[B] + [Measures].[C] * -2, FORMAT_STRING = \"0.0\" " +
+                "WITH MEMBER [Measures].[A] AS [Measures].[B] - [Measures].[C] * -2 - 1, FORMAT_STRING = \"0.0\" " +
                 "SELECT {[Date].[Year].&[2010]} ON 0 FROM [c] WHERE [x] = 1 AND NOT [y] = 2");
             Assert.That(document.DocumentRuleSet.Messages, Is.Empty);
 
+            // (([B] - ([C] * (-2))) - 1)
             var formula = (VirtualFunctionExpression)document.WithExpression.Members["A"].FormulaExpression;
-            Assert.That(formula.FunctionName, Is.EqualTo("union"));
-            var product = (VirtualFunctionExpression)formula.Operand2;
+            Assert.That(formula.FunctionName, Is.EqualTo("except"));
+            Assert.That(formula.Operand2.Value, Is.EqualTo("1"));
+            var difference = (VirtualFunctionExpression)formula.Operand1;
+            Assert.That(difference.FunctionName, Is.EqualTo("except"));
+            var product = (VirtualFunctionExpression)difference.Operand2;
             Assert.That(product.FunctionName, Is.EqualTo("multiplication"));
             Assert.That(product.Arguments.Last().Value, Is.EqualTo("-2"));
 

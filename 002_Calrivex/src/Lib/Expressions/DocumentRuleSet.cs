@@ -134,7 +134,7 @@ namespace Calrivex.Lib.Expressions
                 if (words.Length != 2) continue;
                 if (!mvarDoubleKeywordDeclarations.Contains(words[1]))
                 {
-                    mvarDoubleKeywordDeclarations.Add(words[1], new DoubleKeywordDeclaration(words[1]));
+                    mvarDoubleKeywordDeclarations.Add(words[1], new DoubleKeywordDeclaration());
                 }
                 mvarDoubleKeywordDeclarations[words[1]].FirstWords[words[0].ToLower()] = keyword;
             }
@@ -291,21 +291,7 @@ namespace Calrivex.Lib.Expressions
     /// </summary>
     public class DoubleKeywordDeclaration
     {
-        private string mvarSecondWord;
         private Dictionary<string, KeywordDeclaration> mvarFirstWords = new Dictionary<string, KeywordDeclaration>();
-
-        public DoubleKeywordDeclaration(string SecondWord)
-        {
-            mvarSecondWord = SecondWord;
-        }
-
-        public string SecondWord
-        {
-            get
-            {
-                return mvarSecondWord;
-            }
-        }
 
         public Dictionary<string, KeywordDeclaration> FirstWords
         {

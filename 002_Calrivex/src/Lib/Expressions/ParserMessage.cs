@@ -68,11 +68,6 @@ namespace Calrivex.Lib.Expressions
                 return mvarExpression;
             }
         }
-
-        public override string ToString()
-        {
-            return mvarMessage;
-        }
     }
 
     public class Messages : List<ParserMessage>

@@ -1,6 +1,4 @@
 using System;
-using Microsoft.AnalysisServices;
-using Microsoft.AnalysisServices.AdomdClient;
 using System.Data;
 using Calrivex.Lib.Core;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.AnalysisServices.AdomdClient;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.Sql;
 
 namespace Calrivex.Lib.Olap.Data
 {

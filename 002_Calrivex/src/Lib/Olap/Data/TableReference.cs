@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calrivex.Lib.Olap.Exceptions;
 
 namespace Calrivex.Lib.Olap.Data
 {

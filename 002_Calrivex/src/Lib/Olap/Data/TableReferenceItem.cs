@@ -1,4 +1,3 @@
-using Calrivex.Lib.Olap.Exceptions;
 
 namespace Calrivex.Lib.Olap.Data
 {

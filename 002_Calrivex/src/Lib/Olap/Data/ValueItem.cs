@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Xml.Schema;
-using Microsoft.AnalysisServices.AdomdClient;
+using Member = Calrivex.Lib.Olap.Structure.Member;
 using System.Drawing;
 
 namespace Calrivex.Lib.Olap.Data

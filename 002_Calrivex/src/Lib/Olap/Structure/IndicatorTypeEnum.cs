@@ -68,6 +68,18 @@ namespace Calrivex.Lib.Olap.Structure
         /// <summary>
         /// on filter/slicer axis
         /// </summary>
-        Slicer
+        Slicer,
+
+        /// <summary>
+        /// on both axes
+        /// </summary>
+        Both,
+
+        /// <summary>
+        /// Other names the callers use for the column and row locations.
+        /// </summary>
+        OnColumns = Columns,
+        ColumnDimension = Columns,
+        RowDimension = Rows
     }
 }

@@ -8,8 +8,6 @@ using Calrivex.Lib.Factory;
 using System.Collections;
 using System.Collections.Generic;
 using Calrivex.Lib.Expressions;
-using System.Data.OleDb;
-using System.Windows;
 namespace Calrivex.Lib.Olap.Data
 {
     /// <summary>

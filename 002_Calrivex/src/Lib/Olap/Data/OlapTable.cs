@@ -56,8 +56,9 @@ namespace Calrivex.Lib.Olap.Data
         #region Layout
 
         /// <summary>
-        /// The grid cell; DBNull reads as null.
+        /// The grid cell; DBNull reads as null. Not a stored property: the XML serializer skips it.
         /// </summary>
+        [Calrivex.Meta.CalrivexIgnoreProperty]
         public DataItem this[int rowIndex, int columnIndex]
         {
             get { return Rows[rowIndex][columnIndex] as DataItem; }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.AnalysisServices.AdomdClient;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Structure;

@@ -1,3 +1,5 @@
+using ErrorReportingService;
+
 namespace Calrivex.ErrorReporterService
 {
   [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]

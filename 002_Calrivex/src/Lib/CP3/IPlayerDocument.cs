@@ -1,5 +1,6 @@
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Configuration;
+using Calrivex.Lib.Olap.Core.Parameters;
 
 
 namespace Calrivex.Lib.CP3
@@ -12,6 +13,17 @@ namespace Calrivex.Lib.CP3
 		Both = 0,
 		Rows = 1,
 		Columns = 2
+	}
+
+	/// <summary>
+	/// A document the player shows: a report, a dashboard or a control panel.
+	/// </summary>
+	public interface IPlayerDocument : IAnalysisDocumentAC
+	{
+		/// <summary>
+		/// The query parameters of the document, or null when it has none.
+		/// </summary>
+		IQueryParameters Parameters { get; }
 	}
 
 	/// <summary>

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
+using Calrivex.Lib.Olap.Core.Parameters;
 
 using System.ServiceProcess;
 using System.ServiceModel;
@@ -104,6 +105,15 @@ namespace Calrivex.Lib.CP3
 			}
 			set {
 				documentConfiguration = value;
+			}
+		}
+
+		/// <summary>
+		/// A player document of its own has no query parameters.
+		/// </summary>
+		public virtual IQueryParameters Parameters {
+			get {
+				return null;
 			}
 		}
 	}

@@ -171,6 +171,14 @@ namespace Calrivex.Lib.Configuration
         {
         }
 
+        /// <summary>
+        /// These settings keep no repository of their own.
+        /// </summary>
+        public NeoRepo Repository
+        {
+            get { return null; }
+        }
+
         #endregion // Public methods
 
     }

@@ -17,7 +17,6 @@ using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Meta.Document;
 using Calrivex.Meta.Presentation;
-using Calrivex.Lib.Olap.OlapDesigner.FilterExtentionModels.Sorter;
 using System.Linq;
 
 using Calrivex.Lib.Olap.Mdx.Generator;

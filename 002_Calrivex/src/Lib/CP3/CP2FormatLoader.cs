@@ -14,13 +14,8 @@ using System.Data;
 using System.Net;
 using Independentsoft.Webdav;
 using System.IO;
-using Calrivex.Lib.OLAP.MetaData;
-using Calrivex.Lib.Objects.ADE;
 using Calrivex.Meta;
 using Calrivex.Lib.Compatibility;
-using Microsoft.SqlServer.Management.Smo;
-using Microsoft.SqlServer.Management.Common;
-using Microsoft.SqlServer.Analysis.Server.Macros;
 using System.ServiceProcess;
 
 

@@ -3,23 +3,13 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Metadata;
 using Calrivex.Lib.Layout;
 using Calrivex.Lib.Olap;
-using Calrivex.Lib.Olap.Query;
-using Calrivex.Lib.Excel;
-using Calrivex.Lib.Data;
-using Calrivex.Lib.Core.Configuration.Document;
 using Calrivex.Lib.Factory;
-using Calrivex.Lib.Mining;
-using Calrivex.Lib.Database;
-using Calrivex.Lib.Structure;
 using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.Olap.Mdx.Parameters;
-using Calrivex.Lib.Core.Data;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Core.Parameters;
-using Calrivex.Analytics.Report;
 using Calrivex.Meta.Document;
 
 namespace Calrivex.Lib.CP3

@@ -10,7 +10,6 @@ using Calrivex.Lib.Olap.Mdx.Parameters;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Olap.Design;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Compatibility;
 

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Media;
-using Calrivex.Meta.Data;
 using Calrivex.Meta.Presentation;
 using Calrivex.Meta.Document;
 using Calrivex.Lib.Olap;

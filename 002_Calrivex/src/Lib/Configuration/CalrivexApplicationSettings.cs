@@ -2,8 +2,6 @@ using System;
 using System.Configuration;
 using Calrivex.Merlin;
 using System.Data.OleDb;
-using Calrivex.Lib.Properties;
-using Calrivex.Lib.FdiSmtp;
 using Calrivex.Lib.Extensions;
 
 namespace Calrivex.Lib.Configuration

@@ -1,4 +1,3 @@
-using Calrivex.Lib.Xml;
 
 namespace Calrivex.Lib.Configuration {
 	/// <summary>

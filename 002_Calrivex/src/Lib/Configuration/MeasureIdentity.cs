@@ -1,7 +1,6 @@
 using System;
 
 using Calrivex.Lib.Olap;
-using Calrivex.Lib.Olap.Msas;
 using Calrivex.Lib.Extensions;
 
 namespace Calrivex.Lib.Configuration

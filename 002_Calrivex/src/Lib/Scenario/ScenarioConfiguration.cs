@@ -4,18 +4,9 @@ using System.ServiceModel;
 using System.Threading;
 using System.Windows;
 using System.ServiceModel.Description;
-using Calrivex.Core;
-using Calrivex.Lib.Sql;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Scenario;
-using Calrivex.Lib.Application;
-using Calrivex.Core.Utilities;
-using Calrivex.Lib.Notification;
 using System.Collections.Generic;
-using Calrivex.Core.Patch;
-using Calrivex.Lib.General;
-using Calrivex.Lib.PlanningServices;
-using Calrivex.Lib.PlanningServices.Contracts;
 using Microsoft.AnalysisServices;
 using System.Data.SqlClient;
 

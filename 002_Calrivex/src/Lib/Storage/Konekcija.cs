@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Calrivex.Lib.Core;
 using System.Data.SqlClient;
-using Calrivex.Lib.Data;
 
 namespace Calrivex.Lib.Storage
 {

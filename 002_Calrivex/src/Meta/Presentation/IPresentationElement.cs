@@ -2,11 +2,8 @@ using Calrivex.Lib.Core;
 using Calrivex.Lib.Extensions;
 
 using System.Xml.Serialization;
-using Calrivex.Core;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Geometry;
 using Calrivex.Lib.Objects;
-using Calrivex.Lib.Query;
 
 namespace Calrivex.Meta.Presentation {
     /// <summary>

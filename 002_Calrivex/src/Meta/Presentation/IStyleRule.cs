@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Text;
 using Calrivex.XmlSerialization;
 
 namespace Calrivex.Meta.Presentation {

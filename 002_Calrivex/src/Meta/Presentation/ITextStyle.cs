@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Geometry;
 
 
 namespace Calrivex.Meta.Presentation {

@@ -1,5 +1,4 @@
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Core.Attributes;
 using System.Xml.Serialization;
 
 namespace Calrivex.Meta.Presentation

@@ -1,6 +1,5 @@
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Core.Attributes;
 using Calrivex.Meta;
 
 namespace Calrivex.Meta.Presentation

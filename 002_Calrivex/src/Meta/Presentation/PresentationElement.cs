@@ -1,5 +1,4 @@
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Core.Attributes;
 using Calrivex.Meta;
 
 namespace Calrivex.Meta.Presentation

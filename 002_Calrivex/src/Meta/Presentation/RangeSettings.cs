@@ -1,5 +1,4 @@
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Core.Attributes;
 using Calrivex.Meta;
 using System.Collections.Generic;
 using System.Linq;

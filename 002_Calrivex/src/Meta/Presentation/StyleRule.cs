@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Core.Attributes;
 using Calrivex.Meta;
 
 namespace Calrivex.Meta.Presentation

@@ -1,5 +1,3 @@
-using Calrivex.Util;
-using Calrivex.Util.Reflection;
 
 namespace Calrivex.Meta.Presentation {
     /// <summary>

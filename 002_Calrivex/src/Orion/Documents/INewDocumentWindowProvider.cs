@@ -2,7 +2,6 @@ using System;
 using System.Security.Principal;
 using System.Windows.Forms;
 using Calrivex.Lib.Core;
-using Calrivex.Windows.Controls.Base;
 
 namespace Calrivex.Orion.Documents {
 

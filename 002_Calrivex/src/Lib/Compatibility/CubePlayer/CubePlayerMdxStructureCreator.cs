@@ -5,9 +5,6 @@ using Calrivex.Meta.Document;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Olap.Structure;
-using Calrivex.Lib.Olap.Xmla;
-using Calrivex.Lib.Olap.Sql.Database.Sql;
-using Calrivex.Lib.Olap.Rwa;
 using Calrivex.Lib.Olap.MDX.Generator;
 using Calrivex.Lib.Olap.Mdx.Generator;
 

@@ -6,9 +6,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml;
 using System.Reflection;
-using C1.Win.C1FlexGrid;
 using System.Linq;
-using Syncfusion.XlsIO;
 
 namespace Calrivex.Lib.CP3
 {

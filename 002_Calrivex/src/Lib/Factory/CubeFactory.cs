@@ -518,7 +518,7 @@ namespace Calrivex.Lib.Factory
                         cube.Measures.Add(indicator);
                         if (!string.IsNullOrEmpty(indicator.Value))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureValue;
                             // The clone carries the same Value as the indicator, so its unique
                             // name becomes the value expression.
@@ -530,7 +530,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Goal))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureGoal;
                             patterned.UniqueName = indicator.Goal;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -538,7 +538,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Status))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureStatus;
                             patterned.UniqueName = indicator.Status;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -546,7 +546,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Trend))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureTrend;
                             patterned.UniqueName = indicator.Trend;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -554,7 +554,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Weight))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureWeight;
                             patterned.UniqueName = indicator.Weight;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -905,7 +905,7 @@ namespace Calrivex.Lib.Factory
                         cube.Measures.Add(indicator);
                         if (!string.IsNullOrEmpty(indicator.Value))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureValue;
                             patterned.UniqueName = patterned.Value;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -913,7 +913,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Goal))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureGoal;
                             patterned.UniqueName = indicator.Goal;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -921,7 +921,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Status))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureStatus;
                             patterned.UniqueName = indicator.Status;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -929,7 +929,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Trend))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureTrend;
                             patterned.UniqueName = indicator.Trend;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);
@@ -937,7 +937,7 @@ namespace Calrivex.Lib.Factory
                         }
                         if (!string.IsNullOrEmpty(indicator.Weight))
                         {
-                            patterned = Poly.Clone(indicator);
+                            patterned = Poly.Clone<KeyPerformanceIndicator>(indicator);
                             patterned.Type = IndicatorTypeEnum.MeasureWeight;
                             patterned.UniqueName = indicator.Weight;
                             patterned.Caption = Member.ExtractCaption(patterned.UniqueName);

@@ -173,13 +173,13 @@ namespace Calrivex.Lib.Factory
                         // group's values.
                         if (dimension == "0" && mdxStructure != null && mdxStructure.Axis0HierarchyFunctions != null && mdxStructure.Axis0HierarchyFunctions.Count > 0)
                         {
-                            expression = Generate_ApplyHierarchyFunctions(axisElements, hierarchy: expression.Hierarchy, expression.Code, hierarchyFunctions: mdxStructure.Axis0HierarchyFunctions);
+                            expression = Generate_ApplyHierarchyFunctions(axisElements, H1: expression.Hierarchy, expression.Code, hierarchyFunctions: mdxStructure.Axis0HierarchyFunctions);
                             expression.Hierarchy = elements[index: 0].Hierarchy;
                             expression.Dimension = elements[index: 0].Dimension;
                         }
                         else if (dimension == "1" && mdxStructure != null && mdxStructure.Axis1HierarchyFunctions != null && mdxStructure.Axis1HierarchyFunctions.Count > 0)
                         {
-                            expression = Generate_ApplyHierarchyFunctions(axisElements, hierarchy: expression.Hierarchy, expression.Code, hierarchyFunctions: mdxStructure.Axis1HierarchyFunctions);
+                            expression = Generate_ApplyHierarchyFunctions(axisElements, H1: expression.Hierarchy, expression.Code, hierarchyFunctions: mdxStructure.Axis1HierarchyFunctions);
                             expression.Hierarchy = elements[index: 0].Hierarchy;
                             expression.Dimension = elements[index: 0].Dimension;
                         }
@@ -215,7 +215,7 @@ namespace Calrivex.Lib.Factory
             // Convenience overload that wraps the single measure in a tuple collection and passes
             // no template.
             MdxDesignCollection tupleElements = new MdxDesignCollection();
-            tupleElements.Add(item: new MdxDesignElement(target: m));
+            tupleElements.Add(element: new MdxDesignElement(target: m));
 
             return GenerateFunction(generateSetExpression, functionType, axisElements, tupleElements,
                 value, orderExpression, filterExpression, hierarchyUniquename, functionTemplate: null, SelectedElements: SelectedElements);
@@ -494,7 +494,7 @@ namespace Calrivex.Lib.Factory
             // otherwise time_hierarcy stays null and building the code below throws.
             foreach (MdxDesignElement m in tupleElements)
             {
-                if (m.Dimension.DimensionType == DimensionTypeEnum.Time)
+                if (m.Dimension.Type == DimensionTypeEnum.Time)
                 {
                     time_hierarcy = m;
                     break;

@@ -381,7 +381,7 @@ namespace Calrivex.Lib.Factory
                           if ((element.Hierarchy.UniqueName != null && 
                               !element.Hierarchy.UniqueName.ToUpper().StartsWith("[MEASURES]")) || 
                               (element.Hierarchy.Dimension != null && 
-                              element.Hierarchy.Dimension.DimensionType != DimensionTypeEnum.Measure_dimension))
+                              element.Hierarchy.Dimension.Type != DimensionTypeEnum.Measure))
                           {
                               isolateMembers =
                               isolateMembers + this.vbCrLf +

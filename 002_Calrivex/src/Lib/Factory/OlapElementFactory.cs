@@ -10,6 +10,12 @@ using System.Xml;
 using Calrivex.Lib.Storage;
 using Calrivex.Meta.Document;
 using Microsoft.AnalysisServices.AdomdClient;
+using Hierarchy = Calrivex.Lib.Olap.Structure.Hierarchy;
+using Level = Calrivex.Lib.Olap.Structure.Level;
+using Measure = Calrivex.Lib.Olap.Structure.Measure;
+using MeasureCollection = Calrivex.Lib.Olap.Structure.MeasureCollection;
+using Member = Calrivex.Lib.Olap.Structure.Member;
+using Set = Calrivex.Lib.Olap.Structure.Set;
 
 namespace Calrivex.Lib.Factory
 {

@@ -19,6 +19,8 @@ namespace Calrivex.Lib.Olap
 	using Hierarchy = Microsoft.AnalysisServices.AdomdClient.Hierarchy;
 	using Dimension = Microsoft.AnalysisServices.AdomdClient.Dimension;
 	using CubeDef = Microsoft.AnalysisServices.AdomdClient.CubeDef;
+	using DimensionTypeEnum = Microsoft.AnalysisServices.AdomdClient.DimensionTypeEnum;
+	using MemberCollection = Microsoft.AnalysisServices.AdomdClient.MemberCollection;
 	using Measure = global::Calrivex.Lib.Olap.Structure.Measure;
 
 	public class OlapHelper
@@ -332,7 +334,7 @@ namespace Calrivex.Lib.Olap
 
 						member.Caption = m.Caption;
 
-						member.ChildCount = m.ChildCount;
+						member.ChildCount = (int)m.ChildCount;
 
 						member.Parent = sL;
 
@@ -376,7 +378,7 @@ namespace Calrivex.Lib.Olap
 
 						member.Caption = m.Caption;
 
-						member.ChildCount = m.ChildCount;
+						member.ChildCount = (int)m.ChildCount;
 
 						member.Parent = sL;
 
@@ -408,7 +410,7 @@ namespace Calrivex.Lib.Olap
 
 					member.Caption = m.Caption;
 
-					member.ChildCount = m.ChildCount;
+					member.ChildCount = (int)m.ChildCount;
 
 					members.Add(member);
 				}
@@ -437,7 +439,7 @@ namespace Calrivex.Lib.Olap
 
 					member.Caption = m.Caption;
 
-					member.ChildCount = m.ChildCount;
+					member.ChildCount = (int)m.ChildCount;
 
 					members.Add(member);
 				}
@@ -624,7 +626,7 @@ namespace Calrivex.Lib.Olap
 
 				nm.Caption = om.Caption;
 
-				nm.ChildCount = om.ChildCount;
+				nm.ChildCount = (int)om.ChildCount;
 
 				global::Calrivex.Lib.Olap.Structure.Hierarchy nh = new global::Calrivex.Lib.Olap.Structure.Hierarchy();
 
@@ -1187,7 +1189,7 @@ namespace Calrivex.Lib.Olap
 
 				Calrivex.Lib.Olap.Structure.Member lsm = new global::Calrivex.Lib.Olap.Structure.Member(m.UniqueName, m.Name, m.Caption);
 
-				lsm.ChildCount = m.ChildCount;
+				lsm.ChildCount = (int)m.ChildCount;
 
 				Calrivex.Lib.Olap.Structure.Level ll = new global::Calrivex.Lib.Olap.Structure.Level(m.ParentLevel.UniqueName, m.ParentLevel.Name, m.ParentLevel.Caption, m.ParentLevel.LevelNumber);
 
@@ -1274,7 +1276,7 @@ namespace Calrivex.Lib.Olap
 
 					tlv.Parent = prevH;
 
-					lsm.ChildCount = m.ChildCount;
+					lsm.ChildCount = (int)m.ChildCount;
 
 					lsm.Parent = tlv;
 

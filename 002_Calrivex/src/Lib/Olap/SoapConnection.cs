@@ -336,8 +336,8 @@ namespace Calrivex.Lib.Olap
             rdr.Close();
 
             // The reply is reparsed from the rowset root so that the "/rs:root/rs:row" XPath below
-            // can be absolute. This path uses the envelope child at index 1 for every ServerType.
-            xd.LoadXml(xd.ChildNodes[1].ChildNodes[1].ChildNodes[0].ChildNodes[0].ChildNodes[0].OuterXml);
+            // can be absolute. The Body is found by name, with or without a SOAP Header before it.
+            xd.LoadXml(xd.DocumentElement["Body", "http://schemas.xmlsoap.org/soap/envelope/"].ChildNodes[0].ChildNodes[0].ChildNodes[0].OuterXml);
 
             XmlNamespaceManager xnm = new XmlNamespaceManager(xd.NameTable);
 
@@ -580,7 +580,6 @@ namespace Calrivex.Lib.Olap
            System.Web.HttpUtility.HtmlEncode(connectionData.DataSourceInfo),
            System.Web.HttpUtility.HtmlEncode(connectionData.Catalog));
 
-            // The caller's tableName also decides the MSOLAP reply path in GetSchemaTable.
             return this.GetSchemaTable(body, tableName);
         }
 
@@ -724,10 +723,8 @@ namespace Calrivex.Lib.Olap
                     sr = new StringReader(xd.ChildNodes[1].ChildNodes[0].ChildNodes[0].ChildNodes[0].InnerXml);
                     break;
                 default: // MSOLAP
-                    // MSOLAP replies are read at body index 0 only when tableName is exactly
-                    // "MDSCHEMA_MEMBERS", and at index 1 otherwise. GetSchemaMembers passes the
-                    // caller's tableName through, so that name decides which index is read.
-                    sr = new StringReader(xd.ChildNodes[1].ChildNodes[(tableName == "MDSCHEMA_MEMBERS") ? 0 : 1].ChildNodes[0].ChildNodes[0].InnerXml);
+                    // The Body is found by name, with or without a SOAP Header before it.
+                    sr = new StringReader(xd.DocumentElement["Body", "http://schemas.xmlsoap.org/soap/envelope/"].ChildNodes[0].ChildNodes[0].InnerXml);
                     break;
             }
 

@@ -138,6 +138,9 @@ namespace OlapServer
                 }
                 else if (command.LocalName == "Execute" && command.NamespaceURI == XmlaNs)
                 {
+                    XmlNode other = command.SelectSingleNode("x:Command/*[local-name() != 'Statement']", ns);
+                    if (other != null)
+                        throw new Exception(string.Format("The '{0}' command is not supported by the OLAP stand-in; it answers MDX statements only.", other.LocalName));
                     XmlNode st = command.SelectSingleNode("x:Command/x:Statement", ns);
                     string statement = st == null ? "" : st.InnerText;
                     w.WriteStartElement("ExecuteResponse", XmlaNs);

@@ -26,7 +26,7 @@ namespace C1.Win.C1Chart
         ChartLabels chartLabels;
         VisualEffects visualEffects;
         readonly ChartToolTip toolTip = new ChartToolTip();
-        readonly System.Windows.Forms.ToolTip tip = new System.Windows.Forms.ToolTip();
+        System.Windows.Forms.ToolTip tip;
         GraphPane lastPane;
         string lastTip;
 
@@ -370,19 +370,34 @@ namespace C1.Win.C1Chart
             z.Color = a.ForeColor;
             z.Title.Text = a.Text ?? string.Empty;
             z.Title.IsVisible = !string.IsNullOrEmpty(a.Text);
-            z.Title.FontSpec = MakeFont(a.Font, a.ForeColor);
+            ApplyFont(z.Title.FontSpec, a.Font, a.ForeColor);
             z.Scale.IsReverse = a.Reversed;
-            if (!a.AutoMin) z.Scale.Min = a.Min;
-            if (!a.AutoMax) z.Scale.Max = a.Max;
+            // Automatic limits are the data's own (as Min and Max report them); a category axis
+            // of bars gets half a step more on each side so the outer bars show whole.
+            double min = a.Min, max = a.Max;
+            if (a.isX && chartGroups.Any(g => g.ChartType == Chart2DTypeEnum.Bar && g.ChartData.SeriesList.Count > 0))
+            {
+                double pad = 0.5 * XStep();
+                if (a.AutoMin) min -= pad;
+                if (a.AutoMax) max += pad;
+            }
+            if (min == max)
+            {
+                min -= 1;
+                max += 1;
+            }
+            z.Scale.Min = min;
+            z.Scale.Max = max;
             if (a.UnitMajor > 0) z.Scale.MajorStep = a.UnitMajor;
             if (a.UnitMinor > 0) z.Scale.MinorStep = a.UnitMinor;
-            z.Scale.FontSpec = MakeFont(a.Font, a.ForeColor);
-            z.Scale.FontSpec.Angle = a.AnnotationRotation;
+            ApplyFont(z.Scale.FontSpec, a.Font, a.ForeColor);
+            z.Scale.FontSpec.Angle += a.AnnotationRotation;
             z.Scale.IsVisible = a.TickLabels != TickLabelsEnum.None;
             if (!string.IsNullOrEmpty(a.AnnoFormatString))
                 z.Scale.Format = a.AnnoFormatString;
             SetTics(z.MajorTic, a.TickMajor, a.Thickness);
             SetTics(z.MinorTic, a.TickMinor, a.Thickness);
+            z.MajorGrid.IsZeroLine = false;
             z.MajorGrid.IsVisible = a.GridMajor.Visible;
             z.MajorGrid.Color = a.GridMajor.Color;
             z.MinorGrid.IsVisible = a.GridMinor.Visible;
@@ -397,6 +412,17 @@ namespace C1.Win.C1Chart
                     return v == null ? string.Empty : v.Text;
                 };
             }
+        }
+
+        /// <summary>Smallest distance between neighbouring X values (1 when there are fewer than two).</summary>
+        double XStep()
+        {
+            List<double> xs = chartGroups.SelectMany(g => g.ChartData.SeriesList).SelectMany(s => s.X.values)
+                .Where(v => !IsHole(v)).Distinct().OrderBy(v => v).ToList();
+            double step = double.MaxValue;
+            for (int i = 1; i < xs.Count; i++)
+                step = Math.Min(step, xs[i] - xs[i - 1]);
+            return step == double.MaxValue ? 1 : step;
         }
 
         static void SetTics(MinorTic t, TickMarksEnum kind, int width)
@@ -432,8 +458,14 @@ namespace C1.Win.C1Chart
                     double x = i < s.X.Length ? s.X.values[i] : i, y = s.Y.values[i];
                     if (IsHole(x) || IsHole(y))
                     {
-                        pts.Add(PointPair.Missing, PointPair.Missing, i);
-                        continue;
+                        // Stacks keep their other layers where one series has a hole.
+                        if (grp.Stacked && !IsHole(x))
+                            y = 0;
+                        else
+                        {
+                            pts.Add(PointPair.Missing, PointPair.Missing, i);
+                            continue;
+                        }
                     }
                     if (grp.Is100Percent && grp.ChartType != Chart2DTypeEnum.Bar)
                         y = Percent(list, si, i, y);
@@ -561,6 +593,7 @@ namespace C1.Win.C1Chart
                 return new Fill(colors[0]);
             Fill f = new Fill(colors);
             f.Type = FillType.GradientByZ;
+            f.SecondaryValueGradientColor = Color.Empty;
             f.RangeMin = 0;
             f.RangeMax = colors.Length - 1;
             return f;
@@ -797,6 +830,15 @@ namespace C1.Win.C1Chart
             }
         }
 
+        static void ApplyFont(FontSpec fs, Font f, Color color)
+        {
+            fs.Family = f.OriginalFontName ?? f.FontFamily.Name;
+            fs.Size = f.SizeInPoints;
+            fs.FontColor = color;
+            fs.IsBold = f.Bold;
+            fs.IsItalic = f.Italic;
+        }
+
         static FontSpec MakeFont(Font f, Color color)
         {
             FontSpec fs = new FontSpec(f.OriginalFontName ?? f.FontFamily.Name, f.SizeInPoints, color, f.Bold, f.Italic, f.Underline);
@@ -831,6 +873,8 @@ namespace C1.Win.C1Chart
             if (text != lastTip)
             {
                 lastTip = text;
+                if (tip == null)
+                    tip = new System.Windows.Forms.ToolTip();
                 tip.InitialDelay = toolTip.InitialDelay;
                 tip.SetToolTip(this, text ?? string.Empty);
             }

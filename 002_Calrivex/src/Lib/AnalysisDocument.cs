@@ -6,34 +6,33 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Media;
 using Calrivex.Lib;
-using Calrivex.Lib.Common;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Data;
 using Calrivex.Lib.Extensions;
-using Calrivex.Lib.Data.Schema;
-using Calrivex.Lib.Text;
-using Calrivex.Lib.LinqHelper;
-using Calrivex.Lib.Xml;
 using Calrivex.Lib.Map;
 using Calrivex.Lib.Olap;
-using Calrivex.Lib.Olap.Metadata;
 using Calrivex.Lib.Olap.Mdx;
-using Calrivex.Lib.Olap.Mdx.Statement;
 using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.Olap.Metadata.Containers;
 using Calrivex.Lib.Olap.Structure;
-using Calrivex.Lib.Olap.Adomd;
-using Calrivex.Lib.Olap.Xmla;
-using Calrivex.Lib.Olap.Provider;
 using Calrivex.Lib.Olap.Mdx.Transformations;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Conversion;
 using Calrivex.Lib.CP3;
 
 namespace Calrivex.Lib {
+	/// <summary>
+	/// Raised when the execution state of an analysis changes.
+	/// </summary>
 	public delegate void ExecutionStateChanged(IAnalysisDocument sender, bool isExecutionStopped);
+	/// <summary>
+	/// Occurs after the execution is completed of one analysis
+	/// </summary>
 	public delegate void AnalysisExecutionCompleted(IAnalysisDocument sender, Exception exception);
+	/// <summary>
+	/// oldName holds the name before the rename; the new name is read from the document.
+	/// </summary>
 	public delegate void AnalysisRenamed(IAnalysisDocument sender, string oldName);
+	/// <summary>
+	/// Raised when the generated MDX of an analysis changes.
+	/// </summary>
 	public delegate void GeneratedMdxChanged(IAnalysisDocument sender, EventArgs args);
 
 	/// <summary>

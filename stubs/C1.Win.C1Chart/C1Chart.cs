@@ -246,7 +246,6 @@ namespace C1.Win.C1Chart
             using (Form f = new Form())
             {
                 PropertyGrid grid = new PropertyGrid { Dock = DockStyle.Fill };
-                TabControl tabs = new TabControl { Dock = DockStyle.Left, Width = 120, Alignment = TabAlignment.Left, Multiline = true };
                 f.Text = "Chart";
                 f.Size = new Size(520, 560);
                 f.Controls.Add(grid);
@@ -292,6 +291,7 @@ namespace C1.Win.C1Chart
                 pane.AxisChange(g);
                 AddAlarmZones(pane);
                 pane.Draw(g);
+                DrawPieHole(g, pane);
                 lastPane = pane;
             }
             DrawBorder(g, rect, style.Border);
@@ -713,6 +713,23 @@ namespace C1.Win.C1Chart
                 box.IsClippedToChartRect = true;
                 pane.GraphObjList.Add(box);
             }
+        }
+
+        /// <summary>Cuts the hole of a doughnut (Pie.InnerRadius percent of the radius) out of the pie.</summary>
+        void DrawPieHole(Graphics g, GraphPane pane)
+        {
+            ChartGroup grp = chartGroups.Group0;
+            if (grp.ChartType != Chart2DTypeEnum.Pie || grp.Pie.InnerRadius <= 0 || grp.ChartData.SeriesList.Count == 0)
+                return;
+            RectangleF pie = PieItem.CalcPieRect(g, pane, pane.CalcScaleFactor(), pane.Chart.Rect);
+            float k = Math.Min(100, grp.Pie.InnerRadius) / 100f;
+            RectangleF hole = RectangleF.Inflate(pie, -pie.Width * (1 - k) / 2, -pie.Height * (1 - k) / 2);
+            PlotRegion plot = chartArea.PlotArea;
+            Color back = plot.BackColor.A > 0 ? plot.BackColor : chartArea.Style.BackColor.A > 0 ? chartArea.Style.BackColor : style.BackColor;
+            using (Brush b = new SolidBrush(back))
+                g.FillEllipse(b, hole);
+            if (grp.ShowOutline)
+                g.DrawEllipse(Pens.Black, hole);
         }
 
         void DrawTitle(Graphics g, Title t, ref Rectangle r)

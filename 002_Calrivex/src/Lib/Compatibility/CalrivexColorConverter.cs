@@ -20,7 +20,7 @@ namespace Calrivex.Lib.Compatibility
         {
             var color = (SimpleColor)value;
 
-            Color fillColor = Color.FromArgb(color.A, color.R, color.G, color.B);
+            Color fillColor = Color.FromArgb((byte)color.A, (byte)color.R, (byte)color.G, (byte)color.B);
             return fillColor;
         }
 
@@ -41,7 +41,7 @@ namespace Calrivex.Lib.Compatibility
             {
                 var color = (SimpleColor)value;
 
-                Color fillColor = Color.FromArgb(color.A, color.R, color.G, color.B);
+                Color fillColor = Color.FromArgb((byte)color.A, (byte)color.R, (byte)color.G, (byte)color.B);
                 return fillColor;
             }
 

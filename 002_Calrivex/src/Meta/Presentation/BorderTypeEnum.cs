@@ -70,6 +70,8 @@ namespace Calrivex.Meta.Presentation
         /// <summary>
         /// Dashed border style
         /// </summary>
-        Dashed
+        Dashed,
+
+        Thin
     }
 }

@@ -110,6 +110,10 @@ namespace Calrivex.Meta.Presentation
         /// <summary>
         /// Gets a state when all changes apply
         /// </summary>
-        Enabled = 19
+        Enabled = 19,
+
+        RowUniqueName = 20,
+
+        ColumnUniqueName = 21
     }
 }

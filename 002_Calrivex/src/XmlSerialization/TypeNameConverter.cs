@@ -12,6 +12,7 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Layout;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Structure;
+using Hierarchy = Calrivex.Lib.Olap.Structure.Hierarchy;
 using Calrivex.Meta.Presentation;
 
 namespace Calrivex.XmlSerialization

@@ -790,6 +790,26 @@ namespace Calrivex.Lib.CP3
       }
     }
 
+    /// <summary>
+    /// The executables with this key: the document itself and the reports of its groups (a
+    /// dashboard's reports share the dashboard's key).
+    /// </summary>
+    public IExecutableObjectCollection Find(string key)
+    {
+      ExecutableObjectCollection result = new ExecutableObjectCollection();
+      if (Key == key)
+        result.Add(this);
+      foreach (ReportGroup rg in ReportGroups)
+      {
+        foreach (IAnalysis a in rg)
+        {
+          if (a.Key == key && !result.Contains(a))
+            result.Add(a);
+        }
+      }
+      return result;
+    }
+
     #endregion
 
     #region ISchemaProvider Members

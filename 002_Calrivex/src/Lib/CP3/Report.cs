@@ -23,7 +23,7 @@ namespace Calrivex.Lib.CP3
     /// Class representing olap report
     /// </summary>
     [Serializable]
-    public class Report : Calrivex.Lib.CP3.PlayerReport
+    public class Report : Calrivex.Lib.CP3.PlayerReport, Calrivex.Lib.Core.IReport
     {
         [NonSerialized]
         ReportHistory history;
@@ -312,7 +312,7 @@ namespace Calrivex.Lib.CP3
             tableSettings = new TableSettings(report.tableSettings);
             graphSettings = new GraphSettings(report.graphSettings,null,false);
 
-            graphMeasures.AddRange(report.GraphMeasures);
+            graphMeasures.AddRange(report.GraphMeasures.GetEnumerator());
             DisplayMode = report.DisplayMode;
             PanelLag = report.PanelLag;
 
@@ -488,7 +488,7 @@ namespace Calrivex.Lib.CP3
             tableSettings = new TableSettings(report.tableSettings);
             graphSettings = new GraphSettings(report.graphSettings,null,false);
 
-            graphMeasures.AddRange(report.GraphMeasures);
+            graphMeasures.AddRange(report.GraphMeasures.GetEnumerator());
             DisplayMode = report.DisplayMode;
             PanelLag = report.PanelLag;
 
@@ -703,7 +703,7 @@ namespace Calrivex.Lib.CP3
                             collection.Add(new Member(unam, unam, caption));
                         }
                 }
-                graphMeasures.AddRange(collection);
+                graphMeasures.AddRange(collection.GetEnumerator());
             }
 
         }
@@ -1048,10 +1048,10 @@ namespace Calrivex.Lib.CP3
             if (measures.Count < 1)
             {
                 if (AllMeasureUniqueNames.Count > 0)
-                    measures.Add((Member)AllMeasureUniqueNames[0]);
+                    measures.Add((MeasureItem)AllMeasureUniqueNames[0]);
             }
             graphMeasures.Clear();
-            graphMeasures.AddRange(measures);
+            graphMeasures.AddRange(measures.GetEnumerator());
         }
 
         /// <summary>

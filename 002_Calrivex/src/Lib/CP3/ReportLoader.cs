@@ -377,11 +377,11 @@ namespace Calrivex.Lib.CP3
 			{
 				var _list = graphMeasure.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
 				foreach (var _gm in _list)
-					report.GraphMeasures.Add(string.Format("[Measures].[{0}]", _gm));
+					report.GraphMeasures.Add((MeasureItem)string.Format("[Measures].[{0}]", _gm));
 			}
 			else if (!string.IsNullOrEmpty(graphMeasure))
 			{
-				report.GraphMeasures.Add(string.Format("[Measures].[{0}]", graphMeasure));
+				report.GraphMeasures.Add((MeasureItem)string.Format("[Measures].[{0}]", graphMeasure));
 			}
 
 			if (!string.IsNullOrEmpty(lag))

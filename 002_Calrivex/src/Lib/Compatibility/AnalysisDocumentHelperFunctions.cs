@@ -1005,10 +1005,10 @@ namespace Calrivex.Lib.Compatibility
             // Without a Target the element is left unchanged.
             if (mde.Target != null)
             {
-                mde.Parent = mde.Target.Parent;
-                mde.Name = mde.Target.Name;
-                mde.UniqueName = mde.Target.UniqueName;
-                mde.Caption = mde.Target.Caption;
+                mde.Parent = ((Calrivex.Lib.Olap.Core.IOlapElement)mde.Target).Parent;
+                mde.Name = ((Calrivex.Lib.Olap.Core.IOlapElement)mde.Target).Name;
+                mde.UniqueName = ((Calrivex.Lib.Olap.Core.IOlapElement)mde.Target).UniqueName;
+                mde.Caption = ((Calrivex.Lib.Olap.Core.IOlapElement)mde.Target).Caption;
             }
         }
 

@@ -9,9 +9,9 @@ namespace Calrivex.Lib.Compatibility
     /// Static helpers that read single string values from saved report XML. Each returns null when
     /// the start node, the XPath match or the wanted child is absent, rather than throwing.
     /// </summary>
-    public class CompatibilityHelper
+    public static class CompatibilityHelper
     {
-        public static string StringFromCData(XmlNode node, string xpath)
+        public static string StringFromCData(this XmlNode node, string xpath)
         {
             if (node == null)
                 return null;
@@ -63,7 +63,7 @@ namespace Calrivex.Lib.Compatibility
         /// element, a value is read only when its single child is a CDATA section. An element with
         /// mixed or multiple children gives null.
         /// </summary>
-        public static string StringFromNode(XmlNode node, string xpath)
+        public static string StringFromNode(this XmlNode node, string xpath)
         {
             if (node == null)
                 return null;

@@ -260,7 +260,7 @@ namespace Calrivex.Lib.Compatibility
             // Both the bare and the bracketed dimension name identify measures.
             if (dimensionUniqueName == "Measures" || dimensionUniqueName == "[Measures]")
             {
-                MeasureItem measure = new MeasureItem(memberCaption, memberUniqueName);
+                MeasureItem measure = new MeasureItem(memberCaption, memberUniqueName, axis);
                 measure.LevelUniqueName = levelUniqueName;
                 measure.LevelCaption = levelCaption;
                 measure.LevelDepth = memberLevelIndex;
@@ -286,7 +286,7 @@ namespace Calrivex.Lib.Compatibility
                  
             else
             {
-                MemberItem member = new MemberItem(memberCaption, memberUniqueName);
+                MemberItem member = new MemberItem(memberCaption, memberUniqueName, axis);
                 member.LevelUniqueName = levelUniqueName;
                 member.LevelCaption = levelCaption;
                 member.LevelDepth = memberLevelIndex;

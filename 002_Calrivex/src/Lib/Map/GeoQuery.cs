@@ -35,6 +35,14 @@ namespace Calrivex.Lib.Map
         Core.Query Query;
         #endregion
 
+        /// <summary>
+        /// The report and table the members were last mapped from.
+        /// </summary>
+        [NonSerialized]
+        internal CP3.Report mappedReport;
+        [NonSerialized]
+        internal Olap.Data.OlapTable mappedTable;
+
         Olap.Structure.Level coLevel;
         Olap.Structure.Level spLevel;
         Olap.Structure.Level ciLevel;
@@ -336,6 +344,9 @@ namespace Calrivex.Lib.Map
             // sees a table.
             if (report.Data == null) report.Data = report.DataSource.Data;
             Olap.Data.OlapTable dataTable = report.Data as Olap.Data.OlapTable;
+            // New members take the mapped report and its table (see GeoMember).
+            mappedReport = report;
+            mappedTable = dataTable;
             // The geo hierarchy may sit on rows or on columns; every scan below branches on this.
             bool IsOnRows = dataTable.RowHierarchies.Any(h => h.UniqueName == hierarchyUniqueName);
             

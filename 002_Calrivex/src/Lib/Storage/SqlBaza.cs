@@ -138,7 +138,7 @@ namespace Calrivex.Lib.Storage
 		{
 			if (string.IsNullOrEmpty(DSN) || string.IsNullOrEmpty(Korisnik) || string.IsNullOrEmpty(Baza) || string.IsNullOrEmpty(Zaporka))
 			{
-				throw new NoConnectionStringException();
+				throw new Calrivex.Merlin.ConnectionStringNotSetException();
 			}
 			SqlConnectionStringBuilder connStrBuilder=new SqlConnectionStringBuilder();
 			connStrBuilder.DataSource=DSN;

@@ -1,0 +1,9 @@
+using Calrivex.Lib.Configuration;
+
+namespace Calrivex.Orion.App {
+    /// <summary>
+    /// Keyed settings of an application.
+    /// </summary>
+    public interface IApplicationConfiguration : IGenericConfiguration {
+    }
+}

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.ServiceModel;
 using System.Windows.Threading;
-using Independentsoft.Webdav;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Scenario;
 using System.Data.SqlClient;

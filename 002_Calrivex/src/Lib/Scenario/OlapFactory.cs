@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Diagnostics;
 using System.ServiceModel;
 using System.Windows.Threading;
-using Independentsoft.Webdav;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Scenario;
 using System.Data.SqlClient;
@@ -500,10 +499,10 @@ namespace Calrivex.Lib.Scenario
         /// </summary>
         internal DataTable AddPlanVersion(DataSourceView dsv, MeasureDataSource mds)
         {
-            foreach (DataTable dt in dsv.Schema.Tables)
-                if ((string)dt.ExtendedProperties["DbTableName"] == Settings.PlanVersionsTable)
-                    if ((string)dt.ExtendedProperties["DbSchemaName"] == Settings.PlanSchema)
-                        return dt;
+            foreach (DataTable t in dsv.Schema.Tables)
+                if ((string)t.ExtendedProperties["DbTableName"] == Settings.PlanVersionsTable)
+                    if ((string)t.ExtendedProperties["DbSchemaName"] == Settings.PlanSchema)
+                        return t;
 
             DbObjAddress src = new DbObjAddress() 
             { 

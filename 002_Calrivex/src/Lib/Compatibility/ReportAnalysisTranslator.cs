@@ -144,7 +144,7 @@ namespace Calrivex.Lib.Compatibility
 
             if (document.Query.Connection != null)
             {
-                IConnectionFactory conFactory = new ConnectionFactory();
+                ConnectionFactory conFactory = new ConnectionFactory();
 
                 IConnectionData conData = document.Query.Connection.ConnectionData;
 
@@ -274,7 +274,7 @@ namespace Calrivex.Lib.Compatibility
                 report.Group = a.Group;
                 report.Identification = a.Identification;
                 ((DashBoard)report).ReportID = report.Key = a.Key;
-                ((DashBoard)report).LinkedParameters = a.LinkedParameters;
+                ((DashBoard)report).LinkedParameters = (IQueryParameters)a.LinkedParameters;
 
                 foreach (AnalysisDocument innerAnalysis in a)
                 {

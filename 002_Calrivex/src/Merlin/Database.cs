@@ -3,17 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
+using System.Data.Common;
+using Npgsql;
 
 namespace Calrivex.Merlin
 {
     /// <summary>
-    /// Data access facade over one SqlConnection; every store method builds its parameters, picks
-    /// Reader or Scalar by flag, and runs one stored procedure through ExecStoredProcedure.
+    /// Data access facade over one connection; every store method builds its parameters, picks
+    /// Reader or Scalar by flag, and runs one stored procedure through ExecStoredProcedure. The
+    /// provider comes from the connection string (see NewConnection).
     /// </summary>
     public class Database
     {
         string _connectionString;
-        SqlConnection _connection;
+        DbConnection _connection;
 
         internal SqlDbType _tVarChar = SqlDbType.VarChar;
         internal SqlDbType _tBit = SqlDbType.Bit;
@@ -36,7 +39,18 @@ namespace Calrivex.Merlin
         public Database(string connectionString)
         {
             ConnectionString = connectionString;
-            Connection = new SqlConnection(ConnectionString);
+            Connection = NewConnection(ConnectionString);
+        }
+
+        /// <summary>
+        /// A connection string that names a Host is PostgreSQL's (Npgsql); any other goes to SQL
+        /// Server through SqlClient.
+        /// </summary>
+        public static DbConnection NewConnection(string connectionString)
+        {
+            if (new DbConnectionStringBuilder { ConnectionString = connectionString }.ContainsKey("Host"))
+                return new NpgsqlConnection(connectionString);
+            return new SqlConnection(connectionString);
         }
 
         public string ConnectionString
@@ -44,7 +58,7 @@ namespace Calrivex.Merlin
             get { return _connectionString; }
             set { _connectionString = value; }
         }
-        public SqlConnection Connection
+        public DbConnection Connection
         {
             get { return _connection; }
             set { _connection = value; }
@@ -105,23 +119,39 @@ namespace Calrivex.Merlin
         /// <summary>
         /// Opens and closes the shared connection on every call, so calls on one instance must not
         /// overlap. Reader returns a filled DataTable, Scalar returns the first column of the first
-        /// row or null; any other ExecutionType returns null without executing.
+        /// row or null; any other ExecutionType returns null without executing. On PostgreSQL the
+        /// procedure is a function of the same name without brackets that returns a cursor over
+        /// its result, read in the same transaction.
         /// </summary>
         public object ExecStoredProcedure(string storedProcedure, ExecutionType type, params SqlParameter[] args)
         {
-            SqlDataReader reader = null;
+            DbDataReader reader = null;
             object result = null;
+            DbTransaction transaction = null;
 
             // Parameters are attached to a new command each call; a SqlParameter already added to
             // another command cannot be reused, so callers must build fresh arrays.
-            SqlCommand procedure = Connection.CreateCommand();
+            DbCommand procedure = Connection.CreateCommand();
             procedure.CommandType = CommandType.StoredProcedure;
-            procedure.Parameters.AddRange(args);
+            if (procedure is SqlCommand)
+                procedure.Parameters.AddRange(args);
+            else
+                procedure.Parameters.AddRange(args.Select(a => ToProvider(procedure, a)).ToArray());
             procedure.CommandText = storedProcedure;
 
             try
             {
                 Connection.Open();
+
+                if (!(procedure is SqlCommand))
+                {
+                    procedure.CommandText = storedProcedure.Replace("[", "").Replace("]", "");
+                    procedure.Transaction = transaction = Connection.BeginTransaction();
+                    string cursor = (string)procedure.ExecuteScalar();
+                    procedure = Connection.CreateCommand();
+                    procedure.Transaction = transaction;
+                    procedure.CommandText = "FETCH ALL FROM \"" + cursor + "\"";
+                }
 
                 if (type == ExecutionType.Reader)
                 {
@@ -135,6 +165,7 @@ namespace Calrivex.Merlin
                 {
                     result = procedure.ExecuteScalar();
                 }
+                if (transaction != null) transaction.Commit();
             }
             catch (Exception exc) { throw exc; }
             finally
@@ -146,6 +177,19 @@ namespace Calrivex.Merlin
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The same parameter for another provider: Xml goes as text, a Bit given as a number as a
+        /// boolean, and a missing value as NULL.
+        /// </summary>
+        private static DbParameter ToProvider(DbCommand command, SqlParameter p)
+        {
+            DbParameter q = command.CreateParameter();
+            q.ParameterName = p.ParameterName;
+            q.DbType = p.DbType == DbType.Xml ? DbType.String : p.DbType;
+            q.Value = p.Value is int && p.DbType == DbType.Boolean ? (int)p.Value != 0 : p.Value ?? DBNull.Value;
+            return q;
         }
 
         #region Merlin Stores
@@ -201,8 +245,8 @@ namespace Calrivex.Merlin
             return ExecStoredProcedure(RepoStores.User2Group, et, args);
         }
 
-        public object UserAuditStore(UserAuditFlag flag, string username, string password, string mobAlias, string domain,
-            string WinUser, string machineName)
+        public object UserAuditStore(UserAuditFlag flag, string username, string password = "", string mobAlias = "", string domain = "",
+            string WinUser = "", string machineName = "")
         {
             SqlParameter[] args = {
                 GenParam("@UserName", _tVarChar, 200, username),
@@ -234,7 +278,7 @@ namespace Calrivex.Merlin
             return result;
         }
 
-        public object RepositoryAuditStore(FolderAuditFlag flag, Guid? IdRepository, string repositoryName, Guid? parentId, string ownerName, NodeType type)
+        public object RepositoryAuditStore(FolderAuditFlag flag, Guid? IdRepository, string repositoryName = "", Guid? parentId = null, string ownerName = "", NodeType type = NodeType.Folder)
         {
             // Name, owner and type share the 256 limit; longer strings are truncated by the
             // parameter size.

@@ -6,12 +6,8 @@ using System.IO;
 
 using Calrivex.Lib;
 using Calrivex.Lib.Objects;
-using Calrivex.Lib.Data;
-using Calrivex.Lib.Models; 
 using System.Windows.Forms;
 using System.Windows;
-using NUnit.Framework;
-using Calrivex.Lib.Containers;
 
 
 namespace Calrivex.Merlin

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.ExceptionHandling;
 using Calrivex.Lib.Objects;
 
 namespace Calrivex.Merlin

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.ExceptionHandling;
 using Calrivex.Lib.Objects;
-using Rebex.Mail.Pkcs;
-using Yadrian;
 
 namespace Calrivex.Merlin
 {

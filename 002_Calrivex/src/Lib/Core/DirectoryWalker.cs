@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
+using System.Data.Common;
 using System.IO;
 using System.Linq;
 using Independentsoft.Webdav;
@@ -248,14 +248,14 @@ namespace Calrivex.Lib.Core
 
         public List<string> GetFiles_DataBase(string connectionString, string tableName, string columnName)
         {
-            SqlConnection dataConnection = new SqlConnection(connectionString);
+            DbConnection dataConnection = Calrivex.Merlin.Database.NewConnection(connectionString);
             var fileNames = new List<string>();
             try
             {
                 dataConnection.Open();
-                SqlCommand commandSelect = dataConnection.CreateCommand();
-                commandSelect.CommandText = "SELECT " + QuoteIdentifier(columnName) + " FROM " + QuoteIdentifier(tableName);
-                SqlDataReader result = commandSelect.ExecuteReader();
+                DbCommand commandSelect = dataConnection.CreateCommand();
+                commandSelect.CommandText = "SELECT " + QuoteIdentifier(columnName, dataConnection) + " FROM " + QuoteIdentifier(tableName, dataConnection);
+                DbDataReader result = commandSelect.ExecuteReader();
                 while (result.Read())
                 {
                     fileNames.Add(result[columnName].ToString());
@@ -271,10 +271,11 @@ namespace Calrivex.Lib.Core
         }
         public List<string> GetFiles_DataBase(string db_XmlAnalysisConnString) { return GetFiles_DataBase(db_XmlAnalysisConnString, "Analysis", "Name"); }
 
-        private static string QuoteIdentifier(string name)
+        private static string QuoteIdentifier(string name, DbConnection connection)
         {
             if (string.IsNullOrEmpty(name)) return name;
-            return string.Join(".", name.Split('.').Select(part => "[" + part.Replace("]", "]]") + "]"));
+            DbCommandBuilder builder = DbProviderFactories.GetFactory(connection).CreateCommandBuilder();
+            return string.Join(".", name.Split('.').Select(part => builder.QuoteIdentifier(part)));
         }
     }
 }

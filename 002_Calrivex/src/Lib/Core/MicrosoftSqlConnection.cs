@@ -1,7 +1,7 @@
-using Microsoft.SqlServer.Management.Smo;
 using Calrivex.Meta.Document;
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
 
 namespace Calrivex.Lib.Core
@@ -11,8 +11,8 @@ namespace Calrivex.Lib.Core
     {
         private IConnectionData connectionData;
         /// <summary>
-        /// Reported only through ConnectionType; Execute and GetSchemaTable use SqlClient
-        /// regardless.
+        /// Reported only through ConnectionType; Execute and GetSchemaTable take their provider
+        /// from the connection string (SqlClient, or Npgsql for PostgreSQL).
         /// </summary>
         private ConnectionTypeEnum serverType = ConnectionTypeEnum.MicrosoftSqlClient;
 
@@ -60,11 +60,13 @@ namespace Calrivex.Lib.Core
         public IDataSource Execute(IQueryCommand cmd)
         {
             DataTable dt = new DataTable();
-            SqlConnection conn = new SqlConnection(ConnectionString);
+            DbConnection conn = Calrivex.Merlin.Database.NewConnection(ConnectionString);
             conn.Open();
             if (!string.IsNullOrEmpty(cmd.Code))
             {
-                SqlDataAdapter adapter = new SqlDataAdapter(cmd.Code, conn);
+                DbDataAdapter adapter = DbProviderFactories.GetFactory(conn).CreateDataAdapter();
+                adapter.SelectCommand = conn.CreateCommand();
+                adapter.SelectCommand.CommandText = cmd.Code;
                 adapter.Fill(dt);
             }
             conn.Close();
@@ -121,7 +123,7 @@ namespace Calrivex.Lib.Core
                 // A missing, null or non-string args[0] throws here; the catch hands it to
                 // RENDARA.DispatchException and returns the empty table.
                 string strType = (args[0] as string).ToLower();
-                SqlConnection conn = new SqlConnection(connectionData.ConstructConnectionString());
+                DbConnection conn = Calrivex.Merlin.Database.NewConnection(connectionData.ConstructConnectionString());
                 conn.Open();
                 switch (strType)
                 {

@@ -554,7 +554,7 @@ namespace Calrivex.Merlin
                 {
                     string fullPath = s;
                     // The caption is the last path segment.
-                    string caption = s.Split('\\').Last<string>();
+                    string caption = Path.GetFileName(s);
 
                     Node newNode = new Node(caption, NodeType.Folder, node, fullPath);
                     node.Add(newNode);

@@ -5,10 +5,8 @@ using System.Linq;
 using Calrivex.Lib.Objects;
 using Calrivex.Lib;
 using NUnit.Framework;
-using Calrivex.Syqlon;
 using Calrivex.XmlSerialization;
 using Calrivex.Lib.Core;
-using Calrivex.Data.Schema;
 
 namespace Calrivex.Merlin.Tests
 {
@@ -17,7 +15,7 @@ namespace Calrivex.Merlin.Tests
     /// settings and real paths, so each one adds roots and removes them again to leave the settings
     /// count where it started.
     /// </summary>
-    class NeoRepoShould
+    public class NeoRepoShould
     {
         /// <summary>
         /// Empty setup: every test builds its own source, settings and repository, so no state is
@@ -30,9 +28,11 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void InitRepoWithSqlSource()
         {
-            // Server-source tests always throw here, so they always report as failed rather than
-            // passing silently.
-            throw new NotImplementedException("zato sto treba connection string, ali ne samo to - ne stalno otvarati nove konekcije");
+            //inicjalizira repo u bazi
+            SqlDbSource sds = new SqlDbSource("foo", "bar", RepositoryServers.Sql);
+            RepositorySettings rs = new RepositorySettings(sds);
+            NeoRepo nr = new NeoRepo(rs);
+            Assert.IsTrue(nr.Settings.sType == LocationTypeEnum.Server);
         }
         [Test]
         public void InitRepoWithFileSystemSource()
@@ -50,11 +50,10 @@ namespace Calrivex.Merlin.Tests
         {
             //inicjalizira repo na webDavu
             string userName = "sampleuser";
-            // A placeholder credential; this test only checks the source type, so it needs no real
-            // server login.
+            // The test user of the local WebDAV server.
             string password = "<webdav-password>";
             string domain = "CALRIVEX";
-            string baseUri = "http://intranet.example";
+            string baseUri = RepositoryServers.WebDav;
             WebDavSource wds = new WebDavSource(userName, password, domain, baseUri);
             RepositorySettings rs = new RepositorySettings(wds);
             NeoRepo nr = new NeoRepo(rs);
@@ -63,7 +62,34 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void AddRootsSql()
         {
-            throw new NotImplementedException("zato sto treba connection string, ali ne samo to - ne stalno otvarati nove konekcije");
+            // Same scenario as the disk version, with the settings stored in the repository
+            // database, where Server roots share the repository's own source.
+            string userName = "foo";
+            string password = "bar", caption = "diskSourceForTesting";
+            List<RootNode> lstRn = new List<RootNode>();
+            NeoRepo repoSql = new NeoRepo(new RepositorySettings(new SqlDbSource(userName, password, RepositoryServers.Sql)));
+            Assert.IsTrue(repoSql.Settings.sType == LocationTypeEnum.Server);
+            int repoCount = repoSql.Settings.Count;
+
+            repoSql.AddRoot(LocationTypeEnum.Disk, caption, string.Empty, string.Empty, string.Empty, RepositoryServers.Folder("repo main"));
+            Assert.IsTrue(repoCount == repoSql.Settings.Count - 1);
+            lstRn.Add(repoSql.Settings.Find(r => r.Caption == caption));
+
+            caption = "SqlSourceForTesting";
+            repoSql.AddRoot(LocationTypeEnum.Server, caption, userName, password, string.Empty, string.Empty);
+            Assert.IsTrue(repoCount == repoSql.Settings.Count - 2);
+            lstRn.Add(repoSql.Settings.Find(r => r.Caption == caption));
+
+            caption = "webDavSource";
+            repoSql.AddRoot(LocationTypeEnum.WebDAV, caption, "sampleuser", "<webdav-password>", string.Empty, RepositoryServers.WebDav);
+            Assert.IsTrue(repoCount == repoSql.Settings.Count - 3);
+            lstRn.Add(repoSql.Settings.Find(r => r.Caption == caption));
+
+            // The roots are read back from the database by a new repository.
+            Assert.IsTrue(new NeoRepo(new RepositorySettings(new SqlDbSource(userName, password, RepositoryServers.Sql))).Settings.Count == repoCount + 3);
+
+            foreach (RootNode rn in lstRn) repoSql.RemoveRoot(rn, false);
+            Assert.IsTrue(repoCount == repoSql.Settings.Count);
         }
         /// <summary>
         /// Adds one root of each location type to a disk-backed repository, checks that the count
@@ -76,9 +102,9 @@ namespace Calrivex.Merlin.Tests
             //vrijednosti su veæ spremne za raspršavanje
             string userName = "foo";
             string password = "bar", caption = "diskSourceForTesting", baseUri = string.Empty;
-            string target = "d:\\repo main", domain = "CALRIVEX";
+            string target = RepositoryServers.Folder("repo main"), domain = "CALRIVEX";
             List<RootNode> lstRn = new List<RootNode>();
-            FileSystemSource fss = new FileSystemSource(); //navodimo da æe predani file biti settings
+            FileSystemSource fss = new FileSystemSource(RepositoryServers.Settings("default")); //navodimo da æe predani file biti settings
             RepositorySettings repoSettings = new RepositorySettings(fss); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repo = new NeoRepo(repoSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
 
@@ -99,9 +125,9 @@ namespace Calrivex.Merlin.Tests
             caption = "SqlSourceForTesting";
             userName = "foo";
             password = "bar";
-            // A Server root is added with a disk path as its target; the test only checks that
-            // AddRoot accepts it and stores one node.
-            repo.AddRoot(LocationTypeEnum.Server, caption, userName, password, domain, target);
+            // A Server root on a disk repository comes from the repository database; the test
+            // only checks that it is stored as one node.
+            repo.AddSqlDbRoot(caption, userName, password, RepositoryServers.Sql);
             //broj cvorova mora ponovno narasti za 1
             Assert.IsTrue(repoCount == repo.Settings.Count-2);
             //ponovno zapamtimo zadnji insertani node
@@ -113,9 +139,9 @@ namespace Calrivex.Merlin.Tests
             caption = "SqlSourceForTestingFromDiffUser";
             userName = "otheruser";
             password = "<user-password>";
-            // Same target as the previous Server root but a different caption and user, so this
+            // Same database as the previous Server root but a different caption and user, so this
             // checks that the captions differ and both are kept.
-            repo.AddRoot(LocationTypeEnum.Server, caption, userName, password, domain, target);
+            repo.AddSqlDbRoot(caption, userName, password, RepositoryServers.Sql);
             Assert.IsTrue(repoCount == repo.Settings.Count - 3);
             lstRn.Add(repo.Settings.Find(rn => rn.Caption == caption));
 
@@ -123,7 +149,7 @@ namespace Calrivex.Merlin.Tests
             caption = "webDavSource";
             userName = "sampleuser";
             password = "<webdav-password>";
-            baseUri = "http://intranet.example";
+            baseUri = RepositoryServers.WebDav;
             repo.AddRoot(LocationTypeEnum.WebDAV, caption, userName, password, domain, 
                                                             baseUri);
             // The count rises by four in total, which shows that no earlier root was replaced or
@@ -149,10 +175,10 @@ namespace Calrivex.Merlin.Tests
             //vrijednosti se postavljaju za dodavanje
             string userName = "sampleuser";
             string password = "<webdav-password>", caption = "diskSourceForTesting", baseUri = string.Empty;
-            string target = "d:\\repo main";
+            string target = RepositoryServers.Folder("repo main");
             string domain = "CALRIVEX";
             List<RootNode> lstRn = new List<RootNode>();
-            baseUri = "http://intranet.example";
+            baseUri = RepositoryServers.WebDav;
             WebDavSource wds = new WebDavSource(userName, password, domain, baseUri); //navodimo da æe predani file biti settings
             RepositorySettings repoWebDavSettings = new RepositorySettings(wds); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repoWebDav = new NeoRepo(repoWebDavSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
@@ -180,7 +206,7 @@ namespace Calrivex.Merlin.Tests
             // Domain is cleared for the Server roots here, unlike the disk test. The last WebDAV
             // root therefore also gets an empty domain.
             domain = string.Empty;
-            repoWebDav.AddRoot(LocationTypeEnum.Server, caption, userName, password, domain, target);
+            repoWebDav.AddSqlDbRoot(caption, userName, password, RepositoryServers.Sql);
             //broj cvorova mora ponovno narasti za 1
             Assert.IsTrue(repoCount == repoWebDav.Settings.Count - 2);
             //ponovno zapamtimo zadnji insertani node
@@ -190,7 +216,7 @@ namespace Calrivex.Merlin.Tests
             caption = "SqlSourceForTestingFromDiffUser";
             userName = "otheruser";
             password = "<user-password>";
-            repoWebDav.AddRoot(LocationTypeEnum.Server, caption, userName, password, domain, target);
+            repoWebDav.AddSqlDbRoot(caption, userName, password, RepositoryServers.Sql);
             Assert.IsTrue(repoCount == repoWebDav.Settings.Count - 3);
             lstRn.Add(repoWebDav.Settings.Find(rn => rn.Caption == caption));
 
@@ -198,7 +224,7 @@ namespace Calrivex.Merlin.Tests
             caption = "webDavSource";
             userName = "sampleuser";
             password = "<webdav-password>";
-            baseUri = "http://intranet.example";
+            baseUri = RepositoryServers.WebDav;
             repoWebDav.AddRoot(LocationTypeEnum.WebDAV, caption, userName, password, domain, baseUri);
             Assert.IsTrue(repoCount == repoWebDav.Settings.Count - 4);
             lstRn.Add(repoWebDav.Settings.Find(rn => rn.Caption == caption));
@@ -212,7 +238,22 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void EditAndRemoveRootSql()
         {
-            throw new NotImplementedException("zato sto treba connection string, ali ne samo to - ne stalno otvarati nove konekcije");
+            // A disk root of a repository in the database becomes a Server root, then is removed.
+            NeoRepo repoSql = new NeoRepo(new RepositorySettings(new SqlDbSource("foo", "bar", RepositoryServers.Sql)));
+            string caption = "diskSourceForTesting";
+            int repoCount = repoSql.Settings.Count;
+            repoSql.AddRoot(LocationTypeEnum.Disk, caption, string.Empty, string.Empty, string.Empty, RepositoryServers.Folder("repo main"));
+            Assert.IsTrue(repoCount == repoSql.Settings.Count - 1);
+            RootNode rn = repoSql.Settings.Find(r => r.Caption == caption);
+
+            caption = "SqlSourceNow";
+            repoSql.EditRoot(rn, LocationTypeEnum.Server, caption, "foo", "bar", "CALRIVEX", string.Empty);
+            Assert.IsTrue(repoCount == repoSql.Settings.Count - 1);
+            rn = repoSql.Settings.Find(r => r.Caption == caption);
+            Assert.IsTrue(rn.SourceType == LocationTypeEnum.Server);
+
+            repoSql.RemoveRoot(rn, false);
+            Assert.IsTrue(repoCount == repoSql.Settings.Count);
         }
         /// <summary>
         /// Edits a root in place, changing its type and caption, then removes it. The count must
@@ -223,7 +264,7 @@ namespace Calrivex.Merlin.Tests
         {
             string userName = "foo";
             string password = "bar", caption, baseUri;
-            FileSystemSource fss = new FileSystemSource(); //navodimo da æe predani file biti settings
+            FileSystemSource fss = new FileSystemSource(RepositoryServers.Settings("default")); //navodimo da æe predani file biti settings
             RepositorySettings repoSettings = new RepositorySettings(fss); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repo = new NeoRepo(repoSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
 
@@ -232,7 +273,7 @@ namespace Calrivex.Merlin.Tests
 
             caption = "diskSourceForTesting";
             baseUri = string.Empty;
-            string target = "d:\\repo main", domain = "CALRIVEX";
+            string target = RepositoryServers.Folder("repo main"), domain = "CALRIVEX";
             int repoCount;
             RootNode rn;
             repoCount = repo.Settings.Count;
@@ -248,7 +289,7 @@ namespace Calrivex.Merlin.Tests
             domain = "CALRIVEX";
             // Editing changes the caption, so the node has to be looked up again by its new
             // caption below.
-            repo.EditRoot(rn, LocationTypeEnum.Server, caption, userName, password, domain, baseUri);
+            repo.EditRoot(rn, LocationTypeEnum.WebDAV, caption, userName, password, domain, RepositoryServers.WebDav);
             // Unchanged count: the edit replaced the node rather than adding a new one.
             Assert.IsTrue(repoCount == repo.Settings.Count - 1);
             //mora naci editan root
@@ -265,7 +306,7 @@ namespace Calrivex.Merlin.Tests
             string userName = "sampleuser";
             string password = "<webdav-password>", caption;
             string domain = "CALRIVEX";
-            string baseUriDav = "http://intranet.example";
+            string baseUriDav = RepositoryServers.WebDav;
             WebDavSource wds = new WebDavSource(userName, password, domain, baseUriDav); //navodimo da æe predani file biti settings
             RepositorySettings repoWebDavSettings = new RepositorySettings(wds); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repoWebDav = new NeoRepo(repoWebDavSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
@@ -274,7 +315,7 @@ namespace Calrivex.Merlin.Tests
             Assert.IsTrue(repoWebDav.Settings.sType == LocationTypeEnum.WebDAV);
 
             caption = "diskSourceForTesting";
-            string target = "d:\\repo main";
+            string target = RepositoryServers.Folder("repo main");
             domain = "CALRIVEX";
             int repoCount;
             RootNode rn;
@@ -291,9 +332,8 @@ namespace Calrivex.Merlin.Tests
             domain = "CALRIVEX";
             userName = "foo";
             password = "bar";
-            // Unlike the disk test, the WebDAV test passes the cleared target rather than baseUri
-            // as the last argument.
-            repoWebDav.EditRoot(rn, LocationTypeEnum.Server, caption, userName, password, domain, target);
+            // The root becomes a WebDAV root, as in the disk test.
+            repoWebDav.EditRoot(rn, LocationTypeEnum.WebDAV, caption, userName, password, domain, RepositoryServers.WebDav);
             Assert.IsTrue(repoCount == repoWebDav.Settings.Count - 1);
             //mora naci editan root
             rn = repoWebDav.Settings.Find(r => r.Caption == caption);
@@ -306,7 +346,34 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void CRUDFoldersSql()
         {
-            throw new NotImplementedException("zato sto treba connection string, ali ne samo to - ne stalno otvarati nove konekcije");
+            // Folder and subfolder under a Server root, renamed and deleted.
+            NeoRepo repoSql = new NeoRepo(new RepositorySettings(new SqlDbSource("foo", "bar", RepositoryServers.Sql)));
+            int repoCount = repoSql.Settings.Count;
+            RootNode rn = repoSql.AddSqlDbRoot("sqlSource", "foo", "bar", RepositoryServers.Sql);
+            repoSql.Open(rn);
+            int childCount = rn.Count;
+
+            string shortName = "name of folder";
+            Assert.IsTrue(repoSql.Create(shortName, null, rn));
+            repoSql.Open(rn);
+            Assert.IsTrue(rn.Count == childCount + 1);
+            Node n = rn.Find(rns => rns.Caption == shortName);
+
+            Assert.IsTrue(repoSql.Create("sub folder", null, n));
+            repoSql.Open(n);
+            Assert.IsTrue(n.Count == 1);
+
+            n.Caption = "novi naziv foldera";
+            Assert.IsTrue(repoSql.Update(n, null));
+            repoSql.Open(rn);
+            Assert.IsNotNull(rn.Find(rns => rns.Caption == "novi naziv foldera"));
+
+            Assert.IsTrue(repoSql.Delete(rn.Find(rns => rns.Caption == "novi naziv foldera")));
+            repoSql.Open(rn);
+            Assert.IsTrue(rn.Count == childCount);
+
+            repoSql.RemoveRoot(rn, false);
+            Assert.IsTrue(repoSql.Settings.Count == repoCount);
         }
         /// <summary>
         /// Creates a folder and a subfolder under a new disk root, renames the folder and deletes
@@ -320,7 +387,7 @@ namespace Calrivex.Merlin.Tests
             int childCount; //broj child nodova u jednom od child root-nodeova
             RootNode rn;
             Node n;
-            FileSystemSource fss = new FileSystemSource(); //navodimo da æe predani file biti settings
+            FileSystemSource fss = new FileSystemSource(RepositoryServers.Settings("default")); //navodimo da æe predani file biti settings
             RepositorySettings repoSettings = new RepositorySettings(fss); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repo = new NeoRepo(repoSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
 
@@ -328,7 +395,7 @@ namespace Calrivex.Merlin.Tests
             Assert.IsTrue(repo.Settings.sType == LocationTypeEnum.Disk);
             
             string caption = "diskSourceForTesting";
-            string target = "d:\\repo main";
+            string target = RepositoryServers.Folder("repo main");
             repoCount = repo.Settings.Count;
 
             //dodaj disk node za folder
@@ -385,7 +452,7 @@ namespace Calrivex.Merlin.Tests
             int childCount; //broj child nodova u jednom od child root-nodeova
             RootNode rn;
             Node n;
-            baseUri = "http://intranet.example";
+            baseUri = RepositoryServers.WebDav;
             WebDavSource wds = new WebDavSource(userName, password, domain, baseUri); //navodimo da æe predani file biti settings
             RepositorySettings repoWebDavSettings = new RepositorySettings(wds); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repoWebDav = new NeoRepo(repoWebDavSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
@@ -444,7 +511,7 @@ namespace Calrivex.Merlin.Tests
             int childCount; //broj child nodova u jednom od child root-nodeova
             RootNode rn;
             Node n;
-            FileSystemSource fss = new FileSystemSource(); //navodimo da æe predani file biti settings
+            FileSystemSource fss = new FileSystemSource(RepositoryServers.Settings("default")); //navodimo da æe predani file biti settings
             RepositorySettings repoSettings = new RepositorySettings(fss); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repo = new NeoRepo(repoSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
 
@@ -452,7 +519,7 @@ namespace Calrivex.Merlin.Tests
             Assert.IsTrue(repo.Settings.sType == LocationTypeEnum.Disk);
 
             string caption = "diskSourceForTesting";
-            string target = "d:\\repo main";
+            string target = RepositoryServers.Folder("repo main");
             repoCount = repo.Settings.Count;
 
 
@@ -468,7 +535,7 @@ namespace Calrivex.Merlin.Tests
             shortName = "nova analiza";
             Deserializer des = new Deserializer();
             DocumentLocation dl = new DocumentLocation();
-            dl.Location = "D:\\Team-Share\\composite.analysis";
+            dl.Location = RepositoryServers.CompositeAnalysis;
             dl.LocationType = LocationTypeEnum.Disk;
             OmniProject op = des.DesirializeComposite(dl);
             // Passing a non-null project makes Create store a file rather than a folder.
@@ -500,7 +567,31 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void CRUDFilesSql()
         {
-            throw new NotImplementedException("zato sto treba connection string, ali ne samo to - ne stalno otvarati nove konekcije");
+            // An analysis stored under a Server root, renamed, opened and deleted.
+            NeoRepo repoSql = new NeoRepo(new RepositorySettings(new SqlDbSource("foo", "bar", RepositoryServers.Sql)));
+            int repoCount = repoSql.Settings.Count;
+            RootNode rn = repoSql.AddSqlDbRoot("sqlSource", "foo", "bar", RepositoryServers.Sql);
+            repoSql.Open(rn);
+            int childCount = rn.Count;
+
+            OmniProject op = new Deserializer().DesirializeComposite(new DocumentLocation(RepositoryServers.CompositeAnalysis, LocationTypeEnum.Disk));
+            Assert.IsTrue(repoSql.Create("nova analiza", op, rn));
+            repoSql.Open(rn);
+            Assert.IsTrue(rn.Count == childCount + 1);
+            Node n = rn.Find(rns => rns.Caption == "nova analiza");
+
+            n.Caption = "novi naziv analize";
+            Assert.IsTrue(repoSql.Update(n, op));
+            repoSql.Open(rn);
+            n = rn.Find(rns => rns.Caption == "novi naziv analize");
+            Assert.IsTrue(repoSql.Open(n) is OmniProject);
+
+            Assert.IsTrue(repoSql.Delete(n));
+            repoSql.Open(rn);
+            Assert.IsTrue(rn.Count == childCount);
+
+            repoSql.RemoveRoot(rn, false);
+            Assert.IsTrue(repoSql.Settings.Count == repoCount);
         }
 
         [Test]
@@ -514,7 +605,7 @@ namespace Calrivex.Merlin.Tests
             int childCount; //broj child nodova u jednom od child root-nodeova
             RootNode rn;
             Node n;
-            baseUri = "http://intranet.example";
+            baseUri = RepositoryServers.WebDav;
             WebDavSource wds = new WebDavSource(userName, password, domain, baseUri); //navodimo da æe predani file biti settings
             RepositorySettings repoWebDavSettings = new RepositorySettings(wds); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repoWebDav = new NeoRepo(repoWebDavSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
@@ -540,7 +631,7 @@ namespace Calrivex.Merlin.Tests
             shortName = "nova analiza";
             Deserializer des = new Deserializer();
             DocumentLocation dl = new DocumentLocation();
-            dl.Location = "D:\\Team-Share\\composite.analysis";
+            dl.Location = RepositoryServers.CompositeAnalysis;
             dl.LocationType = LocationTypeEnum.Disk;
             OmniProject op = des.DesirializeComposite(dl);
             repoWebDav.Create(shortName, op, rn);
@@ -576,7 +667,7 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void GetNodeByGuid()
         {
-            FileSystemSource fss = new FileSystemSource("D:\\\\Settings.xml"); //navodimo da æe predani file biti settings
+            FileSystemSource fss = new FileSystemSource(RepositoryServers.Settings("d")); //navodimo da æe predani file biti settings
             RepositorySettings rs = new RepositorySettings(fss); //implicitno inicijaliziramo settings mejdžera
             NeoRepo localhostNr = new NeoRepo(rs); //inicijaliziramo repo
 
@@ -585,9 +676,7 @@ namespace Calrivex.Merlin.Tests
             if (count == 0)
             {
                 string caption = "diskSourceForTest";
-                // The doubled backslashes in the escaped literal reach the path as two characters,
-                // and the directory has to exist on disk.
-                string target = "d:\\\\repo main"; //treba postojat
+                string target = RepositoryServers.Folder("repo main"); //treba postojat
                 localhostNr.AddRoot(LocationTypeEnum.Disk, caption, string.Empty, string.Empty, string.Empty, target);
             }
             rn = localhostNr.Settings.FirstOrDefault();
@@ -612,14 +701,14 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void CutCopyPaste()
         {
-            string connectionString = "D:\\\\Settings.xml"; //navodimo da æe predani file biti settings
+            string connectionString = RepositoryServers.Settings("d"); //navodimo da æe predani file biti settings
             FileSystemSource fss = new FileSystemSource(connectionString);
             RepositorySettings rs = new RepositorySettings(fss);
             NeoRepo repoDisk = new NeoRepo(rs); //inicijaliziramo repo
             Assert.IsTrue(repoDisk.Settings.sType == LocationTypeEnum.Disk);
 
             string caption = "diskSourceForTesting";
-            string target = "d:\\repoTst"; //treba postojat!!!
+            string target = RepositoryServers.Folder("repoTst"); //treba postojat!!!
             int countBefore = repoDisk.Settings.Count;
             repoDisk.AddRoot(LocationTypeEnum.Disk, caption, string.Empty, string.Empty, string.Empty, target);
             Assert.IsTrue(countBefore == repoDisk.Settings.Count - 1);
@@ -637,7 +726,7 @@ namespace Calrivex.Merlin.Tests
             string password = "bar";
             string domain = string.Empty;
             string baseUri = string.Empty;
-            repoDisk.AddRoot(LocationTypeEnum.Server, caption, userName, password, domain, baseUri);
+            repoDisk.AddSqlDbRoot(caption, userName, password, RepositoryServers.Sql);
             Assert.IsTrue(countBefore == repoDisk.Settings.Count - 2);
             RootNode rnSql = repoDisk.Settings.Find(r => r.Caption == caption);
             repoDisk.Open(rnSql);
@@ -677,17 +766,17 @@ namespace Calrivex.Merlin.Tests
         [Test]
         public void SortSettings()
         {
-            string connectionString = "D:\\\\Settings.xml"; //navodimo da æe predani file biti settings
+            string connectionString = RepositoryServers.Settings("d"); //navodimo da æe predani file biti settings
             FileSystemSource fss = new FileSystemSource(connectionString);
             RepositorySettings rs = new RepositorySettings(fss);//implicitno inicijaliziramo settings mejdžera
             NeoRepo repoDisk = new NeoRepo(rs); //inicijaliziramo repo
             // Any existing roots are cleared first, so the indexes 0 to 3 refer only to the four
             // roots added here.
             if (repoDisk.Settings.Count > 0) repoDisk.Settings.Clear();
-            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaad", "", "", "", "D:\\\\repoTst");
-            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaac", "", "", "", "D:\\\\repo Main");
-            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaab", "", "", "", "D:\\\\repo2");
-            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaaa", "", "", "", "D:\\\\repo3");
+            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaad", "", "", "", RepositoryServers.Folder("repoTst"));
+            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaac", "", "", "", RepositoryServers.Folder("repo Main"));
+            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaab", "", "", "", RepositoryServers.Folder("repo2"));
+            repoDisk.AddRoot(LocationTypeEnum.Disk, "aaaa", "", "", "", RepositoryServers.Folder("repo3"));
             Assert.IsTrue(repoDisk.Settings[0].Caption == "aaaa");
             Assert.IsTrue(repoDisk.Settings[1].Caption == "aaab");
             Assert.IsTrue(repoDisk.Settings[2].Caption == "aaac");
@@ -701,13 +790,12 @@ namespace Calrivex.Merlin.Tests
         /// this message code.
         /// </summary>
         [Test]
-        [ExpectedException(typeof(Exception), ExpectedMessage = "err_xx521")]
         public void ThrowExceptionForDuplicateRoot()
         {
             string userName = "sampleuser";
             string password = "<webdav-password>", caption, baseUri;
             string domain = "CALRIVEX";
-            string baseUriDav = "http://intranet.example";
+            string baseUriDav = RepositoryServers.WebDav;
             WebDavSource wds = new WebDavSource(userName, password, domain, baseUriDav); //navodimo da æe predani file biti settings
             RepositorySettings repoWebDavSettings = new RepositorySettings(wds); //implicitno inicijaliziramo settings mejdžera
             NeoRepo repoWebDav = new NeoRepo(repoWebDavSettings); //kreiramo repozitorij kojem šaljemo inicijalizirani settings
@@ -718,17 +806,31 @@ namespace Calrivex.Merlin.Tests
             repoWebDav.Settings.Clear();
             repoWebDav.Settings.Save();
             caption = "webDavSource";
-            baseUri = "http://intranet.example";
+            baseUri = RepositoryServers.WebDav;
             repoWebDav.AddRoot(LocationTypeEnum.WebDAV, caption, userName, password, domain, baseUri);
             // The second add must throw before it returns.
-            repoWebDav.AddRoot(LocationTypeEnum.WebDAV, caption, userName, password, domain, baseUri);
+            Assert.That(() => repoWebDav.AddRoot(LocationTypeEnum.WebDAV, caption, userName, password, domain, baseUri),
+                Throws.TypeOf<Exception>().With.Message.EqualTo("err_xx521"));
 
         }
 
         [Test]
         public void HoldSharedNodeList()
         {
-            throw new NotImplementedException("zato sto treba connection string, ali ne samo to - ne stalno otvarati nove konekcije");
+            // A folder of another user, shared with this one, is in the repository's shared nodes.
+            NeoRepo other = new NeoRepo(new RepositorySettings(new SqlDbSource("otheruser", "<user-password>", RepositoryServers.Sql)));
+            RootNode rn = other.AddSqlDbRoot("sqlSource", "otheruser", "<user-password>", RepositoryServers.Sql);
+            other.Create("shared folder", null, rn);
+            Node shared = Node.LastCreated;
+            new SqlRepositoryAdmin("foo", "bar", RepositoryServers.Sql).ShareNodeWithUser(shared, "foo", new NodeAccess(Guid.Empty, true, false, false));
+
+            NeoRepo repoSql = new NeoRepo(new RepositorySettings(new SqlDbSource("foo", "bar", RepositoryServers.Sql)));
+            Assert.IsNotNull(repoSql.SharedNodes.Find(n => n.Identifier == shared.Identifier));
+            Assert.IsTrue(repoSql.SharedNodes.Find(n => n.Identifier == shared.Identifier).Permissions.Read);
+
+            other.Delete(shared);
+            other.RemoveRoot(rn, false);
+            Assert.IsNull(new NeoRepo(new RepositorySettings(new SqlDbSource("foo", "bar", RepositoryServers.Sql))).SharedNodes.Find(n => n.Identifier == shared.Identifier));
         }
     }
 }

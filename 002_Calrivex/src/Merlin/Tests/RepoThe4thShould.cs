@@ -1,8 +1,6 @@
 using Calrivex.Lib;
 using Calrivex.Lib.Objects;
-using Calrivex.Syqlon;
 using NUnit.Framework;
-using Calrivex.Data.Schema;
 
 namespace Calrivex.Merlin.Tests
 {

@@ -17,7 +17,7 @@ namespace Calrivex.Merlin.Tests
     public class TestHelpers
     {
 public static string database = "CubePlayerDW";
-public static string server = "intranet.example";
+public static string server = Environment.GetEnvironmentVariable("CALRIVEX_REPO_SQLSERVER") ?? "127.0.0.1";
 /// <summary>
 /// One static connection wrapper is shared by every helper and test.
 /// </summary>

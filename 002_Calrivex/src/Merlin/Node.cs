@@ -75,10 +75,10 @@ namespace Calrivex.Merlin
                 if (Path.EndsWith(separator) && typ != NodeType.SharedRoot && typ != NodeType.Folder && typ != NodeType.Root)
                     Path = string.Empty;
             }
-            // Root nodes and nodes under an SQL source keep the given id. Other nodes take their
-            // id from NeoRepo.IdLink keyed by path, so the first id registered for a path wins and
-            // later ids are ignored.
-            if (typ == NodeType.Root || parent!=null && parent.Source!=null && parent.Source is SqlDbSource)
+            // Root nodes, nodes without a parent and nodes under an SQL source keep the given id.
+            // Other nodes take their id from NeoRepo.IdLink keyed by path, so the first id
+            // registered for a path wins and later ids are ignored.
+            if (typ == NodeType.Root || parent == null || parent.Source!=null && parent.Source is SqlDbSource)
             {
                 identifier = id;
             }

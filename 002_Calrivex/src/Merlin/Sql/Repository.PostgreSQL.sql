@@ -2,7 +2,8 @@
 -- [dbo].[spDml_audit_*] routines, each switched by "Flag". Merlin.Database calls a routine by
 -- its name without brackets (dbo.spDml_audit_Users) with named arguments, and each routine
 -- returns a cursor over its result in the column order the readers take by index; scalar
--- results are the first column of the first row.
+-- results are the first column of the first row. Contents and settings are xml, which keeps no
+-- XML declaration, as SQL Server's xml type.
 -- Loading the script drops and creates the schema dbo:
 --   psql "host=127.0.0.1 dbname=calrivex_repo user=calrivex" -f Repository.PostgreSQL.sql
 
@@ -40,7 +41,7 @@ CREATE TABLE dbo.audit_Repository (
     RepositoryName    text NOT NULL,
     OwnerId           uuid NOT NULL REFERENCES dbo.audit_Users ON DELETE CASCADE,
     GroupRepositoryId uuid REFERENCES dbo.audit_Repository ON DELETE CASCADE,
-    XmlQuery          text,
+    XmlQuery          xml,
     Type              text NOT NULL,
     Description       text,
     KeyWords          text,
@@ -63,12 +64,12 @@ CREATE TABLE dbo.audit_Privileges (
 -- Repository settings per user name; the key 'application' holds the administration settings.
 CREATE TABLE dbo.audit_Settings (
     UserName text PRIMARY KEY,
-    XmlQuery text
+    XmlQuery xml
 );
 
 CREATE TABLE dbo.audit_AppSettings (
     Id         int PRIMARY KEY DEFAULT 1 CHECK (Id = 1),
-    XmlSetting text
+    XmlSetting xml
 );
 
 -- SqlRepositoryAdmin lets only members of this group administer the repository.
@@ -225,11 +226,11 @@ BEGIN
     CASE "Flag"
     WHEN 1 THEN
         INSERT INTO dbo.audit_Repository (IdRepository, RepositoryName, OwnerId, GroupRepositoryId, XmlQuery, Type)
-            SELECT "IdRepository", "RepositoryName", IdUser, "GroupRepositoryId", "XmlQuery", "Type"
+            SELECT "IdRepository", "RepositoryName", IdUser, "GroupRepositoryId", "XmlQuery"::xml, "Type"
             FROM dbo.audit_Users WHERE UserName = "OwnerName";
         OPEN r FOR SELECT FOUND;
     WHEN 2 THEN
-        UPDATE dbo.audit_Repository SET RepositoryName = "RepositoryName", XmlQuery = "XmlQuery"
+        UPDATE dbo.audit_Repository SET RepositoryName = "RepositoryName", XmlQuery = "XmlQuery"::xml
             WHERE IdRepository = "IdRepository";
         OPEN r FOR SELECT FOUND;
     WHEN 6 THEN
@@ -288,7 +289,7 @@ DECLARE r refcursor;
 BEGIN
     CASE "Flag"
     WHEN 1 THEN
-        INSERT INTO dbo.audit_Settings (UserName, XmlQuery) VALUES ("UserName", "XmlQuery")
+        INSERT INTO dbo.audit_Settings (UserName, XmlQuery) VALUES ("UserName", "XmlQuery"::xml)
             ON CONFLICT (UserName) DO UPDATE SET XmlQuery = EXCLUDED.XmlQuery;
         OPEN r FOR SELECT true;
     WHEN 2 THEN
@@ -312,7 +313,7 @@ BEGIN
     WHEN 1 THEN
         OPEN r FOR SELECT XmlSetting FROM dbo.audit_AppSettings;
     WHEN 2 THEN
-        INSERT INTO dbo.audit_AppSettings (Id, XmlSetting) VALUES (1, "XmlSetting")
+        INSERT INTO dbo.audit_AppSettings (Id, XmlSetting) VALUES (1, "XmlSetting"::xml)
             ON CONFLICT (Id) DO UPDATE SET XmlSetting = EXCLUDED.XmlSetting;
         OPEN r FOR SELECT true;
     END CASE;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
-using Microsoft.ExceptionMessageBox;
 using C1.Win.C1Command;
 using C1.Win.C1Ribbon;
 using Calrivex.i18n;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.ExceptionMessageBox;
 using C1.Win.C1Command;
 using C1.Win.C1Ribbon;
 using Calrivex.AppStart;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using C1.Win.C1Ribbon;
-using Microsoft.ExceptionMessageBox;
 using Calrivex.Lib;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Configuration;

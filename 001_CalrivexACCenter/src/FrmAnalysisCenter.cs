@@ -32,7 +32,6 @@ namespace Calrivex.AC.Center
     using Lib.WinControls.Finders;
     using Lib.WinControls.MapControls;
     using Lib.WinControls.Viewers;
-    using Microsoft.ExceptionMessageBox;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

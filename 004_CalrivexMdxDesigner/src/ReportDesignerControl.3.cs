@@ -1,6 +1,5 @@
 namespace Calrivex.MdxDesigner
 {
-   using Microsoft.ExceptionMessageBox;
    using Calrivex.ACDesigner;
    using Calrivex.i18n;
    using Calrivex.Lib;

@@ -31,7 +31,6 @@ using Calrivex.Lib.WinControls.ViewSection;
 using Calrivex.Lib.WinControls.ViewSection.CellViewer;
 using Calrivex.Lib.WinControls.ViewSection.OlapView;
 using Calrivex.Licensing;
-using C1.Win.C1SplitContainer;
 using Extensibility;
 using Calrivex.IOWrapper;
 using Calrivex.i18n;

@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-using C1.Win.C1Report;
 using C1.Win.C1Sizer;
-using C1.Win.C1SuperTooltip;
 using C1.Win.C1Ribbon;
 using C1.Win.C1Chart;
 namespace Calrivex.Lib.WinControls.Repository.Forms

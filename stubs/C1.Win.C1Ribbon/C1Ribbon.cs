@@ -23,6 +23,7 @@ namespace C1.Win.C1Ribbon
         private int updating;
         private bool headerDirty;
         private bool tabsDirty;
+        private bool rebuilding;
 
         public C1Ribbon()
         {
@@ -177,6 +178,7 @@ namespace C1.Win.C1Ribbon
                 return;
             }
             tabsDirty = false;
+            rebuilding = true;
             RibbonTab selected = tabControl.SelectedTab == null ? null : (RibbonTab)tabControl.SelectedTab.Tag;
             tabControl.SuspendLayout();
             tabControl.TabPages.Clear();
@@ -192,12 +194,13 @@ namespace C1.Win.C1Ribbon
             if (selected != null && selected.Visible && tabs.Contains(selected))
                 tabControl.SelectedTab = selected.Page;
             tabControl.ResumeLayout();
+            rebuilding = false;
             PerformLayout();
         }
 
         internal void OnTabChanged(RibbonTab tab)
         {
-            if (tab.Visible != tabControl.TabPages.Contains(tab.Page))
+            if (!rebuilding && tab.Visible != (tab.HasPage && tabControl.TabPages.Contains(tab.Page)))
                 RebuildTabs();
         }
 

@@ -157,6 +157,11 @@ namespace C1.Win.C1Ribbon
         /// <summary>The ribbon that shows this tab.</summary>
         internal C1Ribbon Owner { get; set; }
 
+        internal bool HasPage
+        {
+            get { return page != null && !page.IsDisposed; }
+        }
+
         /// <summary>The tab's page, made when the tab is first shown.</summary>
         internal TabPage Page
         {

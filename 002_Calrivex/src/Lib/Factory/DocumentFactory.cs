@@ -7,10 +7,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 
 using Calrivex.XmlSerialization;
-using Calrivex.XmlSerialization.Objects;
 using Calrivex.Lib.Compatibility;
-using Calrivex.MDI.Lib.Analysis;
-using Calrivex.Meta.Report;
 using System.Xml;
 using System.Runtime.Serialization;
 using Calrivex.Lib.Core;
@@ -22,11 +19,9 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Configuration;
 
 
-using Calrivex.Lib.CP3.Agents.Propositions;
 using Calrivex.Lib.Objects;
 using Calrivex.Merlin;
 using Independentsoft.Webdav;
-using Calrivex.Merlin.Nodes;
 using Calrivex.Lib.Scheduler;
 
 using Calrivex.Lib.Olap;
@@ -123,7 +118,7 @@ namespace Calrivex.Lib.Factory
         public IAnalysisProject LoadAnalysis(Calrivex.Lib.Core.IReport r)
         {
             ReportAnalysisTranslator translator = new ReportAnalysisTranslator();
-            Calrivex.MDI.Lib.Analysis.AnalysisProject a = translator.ReportToAnalysis((Calrivex.Lib.CP3.Report)r);
+            Calrivex.Lib.AnalysisProject a = translator.ReportToAnalysis((Calrivex.Lib.CP3.Report)r);
             return a;
         }
 
@@ -215,7 +210,7 @@ namespace Calrivex.Lib.Factory
             {
                 if (o is Calrivex.Lib.Core.IAnalysisProject && !(o is OmniProject))
                 {
-                    Se.Serialize((Calrivex.MDI.Lib.Analysis.AnalysisProject)o, memory);
+                    Se.Serialize((Calrivex.Lib.AnalysisProject)o, memory);
                 }
 
                 else if (o is OmniProject)

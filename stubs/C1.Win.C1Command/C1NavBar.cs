@@ -238,7 +238,8 @@ namespace C1.Win.C1Command
         internal void RefreshButtons()
         {
             header.Text = selectedPanel == null ? string.Empty : selectedPanel.Button.PanelHeader;
-            buttons.Items.Clear();
+            while (buttons.Items.Count > 0)
+                buttons.Items[0].Dispose();
             foreach (C1NavBarPanel panel in ShownPanels())
             {
                 C1NavBarPanel target = panel;

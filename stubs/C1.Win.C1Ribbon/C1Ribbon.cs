@@ -2,8 +2,10 @@
 // its form. A top ToolStrip holds the application menu, the quick access toolbar and the config
 // toolbar; a TabControl below holds one page per visible tab.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace C1.Win.C1Ribbon
@@ -181,6 +183,7 @@ namespace C1.Win.C1Ribbon
             rebuilding = true;
             RibbonTab selected = tabControl.SelectedTab == null ? null : (RibbonTab)tabControl.SelectedTab.Tag;
             tabControl.SuspendLayout();
+            List<TabPage> shown = new List<TabPage>(tabControl.TabPages.Cast<TabPage>());
             tabControl.TabPages.Clear();
             foreach (RibbonTab tab in tabs)
             {
@@ -193,6 +196,9 @@ namespace C1.Win.C1Ribbon
             }
             if (selected != null && selected.Visible && tabs.Contains(selected))
                 tabControl.SelectedTab = selected.Page;
+            foreach (TabPage page in shown)
+                if (!tabs.Contains((RibbonTab)page.Tag))
+                    page.Dispose();
             tabControl.ResumeLayout();
             rebuilding = false;
             PerformLayout();

@@ -181,12 +181,17 @@ namespace C1.Win.C1Ribbon
 
         private void FillPage()
         {
-            if (flow == null)
+            if (flow == null || flow.IsDisposed)
                 return;
             flow.SuspendLayout();
+            GroupPanel[] shown = new GroupPanel[flow.Controls.Count];
+            flow.Controls.CopyTo(shown, 0);
             flow.Controls.Clear();
             foreach (RibbonGroup group in groups)
                 flow.Controls.Add(group.Panel);
+            foreach (GroupPanel panel in shown)
+                if (panel.Parent == null)
+                    panel.Dispose();
             flow.ResumeLayout();
         }
 

@@ -114,19 +114,27 @@ namespace C1.Win.C1Ribbon
             return item;
         }
 
-        /// <summary>Forgets a view (and the views inside it) that its host no longer shows.</summary>
+        /// <summary>Removes and disposes the views (and the views inside them) of a tool strip item list.</summary>
         internal static void DetachViews(ToolStripItemCollection items)
         {
-            foreach (ToolStripItem item in items)
-            {
-                RibbonItem owner = item.Tag as RibbonItem;
-                if (owner != null)
-                    owner.views.RemoveAll(v => v.Item == item);
-                ToolStripDropDownItem dd = item as ToolStripDropDownItem;
-                if (dd != null)
-                    DetachViews(dd.DropDownItems);
-            }
+            ToolStripItem[] removed = new ToolStripItem[items.Count];
+            items.CopyTo(removed, 0);
+            foreach (ToolStripItem item in removed)
+                Forget(item);
             items.Clear();
+            foreach (ToolStripItem item in removed)
+                item.Dispose();
+        }
+
+        private static void Forget(ToolStripItem item)
+        {
+            RibbonItem owner = item.Tag as RibbonItem;
+            if (owner != null)
+                owner.views.RemoveAll(v => v.Item == item);
+            ToolStripDropDownItem dd = item as ToolStripDropDownItem;
+            if (dd != null)
+                foreach (ToolStripItem child in dd.DropDownItems)
+                    Forget(child);
         }
 
         /// <summary>The views now shown, for items that keep several controls in step.</summary>

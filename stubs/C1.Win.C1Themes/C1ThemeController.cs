@@ -17,11 +17,11 @@ namespace C1.Win.C1Themes
             ForeColor = foreColor;
         }
 
-        public string Name { get; private set; }
+        internal string Name { get; private set; }
 
-        public Color BackColor { get; private set; }
+        internal Color BackColor { get; private set; }
 
-        public Color ForeColor { get; private set; }
+        internal Color ForeColor { get; private set; }
     }
 
     public class C1ThemeController

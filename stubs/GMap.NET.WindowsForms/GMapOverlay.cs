@@ -34,7 +34,7 @@ namespace GMap.NET.WindowsForms
         }
 
         /// <summary>The map showing this layer.</summary>
-        public GMapControl Control { get; internal set; }
+        internal GMapControl Control { get; set; }
 
         private void Invalidate()
         {

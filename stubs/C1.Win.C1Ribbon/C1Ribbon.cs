@@ -254,7 +254,7 @@ namespace C1.Win.C1Ribbon
             int y = 0;
             header.SetBounds(0, y, Width, header.PreferredSize.Height);
             y += header.Height;
-            int tabsHeight = minimized ? TabHeaderHeight : TabHeaderHeight + GroupPanel.GroupHeight + 8;
+            int tabsHeight = minimized ? TabHeaderHeight : TabHeaderHeight + GroupPanel.GroupHeight + 8 + SystemInformation.HorizontalScrollBarHeight;
             tabControl.SetBounds(0, y, Width, tabsHeight);
             y += tabsHeight;
             if (qatBelow.Visible)

@@ -221,7 +221,7 @@ namespace C1.Win.C1Ribbon
         internal void Fill(ToolStripDropDownItem view)
         {
             items.Fill(view.DropDownItems, ViewPlace.Menu);
-            if (DropDownAlign == DropDownAlignment.Right)
+            if (DropDownAlign == DropDownAlignment.Right && !(view is ToolStripMenuItem))
                 view.DropDownDirection = ToolStripDropDownDirection.BelowLeft;
         }
 

@@ -39,7 +39,7 @@ namespace Calrivex.Lib.Factory
             }
             else if (setElements.Count == 1)
             {
-                if (setElements[0].Type == MdxDesignElementTypeEnum.MdxOperationManage)
+                if (setElements[0].ResultType == MdxDesignElementTypeEnum.MdxOperationManage)
                 {
                     // A managed operation already wrapped in braces becomes a tuple by swapping
                     // the outer braces for parentheses, e.g. "{[A].[x],[B].[y]}" gives
@@ -78,7 +78,7 @@ namespace Calrivex.Lib.Factory
 
                 foreach (MdxDesignElement mde2 in setElements.Values)
                 {
-                    if (mde2.Type == MdxDesignElementTypeEnum.MdxOperationManage)
+                    if (mde2.ResultType == MdxDesignElementTypeEnum.MdxOperationManage)
                     {
                         code += mde2.Code + vbCrLf + ",";
                     }

@@ -172,7 +172,6 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
             FillSettings(node, element.Settings, element.Styles, element.StyleRules);
 
             CubePlayerExtendedConfigurationLoader.FillExtendedConfiguration(meta, ReadExtendedConfiguration(node));
-            meta.PopulateMetaDefaults();
 
             document.Query = AnalysisDocumentHelperFunctions.MakeQuery(meta.Settings.DocumentQuery, meta.Settings.DocumentCube);
             if (reportType == ReportTypeEnum.Static)

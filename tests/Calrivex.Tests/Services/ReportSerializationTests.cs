@@ -1,0 +1,48 @@
+using System;
+using System.Drawing;
+using System.IO;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Factory;
+using Calrivex.Lib.Objects;
+using Calrivex.Lib.Olap;
+using Calrivex.XmlSerialization;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.Services
+{
+    [TestFixture]
+    public class ReportSerializationTests
+    {
+        [Test]
+        public void ReportSurvivesSaveAndLoad()
+        {
+            Report r = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            r.GraphSettings.GraphType = 2;
+            r.TableSettings.DataStyle.ForeColor = Color.Navy;
+            r.TableSettings.ExceptionStyles.Add(new QueryException("[Measures].[Amount]", 10, 1000.5, new TableStyle(), new TableStyle(), "Amount", false));
+            // The report's settings carry the table settings, as after any edit in the program.
+            CP2FormatLoader.ConvertSettings(r);
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".designer");
+            try
+            {
+                new Serializer().Serialize(r, path);
+                Report back = (Report)new DocumentFactory().LoadFromFile(new DocumentLocation(path, LocationTypeEnum.Disk));
+
+                Assert.That(back.Name, Is.EqualTo("Sales by country"));
+                Assert.That(back.QueryCommand.Code, Is.EqualTo(r.QueryCommand.Code));
+                var cd = (OlapConnectionData)back.Query.Connection.ConnectionData;
+                Assert.That(new[] { cd.Server, cd.Database, cd.Cube }, Is.EqualTo(new[] { "127.0.0.1", "Sales DW", "Sales" }));
+                Assert.That(back.GraphSettings.GraphType, Is.EqualTo(2));
+                Assert.That(back.TableSettings.DataStyle.ForeColor.ToArgb(), Is.EqualTo(Color.Navy.ToArgb()));
+                QueryException qe = back.TableSettings.ExceptionStyles["[Measures].[Amount]"];
+                Assert.That(new[] { qe.MinValue, qe.MaxValue }, Is.EqualTo(new[] { 10, 1000.5 }));
+                Assert.That(qe.ExcludeEmptyCells, Is.False);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}

@@ -34,7 +34,8 @@ namespace Calrivex.Lib.CP3
 		Undefined = 0,
 		Mode = 1,
 		SimpleMdx = 2,
-		GeneratedMdx = 3
+		GeneratedMdx = 3,
+		ReportForceRefresh = 4
 	}
 
 	public enum ColorMatchFunction

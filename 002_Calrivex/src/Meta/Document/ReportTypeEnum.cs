@@ -23,6 +23,32 @@ namespace Calrivex.Meta.Document
         /// <summary>
         /// STATIC document in repository - PRERENDERED reports (while in preview, PDF, RTF etc.)
         /// </summary>
-        Static = 3
+        Static = 3,
+
+        Ad_Hoc = 4,
+
+        Analysis = 5,
+
+        Application = 6,
+
+        Dashboard = 7,
+
+        Data = 8,
+
+        Default = 9,
+
+        Designable = 10,
+
+        Drillable = 11,
+
+        Preset = 12,
+
+        Report = 13,
+
+        Simple = 14,
+
+        Timeseries = 15,
+
+        Unknown = 16
     }
 }

@@ -40,11 +40,16 @@ namespace Calrivex.XmlSerialization
 		public TypeNameConverter()
 		{
 			// Only types from this assembly can be found by short name; types from other
-			// assemblies must be listed in moreTypes or resolved in ResolveName.
-			allTypes = Assembly.GetExecutingAssembly().GetTypes().ToList();
+			// assemblies must be listed in moreTypes or resolved in ResolveName. Where WPF is
+			// missing (Mono), the types that need it are left out of both lists.
+			try {
+				allTypes = Assembly.GetExecutingAssembly().GetTypes().ToList();
+			} catch (ReflectionTypeLoadException e) {
+				allTypes = e.Types.Where(t => t != null).ToList();
+			}
 			moreTypes = new List<Type> {
 				typeof(DataTable),
-				typeof(TextTrimming),
+				Type.GetType("System.Windows.TextTrimming, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35"),
 				typeof(ContentAlignment),
 				typeof(DataRow),
 				typeof(Hierarchy.HierarchyOrigin),
@@ -65,6 +70,7 @@ namespace Calrivex.XmlSerialization
 				typeof(GeneralSettings),
 				typeof(LinearGradientMode)
 			};
+			moreTypes.RemoveAll(t => t == null);
 		}
 
 		#endregion

@@ -68,6 +68,14 @@ namespace Calrivex.Lib.WinControls.Commands
             }
         }
 
+        public IExecutableObjectCollection Find(string key)
+        {
+            ExecutableObjectCollection l = new ExecutableObjectCollection();
+            if (Executable != null && Executable.Key == key)
+                l.Add(Executable);
+            return l;
+        }
+
         #region IExecute Members
 
         public void Execute()

@@ -155,7 +155,7 @@ namespace Calrivex.Lib.WinControls.Commands
                 {
                     var s = key.Split('.');
                     var o = settings.Values[s[0]];
-                    Poly.SetPropertyValue(o, s[1], value);
+                    Poly.SetPropertyValue(o, s[1], value, null);
 
                 }
                 else
@@ -176,15 +176,15 @@ namespace Calrivex.Lib.WinControls.Commands
             // designer or player mode, and their constructor always set report.
             if (useDialog)
             {
-                CommandStatus = Extensions.CommandStatusEnum.Available;
+                CommandStatus = Extensions.CommandStatusEnum.Initialized;
             }
             else
             {
                 if (report.Mode == Core.VisualizationModeEnum.Designer ||
                     report.Mode == Core.VisualizationModeEnum.Player)
-                    CommandStatus = Extensions.CommandStatusEnum.Available;
+                    CommandStatus = Extensions.CommandStatusEnum.Initialized;
                 else
-                    CommandStatus = Extensions.CommandStatusEnum.NotAvailable;
+                    CommandStatus = Extensions.CommandStatusEnum.Disabled;
             }
         }
 

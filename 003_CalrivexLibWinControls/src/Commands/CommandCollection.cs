@@ -21,6 +21,8 @@ namespace Calrivex.Lib.WinControls.Commands
         private DuplicateCommand duplicateCommand;
         private DuplicateDocumentCommand duplicateDocumentCommand;
         private CancelExecutionCommand cancelCommand;
+        private object target;
+        private CommandStatusEnum status;
 
         /// <summary>
         /// Leaves Caption unset, unlike the captioned overload.
@@ -57,5 +59,26 @@ namespace Calrivex.Lib.WinControls.Commands
 
         #endregion
 
+        public object Target
+        {
+            get { return target; }
+            set { target = value; }
+        }
+
+        public CommandStatusEnum CommandStatus
+        {
+            get { return status; }
+            set { status = value; }
+        }
+
+        /// <summary>
+        /// Runs the commands in list order with the same args.
+        /// </summary>
+        public object Execute(object args)
+        {
+            foreach (IExecutableCommand cmd in this)
+                cmd.Execute(args);
+            return null;
+        }
     }
 }

@@ -19,7 +19,8 @@ namespace Calrivex.Lib.WinControls.Commands
 		EditorHide,
 		EditorOnly,
 		EditorShow,
-		EditorRestore
+		EditorRestore,
+		MultipleDocuments
 	}
 
 	public interface ICommandProvider

@@ -72,7 +72,7 @@ namespace Calrivex.Lib.WinControls.Commands
                 // bool, bool) constructor.
                 if (args != null && args.GetType() == typeof(string) && (string)args == "Duplicate")
                 {
-                    if (analysisDocument is CP3.Report && ((CP3.Report)analysisDocument).Mode == VisualizationModeEnum.DocumentView)
+                    if (analysisDocument is CP3.Report && ((CP3.Report)analysisDocument).Mode == VisualizationModeEnum.Document)
                     {
                         // This path casts the source and copy to PlayerReport, so a report in
                         // document view must be one.
@@ -232,7 +232,7 @@ namespace Calrivex.Lib.WinControls.Commands
                 // Otherwise the copy is requeried into a window taken from the target: a new one
                 // from a window provider in the chosen mode, or the target window itself.
                 IDocumentWindow window = null;
-                var c = doc != null ? new RequeryCommand(doc) : null;
+                var c = doc != null ? new RequeryCommand((IExecutableObject)doc) : null;
 
                 if (Target is INewDocumentWindowProvider)
                     window = ((INewDocumentWindowProvider)Target).NewWindow(mode);

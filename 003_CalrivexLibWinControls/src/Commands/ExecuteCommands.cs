@@ -19,6 +19,14 @@ namespace Calrivex.Lib.WinControls.Commands
         #endregion
         IExecutableObject executable;
 
+        public IExecutableObjectCollection Find(string key)
+        {
+            ExecutableObjectCollection l = new ExecutableObjectCollection();
+            if (Executable != null && Executable.Key == key)
+                l.Add(Executable);
+            return l;
+        }
+
         #region IExecutableObject Members
 
 

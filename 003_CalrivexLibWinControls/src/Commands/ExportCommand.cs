@@ -18,7 +18,6 @@ using Calrivex.Lib.WinControls.Chart;
 using Calrivex.Meta.Document;
 using Calrivex.Orion.Documents;
 using Calrivex.Orion;
-using Calrivex.Poly.Serialization;
 
 
 namespace Calrivex.Lib.WinControls.Commands
@@ -96,14 +95,14 @@ namespace Calrivex.Lib.WinControls.Commands
             dialog.AddExtension = true;
             
             if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-                this.CommandStatus = CommandStatusEnum.Canceled;
+                this.CommandStatus = CommandStatusEnum.Aborted;
                 return null;
             }
 
             try
             {
                 String fileName = dialog.FileName;
-                ((IAnalysisDocumentAC)analysis).DocumentConfiguration.LocationType = Objects.LocationTypeEnum.LocalSystem;
+                ((IAnalysisDocumentAC)analysis).DocumentConfiguration.LocationType = Objects.LocationTypeEnum.Disk;
                 ((IAnalysisDocumentAC)analysis).DocumentConfiguration.Location = fileName;
 
 
@@ -175,14 +174,14 @@ namespace Calrivex.Lib.WinControls.Commands
                     p.EnableRaisingEvents = false;
                     p.Start();
                 }
-                this.CommandStatus = CommandStatusEnum.OK;
+                this.CommandStatus = CommandStatusEnum.Executed;
             }
             catch (Exception ex)
             {
                 // Errors are dispatched to the exception handler rather than thrown, and the
                 // command ends as Broken.
                 RENDARA.DispatchException(ex, true);
-                this.CommandStatus = CommandStatusEnum.Broken;
+                this.CommandStatus = CommandStatusEnum.Error;
             }
             return null;
         }

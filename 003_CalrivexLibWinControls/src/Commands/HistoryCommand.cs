@@ -43,6 +43,14 @@ namespace Calrivex.Lib.WinControls.Commands
             set { report = (IAnalysis)value; }
         }
 
+        public IExecutableObjectCollection Find(string key)
+        {
+            ExecutableObjectCollection l = new ExecutableObjectCollection();
+            if (Executable != null && Executable.Key == key)
+                l.Add(Executable);
+            return l;
+        }
+
         public void Execute()
         {
             IAnalysis orgReport = report;

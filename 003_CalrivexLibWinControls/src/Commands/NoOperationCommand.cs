@@ -1,7 +1,5 @@
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Extensions;
-using Calrivex.Lib.WinControls.Controls;
-using Calrivex.Lib.Query;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
@@ -15,6 +13,11 @@ namespace Calrivex.Lib.WinControls.Commands
         public NoOperationCommand() : base()
         {
             this.Caption = this.Key = this.Description = null;
+        }
+
+        public override object Execute(object args)
+        {
+            return null;
         }
     }
 }

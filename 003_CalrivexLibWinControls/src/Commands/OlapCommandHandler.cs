@@ -6,7 +6,6 @@ using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Objects;
-using Calrivex.Lib.WinControls.Controls;
 using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Lib.WinControls.Commands.Mdx;
 using Calrivex.Orion.Documents;
@@ -68,6 +67,11 @@ namespace Calrivex.Lib.WinControls.Commands
                 {
                     LoadDocument(cmd);
                 }
+                else if (cmd is ChangeReportConfigurationCommand || cmd is SetGraphTypeCommand || cmd is SetVisualizationCommand)
+                {
+                    // These are ExecuteCommands that change the report instead of running it.
+                    ExecuteAtTarget(cmd);
+                }
                 else if (cmd is CancelExecutionCommand)
                 {
                     CancelExecution(cmd);
@@ -95,6 +99,13 @@ namespace Calrivex.Lib.WinControls.Commands
                 } else if (cmd is ChangeLayoutCommand) {
                     cmd.Execute(null);
                 }
+                else if (cmd is HistoryCommand || cmd is ChangePanelOrientationCommand || cmd is CreateNewDocumentWindow
+                    || cmd is OpenDocumentCommand || cmd is ShowDocumentInNewTabPage || cmd is ShowSelectionAsGraph
+                    || cmd is NoOperationCommand || cmd is DesignCommand || cmd is EditCommand
+                    || cmd is CommandCollection || cmd is MdxTransformCommands)
+                {
+                    ExecuteAtTarget(cmd);
+                }
                 else
                 {
                     handled = false;
@@ -121,10 +132,25 @@ namespace Calrivex.Lib.WinControls.Commands
             if (cmd is MdxTransformCommandBase)
             {
                 MdxTransformCommandBase tc = (MdxTransformCommandBase)cmd;
+                tc.Execute(null);
                 // Re-runs the transformed executable against the same target as the transform
                 // command.
                 RENDARA.Enqueue(new RequeryCommand(tc.Executable) { Target = cmd.Target });
             }
+        }
+
+        /// <summary>
+        /// A document window or the analysis center runs the command on its own thread; any other
+        /// target is handed to the command.
+        /// </summary>
+        private void ExecuteAtTarget(IExecutableCommand cmd)
+        {
+            if (cmd.Target is IDocumentOperations)
+                ((IDocumentOperations)cmd.Target).ExecuteCommand(cmd);
+            else if (cmd.Target is AnalysisCenterControl)
+                ((AnalysisCenterControl)cmd.Target).ExecuteCommand(cmd);
+            else
+                cmd.Execute(cmd.Target);
         }
 
         internal static void Notify(Exception ex)
@@ -235,9 +261,9 @@ namespace Calrivex.Lib.WinControls.Commands
         private void LoadDocument(IExecutableCommand cmd)
         {
             LoadCommand lc = (LoadCommand)cmd;
-            // A load that has not yet succeeded is put back on the queue so it gets executed. Once
+            // A load that has not yet succeeded is loaded here and put back on the queue. Once
             // successful, it comes back here to fill the window.
-            if (lc.CommandStatus == CommandStatusEnum.Successful)
+            if (lc.CommandStatus == CommandStatusEnum.Executed)
             {
                 ExecuteCommands commands = (ExecuteCommands)lc.Executable;
 
@@ -276,7 +302,10 @@ namespace Calrivex.Lib.WinControls.Commands
                 }
             }
             else
+            {
+                lc.Load();
                 RENDARA.Enqueue(cmd);
+            }
         }
 
         public static void Load(string file, IDocumentWindow target)

@@ -3,6 +3,7 @@ using Calrivex.Lib.Extensions.Document;
 using Calrivex.Lib.Configuration;
 using System.Windows.Forms;
 using Calrivex.Lib.Objects;
+using Calrivex.Lib.CP3;
 using Calrivex.Lib.Extensions;
 using Calrivex.Orion.Documents;
 

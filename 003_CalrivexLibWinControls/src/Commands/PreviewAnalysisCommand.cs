@@ -2,8 +2,6 @@ using System;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Layout;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Lib.Query;
-using Calrivex.Lib.WinControls.Controls;
 using Calrivex.Lib.Core;
 
 namespace Calrivex.Lib.WinControls.Commands

@@ -1,6 +1,5 @@
 using System;
 using Calrivex.Lib.Extensions;
-using Calrivex.Lib.WinControls.Controls;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using Calrivex.Orion.Documents;

@@ -1,6 +1,5 @@
 using System;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Lib.Derived.Report;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Configuration;
@@ -63,9 +62,9 @@ namespace Calrivex.Lib.WinControls.Commands
         public new void Initialize(Object target)
         {
             if (report.Mode == VisualizationModeEnum.Pie || report.Mode == VisualizationModeEnum.Bar)
-                base.CommandStatus = CommandStatusEnum.Available;
+                base.CommandStatus = CommandStatusEnum.Initialized;
             else
-                base.CommandStatus = CommandStatusEnum.Unavailable;
+                base.CommandStatus = CommandStatusEnum.Disabled;
         }
 
         public bool IsInitialized

@@ -1,5 +1,4 @@
 using System;
-using Calrivex.Lib.Derived.Report;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Core;

@@ -71,6 +71,14 @@ namespace Calrivex.Lib.WinControls.Commands
             }
         }
 
+        public IExecutableObjectCollection Find(string key)
+        {
+            ExecutableObjectCollection l = new ExecutableObjectCollection();
+            if (Executable != null && Executable.Key == key)
+                l.Add(Executable);
+            return l;
+        }
+
         /// <summary>
         /// gets or creates the document window and hands it the given load command
         /// </summary>

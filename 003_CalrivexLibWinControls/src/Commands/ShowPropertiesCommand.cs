@@ -71,7 +71,7 @@ namespace Calrivex.Lib.WinControls.Commands
             }
 
             this.isInitialized = true;
-            CommandStatus = (this.target != null ? CommandStatusEnum.Enabled : CommandStatusEnum.Disabled);
+            CommandStatus = (this.target != null ? CommandStatusEnum.Initialized : CommandStatusEnum.Disabled);
         }
 
         public bool IsInitialized

@@ -59,7 +59,7 @@ namespace Calrivex.Lib.WinControls.Commands
                     }
                     else
                     {
-                        CommandStatus = CommandStatusEnum.Enabled;
+                        CommandStatus = CommandStatusEnum.Initialized;
                     }
                 }
                 else

@@ -262,13 +262,13 @@ namespace Calrivex.Lib.WinControls.Designer
                     {
                         foreach (Hierarchy hrh in DestinationHierarchies)
                         {
-                            if (hrh.Dimension != null && hrh.Dimension.DimensionType == DimensionTypeEnum.Measures)
+                            if (hrh.Dimension != null && hrh.Dimension.DimensionType == DimensionTypeEnum.Measure)
                             {
-                                if (SourceHierarchies[0].Hierarchy.Dimension.DimensionType == DimensionTypeEnum.Measures)
+                                if (SourceHierarchies[0].Hierarchy.Dimension.DimensionType == DimensionTypeEnum.Measure)
                                 {
                                     foreach (var h1 in DestinationHierarchies)
                                     {
-                                        if (h1.Dimension.DimensionType == DimensionTypeEnum.Measures)
+                                        if (h1.Dimension.DimensionType == DimensionTypeEnum.Measure)
                                         {
                                             OperationType = MdxElementListOperationCalculator.OperationTypeEnum.None;
                                             DragEffect = DragDropEffects.None;
@@ -322,7 +322,7 @@ namespace Calrivex.Lib.WinControls.Designer
                     if (SourceElements_Dragged[0] is OlapElementProperty)
                         return false;
                     else if (SourceElements_Dragged[0] is MdxDesignElement &&
-                             ((MdxDesignElement)SourceElements_Dragged[0]).DimensionType == DimensionTypeEnum.Measures)
+                             ((MdxDesignElement)SourceElements_Dragged[0]).DimensionType == DimensionTypeEnum.Measure)
                     {
                         if (SourceElements.Count > 1)
                             return false;
@@ -450,7 +450,7 @@ namespace Calrivex.Lib.WinControls.Designer
                 else if (DestinationListViewItem.Tag != null && DestinationListViewItem.Tag.GetType() == typeof(MdxDesignElement))
                 {
                     mde = (MdxDesignElement)DestinationListViewItem.Tag;
-                    if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(Member) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.HeaderLevel && mde.Type != MdxDesignElementTypeEnum.HeaderMeasure)
+                    if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(Member) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.CubeLevel && mde.Type != MdxDesignElementTypeEnum.CubeMeasure)
                     {
                         Point destPointClientCoordinates = DestinationListView.PointToClient(new Point(Drag.X, Drag.Y));
 
@@ -468,7 +468,7 @@ namespace Calrivex.Lib.WinControls.Designer
                             DropPosition = DropPositionEnum.Center;
                         }
                     }
-                    else if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.HeaderLevel && mde.Type != MdxDesignElementTypeEnum.HeaderMeasure && mde.Dimension.DimensionType != DimensionTypeEnum.Measures)
+                    else if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.CubeLevel && mde.Type != MdxDesignElementTypeEnum.CubeMeasure && mde.Dimension.DimensionType != DimensionTypeEnum.Measure)
                     {
                         Point destPointClientCoordinates = DestinationListView.PointToClient(new Point(Drag.X, Drag.Y));
 
@@ -524,7 +524,7 @@ namespace Calrivex.Lib.WinControls.Designer
                         else if (DestinationListViewItem.Tag != null && DestinationListViewItem.Tag.GetType() == typeof(MdxDesignElement))
                         {
                             mde = (MdxDesignElement)DestinationListViewItem.Tag;
-                            if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(Member) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.HeaderLevel)
+                            if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(Member) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.CubeLevel)
                             {
                                 CreateRangeMembers = true;
                             }
@@ -547,7 +547,7 @@ namespace Calrivex.Lib.WinControls.Designer
                     else if (DestinationListViewItem.Tag != null && DestinationListViewItem.Tag.GetType() == typeof(MdxDesignElement))
                     {
                         mde = (MdxDesignElement)DestinationListViewItem.Tag;
-                        if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.HeaderLevel)
+                        if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.CubeLevel)
                         {
                             Point destPointClientCoordinates = DestinationListView.PointToClient(new Point(Drag.X, Drag.Y));
 
@@ -592,7 +592,7 @@ namespace Calrivex.Lib.WinControls.Designer
                         else if (DestinationListViewItem.Tag != null && DestinationListViewItem.Tag.GetType() == typeof(MdxDesignElement))
                         {
                             mde = (MdxDesignElement)DestinationListViewItem.Tag;
-                            if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.HeaderLevel)
+                            if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.CubeLevel)
                             {
                                 CreateRangeMembers = true;
                             }

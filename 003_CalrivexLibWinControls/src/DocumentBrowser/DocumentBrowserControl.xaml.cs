@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Calrivex.Lib.WinControls.DocumentManager;
 using Calrivex.Orion.Documents;
-using Calrivex.Orion.Controls;
 
 namespace Calrivex.Lib.WinControls.DocumentBrowser
 {

@@ -23,5 +23,6 @@ namespace Calrivex.Lib.WinControls.Finders
         /// 0xbe is the OR of Cube through Measure, so All excludes MemberSearch.
         /// </summary>
         All = 0xbe,
+        LocalCube = 0x200,
     }
 }

@@ -11,14 +11,11 @@ using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Olap.MDX.Generator;
 using Calrivex.Lib.Factory;
-using Calrivex.Lib.Common;
-using Calrivex.Lib.Olap.Char.Query;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap.Mdx.Generator;
 using Calrivex.Lib.WinControls.Editors.Mdx;
 using Calrivex.Lib.WinControls.Designer;
-using Calrivex.Lib.Olap.MDX.Generator.Designer;
 using Calrivex.i18n;
 using C1.Win.C1Ribbon;
 

@@ -85,6 +85,14 @@ namespace Calrivex.Lib.WinControls.Commands.Mdx
 
         }
 
+        public IExecutableObjectCollection Find(string key)
+        {
+            ExecutableObjectCollection l = new ExecutableObjectCollection();
+            if (Executable != null && Executable.Key == key)
+                l.Add(Executable);
+            return l;
+        }
+
         #region IExecute Members
 
         public void Execute()

@@ -72,5 +72,13 @@ namespace Calrivex.Lib.WinControls.Commands.Mdx
         }
 
         #endregion
+
+        public IExecutableObjectCollection Find(string key)
+        {
+            ExecutableObjectCollection l = new ExecutableObjectCollection();
+            if (Executable != null && Executable.Key == key)
+                l.Add(Executable);
+            return l;
+        }
     }
 }

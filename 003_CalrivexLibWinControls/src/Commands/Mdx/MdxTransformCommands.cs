@@ -3,16 +3,11 @@ using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Objects;
 using System.Windows.Forms;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Core.Data;
 using Calrivex.Lib.Layout;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Lib.Query;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.Data;
-using Calrivex.Lib.Translation;
 using Calrivex.Lib.Configuration;
 using System.Drawing.Design;
-using Calrivex.Lib.WinControls.Layout;
 
 namespace Calrivex.Lib.WinControls.Commands.Mdx
 {

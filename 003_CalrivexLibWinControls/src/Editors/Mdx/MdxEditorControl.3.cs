@@ -4,16 +4,12 @@ using Microsoft.AnalysisServices;
 using Microsoft.AnalysisServices.AdomdClient;
 using ActiproSoftware.SyntaxEditor;
 using Calrivex.i18n;
-using Calrivex.Lib.Enum;
 using Calrivex.Lib.Core;
 using Calrivex.Orion.Documents;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.WinControls.Callbacks;
-using Calrivex.Lib.Oriole;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Commands.Mdx;
 using System.Diagnostics;
-using Calrivex.Lib.WinControls.Window;
 
 
 namespace Calrivex.Lib.WinControls.Editors.Mdx
@@ -33,7 +29,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             }
             catch (Exception exp)
             {
-                exp.DispatchException(true);
+                RENDARA.DispatchException(exp, true);
             }
         }
 
@@ -603,7 +599,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             }
             catch(Exception exp)
             {
-                exp.DispatchException(true);
+                RENDARA.DispatchException(exp, true);
             }
         }
 
@@ -719,7 +715,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             }
             catch (Exception exp)
             {
-                exp.DispatchException(true);
+                RENDARA.DispatchException(exp, true);
             }
         }
 

@@ -6,10 +6,7 @@ using System.Windows.Forms;
 
 using Calrivex.Lib.Core;
 using Calrivex.Orion.Documents;
-using Calrivex.Lib.WinControls.Core;
 using Calrivex.Lib.WinControls.Properties;
-using Calrivex.Lib.WinControls.UserControls.Toolbars;
-using Calrivex.Lib.WinControls.Forms.Utility;
 
 using Calrivex.Lib;
 
@@ -21,8 +18,6 @@ using Calrivex.Lib.Expressions;
 using System.Windows.Forms.PropertyGridInternal;
 using System.ComponentModel;
 using Calrivex.Lib.WinControls.Designer;
-using Calrivex.Lib.Olap.Query;
-using Calrivex.Lib.WinControls.Services;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Olap.Structure;
 

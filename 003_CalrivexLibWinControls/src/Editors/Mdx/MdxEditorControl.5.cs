@@ -9,28 +9,19 @@ using ActiproSoftware.SyntaxEditor;
 using Microsoft.AnalysisServices.AdomdClient;
 
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Core.Dal.Rdb;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.Meta.Element;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
-using Calrivex.Lib.WinControls.Commands.PluginActions;
-using Calrivex.Lib.WinControls.Commands.ReportAction;
-using Calrivex.Lib.Containers.Addin;
 using Calrivex.i18n;
 using Calrivex.Meta.Document;
-using Calrivex.Lib.Containers;
 using Calrivex.Lib.WinControls.Containers;
 using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Lib.WinControls.Editors.Mdx;
 using CP3 = Calrivex.Lib.CP3;
-using Calrivex.Meta.Policy;
 using Calrivex.Orion.Documents;
-using Calrivex.Lib.Data;
 
-using Calrivex.Meta.Settings;
 
 namespace Calrivex.Lib.WinControls.Editors.Mdx
 {

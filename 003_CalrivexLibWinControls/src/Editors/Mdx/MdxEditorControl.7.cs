@@ -4,10 +4,8 @@ using ActiproSoftware.SyntaxEditor;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Drawing.Printing;
-using Calrivex.Lib.Core.MdxExecuteProvider;
 using Calrivex.Orion.Documents;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Core.DataProviders;
 using Calrivex.i18n;
 
 namespace Calrivex.Lib.WinControls.Editors.Mdx

@@ -1,31 +1,20 @@
 namespace Calrivex.Lib.WinControls.Editors.Mdx
 {
-    using Calrivex.Diagnostics.ExceptionHandling;
     using Calrivex.i18n;
     using Calrivex.Lib;
     using Calrivex.Lib.Core;
-    using Calrivex.Lib.Exceptions;
     using Calrivex.Lib.Extensions;
     using Calrivex.Lib.WinControls;
-    using Calrivex.Lib.WinControls.Controls;
-    using Calrivex.Lib.WinControls.Controls.Explorers;
-    using Calrivex.Lib.WinControls.Dialogs;
-    using Calrivex.Lib.WinControls.Viewers.HtmlControls;
     using Calrivex.Orion.Documents;
-    using Calrivex.Orion.Documents.Explorer;
     using C1.Win.C1Sizer;
-    using Calrivex.Core.Commands;
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using Calrivex.Lib.AnalysisServices.AdomdClient;
     using Calrivex.Lib.WinControls.Commands;
-    using Calrivex.Lib.WinControls.Constants;
     using Calrivex.Lib.WinControls.Editors.Mdx;
     using Calrivex.Lib.WinControls.Properties;
     using Calrivex.Lib.WinControls.Viewers;
     using Calrivex.Orion;
-    using Calrivex.Orion.Modeler;
 
     public partial class MdxEditorControl : UserControl, IDocumentWindow, IDocumentOperations, IExecutableProvider, IExecutableObject, ISubParticle, IOID, IExecuteProvider, ITranslatable
     {

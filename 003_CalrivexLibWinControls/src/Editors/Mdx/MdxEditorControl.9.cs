@@ -2,23 +2,10 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using ActiproSoftware.SyntaxEditor;
-using ASM;
 using System.Collections.Generic;
 using System.Windows;
-using ASMDE;
-using MDX.MDXParse;
-using ASMDE.Parsers;
-using MDX.XMLA;
 using Calrivex.Lib.Core;
 using Calrivex.Orion.Documents;
-using Calrivex.Lib.Data.Workspaces;
-using Calrivex.Lib.Graphics.Graph;
-using Calrivex.Lib.Data;
-using Calrivex.Lib.Graphics;
-using Calrivex.Lib.Graphics.Symbols;
-using Calrivex.Lib.Data.Groups;
-using Calrivex.Lib.WinControls.Datasources;
-using Calrivex.Lib.WinControls.Factories;
 
 namespace Calrivex.Lib.WinControls.Editors.Mdx 
 {

@@ -47,7 +47,7 @@ namespace Calrivex.Lib.WinControls.Designer
                 v.List.DragEnter += list_DragOver;
                 v.List.DragOver += list_DragOver;
                 v.List.DragDrop += list_DragDrop;
-                v.OnElementsChanged += (s, e) => Changed();
+                v.OnElementsChanged += (s, elements) => Changed();
             }
             tsDesigner.DragEnter += list_DragOver;
             tsDesigner.DragOver += list_DragOver;

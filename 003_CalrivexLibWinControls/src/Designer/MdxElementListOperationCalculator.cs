@@ -262,13 +262,13 @@ namespace Calrivex.Lib.WinControls.Designer
                     {
                         foreach (Hierarchy hrh in DestinationHierarchies)
                         {
-                            if (hrh.Dimension != null && hrh.Dimension.DimensionType == DimensionTypeEnum.Measure)
+                            if (hrh.Dimension != null && hrh.Dimension.Type == DimensionTypeEnum.Measure)
                             {
-                                if (SourceHierarchies[0].Hierarchy.Dimension.DimensionType == DimensionTypeEnum.Measure)
+                                if (SourceHierarchies[0].Hierarchy.Dimension.Type == DimensionTypeEnum.Measure)
                                 {
                                     foreach (var h1 in DestinationHierarchies)
                                     {
-                                        if (h1.Dimension.DimensionType == DimensionTypeEnum.Measure)
+                                        if (h1.Dimension.Type == DimensionTypeEnum.Measure)
                                         {
                                             OperationType = MdxElementListOperationCalculator.OperationTypeEnum.None;
                                             DragEffect = DragDropEffects.None;
@@ -322,7 +322,7 @@ namespace Calrivex.Lib.WinControls.Designer
                     if (SourceElements_Dragged[0] is OlapElementProperty)
                         return false;
                     else if (SourceElements_Dragged[0] is MdxDesignElement &&
-                             ((MdxDesignElement)SourceElements_Dragged[0]).DimensionType == DimensionTypeEnum.Measure)
+                             (DimensionTypeEnum)((MdxDesignElement)SourceElements_Dragged[0]).DimensionType == DimensionTypeEnum.Measure)
                     {
                         if (SourceElements.Count > 1)
                             return false;
@@ -468,7 +468,7 @@ namespace Calrivex.Lib.WinControls.Designer
                             DropPosition = DropPositionEnum.Center;
                         }
                     }
-                    else if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.CubeLevel && mde.Type != MdxDesignElementTypeEnum.CubeMeasure && mde.Dimension.DimensionType != DimensionTypeEnum.Measure)
+                    else if (((IHierarchyProvider)oe).Hierarchy == DestinationHierarchy && oe.GetType() == typeof(MdxDesignElement) && oe.Parent != null && mde.Parent != null && oe.Parent == mde.Parent && mde.Type != MdxDesignElementTypeEnum.CubeLevel && mde.Type != MdxDesignElementTypeEnum.CubeMeasure && mde.Dimension.Type != DimensionTypeEnum.Measure)
                     {
                         Point destPointClientCoordinates = DestinationListView.PointToClient(new Point(Drag.X, Drag.Y));
 

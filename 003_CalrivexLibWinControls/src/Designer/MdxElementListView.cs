@@ -22,18 +22,16 @@ namespace Calrivex.Lib.WinControls.Designer
         /// </summary>
         public delegate bool ManageFunctionsDelegate(MdxElementListView sender, IOlapElement initiator);
 
+        public event ManageFunctionsDelegate OnManageFunctions;
         /// <summary>
         /// Asks the host to turn the listed elements into MDX.
         /// </summary>
-        public delegate void GenerateRequestedDelegate(object sender, IMdxDesignCollection axisElements, IMdxDesignCollection axisFunctions, IMdxDesignCollection hierarchyFunctions);
-
-        public event ManageFunctionsDelegate OnManageFunctions;
-        public event GenerateRequestedDelegate OnGenerateRequested;
+        public event AxisChanged OnGenerateRequested;
 
         /// <summary>
         /// Raised after the user removed elements or changed the functions.
         /// </summary>
-        public event EventHandler OnElementsChanged;
+        public event ElementListChanged OnElementsChanged;
 
         private Label header;
         private ListView list;
@@ -179,7 +177,7 @@ namespace Calrivex.Lib.WinControls.Designer
                 return;
             Remove(l);
             if (OnElementsChanged != null)
-                OnElementsChanged(this, EventArgs.Empty);
+                OnElementsChanged(this, elements);
         }
 
         private void ManageFunctions()
@@ -188,7 +186,7 @@ namespace Calrivex.Lib.WinControls.Designer
                 return;
             IOlapElement initiator = list.SelectedItems.Count > 0 ? (IOlapElement)list.SelectedItems[0].Tag : null;
             if (OnManageFunctions(this, initiator) && OnElementsChanged != null)
-                OnElementsChanged(this, EventArgs.Empty);
+                OnElementsChanged(this, elements);
         }
     }
 }

@@ -21,22 +21,16 @@ namespace Calrivex.Lib.WinControls.Finders {
 
         #region Delegates
 
-        internal delegate void ElementFinderSearch(ElementFinderFunction function, int limit, string value);
         internal event ElementFinderSearch OnSearch;
 
-        internal delegate void ElementFinderSelectionChanged();
         internal event ElementFinderSelectionChanged OnSelectionChanged;
 
-        internal delegate void ElementFinderViewChanged(ElementFinderView oldView, ElementFinderView newView);
         internal event ElementFinderViewChanged OnViewChanged;
 
-        internal delegate void ElementFinderNeedElements(ElementFinderView newView);
         internal event ElementFinderNeedElements OnNeedElements;
 
-        internal delegate void ElementFinderAccept();
         internal event ElementFinderAccept OnAccept;
 
-        internal delegate void ElementFinderReset();
         internal event ElementFinderReset OnReset;
 
         #endregion
@@ -201,11 +195,11 @@ namespace Calrivex.Lib.WinControls.Finders {
         }
 
         internal IList DimensionElements {
-            get { return GetElements(ElementFinderView.Dimension); }
+            get { return GetElements(ElementFinderView.Dimensions); }
         }
 
         internal IList HierarchyElements {
-            get { return GetElements(ElementFinderView.Hierarchy); }
+            get { return GetElements(ElementFinderView.Hierarchies); }
         }
 
         internal IList MemberElements {
@@ -255,10 +249,10 @@ namespace Calrivex.Lib.WinControls.Finders {
 
         internal void ShowElements() {
             switch (view) {
-                case ElementFinderView.Dimension:
+                case ElementFinderView.Dimensions:
                     ShowElements(DimensionElements);
                     break;
-                case ElementFinderView.Hierarchy:
+                case ElementFinderView.Hierarchies:
                     ShowElements(HierarchyElements);
                     break;
                 case ElementFinderView.Levels:
@@ -280,8 +274,8 @@ namespace Calrivex.Lib.WinControls.Finders {
                         tbUncheckAll.Enabled = false; 
                     }
                     break;
-                case ElementFinderView.Function:
-                    ShowElements(AllElements[ElementFinderView.Function]);
+                case ElementFinderView.Functions:
+                    ShowElements(AllElements[ElementFinderView.Functions]);
                     break;
             }
         }
@@ -350,14 +344,14 @@ namespace Calrivex.Lib.WinControls.Finders {
                     // SingleSelectMember and MultiSelectMember are tested before Members, so
                     // either of them wins and the list has no checkboxes. Checkboxes appear only
                     // when plain Members is allowed without the other two.
-                    if ((((int)allowedViews & (int)ElementFinderAllowedViews.SingleSelectMember) == (int)ElementFinderAllowedViews.SingleSelectMember)) {
+                    if ((((int)allowedViews & (int)ElementFinderAllowedViews.SingleMember) == (int)ElementFinderAllowedViews.SingleMember)) {
                         c = false;
                     } else if ((((int)allowedViews & (int)ElementFinderAllowedViews.MultiSelectMember) == (int)ElementFinderAllowedViews.MultiSelectMember)) {
                         c = false;
                     } else if ((((int)allowedViews & (int)ElementFinderAllowedViews.Members) == (int)ElementFinderAllowedViews.Members)) {
                         c = true;
                     }
-                } else if (view == ElementFinderView.Dimension) {
+                } else if (view == ElementFinderView.Dimensions) {
                     c = false;
 
 
@@ -373,7 +367,7 @@ namespace Calrivex.Lib.WinControls.Finders {
 
                     Enabled = true;
 
-                } else if (view == ElementFinderView.Hierarchy) {
+                } else if (view == ElementFinderView.Hierarchies) {
                     c = false;
 
                     tbLevels.Visible = true;
@@ -415,11 +409,11 @@ namespace Calrivex.Lib.WinControls.Finders {
             }
 
             // Dimension and Hierarchy views always search on entry, whatever autoSearch is set to.
-            if (newView == ElementFinderView.Dimension) {
+            if (newView == ElementFinderView.Dimensions) {
                 FireSearch();
             }
 
-            if (newView == ElementFinderView.Hierarchy) {
+            if (newView == ElementFinderView.Hierarchies) {
                 FireSearch();
             }
         }
@@ -438,8 +432,8 @@ namespace Calrivex.Lib.WinControls.Finders {
         private void ResetToolbar(string functionName, string newCaption) {
             // The toolbar is hidden only when both the allowed views and the current view are
             // None.
-            if (allowedViews == ElementFinderAllowedViews.None
-                && view == ElementFinderView.None
+            if (allowedViews == ElementFinderAllowedViews.Unknown
+                && view == ElementFinderView.Unknown
             ) 
                 ts.Visible = false;
             else {
@@ -467,12 +461,12 @@ namespace Calrivex.Lib.WinControls.Finders {
                     tbMembers.Enabled = true;
                 }
 
-            tbFunctions.Visible = (((int)allowedViews & (int)ElementFinderAllowedViews.Function) == (int)ElementFinderAllowedViews.Function);
-            tbFunctions.Checked = view == ElementFinderView.Function;
+            tbFunctions.Visible = (((int)allowedViews & (int)ElementFinderAllowedViews.Functions) == (int)ElementFinderAllowedViews.Functions);
+            tbFunctions.Checked = view == ElementFinderView.Functions;
 
                 // The search controls show only in the Members view and only when the Search flag
                 // is absent.
-                bool isVisible = view == ElementFinderView.Members && !(((int)allowedViews & (int)ElementFinderAllowedViews.Search) == (int)ElementFinderAllowedViews.Search);
+                bool isVisible = view == ElementFinderView.Members && !(((int)allowedViews & (int)ElementFinderAllowedViews.HideFunctions) == (int)ElementFinderAllowedViews.HideFunctions);
                 tbFunction.Visible = isVisible;
                 tbcLimit.Visible = tssLimit.Visible = tslLimit.Visible = view != ElementFinderView.Members ? false : isVisible;
                 // All ignores the limit, so the combo is reset to the no-limit entry.
@@ -674,25 +668,25 @@ namespace Calrivex.Lib.WinControls.Finders {
                     tbMembers.Enabled = true;
                     FireSelectionChanged();
                 }
-                if (view == ElementFinderView.Members && ((int)allowedViews & (int)ElementFinderAllowedViews.SingleSelectMember) == (int)ElementFinderAllowedViews.SingleSelectMember) {
+                if (view == ElementFinderView.Members && ((int)allowedViews & (int)ElementFinderAllowedViews.SingleMember) == (int)ElementFinderAllowedViews.SingleMember) {
                     FireSelectionChanged();
                 }
                 // In multi-select member mode, every selection change is treated as an accept.
                 if (view == ElementFinderView.Members && ((int)allowedViews & (int)ElementFinderAllowedViews.MultiSelectMember) == (int)ElementFinderAllowedViews.MultiSelectMember) {
                     FireAccept();
                 }
-                if (view == ElementFinderView.Function) {
+                if (view == ElementFinderView.Functions) {
                     FireSelectionChanged();
                 }
 
-                if (view == ElementFinderView.Dimension || view == ElementFinderView.Hierarchy) {
+                if (view == ElementFinderView.Dimensions || view == ElementFinderView.Hierarchies) {
 
                     // The last row picked in the Dimension or Hierarchy view is remembered for the
                     // host.
-                    if (view == ElementFinderView.Dimension && SelectedElements != null && SelectedElements.Count > 0)
+                    if (view == ElementFinderView.Dimensions && SelectedElements != null && SelectedElements.Count > 0)
                         lastSelectedDimensionElement = lv.SelectedItems[0];
 
-                    if (view == ElementFinderView.Hierarchy && SelectedElements != null && SelectedElements.Count > 0)
+                    if (view == ElementFinderView.Hierarchies && SelectedElements != null && SelectedElements.Count > 0)
                         lastSelectedHierarchyElement = lv.SelectedItems[0];
                 }
                 ResetElementToolbar();
@@ -993,10 +987,10 @@ namespace Calrivex.Lib.WinControls.Finders {
         }
 
         private void tbDimension_Click(object sender, EventArgs e) {
-            SetView(ElementFinderView.Dimension);
+            SetView(ElementFinderView.Dimensions);
         }
         private void tbHierarchy_Click(object sender, EventArgs e) {
-            SetView(ElementFinderView.Hierarchy);
+            SetView(ElementFinderView.Hierarchies);
         }
     }
 }

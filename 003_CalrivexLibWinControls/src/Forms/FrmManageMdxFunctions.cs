@@ -90,7 +90,7 @@ namespace Calrivex.Lib.WinControls.Forms
             this.initiator = initiator;
             this.provider = provider;
             // Requires the active analysis to be a PlayerReport; otherwise the cast throws.
-            this.cube = ((PlayerReport)provider.ActiveAnalysis).DataStructure.Cube;
+            this.cube = ((IOlapStructure)((PlayerReport)provider.ActiveAnalysis).DataStructure).Cube;
 
 
             this.InitManagemenetMode();
@@ -123,7 +123,7 @@ namespace Calrivex.Lib.WinControls.Forms
 
             this.initiator = initiator;
             this.provider = provider;
-            this.cube = ((PlayerReport)provider.ActiveAnalysis).DataStructure.Cube;
+            this.cube = ((IOlapStructure)((PlayerReport)provider.ActiveAnalysis).DataStructure).Cube;
             this.splitContainer1.Panel1Collapsed = true;
             this.SelectedElementsLV = SelectedElements;
             this.mdxFunctionEditorControl1.InitFunc(this.SelectedInitiator, function, provider, axisElements);
@@ -131,49 +131,49 @@ namespace Calrivex.Lib.WinControls.Forms
             // The editor pane is sized per function type. TopHierarchyFunction, WhereFilter,
             // AncestorHierarchyFunction and SortHierarchyFunction also appear in later lists, but
             // the first match wins.
-            if (function.Type == MdxDesignElementTypeEnum.BottomSumAxisFunction ||
-                function.Type == MdxDesignElementTypeEnum.MultipleRangeMemberFunction ||
-                function.Type == MdxDesignElementTypeEnum.TopPercentAxisFunction ||
-                function.Type == MdxDesignElementTypeEnum.BottomPercentAxisFunction ||
-                function.Type == MdxDesignElementTypeEnum.SortMdxFunction ||
-                function.Type == MdxDesignElementTypeEnum.ExceptionHierarchyFunction ||
-                function.Type == MdxDesignElementTypeEnum.UnionHierarchyFunction ||
-                function.Type == MdxDesignElementTypeEnum.GenerationHierarchyFunction ||
-                function.Type == MdxDesignElementTypeEnum.LastPeriodsFunction ||
-                function.Type == MdxDesignElementTypeEnum.NextMemberFunction ||
-                function.Type == MdxDesignElementTypeEnum.PrevMemberFunction ||
-                function.Type == MdxDesignElementTypeEnum.BottomAxisFunction ||
-                function.Type == MdxDesignElementTypeEnum.FilterFunction ||
-                function.Type == MdxDesignElementTypeEnum.TopHierarchyFunction ||
-                function.Type == MdxDesignElementTypeEnum.WhereFilter ||
-                function.Type == MdxDesignElementTypeEnum.TopSumAxisFunction ||
-                function.Type == MdxDesignElementTypeEnum.CountElementsFunction ||
-                function.Type == MdxDesignElementTypeEnum.AncestorHierarchyFunction ||
-                function.Type == MdxDesignElementTypeEnum.SortHierarchyFunction
+            if (function.Type == MdxDesignElementTypeEnum.AxisWorstInSum ||
+                function.Type == MdxDesignElementTypeEnum.MdxOperation ||
+                function.Type == MdxDesignElementTypeEnum.AxisBestInPercent ||
+                function.Type == MdxDesignElementTypeEnum.AxisWorstInPercent ||
+                function.Type == MdxDesignElementTypeEnum.AxisOrderByHierarchy ||
+                function.Type == MdxDesignElementTypeEnum.HierarchyRemoveMembers ||
+                function.Type == MdxDesignElementTypeEnum.HierarchyIsolateMembers ||
+                function.Type == MdxDesignElementTypeEnum.AxisGenerate ||
+                function.Type == MdxDesignElementTypeEnum.ElementFunctionLastPeriods ||
+                function.Type == MdxDesignElementTypeEnum.ElementFunctionNext ||
+                function.Type == MdxDesignElementTypeEnum.ElementFunctionPrev ||
+                function.Type == MdxDesignElementTypeEnum.AxisWorstN ||
+                function.Type == MdxDesignElementTypeEnum.AxisFilter ||
+                function.Type == MdxDesignElementTypeEnum.HierarchyBestN ||
+                function.Type == MdxDesignElementTypeEnum.HierarchyFilter ||
+                function.Type == MdxDesignElementTypeEnum.AxisBestInSum ||
+                function.Type == MdxDesignElementTypeEnum.AxisItemN ||
+                function.Type == MdxDesignElementTypeEnum.ElementFunctionAscendants ||
+                function.Type == MdxDesignElementTypeEnum.HierarchyOrder
                 )
             {
                 this.Size = new System.Drawing.Size(350, 200);
 
             }
-            else if (function.Type == MdxDesignElementTypeEnum.ParallelPeriodHierarchyFunction ||
-                     function.Type == MdxDesignElementTypeEnum.GeneralReferenceHierarchyFunction ||
-                     function.Type == MdxDesignElementTypeEnum.OpenningClosingPeriodHierarchyFunction ||
-                     function.Type == MdxDesignElementTypeEnum.RangeMemberFunction ||
-                     function.Type == MdxDesignElementTypeEnum.SingleReferenceFunction ||
-                     function.Type == MdxDesignElementTypeEnum.TwoReferenceFunction ||
-                     function.Type == MdxDesignElementTypeEnum.PrecedingYearFunction ||
-                     function.Type == MdxDesignElementTypeEnum.LagMemberFunction ||
-                     function.Type == MdxDesignElementTypeEnum.PeriodToDateFunction ||
-                     function.Type == MdxDesignElementTypeEnum.TopHierarchyFunction ||
-                     function.Type == MdxDesignElementTypeEnum.WhereFilter)
+            else if (function.Type == MdxDesignElementTypeEnum.ElementFunctionParallelPeriods ||
+                     function.Type == MdxDesignElementTypeEnum.HierarchyParalleTimeElements ||
+                     function.Type == MdxDesignElementTypeEnum.ElementParalleTimeElements ||
+                     function.Type == MdxDesignElementTypeEnum.ElementFunctionRangeFromLeft ||
+                     function.Type == MdxDesignElementTypeEnum.ElementFunctionItem ||
+                     function.Type == MdxDesignElementTypeEnum.ElementFunctionRangeFromRight ||
+                     function.Type == MdxDesignElementTypeEnum.ElementFunctionMeasureParallelInTime ||
+                     function.Type == MdxDesignElementTypeEnum.ElementFunctionLag ||
+                     function.Type == MdxDesignElementTypeEnum.ElementFunctionPeriodsToDate ||
+                     function.Type == MdxDesignElementTypeEnum.HierarchyBestN ||
+                     function.Type == MdxDesignElementTypeEnum.HierarchyFilter)
             {
                 this.Size = new System.Drawing.Size(550, 400);
 
             }
-            else if (function.Type == MdxDesignElementTypeEnum.AncestorHierarchyFunction ||
-                     function.Type == MdxDesignElementTypeEnum.DefaultMemberFunction ||
-                     function.Type == MdxDesignElementTypeEnum.ChildrenHierarchyFunction ||
-                     function.Type == MdxDesignElementTypeEnum.SortHierarchyFunction)
+            else if (function.Type == MdxDesignElementTypeEnum.ElementFunctionAscendants ||
+                     function.Type == MdxDesignElementTypeEnum.HierarchyItem ||
+                     function.Type == MdxDesignElementTypeEnum.ElementFunctionChildren ||
+                     function.Type == MdxDesignElementTypeEnum.HierarchyOrder)
             {
                 this.Size = new System.Drawing.Size(300, 180);
 
@@ -203,7 +203,7 @@ namespace Calrivex.Lib.WinControls.Forms
                     // Element and member functions (types after TopAxisFunction up to
                     // MultipleRangeMemberFunction) use their target element as initiator when it
                     // is an IOlapElement; other functions are themselves the initiator.
-                    if(fx.Type > MdxDesignElementTypeEnum.TopAxisFunction  && fx.Type <= MdxDesignElementTypeEnum.MultipleRangeMemberFunction)
+                    if(fx.Type > MdxDesignElementTypeEnum.AxisFunction  && fx.Type <= MdxDesignElementTypeEnum.MdxOperation)
                     {
                         if (fx.Target is IOlapElement)
                             return (IOlapElement)fx.Target;
@@ -490,7 +490,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 parent = parent.Parent;
 
             // is an axis function
-            if (ft >= MdxDesignElementTypeEnum.TopAxisFunction && ft <= MdxDesignElementTypeEnum.ForwardFilter)
+            if (ft >= MdxDesignElementTypeEnum.AxisFunction && ft <= MdxDesignElementTypeEnum.AxisFunctionManage)
             {
                 // Axis functions go into the collection held in the root node's Tag, for example
                 // structure.Axis0 for the columns node.
@@ -498,7 +498,7 @@ namespace Calrivex.Lib.WinControls.Forms
             }
                 // can be an hierarchy function or an axis function
 
-            else if ((ft >= MdxDesignElementTypeEnum.GenerationMemberFunction && ft <= MdxDesignElementTypeEnum.HierachyFunctionFilter) || (ft >= MdxDesignElementTypeEnum.MultipleLagHierarchyFunction && ft <= MdxDesignElementTypeEnum.HierarchyHead))
+            else if ((ft >= MdxDesignElementTypeEnum.HierarchyFunction && ft <= MdxDesignElementTypeEnum.HierarchyFunctionManage))
             {
 
                 if (parent == this.nAxis0)
@@ -515,7 +515,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 }
             }
                 // can be an axis function or an element function
-            else if (ft >= MdxDesignElementTypeEnum.SingleRangeMemberFunction && ft <= MdxDesignElementTypeEnum.MdxAggregateFunction)
+            else if (ft >= MdxDesignElementTypeEnum.ElementFunction && ft <= MdxDesignElementTypeEnum.ElementFunctionManage)
             {
 
                 if (parent == this.nAxis0)
@@ -593,13 +593,13 @@ namespace Calrivex.Lib.WinControls.Forms
                 parent = parent.Parent;
 
             // is an axis function
-            if (ft >= MdxDesignElementTypeEnum.TopAxisFunction && ft <= MdxDesignElementTypeEnum.ForwardFilter)
+            if (ft >= MdxDesignElementTypeEnum.AxisFunction && ft <= MdxDesignElementTypeEnum.AxisFunctionManage)
             {
                 coll = (IMdxDesignCollection)parent.Tag;
             }
                 // can be an hierarchy function or an axis function
 
-            else if ((ft >= MdxDesignElementTypeEnum.GenerationMemberFunction && ft <= MdxDesignElementTypeEnum.HierachyFunctionFilter))
+            else if ((ft >= MdxDesignElementTypeEnum.HierarchyFunction && ft <= MdxDesignElementTypeEnum.HierarchyFunctionManage))
             {
 
                 if (parent == this.nAxis0)
@@ -616,7 +616,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 }
             }
                 // can be an axis function or an element function
-            else if (ft >= MdxDesignElementTypeEnum.SingleRangeMemberFunction && ft <= MdxDesignElementTypeEnum.MdxAggregateFunction)
+            else if (ft >= MdxDesignElementTypeEnum.ElementFunction && ft <= MdxDesignElementTypeEnum.ElementFunctionManage)
             {
 
                 if (parent == this.nAxis0)
@@ -670,7 +670,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 MdxDesignElement fun = elements[i];
 
                 // case of hierarchy functions or member functions
-                if (fun.Type > MdxDesignElementTypeEnum.GenerationMemberFunction && fun.Type < MdxDesignElementTypeEnum.HierachyFunctionFilter)
+                if (fun.Type > MdxDesignElementTypeEnum.AxisFunctionManage && fun.Type < MdxDesignElementTypeEnum.ElementFunction)
                 {
                     el = (IOlapElement)fun.Target;
                     string id = el.Hierarchy.UniqueName;
@@ -690,7 +690,7 @@ namespace Calrivex.Lib.WinControls.Forms
                     subParent.Nodes.Add(subNode);
 
                 }
-                else if (fun.Type > MdxDesignElementTypeEnum.HierachyFunctionFilter && fun.Type < MdxDesignElementTypeEnum.MultipleRangeMemberFunction)
+                else if (fun.Type > MdxDesignElementTypeEnum.ElementFunction && fun.Type < MdxDesignElementTypeEnum.MdxOperation)
                 {
                     el = (IOlapElement)fun.Target;
                     subNode = CreateTreeNode(el);
@@ -699,7 +699,7 @@ namespace Calrivex.Lib.WinControls.Forms
                     subParent.Nodes.Add(subNode);
                     parent.Nodes.Add(subParent);
                 }
-                else if (fun.Type > MdxDesignElementTypeEnum.HierachyFunctionFilter && fun.Type < MdxDesignElementTypeEnum.ForwardFilter)
+                else if (fun.Type > MdxDesignElementTypeEnum.ElementFunction && fun.Type < MdxDesignElementTypeEnum.CubeMember)
                 {
                     el = (IOlapElement)fun.Target;
                     subNode = CreateTreeNode(el);
@@ -801,7 +801,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 // written back before the new selection is loaded. doIhaveToChangeNode makes
                 // Update target lastTreeNode instead of tree.SelectedNode, which already points at
                 // the new node.
-                if (this.lastfunctionTemplate != null && this.lastTreeNode != null && (this.lastFunctionType == MdxDesignElementTypeEnum.AxisOrderFunction || this.lastFunctionType == MdxDesignElementTypeEnum.NamedSetFunction))
+                if (this.lastfunctionTemplate != null && this.lastTreeNode != null && (this.lastFunctionType == MdxDesignElementTypeEnum.AxisOrder || this.lastFunctionType == MdxDesignElementTypeEnum.ElementCreateSet))
                 {
 
 
@@ -835,10 +835,10 @@ namespace Calrivex.Lib.WinControls.Forms
                     fx = (MdxDesignElement)e.Node.Tag;
                     // Types past ForwardFilter are shown without a template, and the write-back on
                     // the next selection is disabled by recording TopAxisFunction.
-                    if (fx.Type > MdxDesignElementTypeEnum.ForwardFilter)
+                    if (fx.Type > MdxDesignElementTypeEnum.CubeMember)
                     {
                         fx = null;
-                        this.lastFunctionType = MdxDesignElementTypeEnum.TopAxisFunction;
+                        this.lastFunctionType = MdxDesignElementTypeEnum.AxisFunction;
                     }
                     else
                     {
@@ -973,11 +973,11 @@ namespace Calrivex.Lib.WinControls.Forms
   
 
                     fx = (MdxDesignElement)selectedNode.Tag;
-                    if ((fx.Type >= MdxDesignElementTypeEnum.SingleRangeMemberFunction && fx.Type <= MdxDesignElementTypeEnum.MdxAggregateFunction) ||
-                    ( fx.Type >= MdxDesignElementTypeEnum.GenerationMemberFunction && fx.Type <= MdxDesignElementTypeEnum.HierachyFunctionFilter)
+                    if ((fx.Type >= MdxDesignElementTypeEnum.ElementFunction && fx.Type <= MdxDesignElementTypeEnum.HierarchyFunction) ||
+                    ( fx.Type >= MdxDesignElementTypeEnum.AxisFunctionManage && fx.Type <= MdxDesignElementTypeEnum.ElementFunction)
                        
-                      || (fx.Type >= MdxDesignElementTypeEnum.TopAxisFunction && fx.Type <= MdxDesignElementTypeEnum.MultipleRangeMemberFunction)
-                      || (fx.Type > MdxDesignElementTypeEnum.MultipleRangeMemberFunction && fx.Type <= MdxDesignElementTypeEnum.ForwardFilter) )                            
+                      || (fx.Type >= MdxDesignElementTypeEnum.AxisFunction && fx.Type <= MdxDesignElementTypeEnum.MdxOperation)
+                      || (fx.Type > MdxDesignElementTypeEnum.MdxOperation && fx.Type <= MdxDesignElementTypeEnum.CubeMember) )                            
                     {
                         this.miDelete.Enabled = true;
                     }
@@ -1025,7 +1025,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 {
                     // With no initiator the hierarchy menu lists the hierarchies of the collection
                     // in the root node's Tag.
-                    menuGen.CreateHierarchyFunctions(this.FindCollection(MdxDesignElementTypeEnum.TopAxisFunction).Hierarchies, this.miAddHierarchy.DropDown.Items, functionClick);
+                    menuGen.CreateHierarchyFunctions(this.FindCollection(MdxDesignElementTypeEnum.AxisFunction).Hierarchies, this.miAddHierarchy.DropDown.Items, functionClick);
                 }
                 else
                 {
@@ -1061,7 +1061,7 @@ namespace Calrivex.Lib.WinControls.Forms
 
                 // Ranges again rely on enum order: below MdxAggregateFunction are axis functions,
                 // then hierarchy functions up to HierachyFunctionFilter, then element functions.
-                if (ft < MdxDesignElementTypeEnum.MdxAggregateFunction)
+                if (ft < MdxDesignElementTypeEnum.HierarchyFunction)
                 {
                     // is an axis function
                     fx = this.CreateFunction(element, ft);
@@ -1075,7 +1075,7 @@ namespace Calrivex.Lib.WinControls.Forms
                     this.tree.SelectedNode.EnsureVisible();
 
                 }
-                else if (ft < MdxDesignElementTypeEnum.HierachyFunctionFilter)
+                else if (ft < MdxDesignElementTypeEnum.ElementFunction)
                 {
                     // is a hierachy function
                     fx = this.CreateFunction(element, ft);
@@ -1087,7 +1087,7 @@ namespace Calrivex.Lib.WinControls.Forms
                     this.tree.SelectedNode = this.FindTreeNode(fx);
                     this.tree.SelectedNode.EnsureVisible();
                 }
-                else if (ft <= MdxDesignElementTypeEnum.MultipleRangeMemberFunction)
+                else if (ft <= MdxDesignElementTypeEnum.MdxOperation)
                 {
 
                     // is a element function, not a set
@@ -1129,7 +1129,7 @@ namespace Calrivex.Lib.WinControls.Forms
 
 
                 }
-                else if (ft < MdxDesignElementTypeEnum.ForwardFilter)
+                else if (ft < MdxDesignElementTypeEnum.CubeMember)
                 {
 
                     // is a element function, not a set
@@ -1181,7 +1181,7 @@ namespace Calrivex.Lib.WinControls.Forms
         {
 
 
-            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.TopAxisFunction);
+            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.AxisFunction);
             IMdxDesignCollection myColl = FindCollection(functionType);
 
 
@@ -1212,7 +1212,7 @@ namespace Calrivex.Lib.WinControls.Forms
         {
 
 
-            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.TopAxisFunction);
+            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.AxisFunction);
             IMdxDesignCollection myColl = FindCollection(functionType);
 
 

@@ -157,7 +157,7 @@ namespace Calrivex.Lib.WinControls.Forms
             this.VisualStyle = C1.Win.C1Ribbon.VisualStyle.Office2010Silver;
             this.BackgroundColor = Color.White;
             this.panel2.BackColor = Color.White;
-            this.panel2.BorderStyle = BorderStyle.FixedSingle;
+            this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 
             // Modifying Buttons Styles
             this.btnOK.FlatStyle = FlatStyle.Flat;
@@ -422,12 +422,12 @@ namespace Calrivex.Lib.WinControls.Forms
                 this.elementFinder.Enabled = false;
 
                 // Determinando todas las vistas permitidas en el control de búsqueda
-                ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.OnlyElements;
+                ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.Members;
                 if (singleSelection)
-                    allowedViews = ElementFinderAllowedViews.OnlyTuple;
+                    allowedViews = ElementFinderAllowedViews.SingleMember;
                 
                 // Determinando la vista inicial
-                ElementFinderView view = ElementFinderView.Elements;
+                ElementFinderView view = ElementFinderView.Members;
 
                 // Determinando si el finder es sobre medidas
                 bool isMeasure = this.SearchElement is Measure || cubeBrowserControl1.BrowsableTypes == BrowsabeElemetTypeEnum.Measure;
@@ -446,14 +446,14 @@ namespace Calrivex.Lib.WinControls.Forms
                 }
                 else if (this.SearchElement is Hierarchy)
                 {
-                    allowedViews = ElementFinderAllowedViews.OnlyElementsAndLevels;
-                    view = ElementFinderView.Level;
+                    allowedViews = ElementFinderAllowedViews.All;
+                    view = ElementFinderView.Levels;
                 }
 
                 if (this.SearchElement == null || this.SearchElement is Dimension || this.SearchElement is OlapElementProperty)
                 {
-                    this.elementFinder.AllowedViews = ElementFinderAllowedViews.None;
-                    this.elementFinder.SetView(ElementFinderView.None);
+                    this.elementFinder.AllowedViews = ElementFinderAllowedViews.Unknown;
+                    this.elementFinder.SetView(ElementFinderView.Unknown);
                 }
                 else
                 {
@@ -502,10 +502,10 @@ namespace Calrivex.Lib.WinControls.Forms
                 this.elementFinder.Enabled = false;
 
                 // Determinando todas las vistas permitidas en el control de búsqueda
-                ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.OnlyAll;
+                ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.All;
 
                 // Determinando la vista inicial
-                ElementFinderView view = ElementFinderView.Dimension;
+                ElementFinderView view = ElementFinderView.Dimensions;
 
                 // Determinando si el finder es sobre medidas
                 bool isMeasure = this.SearchElement is Measure || cubeBrowserControl1.BrowsableTypes == BrowsabeElemetTypeEnum.Measure;
@@ -524,14 +524,14 @@ namespace Calrivex.Lib.WinControls.Forms
                 }
                 else if (this.SearchElement is Hierarchy)
                 {
-                    allowedViews = ElementFinderAllowedViews.OnlyElementsAndLevels;
-                    view = ElementFinderView.Level;
+                    allowedViews = ElementFinderAllowedViews.All;
+                    view = ElementFinderView.Levels;
                 }
 
                 if (this.SearchElement == null || this.SearchElement is Dimension || this.SearchElement is OlapElementProperty)
                 {
-                    this.elementFinder.AllowedViews = ElementFinderAllowedViews.OnlyAll;
-                    this.elementFinder.SetView(ElementFinderView.Dimension);
+                    this.elementFinder.AllowedViews = ElementFinderAllowedViews.All;
+                    this.elementFinder.SetView(ElementFinderView.Dimensions);
                     // The finder stays disabled on this path, so elementFinder_OnSearch returns
                     // before it lists the cube's dimensions.
                     this.elementFinder.ShowElements();
@@ -573,10 +573,10 @@ namespace Calrivex.Lib.WinControls.Forms
             this.elementFinder.Enabled = false;
 
 			// Determinando todas las vistas permitidas en el control de búsqueda
-            ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.OnlyElements;
+            ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.Members;
 
 			// Determinando la vista inicial
-            ElementFinderView view = ElementFinderView.Elements;
+            ElementFinderView view = ElementFinderView.Members;
 
 			// Determinando si el finder es sobre medidas
             bool isMeasure = this.SearchElement is Measure || cubeBrowserControl1.BrowsableTypes == BrowsabeElemetTypeEnum.Measure;
@@ -596,14 +596,14 @@ namespace Calrivex.Lib.WinControls.Forms
 			}
             else if (this.SearchElement is Hierarchy)
             {
-                allowedViews = ElementFinderAllowedViews.OnlyLevels;
-                view = ElementFinderView.Level;
+                allowedViews = ElementFinderAllowedViews.Levels;
+                view = ElementFinderView.Levels;
             }
 
 			if(this.SearchElement == null || this.SearchElement is Dimension)
             {
-                this.elementFinder.AllowedViews = ElementFinderAllowedViews.None;
-                this.elementFinder.SetView(ElementFinderView.None);
+                this.elementFinder.AllowedViews = ElementFinderAllowedViews.Unknown;
+                this.elementFinder.SetView(ElementFinderView.Unknown);
             }
 			else
 			{
@@ -643,10 +643,10 @@ namespace Calrivex.Lib.WinControls.Forms
             this.elementFinder.Enabled = false;
 
             // Determinando todas las vistas permitidas en el control de búsqueda
-            ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.OnlyElements;
+            ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.Members;
 
             // Determinando la vista inicial
-            ElementFinderView view = ElementFinderView.Elements;
+            ElementFinderView view = ElementFinderView.Members;
 
             // Determinando si el finder es sobre medidas
             bool isMeasure = this.SearchElement is Measure || cubeBrowserControl1.BrowsableTypes == BrowsabeElemetTypeEnum.Measure;
@@ -666,14 +666,14 @@ namespace Calrivex.Lib.WinControls.Forms
             }
             else if (this.SearchElement is Hierarchy)
             {
-                allowedViews = ElementFinderAllowedViews.OnlyLevels;
-                view = ElementFinderView.Level;
+                allowedViews = ElementFinderAllowedViews.Levels;
+                view = ElementFinderView.Levels;
             }
 
             if (this.SearchElement == null || this.SearchElement is Dimension)
             {
-                this.elementFinder.AllowedViews = ElementFinderAllowedViews.None;
-                this.elementFinder.SetView(ElementFinderView.None);
+                this.elementFinder.AllowedViews = ElementFinderAllowedViews.Unknown;
+                this.elementFinder.SetView(ElementFinderView.Unknown);
             }
             else
             {
@@ -710,10 +710,10 @@ namespace Calrivex.Lib.WinControls.Forms
 			this.elementFinder.Enabled = false;
 
 			// Determinando todas las vistas permitidas en el control de búsqueda
-            ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.OnlyElements;
+            ElementFinderAllowedViews allowedViews = ElementFinderAllowedViews.Members;
 
 			// Determinando la vista inicial
-			ElementFinderView view = ElementFinderView.Elements;
+			ElementFinderView view = ElementFinderView.Members;
 
 			// Determinando si el finder es sobre medidas
 			bool isMeasure = this.SearchElement is Measure || cubeBrowserControl1.BrowsableTypes == BrowsabeElemetTypeEnum.Measure;
@@ -732,14 +732,14 @@ namespace Calrivex.Lib.WinControls.Forms
 			}
             else if (this.SearchElement is Hierarchy)
             {
-                allowedViews = ElementFinderAllowedViews.OnlyLevels;
-                view = ElementFinderView.Level;
+                allowedViews = ElementFinderAllowedViews.Levels;
+                view = ElementFinderView.Levels;
             }
 
 			if(this.SearchElement == null || this.SearchElement is Dimension)
             {
-                this.elementFinder.AllowedViews = ElementFinderAllowedViews.None;
-                this.elementFinder.SetView(ElementFinderView.None);
+                this.elementFinder.AllowedViews = ElementFinderAllowedViews.Unknown;
+                this.elementFinder.SetView(ElementFinderView.Unknown);
             }
 			else
 			{
@@ -777,7 +777,7 @@ namespace Calrivex.Lib.WinControls.Forms
 			if (!this.elementFinder.Enabled)
 				return;
 
-            if (this.elementFinder.View == ElementFinderView.Dimension)
+            if (this.elementFinder.View == ElementFinderView.Dimensions)
 			{
                 // The count of the listed elements goes into the window title, so the title always
                 // reflects the most recent list.
@@ -806,7 +806,7 @@ namespace Calrivex.Lib.WinControls.Forms
                         this.lastSelectedDimension;
 				}
 			}
-            else if (this.elementFinder.View == ElementFinderView.Hierarchy)
+            else if (this.elementFinder.View == ElementFinderView.Hierarchies)
             {
                 List<ISubParticle> all_elements = new List<ISubParticle>();
 
@@ -857,15 +857,15 @@ namespace Calrivex.Lib.WinControls.Forms
 				// searched for its children. Anything else is searched for members.
 				if (this.lastElement is Hierarchy)
 				{
-					this.Search(ElementFinderView.Level, func, maxItems, this.lastElement, QueryParameterItemType.Level);
+					this.Search(ElementFinderView.Levels, func, maxItems, this.lastElement, QueryParameterItemType.LevelUniqueName);
 				}
 				else if (this.lastElement is Member && this.IsSearchForChildren)
 				{
-					this.SearchChildren(ElementFinderView.Level, func, maxItems, this.lastElement, QueryParameterItemType.Level);
+					this.SearchChildren(ElementFinderView.Levels, func, maxItems, this.lastElement, QueryParameterItemType.LevelUniqueName);
 				}
 				else
 				{
-					this.Search(ElementFinderView.Elements, func, maxItems, this.lastElement, QueryParameterItemType.Member);
+					this.Search(ElementFinderView.Members, func, maxItems, this.lastElement, QueryParameterItemType.MemberUniqueName);
 				}
 			}
 		}
@@ -883,7 +883,7 @@ namespace Calrivex.Lib.WinControls.Forms
 			if (this.lastElement == null)
 				return;
 
-            if (this.elementFinder.View == ElementFinderView.Dimension)
+            if (this.elementFinder.View == ElementFinderView.Dimensions)
 			{
                 List<ISubParticle> all_elements = new List<ISubParticle>();
 				foreach (var dim in this.selectedCube.Dimensions)
@@ -905,7 +905,7 @@ namespace Calrivex.Lib.WinControls.Forms
                     this.lastSelectedDimension = (Dimension)this.elementFinder.SelectedElements[0];
                 }
 			}
-            else if (this.elementFinder.View == ElementFinderView.Hierarchy)
+            else if (this.elementFinder.View == ElementFinderView.Hierarchies)
             {
                 List<ISubParticle> all_elements = new List<ISubParticle>();
 
@@ -933,15 +933,15 @@ namespace Calrivex.Lib.WinControls.Forms
             }
             else if (this.lastElement is Hierarchy)
             {
-                this.Search(ElementFinderView.Level, func, maxItems, this.lastElement, QueryParameterItemType.Level);
+                this.Search(ElementFinderView.Levels, func, maxItems, this.lastElement, QueryParameterItemType.LevelUniqueName);
             }
             else if (this.lastElement is Member && this.IsSearchForChildren)
             {
-                this.SearchChildren(ElementFinderView.Level, func, maxItems, this.lastElement, QueryParameterItemType.Level);
+                this.SearchChildren(ElementFinderView.Levels, func, maxItems, this.lastElement, QueryParameterItemType.LevelUniqueName);
             }
             else
             {
-                this.Search(ElementFinderView.Elements, func, maxItems, this.lastElement, QueryParameterItemType.Member);
+                this.Search(ElementFinderView.Members, func, maxItems, this.lastElement, QueryParameterItemType.MemberUniqueName);
             }
 		}
 
@@ -954,13 +954,13 @@ namespace Calrivex.Lib.WinControls.Forms
 		{
 			
 
-			if (this.elementFinder.View == ElementFinderView.Level)
+			if (this.elementFinder.View == ElementFinderView.Levels)
 			{
 				this.lastElement = this.elementFinder.SelectedElements.Count > 0 ? (ISubParticle)this.elementFinder.SelectedElements[0] : this.SearchElement;
 			}
 			else
 			{
-				this.Search(ElementFinderView.Elements, this.elementFinder.FinderFunction, this.elementFinder.MaxElements, this.lastElement, QueryParameterItemType.Member);
+				this.Search(ElementFinderView.Members, this.elementFinder.FinderFunction, this.elementFinder.MaxElements, this.lastElement, QueryParameterItemType.MemberUniqueName);
 			}
 		}
 
@@ -1034,8 +1034,8 @@ namespace Calrivex.Lib.WinControls.Forms
 				// Contains with "" becomes First, which returns the first items up to Limit.
 				switch(func)
 				{
-					case ElementFinderFunction.BeginsWith:
-					case ElementFinderFunction.EndsWith:
+					case ElementFinderFunction.Begins:
+					case ElementFinderFunction.Ends:
 					case ElementFinderFunction.Contains:
 					case ElementFinderFunction.Like:
                         if (String.IsNullOrEmpty(this.elementFinder.Criteria))
@@ -1215,7 +1215,7 @@ namespace Calrivex.Lib.WinControls.Forms
             // 
             // elementFinder
             // 
-            this.elementFinder.AllowedViews = Calrivex.Lib.Olap.Mdx.Parameters.ElementFinderAllowedViews.OnlyElementsAndLevels;
+            this.elementFinder.AllowedViews = Calrivex.Lib.Olap.Mdx.Parameters.ElementFinderAllowedViews.All;
             this.elementFinder.BackColor = System.Drawing.Color.White;
             this.elementFinder.Dock = System.Windows.Forms.DockStyle.Fill;
             this.elementFinder.FireAcceptOnEnterInListView = false;
@@ -1227,7 +1227,7 @@ namespace Calrivex.Lib.WinControls.Forms
             this.elementFinder.ShowResetButton = true;
             this.elementFinder.Size = new System.Drawing.Size(547, 397);
             this.elementFinder.TabIndex = 11;
-            this.elementFinder.View = Calrivex.Lib.Olap.Mdx.Parameters.ElementFinderView.Elements;
+            this.elementFinder.View = Calrivex.Lib.Olap.Mdx.Parameters.ElementFinderView.Members;
             this.elementFinder.OnViewChanged += new Calrivex.Lib.WinControls.Finders.ElementFinderViewChanged(this.elementFinder_OnViewChanged);
             this.elementFinder.OnSearch += new Calrivex.Lib.WinControls.Finders.ElementFinderSearch(this.elementFinder_OnSearch);
             this.elementFinder.OnAccept += new Calrivex.Lib.WinControls.Finders.ElementFinderAccept(this.elementFinder_OnAccept);

@@ -126,7 +126,7 @@ namespace Calrivex.Lib.WinControls.Maps
                         Hierarchy ftarget = h;
                         // A match needs both the same unique name and a Time or Regular dimension
                         // type; only then is the hierarchy skipped.
-                        if (ftarget.UniqueName == item.UniqueName && (target.DimensionType == DimensionTypeEnum.Time || target.DimensionType == DimensionTypeEnum.Regular))
+                        if (ftarget.UniqueName == item.UniqueName && (target.Type == DimensionTypeEnum.Time || target.Type == DimensionTypeEnum.Regular))
                         {
                             b = true;
                             break;
@@ -156,7 +156,7 @@ namespace Calrivex.Lib.WinControls.Maps
                     foreach (Hierarchy h in target.Hierarchies)
                     {
                         Hierarchy ftarget = h;
-                        if (ftarget.UniqueName == item.UniqueName && (target.DimensionType == DimensionTypeEnum.Time || target.DimensionType == DimensionTypeEnum.Regular))
+                        if (ftarget.UniqueName == item.UniqueName && (target.Type == DimensionTypeEnum.Time || target.Type == DimensionTypeEnum.Regular))
                         {
                             b = true;
                             break;
@@ -300,7 +300,7 @@ namespace Calrivex.Lib.WinControls.Maps
                 ((PlayerReport)Document).BeginInit();
                     // Mode change and buffering are done between BeginInit and EndInit so they are
                     // applied together.
-                    Document.Mode = VisualizationModeEnum.GoogleMaps;
+                    Document.Mode = VisualizationModeEnum.Map;
                     ((PlayerReport)Document).Buffer(BufferedChangeEnum.Mode);
                 ((PlayerReport)Document).EndInit();
 
@@ -422,11 +422,11 @@ namespace Calrivex.Lib.WinControls.Maps
         private static BaseOlapElement FindParent(string itemUniqueName, string levelUniqueName, IDataProvider provider, Cube cube)
         {
             Member returnValue = null;
-            OlapElementFactory elementFactory = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersInLevel, levelUniqueName);
+            OlapElementFactory elementFactory = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersOfLevel, levelUniqueName);
             foreach (IOlapElement oe in elementFactory.Elements)
             {
                 Member current = oe as Member;
-                OlapElementFactory elementFactory2 = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersChildren, current.UniqueName);
+                OlapElementFactory elementFactory2 = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.ChildrenOfMember, current.UniqueName);
                 foreach (IOlapElement oe2 in elementFactory2.Elements)
                 {
                     Member child = oe2 as Member;
@@ -454,7 +454,7 @@ namespace Calrivex.Lib.WinControls.Maps
             Cube cube = ((QueryStructure)((PlayerReport)r).Query.DataSource.DataStructure).Cube;
 
             //Get MemberElement
-            OlapElementFactory elementFactory = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersInLevel, m.LevelUniqueName);
+            OlapElementFactory elementFactory = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersOfLevel, m.LevelUniqueName);
             Member member = null;
             foreach (Member mo in elementFactory.Elements)
             {
@@ -483,11 +483,11 @@ namespace Calrivex.Lib.WinControls.Maps
             {
                 string currentLevelValue = h.Levels.FirstOrDefault(x => x.Ordinal == ord).UniqueName;
 
-                elementFactory = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersInLevel, currentLevelValue);
+                elementFactory = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersOfLevel, currentLevelValue);
                 foreach (IOlapElement oe in elementFactory.Elements)
                 {
                     BaseOlapElement oem = oe as BaseOlapElement;
-                    OlapElementFactory elementFactory2 = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersChildren, oem.UniqueName);
+                    OlapElementFactory elementFactory2 = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.ChildrenOfMember, oem.UniqueName);
                     bool found = false;
                     foreach (IOlapElement oe2 in elementFactory2.Elements)
                     {

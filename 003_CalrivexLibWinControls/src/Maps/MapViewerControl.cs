@@ -704,7 +704,7 @@ namespace Calrivex.Lib.WinControls.Maps
 
         private void ShowMiniGraphButton_Click(object sender, EventArgs e)
         {
-            ShowReport(VisualizationModeEnum.Chart);
+            ShowReport(VisualizationModeEnum.Graph);
         }
 
         private ContextMenu GetContextMenu(GMapMarker item)
@@ -776,7 +776,7 @@ namespace Calrivex.Lib.WinControls.Maps
                 AxisIndex = axisIndex,
                 Caption = gm.Caption,
                 Hierarchy = level.Hierarchy.UniqueName,
-                ElementType = Lib.Olap.Data.CoordType.MdxInsertedLevel,
+                ElementType = Lib.Olap.Data.CoordType.Level,
                 Level = level.UniqueName,
                 LevelNumber = level.Ordinal,
                 UniqueName = level.UniqueName
@@ -785,7 +785,7 @@ namespace Calrivex.Lib.WinControls.Maps
             {
                 AxisIndex = axisIndex,
                 Caption = gm.Caption,
-                ElementType = Lib.Olap.Data.CoordType.MdxInsertedMember,
+                ElementType = Lib.Olap.Data.CoordType.Member,
                 Level = level.UniqueName,
                 LevelNumber = level.Ordinal,
                 UniqueName = gm.UniqueName,
@@ -796,7 +796,7 @@ namespace Calrivex.Lib.WinControls.Maps
             // at once.
             if (rep.Query.MDX is Lib.Olap.Mdx.ParameterizedMdx)
             {
-                var c = new Lib.WinControls.Commands.Mdx.MdxElementOperationCommand(rep, Calrivex.Lib.Olap.Mdx.Transformations.MdxElementTransformationType.SelectMember, ordinalCoord, toOrdinalCoords, "ww", rep.DataStructure as Calrivex.Lib.Olap.Structure.IOlapStructure);
+                var c = new Lib.WinControls.Commands.Mdx.MdxElementOperationCommand(rep, Calrivex.Lib.Olap.Mdx.Transformations.MdxElementTransformationType.DrillDownSet, ordinalCoord, toOrdinalCoords, "ww", rep.DataStructure as Calrivex.Lib.Olap.Structure.IOlapStructure);
 
                 c.Target = GetViewer();
                 // The command is queued only if a viewer is found; otherwise nothing happens.
@@ -805,7 +805,7 @@ namespace Calrivex.Lib.WinControls.Maps
             }
             else
             {
-                var _drillDown = new Lib.Olap.Mdx.Transformations.MdxElementTransformation(Lib.Olap.Mdx.Transformations.MdxElementTransformationType.SelectMember, rep.Query.QueryCommand, ordinalCoord, toOrdinalCoords, rep.DataStructure as Lib.Olap.Structure.IOlapStructure);
+                var _drillDown = new Lib.Olap.Mdx.Transformations.MdxElementTransformation(Lib.Olap.Mdx.Transformations.MdxElementTransformationType.DrillDownSet, rep.Query.QueryCommand, ordinalCoord, toOrdinalCoords, rep.DataStructure as Lib.Olap.Structure.IOlapStructure);
 
                 var _transformations = new Lib.Core.ITransformation[] { _drillDown };
                 var trans = new Lib.Olap.Mdx.Transformations.MdxTransformationCollection();

@@ -171,7 +171,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             this.elementsCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.elementsCtrl.Name = "elementsCtrl";
             this.elementsCtrl.VisibleChanged += new System.EventHandler(this.pnlTopMain_Resize);
-            this.elementsCtrl.OnGenerateRequested += new Calrivex.Lib.WinControls.Designer.MdxElementListView.GenerateRequestedDelegate(this.mdxElementListView1_OnGenerateRequested);
+            this.elementsCtrl.OnGenerateRequested += new Calrivex.Lib.WinControls.AxisChanged(this.mdxElementListView1_OnGenerateRequested);
             // 
             // simpleSplitter1
             // 

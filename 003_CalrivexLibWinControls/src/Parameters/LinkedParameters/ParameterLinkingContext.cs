@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Core = Calrivex.Lib.Core;
 using CP3 = Calrivex.Lib.CP3;
-using RENDARA = Calrivex.Lib.ControlPanelVariablesEnvironment;
+using RENDARA = Calrivex.Lib.RENDARA;
 using Extensions = Calrivex.Lib.Extensions;
 using Mdx = Calrivex.Lib.Olap.Mdx;
 using Olap = Calrivex.Lib.Olap;
@@ -207,9 +207,9 @@ namespace Calrivex.Lib.WinControls.Parameters.LinkedParameters
             // The number of Parent hops to the AnalysisCenterControl depends on the product
             // edition, since the viewer sits at a different nesting depth in each; any other
             // edition skips the refresh.
-            if (RENDARA.Product == RENDARA.ProductEnum.Enterprise)
+            if (RENDARA.Product == RENDARA.ProductEnum.Suite)
                 ((AnalysisCenterControl)Viewer.Parent.Parent.Parent.Parent.Parent.Parent.Parent.Parent).ShowAnalysis(Dashboard);
-            else if (RENDARA.Product == RENDARA.ProductEnum.Calrivex)
+            else if (RENDARA.Product == RENDARA.ProductEnum.AC)
                 ((AnalysisCenterControl)Viewer.Parent.Parent.Parent.Parent.Parent.Parent).ShowAnalysis(Dashboard);
         }
 

@@ -20,6 +20,7 @@ namespace Calrivex.Lib.Olap.Mdx.Parameters
         Hierarhies = 64,
         Dimensions = 128,
         Cube = 256,
+        MultiSelectMember = 512,
 
         /// <summary>
         /// All is Members | Levels, which is 3. It does not include Functions or the hierarchy,

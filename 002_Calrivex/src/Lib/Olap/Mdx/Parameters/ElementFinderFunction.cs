@@ -18,6 +18,7 @@ namespace Calrivex.Lib.Olap.Mdx.Parameters
         Greater = 8,
 
         First,
-        Last
+        Last,
+        Like
     }
 }

@@ -389,11 +389,11 @@ namespace Calrivex.Lib.WinControls
         {
             if (InvokeRequired)
                 return (IDocumentWindow)Invoke(new Func<string, IAnalysisProvider, IDocumentWindow>(AddPage), caption, viewer);
-            SimpleTabPage page = AddPage(caption, (Control)viewer);
+            SimpleTabPage page = AddDocumentPage(caption, (Control)viewer);
             return page.ViewerControl as IDocumentWindow;
         }
 
-        private SimpleTabPage AddPage(string caption, Control viewer)
+        private SimpleTabPage AddDocumentPage(string caption, Control viewer)
         {
             SimpleTabPage page = new SimpleTabPage(caption, viewer);
             page.ContextMenuStrip = tabMenu;
@@ -414,7 +414,7 @@ namespace Calrivex.Lib.WinControls
 
         private SimpleTabPage NewSimpleTabPage(string caption)
         {
-            return AddPage(caption, new AnalysisCanvasControl());
+            return AddDocumentPage(caption, new AnalysisCanvasControl());
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace Calrivex.Lib.WinControls
                     return;
                 }
             DesktopFolder desktop = new DesktopFolder() { Object = new Folder(Calrivex.Lib.WinControls.Application.DesktoplLocation) };
-            AddPage(Language.GLBL_Desktop, desktop);
+            AddDocumentPage(Language.GLBL_Desktop, desktop);
         }
 
         #endregion

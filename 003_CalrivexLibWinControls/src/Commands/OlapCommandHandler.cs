@@ -364,7 +364,7 @@ namespace Calrivex.Lib.WinControls.Commands
 
             // Returns the first open document window whose executable key matches, or null if none
             // does.
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in System.Windows.Forms.Application.OpenForms)
             {
                 if (f is IDocumentWindow)
                 {

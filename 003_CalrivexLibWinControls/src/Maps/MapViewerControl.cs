@@ -776,7 +776,7 @@ namespace Calrivex.Lib.WinControls.Maps
                 AxisIndex = axisIndex,
                 Caption = gm.Caption,
                 Hierarchy = level.Hierarchy.UniqueName,
-                ElementType = Lib.Olap.Data.CoordType.Level,
+                ElementType = Lib.Olap.Data.CoordType.MdxInsertedLevel,
                 Level = level.UniqueName,
                 LevelNumber = level.Ordinal,
                 UniqueName = level.UniqueName
@@ -785,7 +785,7 @@ namespace Calrivex.Lib.WinControls.Maps
             {
                 AxisIndex = axisIndex,
                 Caption = gm.Caption,
-                ElementType = Lib.Olap.Data.CoordType.Member,
+                ElementType = Lib.Olap.Data.CoordType.MdxInsertedMember,
                 Level = level.UniqueName,
                 LevelNumber = level.Ordinal,
                 UniqueName = gm.UniqueName,

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using C1.Win.C1Ribbon;
 using Calrivex.i18n;
 
-namespace Calrivex.Lib.WinControls.Forms
+namespace Calrivex.Lib.WinControls.Editors.Mdx
 {
     /// <summary>
     /// Lets the user pick a named MDX format string (Standard, Currency, Percent, Short Date,

@@ -58,6 +58,12 @@ namespace Calrivex.Merlin
 
         GridTemplate,
 
-        BipUserSettings
+        BipUserSettings,
+        /// <summary>
+        /// Documents a report viewer also takes by drag and drop.
+        /// </summary>
+        Recipe,
+        Explorer,
+        NonCDV
     }
 }

@@ -176,15 +176,15 @@ namespace Calrivex.Lib.WinControls.Commands
             // designer or player mode, and their constructor always set report.
             if (useDialog)
             {
-                CommandStatus = Extensions.CommandStatusEnum.Available;
+                CommandStatus = Extensions.CommandStatusEnum.Enabled;
             }
             else
             {
                 if (report.Mode == Core.VisualizationModeEnum.Designer ||
                     report.Mode == Core.VisualizationModeEnum.Player)
-                    CommandStatus = Extensions.CommandStatusEnum.Available;
+                    CommandStatus = Extensions.CommandStatusEnum.Enabled;
                 else
-                    CommandStatus = Extensions.CommandStatusEnum.NotAvailable;
+                    CommandStatus = Extensions.CommandStatusEnum.Disabled;
             }
         }
 

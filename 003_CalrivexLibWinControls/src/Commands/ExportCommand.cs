@@ -96,7 +96,7 @@ namespace Calrivex.Lib.WinControls.Commands
             dialog.AddExtension = true;
             
             if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-                this.CommandStatus = CommandStatusEnum.Canceled;
+                this.CommandStatus = CommandStatusEnum.Aborted;
                 return null;
             }
 
@@ -175,14 +175,14 @@ namespace Calrivex.Lib.WinControls.Commands
                     p.EnableRaisingEvents = false;
                     p.Start();
                 }
-                this.CommandStatus = CommandStatusEnum.OK;
+                this.CommandStatus = CommandStatusEnum.Executed;
             }
             catch (Exception ex)
             {
                 // Errors are dispatched to the exception handler rather than thrown, and the
                 // command ends as Broken.
                 RENDARA.DispatchException(ex, true);
-                this.CommandStatus = CommandStatusEnum.Broken;
+                this.CommandStatus = CommandStatusEnum.Error;
             }
             return null;
         }

@@ -63,9 +63,9 @@ namespace Calrivex.Lib.WinControls.Commands
         public new void Initialize(Object target)
         {
             if (report.Mode == VisualizationModeEnum.Pie || report.Mode == VisualizationModeEnum.Bar)
-                base.CommandStatus = CommandStatusEnum.Available;
+                base.CommandStatus = CommandStatusEnum.Enabled;
             else
-                base.CommandStatus = CommandStatusEnum.Unavailable;
+                base.CommandStatus = CommandStatusEnum.Disabled;
         }
 
         public bool IsInitialized

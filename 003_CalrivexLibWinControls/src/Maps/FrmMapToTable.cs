@@ -300,7 +300,7 @@ namespace Calrivex.Lib.WinControls.Maps
                 ((PlayerReport)Document).BeginInit();
                     // Mode change and buffering are done between BeginInit and EndInit so they are
                     // applied together.
-                    Document.Mode = VisualizationModeEnum.GoogleMaps;
+                    Document.Mode = VisualizationModeEnum.Map;
                     ((PlayerReport)Document).Buffer(BufferedChangeEnum.Mode);
                 ((PlayerReport)Document).EndInit();
 

@@ -699,7 +699,7 @@ namespace Calrivex.Lib.WinControls.Viewers
 
         private void InitalizeReportControl_Report(IOlapControl ctrl, CP3.Report r)
         {
-            Meta.Document.ReportTypeEnum rt = r != null ? r.ReportType : Meta.Document.ReportTypeEnum.Unknown;
+            Meta.Document.ReportTypeEnum rt = r != null ? r.ReportType : Meta.Document.ReportTypeEnum.Undefined;
             // Read-only when the setting "sDoWeHaveRestrictions" is the string "1". In that mode
             // each operation below is offered only if its own boolean setting is true, and
             // PushToFilter is never offered.
@@ -907,7 +907,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                                     rvc.ForeColor = Color.White;
                                 }
                                 break;
-                            case Meta.Document.ReportTypeEnum.Unknown:
+                            case Meta.Document.ReportTypeEnum.Undefined:
                                 if (showReport == false)
                                 {
                                     trakica = Resources.Media.trakica_crvena;

@@ -115,7 +115,7 @@ namespace Calrivex.Lib.WinControls.Viewers
             if (e.Data.GetDataPresent(typeof(Node )))
             {
                 Node nde = e.Data.GetData(typeof(Node)) as Node;
-                if (nde.Type != NodeType.Recipe && nde.Type != NodeType.Explorer && nde.Type != NodeType.Dashboard && nde.Type != NodeType.Report && nde.Type != NodeType.NonCDV)
+                if (nde.Type != NodeType.Recipe && nde.Type != NodeType.Explorer && nde.Type != NodeType.Dashboard && nde.Type != NodeType.DynamicDocument && nde.Type != NodeType.NonCDV)
                 {
                     e.Effect = DragDropEffects.None;
                 }
@@ -513,7 +513,7 @@ namespace Calrivex.Lib.WinControls.Viewers
             // table.
             switch ( mode)
             {
-                case VisualizationModeEnum.Accelerator:
+                case VisualizationModeEnum.Document:
                     return documentViewerControl.ActiveAnalysis;
                 default: return TableCtrl.ActiveAnalysis;
             }
@@ -523,7 +523,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         {
             switch (mode)
             {
-                case VisualizationModeEnum.Accelerator:
+                case VisualizationModeEnum.Document:
                     return documentViewerControl.SelectedAnalysis;
                 default: return TableCtrl.SelectedAnalysis;
             }
@@ -567,14 +567,14 @@ namespace Calrivex.Lib.WinControls.Viewers
                 RemoveEvents();
                 activeReport = newReport;
 
-                if (mode == VisualizationModeEnum.Accelerator)
+                if (mode == VisualizationModeEnum.Document)
                     documentViewerControl.ActiveAnalysis = newReport;
 
                 AddEvents();
                 if (activeReport != null)
                 {
                     // Analyses that are not IReport are always shown in Accelerator mode.
-                    VisualizationModeEnum cubeMode = activeReport is IReport ?( activeReport as IReport).Mode  : VisualizationModeEnum.Accelerator ;
+                    VisualizationModeEnum cubeMode = activeReport is IReport ?( activeReport as IReport).Mode  : VisualizationModeEnum.Document ;
 
                     // When both keys are equal, the report's own mode is used unchanged.
                     if (activeReport.Key != activeReport.Identification.Key)
@@ -588,7 +588,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                             myMode = cubeMode;
                         }
                         else
-                            myMode = VisualizationModeEnum.Chart;
+                            myMode = VisualizationModeEnum.Graph;
                     }
                     else
                     {
@@ -607,16 +607,16 @@ namespace Calrivex.Lib.WinControls.Viewers
 
                 switch (myMode)
                 {
-                    case VisualizationModeEnum.Accelerator:
+                    case VisualizationModeEnum.Document:
                         SetPanelVisibility(true, false);
                         break;
                     case VisualizationModeEnum.Table:
                         SetPanelVisibility(true, false);
                         break;
-                    case VisualizationModeEnum.Chart:
+                    case VisualizationModeEnum.Graph:
                         SetPanelVisibility(false, true);
                         break;
-                    case VisualizationModeEnum.ChartTable:
+                    case VisualizationModeEnum.TableAndGraph:
                         SetPanelVisibility(true, true);
                         break;
                     case VisualizationModeEnum.HorizontalTable:
@@ -650,7 +650,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         {
             switch (newMode)
             {
-                case VisualizationModeEnum.Accelerator:
+                case VisualizationModeEnum.Document:
                     AC_SetCaption(newMode);
                     break;
 
@@ -1515,7 +1515,7 @@ namespace Calrivex.Lib.WinControls.Viewers
             tableCaptionFilter = activeReport != null ? activeReport.Caption : Language.WINCTRL_RprtVwCtrl_NoRprt ;
 
 
-            if (newMode == VisualizationModeEnum.Chart || newMode == VisualizationModeEnum.ChartTable)
+            if (newMode == VisualizationModeEnum.Graph || newMode == VisualizationModeEnum.TableAndGraph)
             {
                 graphCaptionMeasure += " - ";
                 foreach (Member m in (activeReport as Report ).GraphMeasures)
@@ -1593,7 +1593,7 @@ namespace Calrivex.Lib.WinControls.Viewers
             {
                 if (ActiveAnalysis is CP3.Report)
                 {
-                    if ((ActiveAnalysis as CP3.Report).Mode == VisualizationModeEnum.ChartTable)
+                    if ((ActiveAnalysis as CP3.Report).Mode == VisualizationModeEnum.TableAndGraph)
                         tlCaption2.Text = graphCaption;
                     else
                         tlCaption2.Text = tableCaptionFilter + graphCaptionMeasure;
@@ -1672,7 +1672,7 @@ namespace Calrivex.Lib.WinControls.Viewers
             switch (mode)
             {
                 case VisualizationModeEnum.HorizontalTable:
-                case VisualizationModeEnum.Accelerator:
+                case VisualizationModeEnum.Document:
 
                     // Everything except the caption strip is removed from the table panel before
                     // the document viewer is added.
@@ -1716,7 +1716,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                     }
                     break;
 
-                case VisualizationModeEnum.ChartTable:
+                case VisualizationModeEnum.TableAndGraph:
                     documentViewerControl = null;
                     InitializeTable(this);
                     InitializeChart();
@@ -1737,7 +1737,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                     
                     break;
 
-                case VisualizationModeEnum.Chart:
+                case VisualizationModeEnum.Graph:
                     documentViewerControl = null;
                     InitializeTable(this);
                     InitializeChart();

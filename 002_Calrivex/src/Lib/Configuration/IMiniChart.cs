@@ -17,7 +17,17 @@ namespace Calrivex.Lib.Configuration
     C1GraphLine,
     C1GraphArea,
     DataBar = 10,
+    /// <summary>
+    /// Chart kinds the C1 chart renderer draws: bars, connected points, an area flow and a
+    /// vertical matrix; a trend arrow; None for a measure without a mini chart.
+    /// </summary>
+    Bar = 20,
+    CP = 21,
+    Flow = 22,
+    VMatrix = 23,
+    TrendArrow = 30,
     MapPoint = 70,
+    None = 500,
     Undefined = 556
   }
 

@@ -21,6 +21,21 @@ namespace Calrivex.Lib.Core
         /// </summary>
         ClientFormating = (DisplayedValues | UseClientFormating),
         Style = 32,
+        /// <summary>
+        /// Values shown as parts of a whole.
+        /// </summary>
+        Percent = 64,
+        /// <summary>
+        /// Rows or columns added to the table (totals, ranks).
+        /// </summary>
+        summaryGridSize = 128,
+        /// <summary>
+        /// Cells take another place (ranked, grouped).
+        /// </summary>
+        itemPosition = 256,
+        ValuesRegroup = 512,
+        ValuesTranspose = 4096,
+        DataAndFormatting = (Values | Style),
 
         CellMerge = 1024,
         CellProperties = 2048,

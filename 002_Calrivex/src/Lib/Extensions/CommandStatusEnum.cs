@@ -16,6 +16,11 @@ namespace Calrivex.Lib.Extensions
 
         Initialized = 1,
 
+        /// <summary>
+        /// The command can run.
+        /// </summary>
+        Enabled = 2,
+
         Executed = 100,
 
         Executing = 110,

@@ -213,7 +213,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
 
                 // A numeric mini graph gets no chart drawing here, so the preview stays as the
                 // blank bitmap created above.
-                if (sampleRenderer.Configuration.MiniGraphType != MiniChartType.numeric)
+                if (sampleRenderer.Configuration.MiniGraphType != MiniChartType.Numeric)
                 {
                     C1.Win.C1Chart.C1Chart hcv1 = new C1.Win.C1Chart.C1Chart();
 
@@ -236,8 +236,8 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     double MinGrafYValue = sampleRenderer.Configuration.GetValue<double>("min_graf_value");
                     double MaxGrafYValue = sampleRenderer.Configuration.GetValue<double>("max_graf_value");
 
-                    sampleRenderer.Configuration.SetValue<double>("min_graf_value", MinGrafYValue);
-                    sampleRenderer.Configuration.SetValue<double>("max_graf_value", MaxGrafYValue);
+                    sampleRenderer.Configuration.SetValue("min_graf_value", MinGrafYValue);
+                    sampleRenderer.Configuration.SetValue("max_graf_value", MaxGrafYValue);
 
                     sampleRenderer.Configuration.SetValue("min_max_y", minmax_y);
 
@@ -567,7 +567,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
             // configuration, apart from SavedGraph.
             C1ChartConfiguration retval = new C1ChartConfiguration();
 
-            retval.MiniGraphType = MiniChartType.undefined;
+            retval.MiniGraphType = MiniChartType.Undefined;
 
             retval.ValuesX = valuesX;
             retval.ValuesY = valuesY;
@@ -692,20 +692,20 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
         {
             switch (chartTextName)
             {
-                case "numeric": config.MiniGraphType = MiniChartType.numeric;
+                case "numeric": config.MiniGraphType = MiniChartType.Numeric;
                     break;
                 case "bar":
-                case "bar_horizontal": config.MiniGraphType = MiniChartType.bar;
+                case "bar_horizontal": config.MiniGraphType = MiniChartType.C1GraphBar;
                     break;
                 case "line":
-                case "pin": config.MiniGraphType = MiniChartType.line;
+                case "pin": config.MiniGraphType = MiniChartType.C1GraphLine;
                     break;
-                case "area": config.MiniGraphType = MiniChartType.area;
+                case "area": config.MiniGraphType = MiniChartType.C1GraphArea;
                     break;
                 case "data_bar":
-                case "data_bar_percent": config.MiniGraphType = MiniChartType.data_bar;
+                case "data_bar_percent": config.MiniGraphType = MiniChartType.DataBar;
                     break;
-                default: config.MiniGraphType = MiniChartType.undefined;
+                default: config.MiniGraphType = MiniChartType.Undefined;
                     break;
             }
         }
@@ -805,18 +805,18 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
             {
                 case "numeric":
 
-                    chartType = MiniChartType.numeric;
+                    chartType = MiniChartType.Numeric;
                     mergecols_def = true;
                     min_max_y_def = false;
                     break;
                 case "bar_stacked":
                     
-                    chartType = MiniChartType.bar;
+                    chartType = MiniChartType.C1GraphBar;
                     stacked_def = true;
                     break;
 
                 case "bar_horizontal":
-                    chartType = MiniChartType.bar;
+                    chartType = MiniChartType.C1GraphBar;
 
                     stacked_def = true;
                     istwentyfourhour_def = true;
@@ -824,17 +824,17 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
 
                 case "line":
-                    chartType = MiniChartType.line;
+                    chartType = MiniChartType.C1GraphLine;
                     break;
 
                 case "area":
-                    chartType = MiniChartType.area;
+                    chartType = MiniChartType.C1GraphArea;
                     stacked_def = true;
                     break;
 
                 case "data_bar":
                 case "data_bar_percent":
-                    chartType = MiniChartType.data_bar;
+                    chartType = MiniChartType.DataBar;
                     bar_width = 90;
                     mergecols_def = true;
                     mergerows_def = false;
@@ -842,7 +842,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
 
                 case "pin":
-                    chartType = MiniChartType.line;
+                    chartType = MiniChartType.C1GraphLine;
                     min_max_y_def = true;
 
                     exceptionUse = false;
@@ -854,7 +854,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
 
                 default:
-                    chartType = MiniChartType.bar;
+                    chartType = MiniChartType.C1GraphBar;
                     break;
             }
 
@@ -926,7 +926,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
                 case "bar_horizontal":
 
-                    chartType = MiniChartType.bar;
+                    chartType = MiniChartType.C1GraphBar;
                     stacked_def = true;
                     istwentyfourhour_def = true;
                     inverted_def = true;
@@ -954,7 +954,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
 
                 case "data_bar":
                 case "data_bar_percent":
-                    chartType = MiniChartType.data_bar;
+                    chartType = MiniChartType.DataBar;
                     bar_width = 90;
                     mergecols_def = true;
                     mergerows_def = false;
@@ -965,7 +965,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
 
                 case "pin":
-                    chartType = MiniChartType.line;
+                    chartType = MiniChartType.C1GraphLine;
                     min_max_y_def = true;
 
                     exceptionUse = false;
@@ -1022,18 +1022,18 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
             {
                 case "numeric":
 
-                    chartType = MiniChartType.numeric;
+                    chartType = MiniChartType.Numeric;
                     mergecols_def = true;
                     min_max_y_def = false;
                     break;
                 case "bar_stacked":
                     
-                    chartType = MiniChartType.bar;
+                    chartType = MiniChartType.C1GraphBar;
                     stacked_def = true;
                     break;
 
                 case "bar_horizontal":
-                    chartType = MiniChartType.bar;
+                    chartType = MiniChartType.C1GraphBar;
 
                     stacked_def = true;
                     istwentyfourhour_def = true;
@@ -1041,17 +1041,17 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
 
                 case "line":
-                    chartType = MiniChartType.line;
+                    chartType = MiniChartType.C1GraphLine;
                     break;
 
                 case "area":
-                    chartType = MiniChartType.area;
+                    chartType = MiniChartType.C1GraphArea;
                     stacked_def = true;
                     break;
 
                 case "data_bar":
                 case "data_bar_percent":
-                    chartType = MiniChartType.data_bar;
+                    chartType = MiniChartType.DataBar;
                     bar_width = 90;
                     mergecols_def = true;
                     mergerows_def = false;
@@ -1059,7 +1059,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
 
                 case "pin":
-                    chartType = MiniChartType.line;
+                    chartType = MiniChartType.C1GraphLine;
                     singleSerieRed = true;
                     min_max_y_def = true;
 
@@ -1072,7 +1072,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
 
                 default:
-                    chartType = MiniChartType.bar;
+                    chartType = MiniChartType.C1GraphBar;
                     break;
             }
 
@@ -1887,7 +1887,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
 
         private void btnLoadConfiguration_Click(object sender, EventArgs e)
         {
-            List<NodeType> filters = new List<NodeType>() { NodeType.minigraph_file };
+            List<NodeType> filters = new List<NodeType>() { NodeType.C1ChartConfiguration };
             Calrivex.Lib.WinControls.Repository.Forms.FrmLoadFromRepository frm = new Calrivex.Lib.WinControls.Repository.Forms.FrmLoadFromRepository(this.repository, filters);
             frm.OnLoadFromNode += new Repository.Forms.FrmLoadFromRepository.OnLoadFromNodeDelegate(this.frm_OnLoadFromNode);
             DialogResult res = frm.ShowDialog(this.FindForm());

@@ -1,8 +1,6 @@
 using System;
 using C1.Win.C1FlexGrid;
-using Calrivex.Lib.DataManagers.DataModels;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Common;
 
 namespace Calrivex.Lib.WinControls.Chart.Mini
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using Calrivex.Lib.DataManagers.DataModels;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Objects;
 

@@ -1,6 +1,5 @@
 namespace Calrivex.Lib.WinControls.Table.Transformations
 {
-    using Common.Delegates;
     using Olap;
     using Olap.Data;
     using Olap.Structure;

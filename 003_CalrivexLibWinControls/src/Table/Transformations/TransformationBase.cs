@@ -7,7 +7,6 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
     using Olap;
     using Olap.Data;
     using Olap.Structure;
-    using Examine;
     using C1.Win.C1FlexGrid;
 
     /// <summary>

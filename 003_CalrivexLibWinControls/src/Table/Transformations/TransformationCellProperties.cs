@@ -66,7 +66,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
         {
             get
             {
-                return TransformationEffectTypeEnum.ValuesControlProperties;
+                return TransformationEffectTypeEnum.CellProperties;
             }
         }
 

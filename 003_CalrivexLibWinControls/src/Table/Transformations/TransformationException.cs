@@ -1,8 +1,6 @@
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Core.Logging;
-using Calrivex.Lib.Lang;
-using Calrivex.Lib.Messaging;
+using Calrivex.Lib.Olap.Structure;
 using System;
 
 namespace Calrivex.Lib.WinControls.Table.Transformations

@@ -45,7 +45,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
         
         public TransformationEffectTypeEnum AffectsDisplayedData
         {
-            get { return TransformationEffectTypeEnum.DataAndStructure; }
+            get { return TransformationEffectTypeEnum.CellMerge; }
         }
 
         public void Apply(object destination)

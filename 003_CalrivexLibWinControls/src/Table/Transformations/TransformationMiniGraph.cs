@@ -159,8 +159,8 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                                 tempMNAme = string.Empty;
                                 if (cellData is Coord)
                                 {
-                                    if ((cellData as Coord).ElementType == CoordType.MemberHUN ||
-                                        (cellData as Coord).ElementType == CoordType.MeasureHUN)
+                                    if ((cellData as Coord).ElementType == CoordType.Member ||
+                                        (cellData as Coord).ElementType == CoordType.Measure)
                                     {
                                         tempMNAme = (cellData as Coord).UniqueName;
                                     }
@@ -611,7 +611,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                 {
 
                     Coord c = grid.GetCoord(i, grid.ColumnsDataFirst);
-                    if (c.ElementType != CoordType.MeasureHUN)
+                    if (c.ElementType != CoordType.Measure)
                         return i;
 
                 }
@@ -624,7 +624,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
             for (int i = grid.RowsDataFirst - 1; i >= 0; i--)
             {
                 Coord c = grid.GetCoord(i, grid.ColumnsDataFirst);
-                if (c.ElementType != CoordType.MeasureHUN)
+                if (c.ElementType != CoordType.Measure)
                     return i;
             }
             return -1;
@@ -635,7 +635,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
             for (int i = grid.RowsDataFirst - 1; i >= 0; i--)
             {
                 Coord c = grid.GetCoord(i, grid.ColumnsDataFirst);
-                if (c.ElementType == CoordType.MeasureHUN)
+                if (c.ElementType == CoordType.Measure)
                     return i;
             }
             return -1;
@@ -653,7 +653,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                 for (int i = grid.RowsDataFirst - 1; i >= 0; i--)
                 {
                     Coord tempCoord = grid.GetCoord(i, c);
-                    if (tempCoord.ElementType == CoordType.MeasureHUN)
+                    if (tempCoord.ElementType == CoordType.Measure)
                         return tempCoord.UniqueName;
                 }
             }
@@ -662,7 +662,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                 for (int i = grid.ColumnsDataFirst - 1; i >= 0; i--)
                 {
                     Coord tempCoord = grid.GetCoord(r, i);
-                    if (tempCoord.ElementType == CoordType.MeasureHUN)
+                    if (tempCoord.ElementType == CoordType.Measure)
                         return tempCoord.UniqueName;
                 }
             }
@@ -1107,7 +1107,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                     for (k = 0; k < grid.ColumnsDataFirst; k++)
                     {
                         Coord temp = (Coord)grid.GetUserData(grid.RowsDataFirst, k);
-                        if (temp.ElementType == CoordType.MeasureHUN)
+                        if (temp.ElementType == CoordType.Measure)
                         {
                             rowColPositionForMeasures = k;
                             break;
@@ -1121,7 +1121,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                         Coord temp = (Coord)grid.GetUserData(k, rowColPositionForMeasures);
                         if (temp != null)
                         {
-                            if (temp.ElementType == CoordType.MeasureHUN)
+                            if (temp.ElementType == CoordType.Measure)
                             {
                                 tempXX = temp.UniqueName;
                                 // Tags each data row with its measure unique name. The Rows branch

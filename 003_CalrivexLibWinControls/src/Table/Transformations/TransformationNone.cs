@@ -1,6 +1,5 @@
 using System;
 
-using Calrivex.IO;
 
 using Calrivex.Lib.Core;
 
@@ -14,7 +13,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
     {
         internal TransformationNone()
         {
-            affectsDisplayedData = TransformationEffectTypeEnum.BasicOnTable;
+            affectsDisplayedData = TransformationEffectTypeEnum.None;
         }
 
         public override void Apply(object destination)

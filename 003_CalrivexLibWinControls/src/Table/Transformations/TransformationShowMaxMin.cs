@@ -23,7 +23,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations {
         }
 
         internal TransformationShowMaxMin(bool showMin,bool showMax) {
-            this.affectsDisplayedData = TransformationEffectTypeEnum.cellDecoration;
+            this.affectsDisplayedData = TransformationEffectTypeEnum.Style;
             undoBuffer=new List<UndoRecord>();
             this.showMin = showMin;
             this.showMax = showMax;

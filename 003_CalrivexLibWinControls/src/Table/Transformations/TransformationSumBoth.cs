@@ -15,7 +15,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 
             : base() 
         {
-            affectsDisplayedData = TransformationEffectTypeEnum.ChangesVisualStyle | TransformationEffectTypeEnum.ShowsValues;
+            affectsDisplayedData = TransformationEffectTypeEnum.Style | TransformationEffectTypeEnum.DisplayedValues;
         }
         #endregion  // Constructors
 

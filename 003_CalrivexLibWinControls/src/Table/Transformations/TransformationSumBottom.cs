@@ -16,7 +16,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 
             : base() 
         {
-            affectsDisplayedData = TransformationEffectTypeEnum.ChangesVisualStyle | TransformationEffectTypeEnum.ShowsValues;
+            affectsDisplayedData = TransformationEffectTypeEnum.Style | TransformationEffectTypeEnum.DisplayedValues;
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
         internal TransformationSumRight()
             : base() 
         {
-            affectsDisplayedData = TransformationEffectTypeEnum.ChangesVisualStyle | TransformationEffectTypeEnum.ShowsValues;
+            affectsDisplayedData = TransformationEffectTypeEnum.Style | TransformationEffectTypeEnum.DisplayedValues;
         }
         #region Interface
         /// <summary>

@@ -29,6 +29,11 @@ namespace Calrivex.Lib.Olap.Data
         /// <summary>
         /// Deepest coordinate type; its path ends at the member property.
         /// </summary>
-        MemberProperty  // Root, Dimension, Hierarchy, Level, Member, MemberProperty
+        MemberProperty,  // Root, Dimension, Hierarchy, Level, Member, MemberProperty
+        /// <summary>
+        /// A level and a member put into the query by the map (not from the cube's axes).
+        /// </summary>
+        MdxInsertedLevel,
+        MdxInsertedMember
     }   
 }

@@ -17,7 +17,6 @@ using Calrivex.Lib.Expressions;
 using Calrivex.Lib.Olap.Core.Parameters;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Containers;
-using Calrivex.Lib.WinControls.Controls;
 using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.Olap.Mdx.Parameters;
@@ -28,7 +27,6 @@ using System.Diagnostics;
 using Calrivex.Lib.Olap.Data;
 using System.Collections;
 using System.IO;
-using Poly = Calrivex.Lib.CP3.Serializer;
 using Image = System.Drawing.Image;
 using Point = System.Drawing.Point;
 using Calrivex.Orion.Documents;
@@ -36,6 +34,7 @@ using Calrivex.Licensing;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using Calrivex.Lib.Olap.Core;
+using BorderStyle = System.Windows.Forms.BorderStyle;
 
 namespace Calrivex.Lib.WinControls.Viewers
 {
@@ -734,11 +733,11 @@ namespace Calrivex.Lib.WinControls.Viewers
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bRemove")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     RemoveSelectedElements,
+                                                                                     RemoveMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_Rmv));
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bIsolate")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.IsolateSelectedElements,
+                                                                                 MdxElementTransformationType.IsolateMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_Islt));
                         // A separator is added only when the previous entry is not already one. In
                         // read-only mode, empty groups then leave no doubled separators.
@@ -747,13 +746,13 @@ namespace Calrivex.Lib.WinControls.Viewers
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bAddDimension")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     AddSelectedElementsToCurrentDimensionSlice,
+                                                                                     AddElement,
                                                                                  Language.WINCTRL_AnalVwCtrl_AddCbEle));
                         ctrl.Commands.Add(new DuplicateCommand((IAnalysisDocumentAC)ActiveAnalysis, this));
 
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bRemoveDimension")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.RemoveSelectedDimension,
+                                                                                 MdxElementTransformationType.RemoveDimension,
                                                                                  Language.WINCTRL_AnalVwCtrl_RmvDim)
                                 );
                         if (ctrl.Commands[ctrl.Commands.Count - 1] as NoOperationCommand == null)
@@ -767,14 +766,14 @@ namespace Calrivex.Lib.WinControls.Viewers
                         {
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     ShowNextLevelMembers,
+                                                                                     DrillDownSet,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlDwnSt));
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.ShowNextLevel,
+                                                                                 MdxElementTransformationType.DrillDownLevel,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlDwnLvl));
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     ShowAllDownMembers,
+                                                                                     DrillDownMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlDwnMem));
                         }
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bDrillUp")))
@@ -782,10 +781,10 @@ namespace Calrivex.Lib.WinControls.Viewers
                             ctrl.Commands.Add(new NoOperationCommand());
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     ShowPreviousLevelMembers,
+                                                                                     DrillUpSet,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlUpSt));
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.ShowNoneDownMembers,
+                                                                                 MdxElementTransformationType.DrillUpMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlUpMem));
                         }
                     }
@@ -1192,7 +1191,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                         // Cancel is offered only when the result stays in this viewer.
                         allowCancel = !mc.NewWindow;
 
-                        if (mc.TransformationType == MdxElementTransformationType.AddSelectedElementsToCurrentDimensionSlice)
+                        if (mc.TransformationType == MdxElementTransformationType.AddElement)
                         {
                             #region
                             var report = (CP3.Report)mc.Report;
@@ -1404,17 +1403,17 @@ namespace Calrivex.Lib.WinControls.Viewers
                             foreach (IAnalysis r in ActiveReportProvider.Reports)
                             {
                                 crv = (ReportViewerControl) reportControls[r.Identification.Key];
-                                ((CP3.PlayerReport) r).Query.QueryCommand.DataSource.Data = crv.Table.ToOlapTable();
+                                ((CP3.PlayerReport) r).Query.DataSource.Data = crv.Table.ToOlapTable();
                             }
                         }
                         else
                         {
                             crv = (ReportViewerControl)reportControls[activeAnalysis.Identification.Key];
-                            ((CP3.PlayerReport)activeAnalysis).Query.QueryCommand.DataSource.Data = crv.Table.ToOlapTable();
+                            ((CP3.PlayerReport)activeAnalysis).Query.DataSource.Data = crv.Table.ToOlapTable();
                             
                         }
                         CP3.ExcelWriter xw = new CP3.ExcelWriter();
-                        xw.WriteToFile(activeAnalysis, fileName);
+                        xw.WriteToFile((IPlayerDocument)activeAnalysis, fileName);
                         // Opens the written file with the shell's default handler; UseShellExecute
                         // defaults to true on .NET Framework.
                         new Process()

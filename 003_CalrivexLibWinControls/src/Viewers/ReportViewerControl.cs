@@ -21,14 +21,12 @@ using System.ComponentModel;
 using Calrivex.Licensing;
 using Calrivex.Lib.CP3;
 using Calrivex.Merlin;
-using Calrivex.Lib.Olap.Mdx.Parameters.Types;
 using Calrivex.Meta.Presentation;
-using Calrivex.Lib.Serializer;
 using Calrivex.Meta.Document;
-using Calrivex.Lib.Olap.Mdx.Functions;
 using Calrivex.Lib.Compatibility;
 using Microsoft.SqlServer.MessageBox;
 using C1.Win.C1FlexGrid;
+using BorderStyle = System.Windows.Forms.BorderStyle;
 
 namespace Calrivex.Lib.WinControls.Viewers
 {

@@ -505,7 +505,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                     // InitiallizeReportControl then needs a control keyed by its identification
                     // key. A missing control throws and lands in the catch below.
                     bool showReport = !(a is DashBoard) &&
-                                      ((a != null && ((IReportProvider) a).Reports.Count == 0) || a == null);
+                                      ((a != null && ((IReportProvider) a).Reports.Cast<object>().Count() == 0) || a == null);
 
                     // For a Report this holds when its Key equals its own identification key; for
                     // anything else, when Key equals Group. Only then do layout, parameters and
@@ -532,7 +532,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                             // CreateLayout marshals with Invoke. Here we are already on the UI
                             // thread, so Invoke runs the delegate directly and the panels and
                             // controls exist before the lines below use them.
-                            CreateLayout(a.Layout);
+                            CreateLayout(((ILayoutProvider)a).Layout);
                             #endregion
                         }
                         // This must be computed before activeAnalysis is overwritten on the next
@@ -853,7 +853,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                         // analysis is active, showReport means "the active analysis is a
                         // dashboard". Otherwise it means r has child reports.
                         Image trakica = null;
-                        bool showReport = (((CP3.PlayerReport)r).Reports.Count > 0);
+                        bool showReport = (((CP3.PlayerReport)r).Reports.Cast<object>().Count() > 0);
                         if (activeAnalysis != null)
                             showReport = activeAnalysis is DashBoard;
                         // A non-static report shown this way is switched to Preset on r itself, so
@@ -1046,7 +1046,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         {
             if (ActiveReportProvider == null || ParameterProvider == null) return;
             if (HasLinkedParameters) return;
-            if (ActiveReportProvider.Reports.Count > 0)
+            if (ActiveReportProvider.Reports.Cast<object>().Count() > 0)
                 foreach (IParameterProvider pp in ActiveReportProvider.Reports)
                 {
                     if (pp.Parameters != null)
@@ -1398,7 +1398,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                         // The displayed tables are copied into each query's data source first, so
                         // the workbook holds what the viewers show. Every report needs a
                         // ReportViewerControl under its identification key.
-                        if (ActiveReportProvider != null && ActiveReportProvider.Reports.Count>0)
+                        if (ActiveReportProvider != null && ActiveReportProvider.Reports.Cast<object>().Count()>0)
                         {
                             foreach (IAnalysis r in ActiveReportProvider.Reports)
                             {
@@ -1451,7 +1451,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         private void AllowCancel(IExecutableObject o, bool allowed)
         {
             if (o == activeAnalysis && ActiveReportProvider != null &&
-                ActiveReportProvider.Reports.Count > 0)
+                ActiveReportProvider.Reports.Cast<object>().Count() > 0)
                 foreach (IOlapControl rv in reportControls.Values)
                     rv.AllowCancel = allowed;
             else

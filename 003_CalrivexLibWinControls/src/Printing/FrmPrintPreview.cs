@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using Calrivex.i18n;
+using Calrivex.Lib.WinControls.Viewers;
+
+namespace Calrivex.Lib.WinControls.Printing
+{
+    /// <summary>
+    /// The print preview of a viewer: one page per report shown in it, the report's caption on
+    /// top and the report's view (table and chart as on screen) fitted to the page below. Print
+    /// sends the pages to the printer.
+    /// </summary>
+    public class FrmPrintPreview : Form
+    {
+        private AnalysisViewerControl viewer;
+        private PrintDocument document = new PrintDocument();
+        private PrintPreviewControl preview = new PrintPreviewControl();
+        private List<Control> views = new List<Control>();
+        private int page;
+
+        public FrmPrintPreview(AnalysisViewerControl viewer)
+        {
+            this.viewer = viewer;
+            Text = Language.WINCTRL_FrmPrntPrvw_Title;
+            StartPosition = FormStartPosition.CenterParent;
+            Size = new Size(800, 600);
+            ToolStrip bar = new ToolStrip();
+            bar.Items.Add(Language.GLBL_Print, null, print_Click);
+            bar.Items.Add(Language.GLBL_Close, null, (s, e) => Close());
+            preview.Dock = DockStyle.Fill;
+            preview.Document = document;
+            preview.AutoZoom = true;
+            document.DocumentName = viewer.Text;
+            document.BeginPrint += (s, e) => page = 0;
+            document.PrintPage += document_PrintPage;
+            foreach (object c in viewer.ReportControls.Values)
+                if (c is Control)
+                    views.Add((Control)c);
+            Controls.Add(preview);
+            Controls.Add(bar);
+        }
+
+        private void document_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            Rectangle area = e.MarginBounds;
+            if (page < views.Count)
+            {
+                Control c = views[page];
+                string caption = c is ReportViewerControl ? ((ReportViewerControl)c).Caption : c.Text;
+                using (Font f = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))
+                {
+                    e.Graphics.DrawString(caption ?? string.Empty, f, Brushes.Black, area.Location);
+                    int top = (int)f.GetHeight(e.Graphics) + 8;
+                    area = new Rectangle(area.X, area.Y + top, area.Width, area.Height - top);
+                }
+                if (c.Width > 0 && c.Height > 0)
+                    using (Bitmap b = new Bitmap(c.Width, c.Height))
+                    {
+                        c.DrawToBitmap(b, new Rectangle(0, 0, c.Width, c.Height));
+                        float scale = Math.Min(1f, Math.Min((float)area.Width / b.Width, (float)area.Height / b.Height));
+                        e.Graphics.DrawImage(b, area.X, area.Y, b.Width * scale, b.Height * scale);
+                    }
+            }
+            page++;
+            e.HasMorePages = page < views.Count;
+        }
+
+        private void print_Click(object sender, EventArgs e)
+        {
+            using (PrintDialog d = new PrintDialog())
+            {
+                d.Document = document;
+                if (d.ShowDialog(this) == DialogResult.OK)
+                    document.Print();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                document.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -25,34 +25,30 @@ namespace Calrivex.Meta.Document
         /// </summary>
         Static = 3,
 
-        /// <summary>
-        /// A report shown as a dashboard
-        /// </summary>
-        Dashboard = 4,
+        Ad_Hoc = 4,
 
-        /// <summary>
-        /// A plain report (a dashboard's report taken out on its own)
-        /// </summary>
-        Report = 5,
+        Analysis = 5,
 
-        /// <summary>
-        /// A report preset in a dashboard
-        /// </summary>
-        Preset = 6,
+        Application = 6,
 
-        /// <summary>
-        /// A report of an application (control panel)
-        /// </summary>
-        Application = 7,
+        Dashboard = 7,
 
-        /// <summary>
-        /// A duplicate of a report in document view
-        /// </summary>
-        Default = 8,
+        Data = 8,
 
-        /// <summary>
-        /// A data report, always edited as MDX text
-        /// </summary>
-        Data = 9
+        Default = 9,
+
+        Designable = 10,
+
+        Drillable = 11,
+
+        Preset = 12,
+
+        Report = 13,
+
+        Simple = 14,
+
+        Timeseries = 15,
+
+        Unknown = 16
     }
 }

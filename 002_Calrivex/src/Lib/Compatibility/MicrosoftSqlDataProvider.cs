@@ -4,9 +4,8 @@ using System.Collections.Generic;
 namespace Calrivex.Lib.Core
 {
     /// <summary>
-    /// Data provider over a MicrosoftSqlConnection: Execute runs the query text on the database
-    /// and returns a DataTableDataSource. A relational source has no members to find, so Find and
-    /// FindChildren are not supported.
+    /// Runs a document's query on a SQL Server connection (MicrosoftSqlConnection). A plain table
+    /// result has no members to find.
     /// </summary>
     [Serializable]
     public class MicrosoftSqlDataProvider : BaseDataProvider
@@ -18,12 +17,12 @@ namespace Calrivex.Lib.Core
 
         public override List<ISubParticle> Find(object[] args)
         {
-            throw new NotSupportedException();
+            return new List<ISubParticle>();
         }
 
         public override List<ISubParticle> FindChildren(object[] args)
         {
-            throw new NotSupportedException();
+            return new List<ISubParticle>();
         }
     }
 }

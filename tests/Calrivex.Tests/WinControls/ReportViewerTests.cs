@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using C1.Win.C1Chart;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Factory;
+using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.Olap.Mdx;
+using Calrivex.Lib.WinControls.Table;
+using Calrivex.Lib.WinControls.Viewers;
+using Calrivex.Tests.Olap;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.WinControls
+{
+    /// <summary>
+    /// A report on the sample cube of the OLAP stand-in (Amount and Quantity by year), executed
+    /// and shown in a ReportViewerControl on a form: its table shows the result's headers and
+    /// cells, its transformations add totals and ranks, and its chart draws the result.
+    /// </summary>
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
+    public class ReportViewerTests
+    {
+        private const string Mdx =
+            "SELECT {[Measures].[Amount], [Measures].[Quantity]} ON COLUMNS, " +
+            "[Geography].[Geography].[Country].MEMBERS ON ROWS FROM [Sales]";
+
+        private Form form;
+        private ReportViewerControl viewer;
+        private Report report;
+
+        [SetUp]
+        public void Show()
+        {
+            IConnection connection = new ConnectionFactory().NewConnection("soap", OlapServerFixture.SoapData());
+            report = new Report(new Query(new SimpleMdx(Mdx), new XmlaDataProvider(connection)));
+            report.Caption = "Sales by country";
+            report.Execute();
+            form = new Form();
+            viewer = new ReportViewerControl();
+            viewer.Dock = DockStyle.Fill;
+            form.Controls.Add(viewer);
+            form.Show();
+            viewer.ActiveAnalysis = report;
+            viewer.EndInit();
+            Application.DoEvents();
+        }
+
+        [TearDown]
+        public void Close()
+        {
+            form.Close();
+            form.Dispose();
+        }
+
+        [Test]
+        public void TableShowsTheResultsHeadersAndCells()
+        {
+            OlapTable result = report.data;
+            OlapTableControl table = viewer.Table;
+            Assert.That(table.Rows.Count, Is.EqualTo(result.Rows.Count));
+            Assert.That(table.Cols.Count, Is.EqualTo(result.Columns.Count));
+            Assert.That(table.RowsDataFirst, Is.EqualTo(result.HeaderRowCount));
+            Assert.That(table.ColumnsDataFirst, Is.EqualTo(result.HeaderColumnCount));
+            for (int r = 0; r < result.Rows.Count; r++)
+                for (int c = 0; c < result.Columns.Count; c++)
+                {
+                    DataItem item = result[r, c];
+                    if (item is ValueItem)
+                        Assert.That((double?)table.GetDecimalValue(r, c), Is.EqualTo(((ValueItem)item).Value.DoubleValue).Within(1e-6), r + "," + c);
+                    else if (item is OlapDataItem)
+                        Assert.That(table.GetDataDisplay(r, c), Is.EqualTo(((OlapDataItem)item).Caption), r + "," + c);
+                }
+            Assert.That(table.GetMeasureUniqueName(result.HeaderRowCount, result.HeaderColumnCount + 1), Is.EqualTo("[Measures].[Quantity]"));
+        }
+
+        /// <summary>
+        /// Sums on the bottom: one extra row whose cells are the column sums of the countries;
+        /// back to Normal, the extra row goes away.
+        /// </summary>
+        [Test]
+        public void SumsBottomAddsTheColumnTotals()
+        {
+            OlapTable result = report.data;
+            report.ResultDisplayMode = ResultDisplayModeEnum.SumsBottom;
+            OlapTableControl table = viewer.Table;
+            Assert.That(table.RowsTotal, Is.EqualTo(result.Rows.Count + 1));
+            for (int c = 0; c < result.DataColumnCount; c++)
+                Assert.That((double?)table.GetDecimalValue(table.RowsTotal - 1, table.ColumnsDataFirst + c),
+                    Is.EqualTo(result.GetColumnSum(result.HeaderColumnCount + c).DoubleValue).Within(1e-6));
+            report.ResultDisplayMode = ResultDisplayModeEnum.Normal;
+            Assert.That(table.RowsTotal, Is.EqualTo(result.Rows.Count));
+        }
+
+        /// <summary>
+        /// Rank: each cell shows the rank of its value in its column, largest first.
+        /// </summary>
+        [Test]
+        public void RankRanksEachColumn()
+        {
+            OlapTable result = report.data;
+            int column = result.HeaderColumnCount;
+            int[] expected = result.GetColumnRanks(column);
+            report.ResultDisplayMode = ResultDisplayModeEnum.Rank;
+            OlapTableControl table = viewer.Table;
+            for (int r = 0; r < expected.Length; r++)
+                Assert.That(table[table.RowsDataFirst + r, column], Is.EqualTo(expected[r]), "row " + r);
+        }
+
+        /// <summary>
+        /// Shown with its chart, the report's chart has one series per chart measure, one point
+        /// per country, each the table's value.
+        /// </summary>
+        [Test]
+        public void ChartDrawsTheChartMeasures()
+        {
+            OlapTable result = report.data;
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            Application.DoEvents();
+            ChartDataSeriesCollection series = viewer.Chart.ChartGroups[0].ChartData.SeriesList;
+            List<string> measures = new List<string>();
+            foreach (Lib.Olap.Structure.Member m in report.GraphMeasures)
+                measures.Add(m.UniqueName);
+            Assert.That(series.Count, Is.EqualTo(measures.Count));
+            Assert.That(series[0].Label, Is.EqualTo("Amount"));
+            Assert.That(series[0].Y.Length, Is.EqualTo(result.DataRowCount));
+            for (int r = 0; r < result.DataRowCount; r++)
+                Assert.That((double)series[0].Y[r], Is.EqualTo(result.GetValueAt(r, 0).DoubleValue).Within(1e-6));
+        }
+    }
+}

@@ -60,9 +60,9 @@ namespace Calrivex.Lib.WinControls.Commands
             // Report must be set before initialization.
             if (Report.Mode == Core.VisualizationModeEnum.Designer ||
                 Report.Mode == Core.VisualizationModeEnum.Viewer)
-                CommandStatus = Extensions.CommandStatusEnum.Disabled;
+                CommandStatus = Extensions.CommandStatusEnum.NotAvailable;
             else
-                CommandStatus = Extensions.CommandStatusEnum.Enabled;
+                CommandStatus = Extensions.CommandStatusEnum.Available;
         }
     }
 }

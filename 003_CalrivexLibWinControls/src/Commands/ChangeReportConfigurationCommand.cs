@@ -176,15 +176,15 @@ namespace Calrivex.Lib.WinControls.Commands
             // designer or player mode, and their constructor always set report.
             if (useDialog)
             {
-                CommandStatus = Extensions.CommandStatusEnum.Enabled;
+                CommandStatus = Extensions.CommandStatusEnum.Available;
             }
             else
             {
                 if (report.Mode == Core.VisualizationModeEnum.Designer ||
                     report.Mode == Core.VisualizationModeEnum.Player)
-                    CommandStatus = Extensions.CommandStatusEnum.Enabled;
+                    CommandStatus = Extensions.CommandStatusEnum.Available;
                 else
-                    CommandStatus = Extensions.CommandStatusEnum.Disabled;
+                    CommandStatus = Extensions.CommandStatusEnum.NotAvailable;
             }
         }
 

@@ -72,7 +72,7 @@ namespace Calrivex.Lib.WinControls.Commands
                 // bool, bool) constructor.
                 if (args != null && args.GetType() == typeof(string) && (string)args == "Duplicate")
                 {
-                    if (analysisDocument is CP3.Report && ((CP3.Report)analysisDocument).Mode == VisualizationModeEnum.Document)
+                    if (analysisDocument is CP3.Report && ((CP3.Report)analysisDocument).Mode == VisualizationModeEnum.DocumentView)
                     {
                         // This path casts the source and copy to PlayerReport, so a report in
                         // document view must be one.

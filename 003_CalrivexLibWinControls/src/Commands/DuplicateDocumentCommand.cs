@@ -90,14 +90,14 @@ namespace Calrivex.Lib.WinControls.Commands
             }
             else if (isDesignVisible && isDesignAllowable) {
                 winState = DesignerAndEditorEnum.EditorShow;
-                if (isDesignAllowable) ((Report)dup).ReportType = ReportTypeEnum.Designer;
+                if (isDesignAllowable) ((Report)dup).ReportType = ReportTypeEnum.Designable;
             }
             else if (isDesignVisible && !isDesignAllowable) {
                 // A visible but disallowed editor is hidden, yet the duplicate is still marked
                 // Designable.
                 winState = DesignerAndEditorEnum.DesignerAndEditorHide;
                 isDesignVisible = false;
-                ((Report)dup).ReportType = ReportTypeEnum.Designer;
+                ((Report)dup).ReportType = ReportTypeEnum.Designable;
             }
             else if (isDesignerVisible) {
                 winState = DesignerAndEditorEnum.DesignerShow;

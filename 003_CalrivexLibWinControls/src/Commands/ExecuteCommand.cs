@@ -73,7 +73,7 @@ namespace Calrivex.Lib.WinControls.Commands {
     /// IsRunning at the end becomes Completed. Stopped or Error set earlier are kept.
     /// </summary>
     private void DoWork() {
-      this.CommandStatus = CommandStatusEnum.Executing;
+      this.CommandStatus = CommandStatusEnum.IsRunning;
       if (executable is IReportProvider) {
         IReportProvider ar = (IReportProvider)executable as IReportProvider;
         // Only a report provider with an empty, non-null Reports list executes directly. Any other
@@ -82,12 +82,12 @@ namespace Calrivex.Lib.WinControls.Commands {
           try {
             ((IExecuteProvider)executable).Execute();
           } catch (ThreadAbortException) {
-            this.CommandStatus = CommandStatusEnum.Aborted;
+            this.CommandStatus = CommandStatusEnum.Stopped;
             return;
           } catch (Exception ex) {
             // A thread abort wrapped by the executable counts as a stop, not an error.
             if (ex.InnerException != null && ex.InnerException is ThreadAbortException) {
-              this.CommandStatus = CommandStatusEnum.Aborted;
+              this.CommandStatus = CommandStatusEnum.Stopped;
               return;
             } else {
               this.CommandStatus = CommandStatusEnum.Error;
@@ -111,8 +111,8 @@ namespace Calrivex.Lib.WinControls.Commands {
           throw ex;
         }
       }
-      if (this.CommandStatus == CommandStatusEnum.Executing)
-        this.CommandStatus = CommandStatusEnum.Executed;
+      if (this.CommandStatus == CommandStatusEnum.IsRunning)
+        this.CommandStatus = CommandStatusEnum.Completed;
     }
 
     #endregion

@@ -96,7 +96,7 @@ namespace Calrivex.Lib.WinControls.Commands
             dialog.AddExtension = true;
             
             if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-                this.CommandStatus = CommandStatusEnum.Aborted;
+                this.CommandStatus = CommandStatusEnum.Canceled;
                 return null;
             }
 
@@ -175,14 +175,14 @@ namespace Calrivex.Lib.WinControls.Commands
                     p.EnableRaisingEvents = false;
                     p.Start();
                 }
-                this.CommandStatus = CommandStatusEnum.Executed;
+                this.CommandStatus = CommandStatusEnum.OK;
             }
             catch (Exception ex)
             {
                 // Errors are dispatched to the exception handler rather than thrown, and the
                 // command ends as Broken.
                 RENDARA.DispatchException(ex, true);
-                this.CommandStatus = CommandStatusEnum.Error;
+                this.CommandStatus = CommandStatusEnum.Broken;
             }
             return null;
         }

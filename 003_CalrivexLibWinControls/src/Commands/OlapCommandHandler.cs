@@ -237,7 +237,7 @@ namespace Calrivex.Lib.WinControls.Commands
             LoadCommand lc = (LoadCommand)cmd;
             // A load that has not yet succeeded is put back on the queue so it gets executed. Once
             // successful, it comes back here to fill the window.
-            if (lc.CommandStatus == CommandStatusEnum.Executed)
+            if (lc.CommandStatus == CommandStatusEnum.Successful)
             {
                 ExecuteCommands commands = (ExecuteCommands)lc.Executable;
 

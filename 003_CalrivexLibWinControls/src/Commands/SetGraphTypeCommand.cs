@@ -63,9 +63,9 @@ namespace Calrivex.Lib.WinControls.Commands
         public new void Initialize(Object target)
         {
             if (report.Mode == VisualizationModeEnum.Pie || report.Mode == VisualizationModeEnum.Bar)
-                base.CommandStatus = CommandStatusEnum.Enabled;
+                base.CommandStatus = CommandStatusEnum.Available;
             else
-                base.CommandStatus = CommandStatusEnum.Disabled;
+                base.CommandStatus = CommandStatusEnum.Unavailable;
         }
 
         public bool IsInitialized

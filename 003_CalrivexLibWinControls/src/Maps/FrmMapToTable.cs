@@ -300,7 +300,7 @@ namespace Calrivex.Lib.WinControls.Maps
                 ((PlayerReport)Document).BeginInit();
                     // Mode change and buffering are done between BeginInit and EndInit so they are
                     // applied together.
-                    Document.Mode = VisualizationModeEnum.Map;
+                    Document.Mode = VisualizationModeEnum.GoogleMaps;
                     ((PlayerReport)Document).Buffer(BufferedChangeEnum.Mode);
                 ((PlayerReport)Document).EndInit();
 

@@ -706,7 +706,7 @@ namespace Calrivex.Lib.WinControls.Maps
 
         private void ShowMiniGraphButton_Click(object sender, EventArgs e)
         {
-            ShowReport(VisualizationModeEnum.Graph);
+            ShowReport(VisualizationModeEnum.Chart);
         }
 
         private ContextMenu GetContextMenu(GMapMarker item)

@@ -26,8 +26,8 @@ namespace Calrivex.Lib.Configuration
     Flow = 22,
     VMatrix = 23,
     TrendArrow = 30,
-    MapPoint = 70,
     None = 500,
+    MapPoint = 70,
     Undefined = 556
   }
 

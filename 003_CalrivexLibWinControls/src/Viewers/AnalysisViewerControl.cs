@@ -35,6 +35,7 @@ using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using Calrivex.Lib.Olap.Core;
 using BorderStyle = System.Windows.Forms.BorderStyle;
+using Application = System.Windows.Forms.Application;
 
 namespace Calrivex.Lib.WinControls.Viewers
 {

@@ -27,6 +27,7 @@ using Calrivex.Lib.Compatibility;
 using Microsoft.SqlServer.MessageBox;
 using C1.Win.C1FlexGrid;
 using BorderStyle = System.Windows.Forms.BorderStyle;
+using Application = System.Windows.Forms.Application;
 
 namespace Calrivex.Lib.WinControls.Viewers
 {

@@ -35,7 +35,6 @@ using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using Calrivex.Lib.Olap.Core;
 using BorderStyle = System.Windows.Forms.BorderStyle;
-using Application = System.Windows.Forms.Application;
 
 namespace Calrivex.Lib.WinControls.Viewers
 {
@@ -162,7 +161,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                 {
                     crv.Width = crv.Parent.Width;
                     crv.Height = crv.Parent.Height;
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                 }
             }
             Control rvc;
@@ -676,7 +675,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         {
             // DoEvents lets pending window messages run first, so handlers may re-enter this
             // control during this call.
-            Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
             if (ctrl.Commands != null)
                 if (ctrl.Commands.Count < 1)
                 {

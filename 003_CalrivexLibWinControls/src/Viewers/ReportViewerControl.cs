@@ -27,7 +27,6 @@ using Calrivex.Lib.Compatibility;
 using Microsoft.SqlServer.MessageBox;
 using C1.Win.C1FlexGrid;
 using BorderStyle = System.Windows.Forms.BorderStyle;
-using Application = System.Windows.Forms.Application;
 
 namespace Calrivex.Lib.WinControls.Viewers
 {
@@ -1044,7 +1043,7 @@ namespace Calrivex.Lib.WinControls.Viewers
             Exception ex = (Exception)btnDetails.Tag;
             ExceptionMessageBox er = new ExceptionMessageBox(ex);
 
-            er.Caption = Application.ProductName;
+            er.Caption = System.Windows.Forms.Application.ProductName;
             er.Show (this);
         }
         

@@ -9,9 +9,6 @@ using Calrivex.Lib.WinControls.Repository.Forms;
 
 namespace Calrivex.Lib.WinControls.Forms
 {
-    public delegate void SaveToDisk(RibbonItem item);
-    public delegate void SaveToDiskFromPluginDelegate();
-    
     public class FrmSaveToDialog : C1RibbonForm, Calrivex.i18n.ITranslatable
     {
         public event SaveToDisk OnSaveToDisk;

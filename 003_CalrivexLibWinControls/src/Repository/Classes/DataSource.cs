@@ -10,7 +10,7 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
 	{
 		private Calrivex.Lib.Core.IDataContainer data;
 
-		public DataSource(DataContainer container)
+		public DataSource(Calrivex.Lib.Core.IDataContainer container)
 		{
 			data = container;
 		}

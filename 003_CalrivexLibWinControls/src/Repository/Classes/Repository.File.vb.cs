@@ -9,7 +9,7 @@ using System.IO;
 
 using Calrivex.XmlSerialization;
 using Calrivex.Lib.WinControls.Repository.Forms;
-using Calrivex.Lib.WinControls.Repository.Controls.Desktop;
+using static Calrivex.Lib.WinControls.Repository.Controls.Desktop;
 
 namespace Calrivex.Lib.WinControls.Repository.Classes
 {

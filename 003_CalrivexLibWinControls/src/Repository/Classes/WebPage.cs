@@ -3,8 +3,6 @@ using System.Drawing;
 using System.IO;
 
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.CP3.Interfaces;
-using Calrivex.Lib.Repository;
 using Calrivex.Lib.Resources;
 
 namespace Calrivex.Lib.WinControls.Repository.Classes {

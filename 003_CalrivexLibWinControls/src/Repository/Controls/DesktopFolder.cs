@@ -7,7 +7,6 @@ using Calrivex;
 using C1.Win.C1FlexGrid;
 using System.ComponentModel;
 using Calrivex.Lib.WinControls;
-using Calrivex.Lib.WinControls.Repository.BL;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;

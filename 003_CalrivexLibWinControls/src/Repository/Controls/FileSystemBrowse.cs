@@ -11,7 +11,6 @@ using Calrivex;
 using Calrivex.Lib.WinControls.Repository.Classes;
 using C1.Win.C1FlexGrid;
 using Calrivex.Lib.WinControls;
-using Calrivex.Lib.WinControls.Repository.BL;
 using System.ComponentModel;
 using Object = Calrivex.Lib.WinControls.Repository.Classes.Object;
 

@@ -226,7 +226,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
 				// først for database repositoriets vedkommende
 				if (source is SqlDbSource) {
 					WizardStep_3b ws3b = Pages[3] as WizardStep_3b;
-					newPrefs.LocationType = Objects.LocationTypeEnum.StandardSQLServer;
+					newPrefs.LocationType = Objects.LocationTypeEnum.Server;
 					newPrefs.dbUsername = ws3b.Username;
 					newPrefs.dbPassword = ws3b.Password;
 					newPrefs.LinkAccount = ws3b.LinkAccounts;
@@ -236,7 +236,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
 				// bær videre med fil-system baseret opsætning
 				else if (source is FileSystemSource) {
 					WizardStep_3a ws3a = Pages[2] as WizardStep_3a;
-					newPrefs.LocationType = Objects.LocationTypeEnum.Filebased;
+					newPrefs.LocationType = Objects.LocationTypeEnum.Disk;
 					newPrefs.FileSystemSettingsLocation = ws3a.SettingLocation;
 					newPrefs.AddDefaultRootNode = ws3a.AddDefaultLocation;
 					newPrefs.DefaultRootLocation = ws3a.DefaultLocation;
@@ -244,7 +244,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
 				// webdav opsætning
 				else if (source is WebDavSource) {
 					WizardStep_3c ws3c = Pages[4] as WizardStep_3c;
-					newPrefs.LocationType = Objects.LocationTypeEnum.WebDav;
+					newPrefs.LocationType = Objects.LocationTypeEnum.WebDAV;
 					newPrefs.AddDefaultRootNode = ws3c.AddDefaultLocation;
 					newPrefs.UseCurrentWinAccount = ws3c.UseThisUser;
 					newPrefs.SharepointLocation = ws3c.SharepointAddress;

@@ -75,25 +75,25 @@ namespace Calrivex.MdxDesigner
         {
             get
             {
-                TableValuesFormatEnum retVal = TableValuesFormatEnum.ServerValues;
+                TableValuesFormatEnum retVal = TableValuesFormatEnum.Server;
                 // An absent key reads as "server", so a report that never stored a format shows
                 // server values.
                 string format = Get("table.values.format", "server");
                 switch (format)
                 {
                     case "client_short":
-                        retVal = TableValuesFormatEnum.ClientValuesShortFormat;
+                        retVal = TableValuesFormatEnum.LocalRegionalShort;
                         break;
                     case "client_short_decimal":
-                        retVal = TableValuesFormatEnum.ClientValuesShortAccurateFormat;
+                        retVal = TableValuesFormatEnum.LocalRegionalShortWithDecimals;
                         break;
                     case "server":
-                        retVal = TableValuesFormatEnum.ServerValues;
+                        retVal = TableValuesFormatEnum.Server;
                         break;
                     // "client" and any unrecognised string both land here, so a misspelt stored
-                    // value reads as ClientValues rather than failing.
+                    // value reads as LocalRegional rather than failing.
                     default:
-                        retVal = TableValuesFormatEnum.ClientValues;
+                        retVal = TableValuesFormatEnum.LocalRegional;
                         break;
 
                 }
@@ -106,13 +106,13 @@ namespace Calrivex.MdxDesigner
                 string format = "server";
                 switch (value)
                 {
-                    case TableValuesFormatEnum.ClientValues:
+                    case TableValuesFormatEnum.LocalRegional:
                         format = "client";
                         break;
-                    case TableValuesFormatEnum.ClientValuesShortFormat:
+                    case TableValuesFormatEnum.LocalRegionalShort:
                         format = "client_short";
                         break;
-                    case TableValuesFormatEnum.ClientValuesShortAccurateFormat:
+                    case TableValuesFormatEnum.LocalRegionalShortWithDecimals:
                         format = "client_short_decimal";
                         break;
                     default:
@@ -129,97 +129,96 @@ namespace Calrivex.MdxDesigner
             get
             {
                 // A chart-only report has no table, whatever ResultDisplayMode still holds.
-                if (report.Mode != VisualizationModeEnum.TableView &&
-                    report.Mode != VisualizationModeEnum.TableAndControlView)
-                    return TableViewEnum.NoTable;
+                if (report.Mode != VisualizationModeEnum.Table &&
+                    report.Mode != VisualizationModeEnum.TableAndGraph)
+                    return TableViewEnum.None;
                 switch (report.ResultDisplayMode)
                 {
-                    case ResultDisplayModeEnum.OnlyTable:
-                        return TableViewEnum.OnlyStatistics;
-                    case ResultDisplayModeEnum.OnlyTableWithoutGridLines:
-                        return TableViewEnum.OnlyStatisticsWithoutLines;
-                    case ResultDisplayModeEnum.OnlyTableWithoutGridLinesWithColorSchema:
-                        return TableViewEnum.OnlyStatisticsWithColorSchema;
-                    case ResultDisplayModeEnum.OnlyTableWithMinMaxHighlighted:
-                        return TableViewEnum.MinMaxColoredTable;
-                    case ResultDisplayModeEnum.TableAndControlWindow:
-                        return TableViewEnum.BreakdownTable;
-                    case ResultDisplayModeEnum.TableAndControlWindowWithoutGridLines:
-                        return TableViewEnum.BreakdownWithoutLines;
-                    case ResultDisplayModeEnum.TableAndControlWindowWithoutGridLinesWithColorSchema:
-                        return TableViewEnum.BreakdownWithColorSchema;
-                    case ResultDisplayModeEnum.TableAndControlWithMinMaxHighlighted:
-                        return TableViewEnum.MinMaxColoredBreakdown;
-                    case ResultDisplayModeEnum.TableWithTotalHandling:
-                        return TableViewEnum.Pivot;
-                    case ResultDisplayModeEnum.TableWithTotalHandlingWithoutGridLines:
-                        return TableViewEnum.PivotWithoutLines;
-                    case ResultDisplayModeEnum.TableWithTotalHandlingWithoutGridLinesAndColors:
-                        return TableViewEnum.PivotWithColorSchema;
-                    case ResultDisplayModeEnum.TableWithTotalHandlingWithMinMaxHighlited:
-                        return TableViewEnum.MinMaxColoredPivot;
+                    case ResultDisplayModeEnum.SumsRight:
+                        return TableViewEnum.SumRows;
+                    case ResultDisplayModeEnum.SumsBottom:
+                        return TableViewEnum.SumColumns;
+                    case ResultDisplayModeEnum.SumsBoth:
+                        return TableViewEnum.Sum;
+                    case ResultDisplayModeEnum.Average:
+                        return TableViewEnum.Average;
+                    case ResultDisplayModeEnum.PercentInSeries:
+                        return TableViewEnum.PercentInSeries;
+                    case ResultDisplayModeEnum.PercentInSet:
+                        return TableViewEnum.PercentInSet;
+                    case ResultDisplayModeEnum.MaxMin:
+                        return TableViewEnum.MaxMin;
+                    case ResultDisplayModeEnum.Difference:
+                        return TableViewEnum.Difference;
+                    case ResultDisplayModeEnum.Rank:
+                        return TableViewEnum.Rank;
+                    case ResultDisplayModeEnum.DissipationInSet:
+                        return TableViewEnum.Dissipation;
+                    case ResultDisplayModeEnum.NormalSubTotal:
+                        return TableViewEnum.SubTotals;
                 }
-                // Any ResultDisplayMode not listed above is reported as plain statistics.
-                return TableViewEnum.OnlyStatistics;
+                // Normal, and any ResultDisplayMode not listed above, is reported as the normal
+                // view.
+                return TableViewEnum.Normal;
             }
             set
             {
                 // Choosing no table switches the report to chart only and returns.
                 // ResultDisplayMode is left as it was, so a later table choice replaces it anyway.
-                if (value == TableViewEnum.NoTable)
+                if (value == TableViewEnum.None)
                 {
-                    report.DisplayMode = ReportDisplayMode.OnlyGraph;
-                    report.Mode = VisualizationModeEnum.ChartView;
+                    report.DisplayMode = ReportDisplayMode.Graph;
+                    report.Mode = VisualizationModeEnum.Graph;
                     return;
                 }
 
                 // Picking a table while only the chart is shown turns on the combined view.
                 // Without this the new ResultDisplayMode would be hidden, because the getter
-                // reports NoTable in ChartView mode.
-                if (report.Mode == VisualizationModeEnum.ChartView)
+                // reports None in Graph mode.
+                if (report.Mode == VisualizationModeEnum.Graph)
                 {
-                    report.DisplayMode = ReportDisplayMode.ChartAndTable;
-                    report.Mode = VisualizationModeEnum.TableAndControlView;
+                    report.DisplayMode = ReportDisplayMode.Both;
+                    report.Mode = VisualizationModeEnum.TableAndGraph;
                 }
 
 
                 switch (value)
                 {
-                    case TableViewEnum.OnlyStatistics:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.OnlyTable;
+                    case TableViewEnum.Normal:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.Normal;
                         break;
-                    case TableViewEnum.OnlyStatisticsWithoutLines:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.OnlyTableWithoutGridLines;
+                    case TableViewEnum.SumRows:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.SumsRight;
                         break;
-                    case TableViewEnum.OnlyStatisticsWithColorSchema:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.OnlyTableWithoutGridLinesWithColorSchema;
+                    case TableViewEnum.SumColumns:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.SumsBottom;
                         break;
-                    case TableViewEnum.MinMaxColoredTable:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.OnlyTableWithMinMaxHighlighted;
+                    case TableViewEnum.Sum:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.SumsBoth;
                         break;
-                    case TableViewEnum.BreakdownTable:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableAndControlWindow;
+                    case TableViewEnum.Average:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.Average;
                         break;
-                    case TableViewEnum.BreakdownWithoutLines:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableAndControlWindowWithoutGridLines;
+                    case TableViewEnum.PercentInSeries:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.PercentInSeries;
                         break;
-                    case TableViewEnum.BreakdownWithColorSchema:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableAndControlWindowWithoutGridLinesWithColorSchema;
+                    case TableViewEnum.PercentInSet:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.PercentInSet;
                         break;
-                    case TableViewEnum.MinMaxColoredBreakdown:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableAndControlWithMinMaxHighlighted;
+                    case TableViewEnum.MaxMin:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.MaxMin;
                         break;
-                    case TableViewEnum.Pivot:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableWithTotalHandling;
+                    case TableViewEnum.Difference:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.Difference;
                         break;
-                    case TableViewEnum.PivotWithoutLines:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableWithTotalHandlingWithoutGridLines;
+                    case TableViewEnum.Rank:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.Rank;
                         break;
-                    case TableViewEnum.PivotWithColorSchema:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableWithTotalHandlingWithoutGridLinesAndColors;
+                    case TableViewEnum.Dissipation:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.DissipationInSet;
                         break;
-                    case TableViewEnum.MinMaxColoredPivot:
-                        report.ResultDisplayMode = ResultDisplayModeEnum.TableWithTotalHandlingWithMinMaxHighlited;
+                    case TableViewEnum.SubTotals:
+                        report.ResultDisplayMode = ResultDisplayModeEnum.NormalSubTotal;
                         break;
                 }
             }
@@ -235,91 +234,91 @@ namespace Calrivex.MdxDesigner
             get
             {
                 // A table-only report has no chart, whatever GraphType still holds.
-                if (report.Mode != VisualizationModeEnum.ChartView &&
-                    report.Mode != VisualizationModeEnum.TableAndControlView)
-                    return ChartViewEnum.NoChart;
-                // Stored GraphType codes: 0 stacked bar, 1 line, 2 column, 3 pie, 4 area, 5 bar.
-                // The setter below writes the same codes.
+                if (report.Mode != VisualizationModeEnum.Graph &&
+                    report.Mode != VisualizationModeEnum.TableAndGraph)
+                    return ChartViewEnum.None;
+                // Stored GraphType codes: 0 line, 1 pie, 2 bar, 3 area, 4 polar, 5 radar, as
+                // SyncMenu reads them. The setter below writes the same codes.
                 switch (this.graphConfig.GetValue<int>("GraphType"))
                 {
                     case 0:
-                        return ChartViewEnum.StackedBarchart;
-                    case 1:
                         return ChartViewEnum.Line;
-                    case 2:
-                        // Column and stacked column share code 2. Only the ShowStacked flag tells
-                        // them apart.
-                        if (this.graphConfig.GetValue<bool>("ShowStacked", false)) 
-                            return ChartViewEnum.StackedColumnChart;
-                        return ChartViewEnum.ColumnChart;
-                    case 3:
+                    case 1:
                         return ChartViewEnum.Pie;
-                    case 4:
-                        return ChartViewEnum.Area;
-                    case 5:
+                    case 2:
+                        // Bar and stacked bar share code 2. Only the ShowStacked flag tells them
+                        // apart.
+                        if (this.graphConfig.GetValue<bool>("ShowStacked", false)) 
+                            return ChartViewEnum.BarStacked;
                         return ChartViewEnum.Bar;
+                    case 3:
+                        return ChartViewEnum.Area;
+                    case 4:
+                        return ChartViewEnum.Polar;
+                    case 5:
+                        return ChartViewEnum.Radar;
                 }
                 // Any GraphType outside 0 to 5 reads as no chart.
-                return ChartViewEnum.NoChart;
+                return ChartViewEnum.None;
             }
             set
             {
                 // Choosing no chart switches to table only and returns without touching GraphType
                 // or ShowStacked.
-                if (value == ChartViewEnum.NoChart)
+                if (value == ChartViewEnum.None)
                 {
-                    report.DisplayMode = ReportDisplayMode.OnlyTable;
-                    report.Mode = VisualizationModeEnum.TableView;
+                    report.DisplayMode = ReportDisplayMode.Table;
+                    report.Mode = VisualizationModeEnum.Table;
                     return;
                 }
 
                 // Turning a chart on from table-only mode: dashboard reports show the chart alone,
                 // and other reports get table and chart together.
-                if (report.Mode == VisualizationModeEnum.TableView)
+                if (report.Mode == VisualizationModeEnum.Table)
                 {
-                    report.DisplayMode = ReportDisplayMode.ChartAndTable;
+                    report.DisplayMode = ReportDisplayMode.Both;
                     if (report.IsDashboardReport)
-                        report.Mode = VisualizationModeEnum.ChartView;
+                        report.Mode = VisualizationModeEnum.Graph;
                     else
-                        report.Mode = VisualizationModeEnum.TableAndControlView;
+                        report.Mode = VisualizationModeEnum.TableAndGraph;
                 }
 
-                // False unless stacked column is chosen, so every other chart type clears a
+                // False unless stacked bar is chosen, so every other chart type clears a
                 // previously stored stacked flag.
                 bool showstacked = false;
                 switch (value)
                 {
-                    case ChartViewEnum.ColumnChart:
+                    case ChartViewEnum.Line:
+                        this.graphConfig.SetValue("GraphType", 0);
+                        break;
+                    case ChartViewEnum.Pie:
+                        this.graphConfig.SetValue("GraphType", 1);
+                        break;
+                    case ChartViewEnum.Bar:
                         this.graphConfig.SetValue("GraphType", 2);
                         break;
-                    case ChartViewEnum.StackedColumnChart:
+                    case ChartViewEnum.BarStacked:
                         this.graphConfig.SetValue("GraphType", 2);
                         showstacked = true;
                         break;
-                    case ChartViewEnum.StackedBarchart:
-                        this.graphConfig.SetValue("GraphType", 0);
-                        break;
-                    case ChartViewEnum.Line:
-                        this.graphConfig.SetValue("GraphType", 1);
-                        break;
-                    case ChartViewEnum.Pie:
+                    case ChartViewEnum.Area:
                         this.graphConfig.SetValue("GraphType", 3);
                         break;
-                    case ChartViewEnum.Bar:
-                        this.graphConfig.SetValue("GraphType", 5);
-                        break;
-                    case ChartViewEnum.Area:
+                    case ChartViewEnum.Polar:
                         this.graphConfig.SetValue("GraphType", 4);
+                        break;
+                    case ChartViewEnum.Radar:
+                        this.graphConfig.SetValue("GraphType", 5);
                         break;
                 }
 
 
                 // Written after the switch for every chart type. Stacking and a trend forecast are
-                // kept mutually exclusive, so choosing stacked clears the trend. Setting NoTrend
+                // kept mutually exclusive, so choosing stacked clears the trend. Setting None
                 // does not write ShowStacked, so the flag set on the line above survives.
                 this.graphConfig.SetValue("ShowStacked", showstacked);
                 if (showstacked)
-                    this.ChartTrend = ChartTrendEnum.NoTrend;
+                    this.ChartTrend = ChartTrendEnum.None;
             }
         }
 
@@ -461,203 +460,150 @@ namespace Calrivex.MdxDesigner
         {
             get
             {
-                // A disabled legend reads as NoLegend regardless of the stored Compass and
+                // A disabled legend reads as None regardless of the stored Compass and
                 // Orientation.
-                if (!this.graphConfig.GetValue<GraphLegend>("Legend").Enabled)
-                    return ChartLegendEnum.NoLegend;
+                GraphLegend legend = this.graphConfig.GetValue<GraphLegend>("Legend");
+                if (!legend.Enabled)
+                    return ChartLegendEnum.None;
 
-                // Compass 0 is top left, 1 top right and 2 bottom left. Any other value, including
-                // 3, falls through to bottom right after the switch.
-                int dir = this.graphConfig.GetValue<GraphLegend>("Legend").Compass;
-                switch (dir)
+                // Compass 0 north, 1 south, 2 east, 3 west; Orientation 0 auto, 1 vertical,
+                // 2 horizontal, 3 horizontal with variable item width, 4 vertical with variable
+                // item height, the chart's own numbering. Any other orientation reads as auto,
+                // and any other compass as west.
+                string side;
+                switch (legend.Compass)
                 {
-                    case 0:
-                        dir = this.graphConfig.GetValue<GraphLegend>("Legend").Orientation;
-                        switch (dir)
-                        {
-                            // Orientation codes: 0 vertical, 1 horizontal, 2 correct, 4 correct
-                            // rotated. The setter stores 3 for Auto, and any code not listed here
-                            // also reads as Auto.
-                            case 0://vertical
-                                return ChartLegendEnum.InsideTopLeftVert;
-                            case 1://horizontal
-                                return ChartLegendEnum.InsideTopLeftHori;
-                            case 2://correct
-                                return ChartLegendEnum.InsideTopLeftCorrect;
-                            case 4://correct rotated
-                                return ChartLegendEnum.InsideTopLeftCorrectRotated;
-                            default:
-                                return ChartLegendEnum.InsideTopLeftAuto;
-                        }
-                        break;
-                    case 1:
-                        dir = this.graphConfig.GetValue<GraphLegend>("Legend").Orientation;
-                        switch (dir)
-                        {
-                            case 0://vertical
-                                return ChartLegendEnum.InsideTopRightVert;
-                            case 1://horizontal
-                                return ChartLegendEnum.InsideTopRightHori;
-                            case 2://correct
-                                return ChartLegendEnum.InsideTopRightCorrect;
-                            case 4://correct rotated
-                                return ChartLegendEnum.InsideTopRightCorrectRotated;
-                            default:
-                                return ChartLegendEnum.InsideTopRightAuto;
-                        }
-                        break;
-                    case 2:
-                        dir = this.graphConfig.GetValue<GraphLegend>("Legend").Orientation;
-                        switch (dir)
-                        {
-                            case 0://vertical
-                                return ChartLegendEnum.InsideBottomLeftVert;
-                            case 1://horizontal
-                                return ChartLegendEnum.InsideBottomLeftHori;
-                            case 2://correct
-                                return ChartLegendEnum.InsideBottomLeftCorrect;
-                            case 4://correct rotated
-                                return ChartLegendEnum.InsideBottomLeftCorrectRotated;
-                            default:
-                                return ChartLegendEnum.InsideBottomLeftAuto;
-                        }
-                        break;
+                    case 0: side = "North"; break;
+                    case 1: side = "South"; break;
+                    case 2: side = "East"; break;
+                    default: side = "West"; break;
                 }
-
-                // Reached for compass 3 and any unrecognised compass value, which are both shown
-                // as bottom right.
-                dir = this.graphConfig.GetValue<GraphLegend>("Legend").Orientation;
-                switch (dir)
+                string layout;
+                switch (legend.Orientation)
                 {
-                    case 0://vertical
-                        return ChartLegendEnum.InsideBottomRightVert;
-                    case 1://horizontal
-                        return ChartLegendEnum.InsideBottomRightHori;
-                    case 2://correct
-                        return ChartLegendEnum.InsideBottomRightCorrect;
-                    case 4://correct rotated
-                        return ChartLegendEnum.InsideBottomRightCorrectRotated;
-                    default:
-                        return ChartLegendEnum.InsideBottomRightAuto;
+                    case 1: layout = "Vertical"; break;
+                    case 2: layout = "Horizontal"; break;
+                    case 3: layout = "HorizontalVariable"; break;
+                    case 4: layout = "VerticalVariable"; break;
+                    default: layout = "Auto"; break;
                 }
-
+                return (ChartLegendEnum)Enum.Parse(typeof(ChartLegendEnum), side + layout);
             }
             set
             {
                 // Each choice enables the legend and writes both Compass and Orientation, so the
-                // getter maps it back to the same enum. Auto is stored as orientation 3.
+                // getter maps it back to the same enum.
+                GraphLegend legend = this.graphConfig.GetValue<GraphLegend>("Legend");
                 switch (value)
                 {
-                    case ChartLegendEnum.InsideTopLeftVert:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 0;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 0;
+                    case ChartLegendEnum.NorthAuto:
+                        legend.Enabled = true;
+                        legend.Compass = 0;
+                        legend.Orientation = 0;
                         break;
-                    case ChartLegendEnum.InsideTopLeftHori:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 0;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 1;
+                    case ChartLegendEnum.NorthVertical:
+                        legend.Enabled = true;
+                        legend.Compass = 0;
+                        legend.Orientation = 1;
                         break;
-                    case ChartLegendEnum.InsideTopLeftCorrectRotated:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 0;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 4;
+                    case ChartLegendEnum.NorthHorizontal:
+                        legend.Enabled = true;
+                        legend.Compass = 0;
+                        legend.Orientation = 2;
                         break;
-                    case ChartLegendEnum.InsideTopLeftCorrect:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 0;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 2;
+                    case ChartLegendEnum.NorthHorizontalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 0;
+                        legend.Orientation = 3;
                         break;
-                    case ChartLegendEnum.InsideTopLeftAuto:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 0;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 3;
-                        break;
-
-
-
-                    case ChartLegendEnum.InsideTopRightVert:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 1;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 0;
-                        break;
-                    case ChartLegendEnum.InsideTopRightHori:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 1;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 1;
-                        break;
-                    case ChartLegendEnum.InsideTopRightCorrectRotated:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 1;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 4;
-                        break;
-                    case ChartLegendEnum.InsideTopRightCorrect:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 1;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 2;
-                        break;
-                    case ChartLegendEnum.InsideTopRightAuto:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 1;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 3;
+                    case ChartLegendEnum.NorthVerticalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 0;
+                        legend.Orientation = 4;
                         break;
 
-                    case ChartLegendEnum.InsideBottomLeftVert:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 2;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 0;
+                    case ChartLegendEnum.SouthAuto:
+                        legend.Enabled = true;
+                        legend.Compass = 1;
+                        legend.Orientation = 0;
                         break;
-                    case ChartLegendEnum.InsideBottomLeftHori:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 2;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 1;
+                    case ChartLegendEnum.SouthVertical:
+                        legend.Enabled = true;
+                        legend.Compass = 1;
+                        legend.Orientation = 1;
                         break;
-                    case ChartLegendEnum.InsideBottomLeftCorrectRotated:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 2;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 4;
+                    case ChartLegendEnum.SouthHorizontal:
+                        legend.Enabled = true;
+                        legend.Compass = 1;
+                        legend.Orientation = 2;
                         break;
-                    case ChartLegendEnum.InsideBottomLeftCorrect:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 2;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 2;
+                    case ChartLegendEnum.SouthHorizontalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 1;
+                        legend.Orientation = 3;
                         break;
-                    case ChartLegendEnum.InsideBottomLeftAuto:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 2;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 3;
+                    case ChartLegendEnum.SouthVerticalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 1;
+                        legend.Orientation = 4;
                         break;
 
-                    case ChartLegendEnum.InsideBottomRightVert:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 3;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 0;
+                    case ChartLegendEnum.EastAuto:
+                        legend.Enabled = true;
+                        legend.Compass = 2;
+                        legend.Orientation = 0;
                         break;
-                    case ChartLegendEnum.InsideBottomRightHori:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 3;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 1;
+                    case ChartLegendEnum.EastVertical:
+                        legend.Enabled = true;
+                        legend.Compass = 2;
+                        legend.Orientation = 1;
                         break;
-                    case ChartLegendEnum.InsideBottomRightCorrectRotated:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 3;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 4;
+                    case ChartLegendEnum.EastHorizontal:
+                        legend.Enabled = true;
+                        legend.Compass = 2;
+                        legend.Orientation = 2;
                         break;
-                    case ChartLegendEnum.InsideBottomRightCorrect:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 3;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 2;
+                    case ChartLegendEnum.EastHorizontalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 2;
+                        legend.Orientation = 3;
                         break;
-                    case ChartLegendEnum.InsideBottomRightAuto:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = true;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Compass = 3;
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Orientation = 3;
+                    case ChartLegendEnum.EastVerticalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 2;
+                        legend.Orientation = 4;
                         break;
-                    // NoLegend and any unlisted value only disable the legend. Compass and
-                    // Orientation keep their old values and come back if the legend is enabled
-                    // again.
+
+                    case ChartLegendEnum.WestAuto:
+                        legend.Enabled = true;
+                        legend.Compass = 3;
+                        legend.Orientation = 0;
+                        break;
+                    case ChartLegendEnum.WestVertical:
+                        legend.Enabled = true;
+                        legend.Compass = 3;
+                        legend.Orientation = 1;
+                        break;
+                    case ChartLegendEnum.WestHorizontal:
+                        legend.Enabled = true;
+                        legend.Compass = 3;
+                        legend.Orientation = 2;
+                        break;
+                    case ChartLegendEnum.WestHorizontalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 3;
+                        legend.Orientation = 3;
+                        break;
+                    case ChartLegendEnum.WestVerticalVariable:
+                        legend.Enabled = true;
+                        legend.Compass = 3;
+                        legend.Orientation = 4;
+                        break;
+
+                    // None only disables the legend. Compass and Orientation keep their old values
+                    // and come back if the legend is enabled again.
                     default:
-                        this.graphConfig.GetValue<GraphLegend>("Legend").Enabled = false;
+                        legend.Enabled = false;
                         break;
                 }
             }
@@ -710,20 +656,20 @@ namespace Calrivex.MdxDesigner
                 // ShowTrend gates the forecast. When it is false, the stored forecast type is
                 // ignored.
                 if(!this.graphConfig.GetValue<bool>("ShowTrend", false))
-                    return ChartTrendEnum.NoTrend;
+                    return ChartTrendEnum.None;
                 // The forecast type is stored as the enum member name. Enum.Parse throws if the
                 // stored string is not a ChartTrendEnum name.
-                return (ChartTrendEnum)Enum.Parse(typeof(ChartTrendEnum), this.graphConfig.GetValue<string>("TrendForecastType", ChartTrendEnum.NoTrend.ToString()));
+                return (ChartTrendEnum)Enum.Parse(typeof(ChartTrendEnum), this.graphConfig.GetValue<string>("TrendForecastType", ChartTrendEnum.None.ToString()));
             }
             set
             {                
                 // ShowTrend and TrendForecastType are written together so the getter's gate and
                 // the stored name always agree.
-                this.graphConfig.SetValue("ShowTrend", value == ChartTrendEnum.NoTrend?false:true);
+                this.graphConfig.SetValue("ShowTrend", value == ChartTrendEnum.None?false:true);
                 this.graphConfig.SetValue("TrendForecastType", value.ToString());
                 // Any real trend turns stacking off, the counterpart of the reset in the ChartView
-                // setter. Choosing NoTrend leaves ShowStacked unchanged.
-                if(value != ChartTrendEnum.NoTrend)
+                // setter. Choosing None leaves ShowStacked unchanged.
+                if(value != ChartTrendEnum.None)
                     this.ShowChartStacked=false;                
             }
         }

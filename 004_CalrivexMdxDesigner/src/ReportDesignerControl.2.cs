@@ -145,7 +145,7 @@ namespace Calrivex.MdxDesigner {
             double min = 0.0;
             MeasureIdentity mi = config.MeasureIdentity;
 
-            IMiniChartConfiguration mcc = new Calrivex.Lib.WinControls.Chart.Mini.MiniGraphConfiguration();
+            Calrivex.Lib.WinControls.Chart.Mini.MiniGraphConfiguration mcc = new Calrivex.Lib.WinControls.Chart.Mini.MiniGraphConfiguration();
             if (analysisCenterControl.ActiveAnalysis is Report) {
                 var report = analysisCenterControl.ActiveAnalysis as Report;
                 // MeasureMax and MeasureMin are indexed by UniqueMeasureName. If ActiveAnalysis is
@@ -160,9 +160,7 @@ namespace Calrivex.MdxDesigner {
             }
             // The graph type comes from the old configuration, so a reset keeps the chart type and
             // resets everything else.
-            mcc = mcc.CreateDefault(measureIdentity.UniqueMeasureName, config.GetValue<string>("cp_graph_type"), max, min);
-
-            config = mcc as C1ChartConfiguration;
+            config = mcc.CreateDefault(measureIdentity.UniqueMeasureName, config.GetValue<string>("cp_graph_type"), max, min) as C1ChartConfiguration;
             config.MeasureIdentity = mi;
 
             return config;
@@ -338,7 +336,7 @@ namespace Calrivex.MdxDesigner {
             // Bullet charts keep their current settings. Every other type is rebuilt from defaults
             // for the new type, because SetValue on "cp_graph_type" is done first and
             // CreateDefault reads that key.
-            if (config.MiniGraphType != MiniChartType.PLAYER_REPORT_BULLET) {
+            if (config.MiniGraphType != MiniChartType.PlayerReportBullet) {
                 config = SetMiniGraphDefaults(config);
             }
             NotifyConfigurationChanged(config);
@@ -353,7 +351,7 @@ namespace Calrivex.MdxDesigner {
             double min = 0.0;
             MeasureIdentity mi = config.MeasureIdentity;
 
-            IMiniChartConfiguration mcc = new Calrivex.Lib.WinControls.Chart.Mini.MiniGraphConfiguration();
+            Calrivex.Lib.WinControls.Chart.Mini.MiniGraphConfiguration mcc = new Calrivex.Lib.WinControls.Chart.Mini.MiniGraphConfiguration();
             if (analysisCenterControl.ActiveAnalysis is Report) {
                 var report = analysisCenterControl.SelectedAnalysis as Report;
                 if ((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics == null) return config;
@@ -367,9 +365,7 @@ namespace Calrivex.MdxDesigner {
                 max = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMax[mi.UniqueMeasureName]);
                 min = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMin[mi.UniqueMeasureName]);
             }
-            mcc = mcc.CreateDefault(mi.UniqueMeasureName, config.GetValue<string>("cp_graph_type"), max, min);
-
-            config = mcc as C1ChartConfiguration;
+            config = mcc.CreateDefault(mi.UniqueMeasureName, config.GetValue<string>("cp_graph_type"), max, min) as C1ChartConfiguration;
             config.MeasureIdentity = mi;
             return config;
         }
@@ -452,11 +448,11 @@ namespace Calrivex.MdxDesigner {
                     // LocationType.ToString() in SetRepositorySettings.
                     switch ((LocationTypeEnum)Enum.Parse(typeof(LocationTypeEnum), mdxSettings.RepositoryType)) {
                         
-                        case LocationTypeEnum.FileSystem:
+                        case LocationTypeEnum.Disk:
                             newSrc = new Merlin.FileSystemSource(mdxSettings.DefaultFileSystemSettingLocation);
                             break;
 
-                        case LocationTypeEnum.Sql:
+                        case LocationTypeEnum.Server:
                             try {
                                 newSrc = new Merlin.SqlDbSource(Environment.UserDomainName, Environment.UserName, true, mdxSettings.DefaultSQLRepoLocation);
                             }
@@ -470,7 +466,7 @@ namespace Calrivex.MdxDesigner {
                                     throw ex;
                             }
                             break;
-                        case LocationTypeEnum.WebDav:
+                        case LocationTypeEnum.WebDAV:
                             // WebDAV uses either the current Windows account or the saved user
                             // name, password and domain.
                             if (mdxSettings.WebDavUseCurrentUser)
@@ -481,7 +477,7 @@ namespace Calrivex.MdxDesigner {
                             }
                             break;
                             
-                        case LocationTypeEnum.Offline:
+                        case LocationTypeEnum.Unknown:
                             break;
                     }
                     
@@ -506,19 +502,19 @@ namespace Calrivex.MdxDesigner {
             MDXDesignerSettings mdxSettings = RENDARA.Instance.ActiveConfiguration.AppSettings as Calrivex.Lib.Configuration.MDXDesignerSettings;
 
             switch (settings.LocationType) {
-                case LocationTypeEnum.FileSystem:
+                case LocationTypeEnum.Disk:
                     mdxSettings.FileSystemSettingsLocation = settings.FileSystemSettingsLocation;
                     break;
-                case LocationTypeEnum.Sql:
+                case LocationTypeEnum.Server:
                     mdxSettings.DefaultSQLRepoLocation = settings.DatabaseConnectionString;
                     break;
-                case LocationTypeEnum.WebDav:
+                case LocationTypeEnum.WebDAV:
                     mdxSettings.WebDavUseCurrentUser = settings.UseCurrentWinAccount;
                     mdxSettings.WebDavUsername = settings.WinUsername;
                     mdxSettings.WebDavPassword = settings.WinPassword;
                     mdxSettings.WebDavDomain = settings.WinDomain;
                     break;
-                case LocationTypeEnum.Offline:
+                case LocationTypeEnum.Unknown:
                     break;
             }
 

@@ -1,16 +1,9 @@
 namespace Calrivex.MdxDesigner
 {
-   using Microsoft.ExceptionMessageBox;
-   using Calrivex.ACDesigner;
    using Calrivex.i18n;
    using Calrivex.Lib;
    using Calrivex.Lib.Configuration;
-   using Calrivex.Lib.Configuration.AppReportSettings;
-   using Calrivex.Lib.Configuration.MDXDesinger;
-   using Calrivex.Lib.Containers;
    using Calrivex.Lib.Core;
-   using Calrivex.Lib.Finders;
-   using Calrivex.Lib.Util;
    using Calrivex.Lib.WinControls;
    using Calrivex.Lib.WinControls.Commands;
    using Calrivex.Lib.WinControls.Containers;
@@ -19,9 +12,6 @@ namespace Calrivex.MdxDesigner
    using Calrivex.Lib.WinControls.Finders;
    using Calrivex.Lib.WinControls.Forms;
    using Calrivex.Lib.CP3;
-   using Calrivex.Lib.CP3.Connections;
-   using Calrivex.Lib.CP3.Writer;
-   using Calrivex.Xml;
    using System;
    using System.ComponentModel;
    using System.IO;
@@ -280,9 +270,9 @@ namespace Calrivex.MdxDesigner
          analysisCenterControl.DefaultDocumentViewMode = DesignerAndEditorEnum.MultipleDocuments;
 
          if (ACE.UseVisualStudioDocking)
-            analysisCenterControl.ContainerDockingType = ContainerDockingTypeEnum.InTabList;
+            analysisCenterControl.ContainerDockingType = ContainerDockingTypeEnum.ExternalDocking;
          else
-            analysisCenterControl.ContainerDockingType = ContainerDockingTypeEnum.Floating;
+            analysisCenterControl.ContainerDockingType = ContainerDockingTypeEnum.InternalDocking;
 
          // Handlers are attached before the control is added, so no selection or load event raised
          // while it is being added is missed.

@@ -182,15 +182,15 @@ namespace Calrivex.MdxDesigner
                     if (report == null) return;
                     // Only ByResidents switches to ByMeasure. Every other scale type switches to
                     // ByResidents, and the check mark follows.
-                    if (report.GeoQuery.ScaleType == ScaleType.ByResidents)
+                    if (report.GeoQuery.ScaleType == ScaleType.RelativeToAll)
                     {
                         misScaleByMeasure.Checked = true;
-                        report.GeoQuery.ScaleType = ScaleType.ByMeasure;
+                        report.GeoQuery.ScaleType = ScaleType.RelativeWithinMeasureGroups;
                     }
                     else
                     {
                         misScaleByMeasure.Checked = false;
-                        report.GeoQuery.ScaleType = ScaleType.ByResidents;
+                        report.GeoQuery.ScaleType = ScaleType.RelativeToAll;
                     }
                 }
                 else if (sender is ToolStripMenuItem)
@@ -462,7 +462,7 @@ namespace Calrivex.MdxDesigner
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
-                    RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.RemoveGroup, "", 
+                    RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.DelGroup, "", 
                         analysisCenterControl.SelectedViewer));
                 }
                 else if (sender == misbDash_RemovePanel)
@@ -474,7 +474,7 @@ namespace Calrivex.MdxDesigner
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
-                    RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.RemovePanel, "", 
+                    RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.DelPanel, "", 
                         analysisCenterControl.SelectedViewer));
                 }
                 else if (sender == misbDash_ChangeOrientation)

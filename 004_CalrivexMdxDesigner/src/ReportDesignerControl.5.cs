@@ -3,37 +3,22 @@ using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1Command;
 using Calrivex.Lib.Core;
-using Calrivex.Data;
 using Calrivex.Meta.Document;
 using Calrivex.Orion.Documents;
 using Calrivex.Lib;
-using Calrivex.Lib.Aggregation;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.Dlo;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Layout;
-using Calrivex.Lib.Layout.Cube.Cell;
-using Calrivex.Lib.Layout.Cube.Member;
 using Calrivex.Lib.Map;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.WinControls;
-using Calrivex.Lib.WinControls.Builders;
 using Calrivex.Lib.WinControls.Commands;
-using Calrivex.Lib.WinControls.DesignTools;
-using Calrivex.Lib.WinControls.Explorer;
-using Calrivex.Lib.WinControls.Extentions;
 using Calrivex.Lib.WinControls.Forms;
-using Calrivex.Lib.WinControls.Model;
-using Calrivex.Lib.WinControls.ViewSection;
-using Calrivex.Lib.WinControls.ViewSection.CellViewer;
-using Calrivex.Lib.WinControls.ViewSection.OlapView;
 using Calrivex.Licensing;
-using C1.Win.C1SplitContainer;
 using Extensibility;
-using Calrivex.IOWrapper;
 using Calrivex.i18n;
 
 namespace Calrivex.MdxDesigner
@@ -98,7 +83,7 @@ namespace Calrivex.MdxDesigner
 
                             // Orientation is set again on the dashboard only for the horizontal
                             // case; any other value keeps what the constructor was given.
-                            if (orientation == LayoutOrientationEnum.Horizonal) db.Orientation = LayoutOrientationEnum.Horizonal;
+                            if (orientation == LayoutOrientationEnum.Horizontal) db.Orientation = LayoutOrientationEnum.Horizontal;
 
                             IDocumentWindow win = analysisCenterControl.ShowAnalysis(db);
                             // The layout command is queued only after ShowAnalysis returns,
@@ -126,7 +111,7 @@ namespace Calrivex.MdxDesigner
                 copy.Query.Provider = new XmlaDataProvider();
                 copy.Query.QueryCommand = new SimpleMdx();
 
-                if (orientation == LayoutOrientationEnum.Horizonal) copy.Caption = "New group";
+                if (orientation == LayoutOrientationEnum.Horizontal) copy.Caption = "New group";
                 else copy.Caption = "New panel";
             }
 
@@ -136,7 +121,7 @@ namespace Calrivex.MdxDesigner
             copy.Lag = 100;
 
             Calrivex.Lib.CP3.Report copy2 = new Calrivex.Lib.CP3.Report();
-            if (orientation == LayoutOrientationEnum.Horizonal) copy2.Caption = "New group";
+            if (orientation == LayoutOrientationEnum.Horizontal) copy2.Caption = "New group";
             else copy2.Caption = "New panel";
 
             copy2.Lag = 100;
@@ -231,7 +216,7 @@ namespace Calrivex.MdxDesigner
             if (analysisCenterControl.ActiveAnalysis == null) return;
 
 
-            command.ExportType = ExportCommand.ExportTypeEnum.Excell;
+            command.ExportType = ExportCommand.ExportTypeEnum.Excel;
             command.Target = analysisCenterControl.ActiveAnalysis;
 
             RENDARA.Enqueue(command);
@@ -367,7 +352,7 @@ namespace Calrivex.MdxDesigner
 
             if (tb == this.tbFormatLocal)
             {
-                conf.TableValuesFormat = TableValuesFormatEnum.Local;
+                conf.TableValuesFormat = TableValuesFormatEnum.LocalRegional;
             }
 
             else if (tb == this.tbFormatServer)
@@ -376,19 +361,19 @@ namespace Calrivex.MdxDesigner
             }
             else if (tb == this.tbFormatLocalShort)
             {
-                conf.TableValuesFormat = TableValuesFormatEnum.Short;
+                conf.TableValuesFormat = TableValuesFormatEnum.LocalRegionalShort;
             }
             else if (tb == this.tbFormatLocalShortDecimal)
             {
-                conf.TableValuesFormat = TableValuesFormatEnum.ShortDecimal;
+                conf.TableValuesFormat = TableValuesFormatEnum.LocalRegionalShortWithDecimals;
             }
             else if (tb == this.tbTableAvearge)
             {
-                conf.TableView = TableViewEnum.Avearge;
+                conf.TableView = TableViewEnum.Average;
             }
             else if (tb == this.tbTableDifference)
             {
-                conf.TableView = TableViewEnum.Differnce;
+                conf.TableView = TableViewEnum.Difference;
             }
             else if (tb == this.tbTableDissipation)
             {
@@ -405,11 +390,11 @@ namespace Calrivex.MdxDesigner
 
             else if (tb == this.tbTablePercentInSeries)
             {
-                conf.TableView = TableViewEnum.PercentInRow;
+                conf.TableView = TableViewEnum.PercentInSeries;
             }
             else if (tb == this.tbTablePercentInSet)
             {
-                conf.TableView = TableViewEnum.Percent;
+                conf.TableView = TableViewEnum.PercentInSet;
             }
             else if (tb == this.tbTableRank)
             {
@@ -417,7 +402,7 @@ namespace Calrivex.MdxDesigner
             }
             else if (tb == this.tbTableSubTotals)
             {
-                conf.TableView = TableViewEnum.PercentInSubTotals;
+                conf.TableView = TableViewEnum.SubTotals;
             }
             else if (tb == this.tbTableSum)
             {
@@ -476,11 +461,11 @@ namespace Calrivex.MdxDesigner
             }
             else if (tb == this.tbChartPolar)
             {
-                conf.ChartView = ChartViewEnum.PolarLine;
+                conf.ChartView = ChartViewEnum.Polar;
             }
             else if (tb == this.tbChartRadar)
             {
-                conf.ChartView = ChartViewEnum.RadarLine;
+                conf.ChartView = ChartViewEnum.Radar;
             }
             else if (tb == this.tbChartNone)
             {
@@ -512,7 +497,7 @@ namespace Calrivex.MdxDesigner
             }
             else if (tb == this.tbChartLegendOff)
             {
-                conf.ShowChartLegend = ChartLegendEnum.Off;
+                conf.ShowChartLegend = ChartLegendEnum.None;
             }
             else if (tb.Name.StartsWith("tbChartLegend_"))
             {
@@ -634,7 +619,7 @@ namespace Calrivex.MdxDesigner
 
             else if (tb == this.tbChartTrendExponent)
             {
-                conf.ChartTrend = ChartTrendEnum.Exponential;
+                conf.ChartTrend = ChartTrendEnum.Exponent;
                 // The period count is read from the text box on every trend choice, including
                 // None, so the current text is stored with whichever trend is picked.
                 conf.ChartTrendPeriods = this.GetTrendPeriods();
@@ -661,7 +646,7 @@ namespace Calrivex.MdxDesigner
             }
             else if (tb == this.tbChartTrendPoly)
             {
-                conf.ChartTrend = ChartTrendEnum.Polynomial;
+                conf.ChartTrend = ChartTrendEnum.Polynom;
                 conf.ChartTrendPeriods = this.GetTrendPeriods();
             }
             else if (tb == this.tbChartTrendPower)

@@ -6,11 +6,9 @@ using Microsoft.VisualStudio.CommandBars;
 using Calrivex.Lib;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Logging;
 using Calrivex.Lib.Map;
 using Calrivex.Lib.Storage;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.WinControls.Common;
 using Calrivex.Meta.Document;
 using Msg = Calrivex.i18n.Language;
 
@@ -211,7 +209,7 @@ namespace Calrivex.MdxDesigner
 
 					// The table mode icon only follows ResultDisplayMode in the detailed modes.
 					// Otherwise the current sbTable image is kept.
-					if (selectedReport.Mode == VisualizationModeEnum.Detailed || selectedReport.Mode == VisualizationModeEnum.DetailedSummary)
+					if (selectedReport.Mode == VisualizationModeEnum.Table || selectedReport.Mode == VisualizationModeEnum.TableAndGraph)
 					{
 						switch (selectedReport.ResultDisplayMode)
 						{
@@ -222,34 +220,34 @@ namespace Calrivex.MdxDesigner
 								settingShowMin = true;
 								settingShowMax = true;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.GrandTotalsColumns:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumsBottom:
 								tableGravSlika = tbTableSumColumns.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.GrandTotalsRows:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumsRight:
 								tableGravSlika = tbTableSumRows.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Totals:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumsBoth:
 								tableGravSlika = tbTableSum.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.AverageInSeries:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Average:
 								tableGravSlika = tbTableAvearge.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.PercentInTotalsSegment:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.PercentInSeries:
 								tableGravSlika = tbTablePercentInSeries.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.PercentInGrandTotal:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.PercentInSet:
 								tableGravSlika = tbTablePercentInSet.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Change:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Difference:
 								tableGravSlika = tbTableDifference.Image;
 								break;
 							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Rank:
 								tableGravSlika = tbTableRank.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Agrument:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.DissipationInSet:
 								tableGravSlika = tbTableDissipation.Image;
 								break;
-							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SubTotals:
+							case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.NormalSubTotal:
 								tableGravSlika = tbTableSubTotals.Image;
 								break;
 							default:
@@ -262,8 +260,8 @@ namespace Calrivex.MdxDesigner
 
                     // Subtotals are only offered when measures are not on columns. Without a data
                     // structure they are disabled.
-                    tbTableSubTotals.Enabled = (selectedReport.DataStructure != null) ? (((Calrivex.Lib.Olap.Structure.QueryStructure)selectedReport.DataStructure).MeasuresLocation != Calrivex.Lib.Olap.Structure.MeasureLocationEnum.OnColumns) : false;
-					tbTableNone.Enabled = selectedReport.Mode == VisualizationModeEnum.Statistical || selectedReport.Mode == VisualizationModeEnum.DetailedSummary;
+                    tbTableSubTotals.Enabled = (selectedReport.DataStructure != null) ? (((Calrivex.Lib.Olap.Structure.QueryStructure)selectedReport.DataStructure).MeasuresLocation != Calrivex.Lib.Olap.Structure.MeasureLocationEnum.Columns) : false;
+					tbTableNone.Enabled = selectedReport.Mode == VisualizationModeEnum.Graph || selectedReport.Mode == VisualizationModeEnum.TableAndGraph;
 
 					tbTableMax.Checked = settingShowMax;
 					tbTableMin.Checked = settingShowMin;
@@ -281,7 +279,7 @@ namespace Calrivex.MdxDesigner
 					}
 					sbFormat.Image = format.Image;
 					// The server format is only selectable when no result display mode is applied.
-					tbFormatServer.Enabled = (selectedReport.ResultDisplayMode == Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.None);
+					tbFormatServer.Enabled = (selectedReport.ResultDisplayMode == Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Normal);
 
 					#region - SYNC TOOL STRIP MENUS FOR REPORT
 
@@ -305,7 +303,7 @@ namespace Calrivex.MdxDesigner
                     misbChart.Enabled = true;
                     tsChartZaSve.Enabled = true;
 
-                    if (selectedReport.Mode == VisualizationModeEnum.Statistical || selectedReport.Mode == VisualizationModeEnum.DetailedSummary)
+                    if (selectedReport.Mode == VisualizationModeEnum.Graph || selectedReport.Mode == VisualizationModeEnum.TableAndGraph)
                     {
                         tbChartValues.Enabled = true;
                         sbChartLegend.Enabled = true;
@@ -623,7 +621,7 @@ namespace Calrivex.MdxDesigner
 					misDiameter.DropDownItems.Add(mItem);
 				}
 
-				misScaleByMeasure.Checked = (r.GeoQuery.ScaleType == ScaleType.ScaleByFirstVisibleMeasure);
+				misScaleByMeasure.Checked = (r.GeoQuery.ScaleType == ScaleType.RelativeWithinMeasureGroups);
 
 				// This checks SelectedAnalysis, while the branch was entered by ActiveAnalysis.
 				// The bubble menus are filled from ActiveAnalysis but are only enabled when a

@@ -11,11 +11,8 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Configuration.FieldEditors;
-using Calrivex.Lib.ComplexDocuments;
 using Calrivex.Lib.Map;
 using EnvDTE80;
-using Calrivex.Lib.DashboardEditor;
 using CP3 = Calrivex.Lib.CP3;
 
 namespace Calrivex.MdxDesigner
@@ -235,23 +232,6 @@ namespace Calrivex.MdxDesigner
             }
         }
         #endregion CalrivexEvents
-
-        #endregion
-
-        #region Life cycle
-
-        /// <summary>
-        /// Constructs new instance of ReportDesignerControl
-        /// </summary>
-        public ReportDesignerControl()
-            : base()
-        {
-            Debug.Indent();
-            this.analysisCenterControl = new Calrivex.Lib.WinControls.AnalysisCenterControl();
-            InitializeComponent();
-            analysisCenterControl.ActiveAnalysisChanged += OnActiveAnalysisChanged;
-            Debug.Unindent();
-        }
 
         #endregion
 
@@ -1143,7 +1123,7 @@ namespace Calrivex.MdxDesigner
                 toolStrip.DropDownItems.Add(tssSepMainMenu);
                 if (analysisCenterControl.ActiveAnalysis is CP3.Report)
                 {
-                    if ((analysisCenterControl.ActiveAnalysis as Report).Mode == VisualizationModeEnum.VM_REPORT)
+                    if ((analysisCenterControl.ActiveAnalysis as Report).Mode == VisualizationModeEnum.Map)
                     {
                         if (analysisCenterControl.SelectedAnalysis != null)
                         {
@@ -1193,7 +1173,7 @@ namespace Calrivex.MdxDesigner
                             // SingleOrDefault throws when two configs share a unique name. The
                             // catch reports that and moves on to the next measure.
                             mgConfOfMeasure = mgConfs
-                                .Where(c => c.MeasureIdentity.UniqueName
+                                .Where(c => c.MeasureIdentity.UniqueMeasureName
                                     == playerReport.AllMeasureUniqueNames[i])
                                 .SingleOrDefault();
                             GenerateMeasureMiniGraphSubMenu(
@@ -1229,7 +1209,7 @@ namespace Calrivex.MdxDesigner
             }
             else if (analysisCenterControl.ActiveAnalysis as CP3.Report != null)
             {
-                if ((analysisCenterControl.ActiveAnalysis as CP3.Report).Mode == VisualizationModeEnum.VM_REPORT)
+                if ((analysisCenterControl.ActiveAnalysis as CP3.Report).Mode == VisualizationModeEnum.Map)
                 {
                     // In report mode the mini-charts of every member report are cleared before the
                     // selected one.
@@ -1270,49 +1250,49 @@ namespace Calrivex.MdxDesigner
             tsmiGraphType.Text = "Graph Type";
             tsmiGraphType.Tag = config;
             tsmiGraphType.BackColor = Color.White;
-            var tsmiNone = new WrappedToolStripMenuItem(MiniChartType.MC_NONE, "none");
+            var tsmiNone = new WrappedToolStripMenuItem(MiniChartType.Undefined, "none");
             tsmiNone.Text = "None";
             tsmiNone.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiNone.Tag = config;
             tsmiNone.BackColor = Color.White;
-            var tsmiNumeric = new WrappedToolStripMenuItem(MiniChartType.MC_NUMERIC, "numeric");
+            var tsmiNumeric = new WrappedToolStripMenuItem(MiniChartType.Numeric, "numeric");
             tsmiNumeric.Text = "Numeric";
             tsmiNumeric.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiNumeric.Tag = config;
             tsmiNumeric.BackColor = Color.White;
-            var tsmiBar = new WrappedToolStripMenuItem(MiniChartType.MC_BARS, "bar");
+            var tsmiBar = new WrappedToolStripMenuItem(MiniChartType.C1GraphBar, "bar");
             tsmiBar.Text = "Bar";
             tsmiBar.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiBar.Tag = config;
             tsmiBar.BackColor = Color.White;
             // Bar and horizontal bar share one chart type and differ only in their key; line and
             // pin do the same.
-            var tsmiBarHorizontal = new WrappedToolStripMenuItem(MiniChartType.MC_BARS, "bar_horizontal");
+            var tsmiBarHorizontal = new WrappedToolStripMenuItem(MiniChartType.C1GraphBar, "bar_horizontal");
             tsmiBarHorizontal.Text = "Bar horizontal";
             tsmiBarHorizontal.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiBarHorizontal.Tag = config;
             tsmiBarHorizontal.BackColor = Color.White;
-            var tsmiArea = new WrappedToolStripMenuItem(MiniChartType.MC_AREAS, "area");
+            var tsmiArea = new WrappedToolStripMenuItem(MiniChartType.C1GraphArea, "area");
             tsmiArea.Text = "Area";
             tsmiArea.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiArea.Tag = config;
             tsmiArea.BackColor = Color.White;
-            var tsmiLine = new WrappedToolStripMenuItem(MiniChartType.MC_LINE, "line");
+            var tsmiLine = new WrappedToolStripMenuItem(MiniChartType.C1GraphLine, "line");
             tsmiLine.Text = "Line";
             tsmiLine.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiLine.Tag = config;
             tsmiLine.BackColor = Color.White;
-            var tsmiPin = new WrappedToolStripMenuItem(MiniChartType.MC_LINE, "pin");
+            var tsmiPin = new WrappedToolStripMenuItem(MiniChartType.C1GraphLine, "pin");
             tsmiPin.Text = "Pin";
             tsmiPin.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiPin.Tag = config;
             tsmiPin.BackColor = Color.White;
-            var tsmiDataBar = new WrappedToolStripMenuItem(MiniChartType.MC_TEXT_DATA_BAR, "data_bar");
+            var tsmiDataBar = new WrappedToolStripMenuItem(MiniChartType.DataBar, "data_bar");
             tsmiDataBar.Text = "Data bar numeric";
             tsmiDataBar.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiDataBar.Tag = config;
             tsmiDataBar.BackColor = Color.White;
-            var tsmiDataBarPercent = new WrappedToolStripMenuItem(MiniChartType.MC_TEXT_DATA_BAR, "data_bar_percent");
+            var tsmiDataBarPercent = new WrappedToolStripMenuItem(MiniChartType.DataBar, "data_bar_percent");
             tsmiDataBarPercent.Text = "Data bar percent";
             tsmiDataBarPercent.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiDataBarPercent.Tag = config;

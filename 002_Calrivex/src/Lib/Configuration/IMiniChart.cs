@@ -18,7 +18,8 @@ namespace Calrivex.Lib.Configuration
     C1GraphArea,
     DataBar = 10,
     MapPoint = 70,
-    Undefined = 556
+    Undefined = 556,
+    PlayerReportBullet
   }
 
   public interface IMiniChartConfiguration

@@ -23,6 +23,16 @@ namespace Calrivex.Meta.Document
         /// <summary>
         /// STATIC document in repository - PRERENDERED reports (while in preview, PDF, RTF etc.)
         /// </summary>
-        Static = 3
+        Static = 3,
+
+        /// <summary>
+        /// DASHBOARD report - runs through its dashboard, not on its own
+        /// </summary>
+        Dashboard = 4,
+
+        /// <summary>
+        /// TIMESERIES report - one map point's report shown as a dashboard panel
+        /// </summary>
+        Timeseries = 5
     }
 }

@@ -1,0 +1,122 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Calrivex.Lib;
+using Calrivex.Lib.Configuration;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.Factory;
+using Calrivex.Lib.WinControls;
+using Calrivex.Lib.WinControls.Commands;
+using Calrivex.Lib.WinControls.Designer;
+using Calrivex.Lib.WinControls.Editors.Mdx;
+using Calrivex.Lib.WinControls.Finders;
+using Calrivex.Lib.WinControls.Forms;
+using Calrivex.Licensing;
+
+namespace Calrivex.MdxDesigner
+{
+    /// <summary>
+    /// State of the MDX Designer add-in shared by its windows: the add-in object the host loaded,
+    /// the designer control it shows, the docked panels when Visual Studio docking is used, the
+    /// server and database the host has selected, and the licence.
+    /// </summary>
+    [LicenseProvider(typeof(MdxDesignerLicenseProvider))]
+    public static class ACE
+    {
+        /// <summary>
+        /// The add-in object (Connect) the host loaded; null outside a host.
+        /// </summary>
+        public static object _addInInstance;
+
+        /// <summary>
+        /// The designer control shown in the add-in's tool window; owner of its message boxes.
+        /// </summary>
+        public static ReportDesignerControl analysisAddInInstance;
+
+        /// <summary>
+        /// True when the cube browser, element list and MDX editor are single panels docked in the
+        /// host (cubeBrowser, elementList, mdxEditor); false when each analysis has its own.
+        /// </summary>
+        public static bool UseVisualStudioDocking = false;
+
+        public static CubeBrowserControl cubeBrowser;
+        public static MdxElementListControl elementList;
+        public static MdxEditorControl mdxEditor;
+
+        /// <summary>
+        /// Server and database selected in the host (e.g. the object explorer), used when the
+        /// default connection names no server.
+        /// </summary>
+        public static string TargetServer;
+        public static string TargetDatabase;
+
+        /// <summary>
+        /// Starts the engine for the designer once: commands go to the OLAP command handler, and
+        /// the settings are the designer's (the product read from the call stack does not name
+        /// the designer when it runs inside another program).
+        /// </summary>
+        public static void Start()
+        {
+            if (RENDARA.IsInitialzed)
+                return;
+
+            RENDARA.Start(new OlapCommandHandler(), null);
+            RENDARA.Instance.ActiveConfiguration.AppSettings = new MDXDesignerSettings();
+            RENDARA.Instance.ActiveConfiguration.AppSettings.Init();
+        }
+
+        public static string GetTargetServer()
+        {
+            return TargetServer;
+        }
+
+        public static string GetTargetDatabase()
+        {
+            return TargetDatabase;
+        }
+
+        /// <summary>
+        /// The licence of the MDX Designer, validated by MdxDesignerLicenseProvider on each read;
+        /// null when none is valid.
+        /// </summary>
+        public static CalrivexLicense ActiveLicence
+        {
+            get
+            {
+                License licence;
+                LicenseManager.IsValid(typeof(ACE), null, out licence);
+                return licence as CalrivexLicense;
+            }
+        }
+
+        /// <summary>
+        /// The designer is active with any valid licence of its own.
+        /// </summary>
+        public static bool IsFeateureActive(CalrivexLicense licence)
+        {
+            return licence != null;
+        }
+
+        /// <summary>
+        /// Opens a new analysis on the given connection in the designer.
+        /// </summary>
+        public static void NewAnalysis(AnalysisCenterControl acc, IConnectionData connection)
+        {
+            DocumentFactory df = new DocumentFactory();
+            acc.DesignAnalysis((IAnalysisDocumentAC)df.NewAnalysis(connection));
+        }
+
+        /// <summary>
+        /// Opens a new analysis on a connection chosen in the analysis properties dialog; nothing
+        /// happens when it is cancelled.
+        /// </summary>
+        public static void NewAnalysis(AnalysisCenterControl acc)
+        {
+            FrmAnalysisProperties frmAP = new FrmAnalysisProperties();
+            if (frmAP.ShowDialog(analysisAddInInstance) != DialogResult.OK)
+                return;
+
+            acc.DesignAnalysis((IAnalysisDocumentAC)frmAP.Analysis);
+        }
+    }
+}

@@ -606,7 +606,7 @@ namespace Calrivex.MdxDesigner
                         // skipped.
                         var members = (from GeoMember gm in common select gm).Where(gm => gm.MemberId is MemberId);
                         foreach(var m in members
-                                    .Where(g => g.Selected 
+                                    .Where(g => g.IsSelected 
                                         && (g.MemberId as MemberId).Hierarchy == hierarchy)
                                     .ToList())
                         {

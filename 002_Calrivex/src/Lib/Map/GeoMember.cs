@@ -124,5 +124,22 @@ namespace Calrivex.Lib.Map
             get { return table; }
             set { table = value; }
         }
+
+        /// <summary>
+        /// The id a designer document names the member by.
+        /// </summary>
+        public object MemberId { get; set; }
+
+        /// <summary>
+        /// The member above this one in the geo hierarchy (a city's country).
+        /// </summary>
+        [CalrivexIgnoreProperty]
+        public GeoMember Parent { get; set; }
+
+        /// <summary>
+        /// Set while the member's selection is being changed by its own view, so a designer
+        /// syncing the selection leaves it alone.
+        /// </summary>
+        public bool Handled { get; set; }
     }
 }

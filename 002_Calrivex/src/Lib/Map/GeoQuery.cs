@@ -865,6 +865,25 @@ namespace Calrivex.Lib.Map
         #endregion
 
         #region Select All
+        [NonSerialized]
+        Common geoCommon;
+
+        /// <summary>
+        /// The members shared by the map's views, with the map's global state.
+        /// </summary>
+        public Common GeoCommon
+        {
+            get { return geoCommon ?? (geoCommon = new Common(this)); }
+        }
+
+        /// <summary>
+        /// Whether two member ids name the same member.
+        /// </summary>
+        public static bool MemberCompare(object memberId, object other)
+        {
+            return memberId != null && memberId.Equals(other);
+        }
+
         /// <summary>
         /// Selects all the GeoMembers
         /// </summary>

@@ -51,18 +51,20 @@ namespace Calrivex.MdxDesigner
         public static string TargetDatabase;
 
         /// <summary>
-        /// Starts the engine for the designer once: commands go to the OLAP command handler, and
-        /// the settings are the designer's (the product read from the call stack does not name
-        /// the designer when it runs inside another program).
+        /// Starts the engine for the designer unless it runs already (commands go to the OLAP
+        /// command handler) and gives it the designer's settings: the product read from the call
+        /// stack does not name the designer when it runs inside another program.
         /// </summary>
         public static void Start()
         {
-            if (RENDARA.IsInitialzed)
-                return;
+            if (!RENDARA.IsInitialzed)
+                RENDARA.Start(new OlapCommandHandler(), null);
 
-            RENDARA.Start(new OlapCommandHandler(), null);
-            RENDARA.Instance.ActiveConfiguration.AppSettings = new MDXDesignerSettings();
-            RENDARA.Instance.ActiveConfiguration.AppSettings.Init();
+            if (!(RENDARA.Instance.ActiveConfiguration.AppSettings is MDXDesignerSettings))
+            {
+                RENDARA.Instance.ActiveConfiguration.AppSettings = new MDXDesignerSettings();
+                RENDARA.Instance.ActiveConfiguration.AppSettings.Init();
+            }
         }
 
         public static string GetTargetServer()

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Calrivex.Lib.Configuration;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.Factory;
+using Calrivex.Lib.Olap.Mdx;
+using Calrivex.Lib.Olap.Mdx.Generator;
+using Calrivex.Lib.Olap.MDX.Generator;
+using Calrivex.Lib.Olap.Structure;
+using Calrivex.MdxDesigner;
+using Calrivex.Tests.Olap;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.Designer
+{
+    /// <summary>
+    /// The MDX Designer as its tool window shows it, on the sample cube of the OLAP stand-in: a new
+    /// analysis made and executed from its toolbar, and a report's look changed through
+    /// AnalysisConfigurator.
+    /// </summary>
+    [TestFixture, Apartment(ApartmentState.STA)]
+    public class ReportDesignerControlTests
+    {
+        Form window;
+        ReportDesignerControl designer;
+
+        [SetUp]
+        public void OpenDesigner()
+        {
+            ACE.Start();
+            window = new Form();
+            designer = new ReportDesignerControl(OlapServerFixture.AdomdData(), window, null) { Dock = DockStyle.Fill };
+            window.Controls.Add(designer);
+            window.Show();
+        }
+
+        [TearDown]
+        public void CloseDesigner()
+        {
+            window.Dispose();
+        }
+
+        /// <summary>The toolbar or menu item of the given name.</summary>
+        ToolStripItem Item(string name)
+        {
+            ToolStrip toolStrip = designer.Controls.OfType<ToolStrip>().First();
+            Func<ToolStripItemCollection, ToolStripItem> find = null;
+            find = items => items.Cast<ToolStripItem>()
+                .Select(i => i.Name == name ? i : i is ToolStripDropDownItem ? find(((ToolStripDropDownItem)i).DropDownItems) : null)
+                .FirstOrDefault(i => i != null);
+            return find(toolStrip.Items);
+        }
+
+        /// <summary>A new analysis made from the toolbar, in the designer's workspace.</summary>
+        Report NewAnalysis()
+        {
+            Item("mitbNewOnDefault").PerformClick();
+            return (Report)designer.AnalysisCenterControl.ActiveAnalysis;
+        }
+
+        [Test]
+        public void NewAnalysisOnTheDefaultConnectionIsExecutedFromTheToolbar()
+        {
+            Report report = NewAnalysis();
+            Assert.That(report, Is.Not.Null);
+
+            Cube cube = new CubeFactory().CreateCube(report.Query.Connection);
+            MdxStructure layout = ((GeneratedMdx)report.Query.QueryCommand).Structure;
+            layout.Axis0.Add(new MdxDesignElement(cube.Measures["[Measures].[Amount]"]));
+            layout.Axis1.Add(new MdxDesignElement(cube["[Geography]"]["[Geography].[Geography]"]["[Geography].[Geography].[Country]"]));
+            Item("tbExecute").PerformClick();
+
+            Stopwatch wait = Stopwatch.StartNew();
+            while (report.Query.DataSource.Data == null && wait.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+
+            OlapTable table = (OlapTable)report.Query.DataSource.Data;
+            Assert.That(table, Is.Not.Null, "the analysis was not executed");
+            Dictionary<string, double> sums = OlapServerFixture.Sums("Amount", "Geography", "Geography")
+                .Where(p => p.Key.Item1 == p.Key.Item2).ToDictionary(p => p.Key.Item1, p => p.Value);
+            Assert.That(table.DataRowCount, Is.EqualTo(sums.Count));
+            for (int r = 0; r < table.DataRowCount; r++)
+            {
+                string country = OlapServerFixture.Key(((MemberItem)table.Rows[table.HeaderRowCount + r][0]).UniqueName);
+                Assert.That(table.GetValueAt(r, 0).DoubleValue, Is.EqualTo(sums[country]).Within(1e-6), country);
+            }
+        }
+
+        /// <summary>
+        /// The toolbar's chart and format items set the report through AnalysisConfigurator, which
+        /// stores the GraphType code and format key the menus read back.
+        /// </summary>
+        [Test]
+        public void ChartTypeAndValueFormatSetFromTheToolbarReadBack()
+        {
+            Report report = NewAnalysis();
+
+            Item("tbChartPie").PerformClick();
+            Item("tbFormatLocalShort").PerformClick();
+
+            AnalysisConfigurator conf = new AnalysisConfigurator(report);
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Pie));
+            Assert.That(conf.TableValuesFormat, Is.EqualTo(TableValuesFormatEnum.LocalRegionalShort));
+            Assert.That(((PlayerReport)report).Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<int>("GraphType"), Is.EqualTo(1));
+            Assert.That(((PlayerReport)report).Settings.GetValue<string>("table.values.format"), Is.EqualTo("client_short"));
+
+            conf.Begin();
+            conf.ChartView = ChartViewEnum.BarStacked;
+            conf.ShowChartLegend = ChartLegendEnum.WestHorizontalVariable;
+            conf.End();
+            conf = new AnalysisConfigurator(report);
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.BarStacked));
+            Assert.That(conf.ShowChartLegend, Is.EqualTo(ChartLegendEnum.WestHorizontalVariable));
+        }
+
+        /// <summary>
+        /// No chart leaves only the table; a chart chosen again shows both, and no table then
+        /// leaves only the chart.
+        /// </summary>
+        [Test]
+        public void ChartAndTableSwitchTheReportsMode()
+        {
+            Report report = NewAnalysis();
+            AnalysisConfigurator conf = new AnalysisConfigurator(report);
+
+            conf.ChartView = ChartViewEnum.None;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Table));
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.None));
+
+            conf.ChartView = ChartViewEnum.Line;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+
+            conf.TableView = TableViewEnum.None;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Graph));
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Line));
+            Assert.That(conf.TableView, Is.EqualTo(TableViewEnum.None));
+
+            conf.TableView = TableViewEnum.SumRows;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+            Assert.That(report.ResultDisplayMode, Is.EqualTo(ResultDisplayModeEnum.SumsRight));
+        }
+    }
+}

@@ -88,7 +88,7 @@ namespace Calrivex.MdxDesigner
                             IDocumentWindow win = analysisCenterControl.ShowAnalysis(db);
                             // The layout command is queued only after ShowAnalysis returns,
                             // because it targets the window that call creates.
-                            RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.MapFitToRemainingAreaForWindow, "", win));
+                            RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.ChangeDashboardLayout, "", win));
                             return;
                         }
 
@@ -141,7 +141,7 @@ namespace Calrivex.MdxDesigner
 
 
             IDocumentWindow win2 = analysisCenterControl.ShowAnalysis(db);
-            RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.MapFitToRemainingAreaForWindow, "", win2));
+            RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.ChangeDashboardLayout, "", win2));
         }
         #region Callback's
 

@@ -153,6 +153,11 @@ namespace Calrivex.Lib.WinControls.Commands {
 				RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutEnum.SelectPanel, "", Target));
 				break;
 			//##########################################################
+			case ChangeLayoutEnum.ChangeDashboardLayout:
+				// A dashboard just shown lays its groups and panels out over its window.
+				viewer.CreateLayout(dash.Layout);
+				break;
+			//##########################################################
 			case ChangeLayoutEnum.SelectPanel:
 				if (String.IsNullOrEmpty(this.containerTarget)) { // begin init, select pertama saat kosong
 				}
@@ -206,7 +211,7 @@ namespace Calrivex.Lib.WinControls.Commands {
 
 		public enum ChangeLayoutEnum {
 			AddPanel, DelPanel, AddGroup, DelGroup, ChangeOrientation,
-			InitalizeDashboard, SelectPanel
+			InitalizeDashboard, SelectPanel, ChangeDashboardLayout
 		}
 		#endregion
 	}

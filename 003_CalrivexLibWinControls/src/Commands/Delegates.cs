@@ -19,7 +19,11 @@ namespace Calrivex.Lib.WinControls.Commands
 		EditorHide,
 		EditorOnly,
 		EditorShow,
-		EditorRestore
+		EditorRestore,
+		/// <summary>
+		/// Each analysis in a document of its own, with its designer and editor.
+		/// </summary>
+		MultipleDocuments
 	}
 
 	public interface ICommandProvider

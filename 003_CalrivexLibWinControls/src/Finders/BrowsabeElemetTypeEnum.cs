@@ -23,5 +23,9 @@ namespace Calrivex.Lib.WinControls.Finders
         /// 0xbe is the OR of Cube through Measure, so All excludes MemberSearch.
         /// </summary>
         All = 0xbe,
+        /// <summary>
+        /// Local (offline) cubes; not part of All.
+        /// </summary>
+        LocalCube = 0x200,
     }
 }

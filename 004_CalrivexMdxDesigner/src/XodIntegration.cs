@@ -511,8 +511,8 @@ namespace Calrivex.MdxDesigner
     /// </summary>
     public enum XODVMsgs
     {
-        /// <summary>The MDX of the selected element changed (WM_USER + 1).</summary>
-        ID_MSG_MDX_CHANGED = 0x0401
+        /// <summary>The MDX of the selected element changed (WM_APP + 1).</summary>
+        ID_MSG_MDX_CHANGED = 0x8001
     }
 
     /// <summary>

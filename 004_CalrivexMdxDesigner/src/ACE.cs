@@ -5,6 +5,7 @@ using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Factory;
+using Calrivex.Lib.Olap;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Designer;
@@ -44,11 +45,12 @@ namespace Calrivex.MdxDesigner
         public static MdxEditorControl mdxEditor;
 
         /// <summary>
-        /// Server and database selected in the host (e.g. the object explorer), used when the
-        /// default connection names no server.
+        /// Server, database and cube selected in the host (e.g. the object explorer): the
+        /// designer's default connection, whose server is taken again when it is empty.
         /// </summary>
         public static string TargetServer;
         public static string TargetDatabase;
+        public static string TargetCube;
 
         /// <summary>
         /// Starts the engine for the designer unless it runs already (commands go to the OLAP
@@ -65,6 +67,20 @@ namespace Calrivex.MdxDesigner
                 RENDARA.Instance.ActiveConfiguration.AppSettings = new MDXDesignerSettings();
                 RENDARA.Instance.ActiveConfiguration.AppSettings.Init();
             }
+        }
+
+        /// <summary>
+        /// Shows the designer in the host's window on a connection to the target server, database
+        /// and cube; it becomes the owner of the add-in's messages.
+        /// </summary>
+        public static ReportDesignerControl CreateDesigner(Control window)
+        {
+            OlapConnectionData connection = new OlapConnectionData(GetTargetServer(), GetTargetDatabase(), TargetCube) { Caption = TargetCube };
+            ReportDesignerControl designer = new ReportDesignerControl(connection, window, null);
+            designer.Dock = DockStyle.Fill;
+            window.Controls.Add(designer);
+            analysisAddInInstance = designer;
+            return designer;
         }
 
         public static string GetTargetServer()

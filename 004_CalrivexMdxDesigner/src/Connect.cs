@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Calrivex.Lib.Core;
-using Calrivex.Lib.Olap;
 using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Licensing;
 using EnvDTE;
@@ -56,12 +54,7 @@ namespace Calrivex.MdxDesigner
             object container = null;
             toolWindow = ((Windows2)ActionsHandler.DTE.Windows).CreateToolWindow2(ActionsHandler.CalrivexAddInInstance,
                 typeof(UserControl).Assembly.Location, typeof(UserControl).FullName, "MDX Designer", ToolWindowGuid, ref container);
-            Control window = (Control)container;
-
-            designer = new ReportDesignerControl(new OlapConnectionData(ACE.GetTargetServer(), ACE.GetTargetDatabase(), null), window, null);
-            designer.Dock = DockStyle.Fill;
-            window.Controls.Add(designer);
-            ACE.analysisAddInInstance = designer;
+            designer = ACE.CreateDesigner((Control)container);
             toolWindow.Visible = true;
         }
 

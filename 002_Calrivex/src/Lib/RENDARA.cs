@@ -587,21 +587,21 @@ namespace Calrivex.Lib
                             x => x.GetReferencedAssemblies().Any(y => y.FullName == currentAssembly.FullName));
                     // Last() throws when no frame's assembly references this library.
                     var ms = referencingAssemblies.Last();
-                    // The match is on the full display name, so a change to an assembly's version
-                    // or public key token makes it fall through to the stack-text check below.
-                    switch (ms.FullName)
+                    // The match is on the assembly's name: this build carries neither the
+                    // products' version numbers nor their signing key.
+                    switch (ms.GetName().Name)
                     {
-                        case "Business Insights 4, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null":
+                        case "Business Insights 4":
                             return ProductEnum.ADE;
-                        case "Business Insights 2, Version=1.0.0.0, Culture=neutral, PublicKeyToken=db5152731a76f475":
+                        case "Business Insights 2":
                             return ProductEnum.AC;
-                        case "Business Insights Portal, Version=1.0.0.0, Culture=neutral, PublicKeyToken=db5152731a76f475":
+                        case "Business Insights Portal":
                             return ProductEnum.PORTAL;
-                        case "Calrivex.Lib.WebControls, Version=1.0.0.0, Culture=neutral, PublicKeyToken=db5152731a76f475":
+                        case "Calrivex.Lib.WebControls":
                             return ProductEnum.WEBCTRL;
-                        case "Calrivex.Lib.WinControls, Version=1.0.0.0, Culture=neutral, PublicKeyToken=db5152731a76f475":
+                        case "Calrivex.Lib.WinControls":
                             return ProductEnum.WINCTRL;
-                        case "Calrivex.MdxDesigner, Version=1.0.0.0, Culture=neutral, PublicKeyToken=db5152731a76f475":
+                        case "Calrivex.MdxDesigner":
                             return ProductEnum.SSMS;
                     }
                     // Any host that none of the checks above recognises makes this getter throw.

@@ -22,8 +22,8 @@ namespace Calrivex.Tests.Designer
 {
     /// <summary>
     /// The MDX Designer as its tool window shows it, on the sample cube of the OLAP stand-in: a new
-    /// analysis made and executed from its toolbar, and a report's look changed through
-    /// AnalysisConfigurator.
+    /// analysis made and executed from its toolbar, and a report's look changed from its toolbar
+    /// through AnalysisConfigurator.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]
     public class ReportDesignerControlTests
@@ -114,40 +114,6 @@ namespace Calrivex.Tests.Designer
             Assert.That(((PlayerReport)report).Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<int>("GraphType"), Is.EqualTo(1));
             Assert.That(((PlayerReport)report).Settings.GetValue<string>("table.values.format"), Is.EqualTo("client_short"));
 
-            conf.Begin();
-            conf.ChartView = ChartViewEnum.BarStacked;
-            conf.ShowChartLegend = ChartLegendEnum.WestHorizontalVariable;
-            conf.End();
-            conf = new AnalysisConfigurator(report);
-            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.BarStacked));
-            Assert.That(conf.ShowChartLegend, Is.EqualTo(ChartLegendEnum.WestHorizontalVariable));
-        }
-
-        /// <summary>
-        /// No chart leaves only the table; a chart chosen again shows both, and no table then
-        /// leaves only the chart.
-        /// </summary>
-        [Test]
-        public void ChartAndTableSwitchTheReportsMode()
-        {
-            Report report = NewAnalysis();
-            AnalysisConfigurator conf = new AnalysisConfigurator(report);
-
-            conf.ChartView = ChartViewEnum.None;
-            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Table));
-            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.None));
-
-            conf.ChartView = ChartViewEnum.Line;
-            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
-
-            conf.TableView = TableViewEnum.None;
-            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Graph));
-            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Line));
-            Assert.That(conf.TableView, Is.EqualTo(TableViewEnum.None));
-
-            conf.TableView = TableViewEnum.SumRows;
-            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
-            Assert.That(report.ResultDisplayMode, Is.EqualTo(ResultDisplayModeEnum.SumsRight));
         }
     }
 }

@@ -1,0 +1,106 @@
+using Calrivex.Lib.Configuration;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.MdxDesigner;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.Designer
+{
+    /// <summary>
+    /// A report's look as the designer's toolbar sets it through AnalysisConfigurator: what it
+    /// stores is what it reads back, in the codes the rest of the program reads.
+    /// </summary>
+    [TestFixture]
+    public class AnalysisConfiguratorTests
+    {
+        Report report;
+
+        /// <summary>
+        /// A new report with its chart settings in the report's settings, as a new analysis has
+        /// them.
+        /// </summary>
+        [SetUp]
+        public void NewReport()
+        {
+            report = new Report();
+            CP2FormatLoader.Convert_ChartSettings(report);
+        }
+
+        IGenericConfiguration Graph
+        {
+            get { return ((PlayerReport)report).Settings.GetValue<IGenericConfiguration>("GraphSettings"); }
+        }
+
+        [Test]
+        public void ChartTypeValueFormatAndLegendReadBack()
+        {
+            AnalysisConfigurator conf = new AnalysisConfigurator(report);
+            conf.Begin();
+            conf.ChartView = ChartViewEnum.Pie;
+            conf.TableValuesFormat = TableValuesFormatEnum.LocalRegionalShort;
+            conf.ShowChartLegend = ChartLegendEnum.WestHorizontalVariable;
+            conf.End();
+
+            conf = new AnalysisConfigurator(report);
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Pie));
+            Assert.That(conf.TableValuesFormat, Is.EqualTo(TableValuesFormatEnum.LocalRegionalShort));
+            Assert.That(conf.ShowChartLegend, Is.EqualTo(ChartLegendEnum.WestHorizontalVariable));
+            // The codes SyncMenu and the chart read: GraphType 1 is a pie; legend west (3) with
+            // variable-width horizontal items (3).
+            Assert.That(Graph.GetValue<int>("GraphType"), Is.EqualTo(1));
+            Assert.That(((PlayerReport)report).Settings.GetValue<string>("table.values.format"), Is.EqualTo("client_short"));
+            Assert.That(Graph.GetValue<GraphLegend>("Legend").Compass, Is.EqualTo(3));
+            Assert.That(Graph.GetValue<GraphLegend>("Legend").Orientation, Is.EqualTo(3));
+
+            conf.ShowChartLegend = ChartLegendEnum.None;
+            Assert.That(conf.ShowChartLegend, Is.EqualTo(ChartLegendEnum.None));
+        }
+
+        /// <summary>
+        /// Bar and stacked bar share one GraphType, told apart by ShowStacked; stacking clears a
+        /// trend, and a trend clears stacking.
+        /// </summary>
+        [Test]
+        public void StackedBarAndTrendExcludeEachOther()
+        {
+            AnalysisConfigurator conf = new AnalysisConfigurator(report);
+            conf.ChartTrend = ChartTrendEnum.Polynom;
+            conf.ChartView = ChartViewEnum.BarStacked;
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.BarStacked));
+            Assert.That(Graph.GetValue<int>("GraphType"), Is.EqualTo(2));
+            Assert.That(conf.ChartTrend, Is.EqualTo(ChartTrendEnum.None));
+
+            conf.ChartTrend = ChartTrendEnum.MovingAverage;
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Bar));
+            Assert.That(conf.ChartTrend, Is.EqualTo(ChartTrendEnum.MovingAverage));
+        }
+
+        /// <summary>
+        /// No chart leaves only the table; a chart chosen again shows both, and no table then
+        /// leaves only the chart; a table view picked then shows both again.
+        /// </summary>
+        [Test]
+        public void ChartAndTableSwitchTheReportsMode()
+        {
+            AnalysisConfigurator conf = new AnalysisConfigurator(report);
+
+            conf.ChartView = ChartViewEnum.None;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Table));
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.None));
+
+            conf.ChartView = ChartViewEnum.Line;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+
+            conf.TableView = TableViewEnum.None;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Graph));
+            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Line));
+            Assert.That(conf.TableView, Is.EqualTo(TableViewEnum.None));
+
+            conf.TableView = TableViewEnum.SumRows;
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+            Assert.That(report.ResultDisplayMode, Is.EqualTo(ResultDisplayModeEnum.SumsRight));
+            Assert.That(conf.TableView, Is.EqualTo(TableViewEnum.SumRows));
+        }
+    }
+}

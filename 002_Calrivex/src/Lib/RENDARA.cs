@@ -581,28 +581,33 @@ namespace Calrivex.Lib
                     var currentAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
                     // This keeps only the assemblies on the stack that reference this library
-                    // directly. Duplicates are dropped, and the last one found is taken as the
-                    // host.
+                    // directly. Duplicates are dropped, and the outermost product among them is
+                    // taken as the host.
                     var referencingAssemblies = st.GetFrames().Select(x => x.GetMethod().ReflectedType.Assembly).Distinct().Where(
                             x => x.GetReferencedAssemblies().Any(y => y.FullName == currentAssembly.FullName));
                     // Last() throws when no frame's assembly references this library.
                     var ms = referencingAssemblies.Last();
                     // The match is on the assembly's name: this build carries neither the
-                    // products' version numbers nor their signing key.
-                    switch (ms.GetName().Name)
+                    // products' version numbers nor their signing key. A program that itself
+                    // references this library around a product (a test, an example host) is
+                    // passed over for the product it runs.
+                    foreach (var a in referencingAssemblies.Reverse())
                     {
-                        case "Business Insights 4":
-                            return ProductEnum.ADE;
-                        case "Business Insights 2":
-                            return ProductEnum.AC;
-                        case "Business Insights Portal":
-                            return ProductEnum.PORTAL;
-                        case "Calrivex.Lib.WebControls":
-                            return ProductEnum.WEBCTRL;
-                        case "Calrivex.Lib.WinControls":
-                            return ProductEnum.WINCTRL;
-                        case "Calrivex.MdxDesigner":
-                            return ProductEnum.SSMS;
+                        switch (a.GetName().Name)
+                        {
+                            case "Business Insights 4":
+                                return ProductEnum.ADE;
+                            case "Business Insights 2":
+                                return ProductEnum.AC;
+                            case "Business Insights Portal":
+                                return ProductEnum.PORTAL;
+                            case "Calrivex.Lib.WebControls":
+                                return ProductEnum.WEBCTRL;
+                            case "Calrivex.Lib.WinControls":
+                                return ProductEnum.WINCTRL;
+                            case "Calrivex.MdxDesigner":
+                                return ProductEnum.SSMS;
+                        }
                     }
                     // Any host that none of the checks above recognises makes this getter throw.
                     // Callers such as ProductName, ProductUrl, LegalUrl and the registry

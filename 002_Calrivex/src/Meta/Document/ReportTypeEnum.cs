@@ -25,14 +25,30 @@ namespace Calrivex.Meta.Document
         /// </summary>
         Static = 3,
 
-        /// <summary>
-        /// DASHBOARD report - runs through its dashboard, not on its own
-        /// </summary>
-        Dashboard = 4,
+        Ad_Hoc = 4,
 
-        /// <summary>
-        /// TIMESERIES report - one map point's report shown as a dashboard panel
-        /// </summary>
-        Timeseries = 5
+        Analysis = 5,
+
+        Application = 6,
+
+        Dashboard = 7,
+
+        Data = 8,
+
+        Default = 9,
+
+        Designable = 10,
+
+        Drillable = 11,
+
+        Preset = 12,
+
+        Report = 13,
+
+        Simple = 14,
+
+        Timeseries = 15,
+
+        Unknown = 16
     }
 }

@@ -40,16 +40,11 @@ namespace Calrivex.XmlSerialization
 		public TypeNameConverter()
 		{
 			// Only types from this assembly can be found by short name; types from other
-			// assemblies must be listed in moreTypes or resolved in ResolveName. Where WPF is
-			// missing (Mono), the types that need it are left out of both lists.
-			try {
-				allTypes = Assembly.GetExecutingAssembly().GetTypes().ToList();
-			} catch (ReflectionTypeLoadException e) {
-				allTypes = e.Types.Where(t => t != null).ToList();
-			}
+			// assemblies must be listed in moreTypes or resolved in ResolveName.
+			allTypes = Assembly.GetExecutingAssembly().GetTypes().ToList();
 			moreTypes = new List<Type> {
 				typeof(DataTable),
-				Type.GetType("System.Windows.TextTrimming, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35"),
+				typeof(TextTrimming),
 				typeof(ContentAlignment),
 				typeof(DataRow),
 				typeof(Hierarchy.HierarchyOrigin),
@@ -70,7 +65,6 @@ namespace Calrivex.XmlSerialization
 				typeof(GeneralSettings),
 				typeof(LinearGradientMode)
 			};
-			moreTypes.RemoveAll(t => t == null);
 		}
 
 		#endregion

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
@@ -51,6 +52,20 @@ namespace Calrivex.Tests.Core
             Assert.That(note, Is.InstanceOf<ExecutionCompletedCommand>());
             Assert.That(((ExecutionCompletedCommand)note).ExecutionResult, Is.EqualTo(true));
             Assert.That(() => RENDARA.Start(handler, n => { }), Throws.Exception);
+        }
+
+        [Test]
+        public void DispatchedExceptionIsLoggedInTheLogsFolderAndRethrownWithoutAnEngine()
+        {
+            string message = "dispatch test " + Guid.NewGuid();
+
+            Assert.That(() => RENDARA.DispatchException(new InvalidOperationException(message)),
+                Throws.InvalidOperationException.With.Message.EqualTo(message));
+            RENDARA.DispatchException(new UserException(new Exception("not logged " + message)), false);
+
+            string log = File.ReadAllText(RENDARA.BaseFolder + "logs\\Errors.log");
+            Assert.That(log, Does.Contain("System.InvalidOperationException: " + message));
+            Assert.That(log, Does.Not.Contain("not logged " + message));
         }
     }
 }

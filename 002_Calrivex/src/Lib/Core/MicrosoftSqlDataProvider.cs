@@ -4,8 +4,9 @@ using System.Collections.Generic;
 namespace Calrivex.Lib.Core
 {
     /// <summary>
-    /// Runs a document's query on a SQL Server connection (MicrosoftSqlConnection). A plain table
-    /// result has no members to find.
+    /// Data provider over a MicrosoftSqlConnection: Execute runs the query text on the database
+    /// and returns a DataTableDataSource. A relational source has no members to find, so Find and
+    /// FindChildren are not supported.
     /// </summary>
     [Serializable]
     public class MicrosoftSqlDataProvider : BaseDataProvider
@@ -17,12 +18,12 @@ namespace Calrivex.Lib.Core
 
         public override List<ISubParticle> Find(object[] args)
         {
-            return new List<ISubParticle>();
+            throw new NotSupportedException();
         }
 
         public override List<ISubParticle> FindChildren(object[] args)
         {
-            return new List<ISubParticle>();
+            throw new NotSupportedException();
         }
     }
 }

@@ -1,0 +1,51 @@
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.WinControls.Editors.Mdx;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.WinControls
+{
+    /// <summary>
+    /// The MDX editor bound to a report on the sample cube: it shows the report's MDX with the
+    /// keywords coloured by its MDX definition, and running an edited text changes the report's
+    /// query, whose result then follows the edit.
+    /// </summary>
+    [TestFixture, Apartment(ApartmentState.STA)]
+    public class MdxEditorControlTests
+    {
+        private const string Mdx = "SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]";
+
+        [Test]
+        public void ShowsTheReportMdxColouredAndRunsItsEdit()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            using (Form form = new Form())
+            {
+                MdxEditorControl editor = new MdxEditorControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                editor.Executable = report;
+                Application.DoEvents();
+
+                Assert.That(editor.Text, Is.EqualTo(Mdx));
+                RichTextBox box = WinControlsFixture.Find<RichTextBox>(editor);
+                box.Select(Mdx.IndexOf("SELECT"), "SELECT".Length);
+                Assert.That(box.SelectionColor.ToArgb(), Is.EqualTo(Color.Blue.ToArgb()), "keyword");
+                box.Select(Mdx.IndexOf("[Sales]"), "[Sales]".Length);
+                Assert.That(box.SelectionColor.ToArgb(), Is.Not.EqualTo(Color.Blue.ToArgb()), "identifier");
+
+                string cities = Mdx.Replace("[Country].Members", "[City].Members");
+                editor.Text = cities;
+                editor.Execute();
+                Assert.That(report.QueryCommand.Code, Is.EqualTo(cities));
+
+                report.Query.Execute();
+                OlapTable table = (OlapTable)report.Query.DataSource.Data;
+                Assert.That(table.DataRowCount, Is.EqualTo(WinControlsFixture.KeysWithFacts("Geography", 1).Count));
+            }
+        }
+    }
+}

@@ -206,7 +206,7 @@ namespace Calrivex.Lib.WinControls.Commands {
 
 		public enum ChangeLayoutEnum {
 			AddPanel, DelPanel, AddGroup, DelGroup, ChangeOrientation,
-			InitalizeDashboard, SelectPanel
+			InitalizeDashboard, SelectPanel, MapFitToRemainingAreaForWindow
 		}
 		#endregion
 	}

@@ -675,6 +675,48 @@ namespace OlapServer
                 case "COUNT":
                     count(1);
                     return (double)set(0).Tuples.Count;
+                case "DESCENDANTS":
+                    {
+                        // The members of the level (a level, or a distance below the member) under
+                        // the member; the member's own level when none is given. The flag (SELF,
+                        // AFTER...) is read as SELF.
+                        count(1);
+                        Member m = ToMember(Eval(a[0], ctx), a[0]);
+                        object lv = a.Count > 1 ? Eval(a[1], ctx) : null;
+                        int depth = lv is Level ? ((Level)lv).Number : lv == null ? m.Level.Number : m.Level.Number + Convert.ToInt32(Scalar(lv, a[1], ctx), CultureInfo.InvariantCulture);
+                        return SetOf(m.Hierarchy, m.Hierarchy.Members.Where(x => x.Level.Number == depth && m.IsSelfOrAncestorOf(x)));
+                    }
+                case "EXTRACT":
+                    {
+                        // The distinct tuples of the set reduced to the given hierarchies, in order.
+                        count(2);
+                        SetValue s = set(0);
+                        List<Hierarchy> hs = a.Skip(1).Select(x => { object v = Eval(x, ctx); return v is DimensionRef ? ((DimensionRef)v).Hierarchy : (Hierarchy)v; }).ToList();
+                        List<int> at = hs.Select(h => s.Hierarchies.IndexOf(h)).ToList();
+                        if (at.Contains(-1)) throw parser.Error(c.Pos, "The Extract function was given a hierarchy the set does not have.");
+                        SetValue e = new SetValue { Hierarchies = hs };
+                        foreach (Member[] t in s.Tuples)
+                        {
+                            Member[] p = at.Select(i => t[i]).ToArray();
+                            if (!e.Tuples.Any(x => x.SequenceEqual(p))) e.Tuples.Add(p);
+                        }
+                        return e;
+                    }
+                case "GENERATE":
+                    {
+                        // The second set evaluated for each tuple of the first, joined without
+                        // repeats.
+                        count(2);
+                        SetValue all = new SetValue();
+                        foreach (Member[] t in set(0).Tuples)
+                        {
+                            SetValue g = ToSet(Eval(a[1], Override(ctx, t)), a[1]);
+                            SetValue fresh = new SetValue { Hierarchies = g.Hierarchies, Tuples = g.Tuples.Where(x => !all.Tuples.Any(y => y.SequenceEqual(x))).ToList() };
+                            Append(all, fresh, a[1]);
+                        }
+                        if (all.Hierarchies == null) all.Hierarchies = new List<Hierarchy>();
+                        return all;
+                    }
                 case "LEFT":
                 case "RIGHT":
                     {
@@ -718,6 +760,7 @@ namespace OlapServer
                 case "AND": return Truth(Value(o.Left, ctx)) && Truth(Value(o.Right, ctx));
                 case "OR": return Truth(Value(o.Left, ctx)) || Truth(Value(o.Right, ctx));
                 case "XOR": return Truth(Value(o.Left, ctx)) ^ Truth(Value(o.Right, ctx));
+                case "IS": return ToMember(Eval(o.Left, ctx), o.Left) == ToMember(Eval(o.Right, ctx), o.Right);
                 case ":":
                     {
                         Member f = ToMember(Eval(o.Left, ctx), o.Left), t = ToMember(Eval(o.Right, ctx), o.Right);

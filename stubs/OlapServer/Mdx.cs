@@ -324,10 +324,10 @@ namespace OlapServer
         private Node ParseCompare()
         {
             Node l = ParseAdd();
-            while (Cur.Kind == Tk.Sym && (Cur.Text == "=" || Cur.Text == "<>" || Cur.Text == "<" || Cur.Text == ">" || Cur.Text == "<=" || Cur.Text == ">="))
+            while ((Cur.Kind == Tk.Sym && (Cur.Text == "=" || Cur.Text == "<>" || Cur.Text == "<" || Cur.Text == ">" || Cur.Text == "<=" || Cur.Text == ">=")) || (Cur.Kind == Tk.Id && Cur.Is("IS")))
             {
                 Token t = Next();
-                l = new OpNode { Op = t.Text, Left = l, Right = ParseAdd(), Pos = t.Pos };
+                l = new OpNode { Op = t.Text.ToUpperInvariant(), Left = l, Right = ParseAdd(), Pos = t.Pos };
             }
             return l;
         }

@@ -92,7 +92,7 @@ namespace Calrivex.Tests.WinControls
             Stopwatch sw = Stopwatch.StartNew();
             while (sw.Elapsed < TimeSpan.FromSeconds(30))
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 IDataSource ds = report.Query.DataSource;
                 if (ds != null && ds.Data is OlapTable && ds.Data != previous)
                     return (OlapTable)ds.Data;

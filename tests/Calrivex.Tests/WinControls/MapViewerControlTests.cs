@@ -31,7 +31,7 @@ namespace Calrivex.Tests.WinControls
                 form.Controls.Add(map);
                 form.Show();
                 map.Document = report;
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
 
                 GMapControl gmap = WinControlsFixture.Find<GMapControl>(map);
                 GMapOverlay markers = gmap.Overlays.First(o => o.Id == "Markers");

@@ -28,7 +28,7 @@ namespace Calrivex.Tests.WinControls
                 form.Controls.Add(editor);
                 form.Show();
                 editor.Executable = report;
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
 
                 Assert.That(editor.Text, Is.EqualTo(Mdx));
                 RichTextBox box = WinControlsFixture.Find<RichTextBox>(editor);

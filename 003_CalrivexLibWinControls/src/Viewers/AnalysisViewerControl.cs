@@ -17,7 +17,6 @@ using Calrivex.Lib.Expressions;
 using Calrivex.Lib.Olap.Core.Parameters;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Containers;
-using Calrivex.Lib.WinControls.Controls;
 using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.Olap.Mdx.Parameters;
@@ -28,7 +27,6 @@ using System.Diagnostics;
 using Calrivex.Lib.Olap.Data;
 using System.Collections;
 using System.IO;
-using Poly = Calrivex.Lib.CP3.Serializer;
 using Image = System.Drawing.Image;
 using Point = System.Drawing.Point;
 using Calrivex.Orion.Documents;
@@ -36,6 +34,7 @@ using Calrivex.Licensing;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using Calrivex.Lib.Olap.Core;
+using BorderStyle = System.Windows.Forms.BorderStyle;
 
 namespace Calrivex.Lib.WinControls.Viewers
 {
@@ -162,7 +161,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                 {
                     crv.Width = crv.Parent.Width;
                     crv.Height = crv.Parent.Height;
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                 }
             }
             Control rvc;
@@ -506,7 +505,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                     // InitiallizeReportControl then needs a control keyed by its identification
                     // key. A missing control throws and lands in the catch below.
                     bool showReport = !(a is DashBoard) &&
-                                      ((a != null && ((IReportProvider) a).Reports.Count == 0) || a == null);
+                                      ((a != null && ((IReportProvider) a).Reports.Cast<object>().Count() == 0) || a == null);
 
                     // For a Report this holds when its Key equals its own identification key; for
                     // anything else, when Key equals Group. Only then do layout, parameters and
@@ -533,7 +532,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                             // CreateLayout marshals with Invoke. Here we are already on the UI
                             // thread, so Invoke runs the delegate directly and the panels and
                             // controls exist before the lines below use them.
-                            CreateLayout(a.Layout);
+                            CreateLayout(((ILayoutProvider)a).Layout);
                             #endregion
                         }
                         // This must be computed before activeAnalysis is overwritten on the next
@@ -676,7 +675,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         {
             // DoEvents lets pending window messages run first, so handlers may re-enter this
             // control during this call.
-            Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
             if (ctrl.Commands != null)
                 if (ctrl.Commands.Count < 1)
                 {
@@ -699,7 +698,7 @@ namespace Calrivex.Lib.WinControls.Viewers
 
         private void InitalizeReportControl_Report(IOlapControl ctrl, CP3.Report r)
         {
-            Meta.Document.ReportTypeEnum rt = r != null ? r.ReportType : Meta.Document.ReportTypeEnum.Unknown;
+            Meta.Document.ReportTypeEnum rt = r != null ? r.ReportType : Meta.Document.ReportTypeEnum.Undefined;
             // Read-only when the setting "sDoWeHaveRestrictions" is the string "1". In that mode
             // each operation below is offered only if its own boolean setting is true, and
             // PushToFilter is never offered.
@@ -734,11 +733,11 @@ namespace Calrivex.Lib.WinControls.Viewers
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bRemove")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     RemoveSelectedElements,
+                                                                                     RemoveMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_Rmv));
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bIsolate")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.IsolateSelectedElements,
+                                                                                 MdxElementTransformationType.IsolateMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_Islt));
                         // A separator is added only when the previous entry is not already one. In
                         // read-only mode, empty groups then leave no doubled separators.
@@ -747,13 +746,13 @@ namespace Calrivex.Lib.WinControls.Viewers
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bAddDimension")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     AddSelectedElementsToCurrentDimensionSlice,
+                                                                                     AddElement,
                                                                                  Language.WINCTRL_AnalVwCtrl_AddCbEle));
                         ctrl.Commands.Add(new DuplicateCommand((IAnalysisDocumentAC)ActiveAnalysis, this));
 
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bRemoveDimension")))
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.RemoveSelectedDimension,
+                                                                                 MdxElementTransformationType.RemoveDimension,
                                                                                  Language.WINCTRL_AnalVwCtrl_RmvDim)
                                 );
                         if (ctrl.Commands[ctrl.Commands.Count - 1] as NoOperationCommand == null)
@@ -767,14 +766,14 @@ namespace Calrivex.Lib.WinControls.Viewers
                         {
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     ShowNextLevelMembers,
+                                                                                     DrillDownSet,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlDwnSt));
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.ShowNextLevel,
+                                                                                 MdxElementTransformationType.DrillDownLevel,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlDwnLvl));
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     ShowAllDownMembers,
+                                                                                     DrillDownMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlDwnMem));
                         }
                         if (!isReadOnly || (isReadOnly && ((PlayerReport) r).Settings.GetValue<bool>("bDrillUp")))
@@ -782,10 +781,10 @@ namespace Calrivex.Lib.WinControls.Viewers
                             ctrl.Commands.Add(new NoOperationCommand());
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
                                                                                  MdxElementTransformationType.
-                                                                                     ShowPreviousLevelMembers,
+                                                                                     DrillUpSet,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlUpSt));
                             ctrl.Commands.Add(new Mdx.MdxElementOperationCommand(r,
-                                                                                 MdxElementTransformationType.ShowNoneDownMembers,
+                                                                                 MdxElementTransformationType.DrillUpMember,
                                                                                  Language.WINCTRL_AnalVwCtrl_DrlUpMem));
                         }
                     }
@@ -854,7 +853,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                         // analysis is active, showReport means "the active analysis is a
                         // dashboard". Otherwise it means r has child reports.
                         Image trakica = null;
-                        bool showReport = (((CP3.PlayerReport)r).Reports.Count > 0);
+                        bool showReport = (((CP3.PlayerReport)r).Reports.Cast<object>().Count() > 0);
                         if (activeAnalysis != null)
                             showReport = activeAnalysis is DashBoard;
                         // A non-static report shown this way is switched to Preset on r itself, so
@@ -907,7 +906,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                                     rvc.ForeColor = Color.White;
                                 }
                                 break;
-                            case Meta.Document.ReportTypeEnum.Unknown:
+                            case Meta.Document.ReportTypeEnum.Undefined:
                                 if (showReport == false)
                                 {
                                     trakica = Resources.Media.trakica_crvena;
@@ -1047,7 +1046,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         {
             if (ActiveReportProvider == null || ParameterProvider == null) return;
             if (HasLinkedParameters) return;
-            if (ActiveReportProvider.Reports.Count > 0)
+            if (ActiveReportProvider.Reports.Cast<object>().Count() > 0)
                 foreach (IParameterProvider pp in ActiveReportProvider.Reports)
                 {
                     if (pp.Parameters != null)
@@ -1192,7 +1191,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                         // Cancel is offered only when the result stays in this viewer.
                         allowCancel = !mc.NewWindow;
 
-                        if (mc.TransformationType == MdxElementTransformationType.AddSelectedElementsToCurrentDimensionSlice)
+                        if (mc.TransformationType == MdxElementTransformationType.AddElement)
                         {
                             #region
                             var report = (CP3.Report)mc.Report;
@@ -1399,22 +1398,22 @@ namespace Calrivex.Lib.WinControls.Viewers
                         // The displayed tables are copied into each query's data source first, so
                         // the workbook holds what the viewers show. Every report needs a
                         // ReportViewerControl under its identification key.
-                        if (ActiveReportProvider != null && ActiveReportProvider.Reports.Count>0)
+                        if (ActiveReportProvider != null && ActiveReportProvider.Reports.Cast<object>().Count()>0)
                         {
                             foreach (IAnalysis r in ActiveReportProvider.Reports)
                             {
                                 crv = (ReportViewerControl) reportControls[r.Identification.Key];
-                                ((CP3.PlayerReport) r).Query.QueryCommand.DataSource.Data = crv.Table.ToOlapTable();
+                                ((CP3.PlayerReport) r).Query.DataSource.Data = crv.Table.ToOlapTable();
                             }
                         }
                         else
                         {
                             crv = (ReportViewerControl)reportControls[activeAnalysis.Identification.Key];
-                            ((CP3.PlayerReport)activeAnalysis).Query.QueryCommand.DataSource.Data = crv.Table.ToOlapTable();
+                            ((CP3.PlayerReport)activeAnalysis).Query.DataSource.Data = crv.Table.ToOlapTable();
                             
                         }
                         CP3.ExcelWriter xw = new CP3.ExcelWriter();
-                        xw.WriteToFile(activeAnalysis, fileName);
+                        xw.WriteToFile((IPlayerDocument)activeAnalysis, fileName);
                         // Opens the written file with the shell's default handler; UseShellExecute
                         // defaults to true on .NET Framework.
                         new Process()
@@ -1452,7 +1451,7 @@ namespace Calrivex.Lib.WinControls.Viewers
         private void AllowCancel(IExecutableObject o, bool allowed)
         {
             if (o == activeAnalysis && ActiveReportProvider != null &&
-                ActiveReportProvider.Reports.Count > 0)
+                ActiveReportProvider.Reports.Cast<object>().Count() > 0)
                 foreach (IOlapControl rv in reportControls.Values)
                     rv.AllowCancel = allowed;
             else

@@ -20,6 +20,9 @@ namespace Calrivex.Lib.WinControls.Commands
 		EditorOnly,
 		EditorShow,
 		EditorRestore,
+		/// <summary>
+		/// Each analysis in a document of its own, with its designer and editor.
+		/// </summary>
 		MultipleDocuments
 	}
 

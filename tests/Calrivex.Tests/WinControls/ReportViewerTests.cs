@@ -68,7 +68,7 @@ namespace Calrivex.Tests.WinControls
                 {
                     DataItem item = result[r, c];
                     if (item is ValueItem)
-                        Assert.That((double?)table.GetDecimalValue(r, c), Is.EqualTo(((ValueItem)item).Value.DoubleValue).Within(1e-6), r + "," + c);
+                        Assert.That((double?)table.GetDecimalValue(r, c), Is.EqualTo(Number(item)).Within(1e-6), r + "," + c);
                     else if (item is OlapDataItem)
                         Assert.That(table.GetDataDisplay(r, c), Is.EqualTo(((OlapDataItem)item).Caption), r + "," + c);
                 }
@@ -105,7 +105,7 @@ namespace Calrivex.Tests.WinControls
             report.ResultDisplayMode = ResultDisplayModeEnum.Rank;
             OlapTableControl table = viewer.Table;
             for (int r = 0; r < expected.Length; r++)
-                Assert.That(table[table.RowsDataFirst + r, column], Is.EqualTo(expected[r]), "row " + r);
+                Assert.That(table[table.RowsDataFirst + r, column], expected[r] > 0 ? Is.EqualTo(expected[r]) : Is.Null, "row " + r);
         }
 
         /// <summary>
@@ -126,7 +126,21 @@ namespace Calrivex.Tests.WinControls
             Assert.That(series[0].Label, Is.EqualTo("Amount"));
             Assert.That(series[0].Y.Length, Is.EqualTo(result.DataRowCount));
             for (int r = 0; r < result.DataRowCount; r++)
-                Assert.That((double)series[0].Y[r], Is.EqualTo(result.GetValueAt(r, 0).DoubleValue).Within(1e-6));
+            {
+                double? value = Number(result[result.HeaderRowCount + r, result.HeaderColumnCount]);
+                Assert.That((double)series[0].Y[r], Is.EqualTo(value ?? viewer.Chart.ChartGroups[0].ChartData.Hole).Within(1e-6), "row " + r);
+            }
+        }
+
+        /// <summary>
+        /// The number of a result cell, null for an empty one.
+        /// </summary>
+        private static double? Number(DataItem item)
+        {
+            ValueItem vi = item as ValueItem;
+            if (vi == null || vi.Value == null || vi.Value.ObjectValue == null)
+                return null;
+            return vi.Value.DoubleValue;
         }
     }
 }

@@ -249,7 +249,7 @@ namespace Calrivex.Lib.WinControls.Finders
             {
                 case LocationTypeEnum.Disk:
                     string path = string.IsNullOrEmpty(settings.DefaultRootLocation) ? RENDARA.DefaultLocalRepositoryLocation : settings.DefaultRootLocation;
-                    if (!repository.Settings.Any(r => r.SourceType == LocationTypeEnum.Disk && r.Path == path))
+                    if (!repository.Settings.Any(r => r.SourceType == LocationTypeEnum.Disk && r.Path.TrimEnd('\\') == path.TrimEnd('\\')))
                     {
                         Directory.CreateDirectory(path);
                         repository.AddFileSystemRoot(caption, path);

@@ -33,6 +33,8 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
 					base._Objects = new Dictionary<string, Object>();
 					if (Folder.Exists)
 					{
+                        // Set before the items are added: Add reads _Objects again.
+                        m_ObjectsCreated = true;
                         foreach (FileSystemInfo Info in Folder.GetFileSystemInfos())
                         {
                             var Item = Repository.Classes.File.FromInfo(this, Info);
@@ -41,9 +43,6 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
                             
                             base.Add(Item);
                         }
-
-                        m_ObjectsCreated = true;
-    
 					}
 				}
 				return base._Objects;

@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Objects;
+using Calrivex.Lib.WinControls.Finders;
+using Calrivex.Lib.WinControls.Repository.Classes;
+using Calrivex.Lib.WinControls.Repository.Forms;
+using Calrivex.Merlin;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.WinControls
+{
+    /// <summary>
+    /// The repository panel over a repository on disk, in a temporary folder.
+    /// </summary>
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
+    public class RepositoryExplorerTests
+    {
+        private string folder;
+        private Form host;
+        private RepositoryExplorerControl explorer;
+
+        [SetUp]
+        public void Open()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "calrivex-explorer-" + Guid.NewGuid());
+            Directory.CreateDirectory(Path.Combine(folder, "settings"));
+            host = new Form();
+            explorer = new RepositoryExplorerControl() { Dock = DockStyle.Fill };
+            host.Controls.Add(explorer);
+            host.Show();
+        }
+
+        [TearDown]
+        public void Close()
+        {
+            host.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        [Test, Timeout(120000)]
+        public void SavesAnAnalysisIntoANewFolderAndOpensItAgain()
+        {
+            DefaultRepositorySettings kept = null;
+            explorer.SetRepositorySettings += s => kept = s;
+            string data = Path.Combine(folder, "data");
+            explorer.LoadRepository(new FileSystemSource(Path.Combine(folder, "settings")),
+                new DefaultRepositorySettings() { LocationType = LocationTypeEnum.Disk, AddDefaultRootNode = true, DefaultRootLocation = data });
+
+            Assert.That(kept, Is.Not.Null);
+            RootNode root = explorer.NeoRepository.Settings.Single();
+            Assert.That(root.Path.TrimEnd('\\'), Is.EqualTo(data));
+
+            explorer.CreateFolder(root);
+            Node created = Node.LastCreated;
+            Assert.That(Directory.Exists(created.Path), Is.True);
+
+            Report report = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            using (FrmSaveToRepository save = new FrmSaveToRepository(explorer, report) { Location = created })
+                Assert.That(save.Save(), Is.True);
+
+            Node saved = ((Node)explorer.NeoRepository.Open(created)).Single();
+            IAnalysisDocumentAC shown = null;
+            explorer.OnShowAnalysisRequest += (sender, document) => shown = document;
+            explorer.OpenNode(saved);
+
+            Assert.That(saved.Caption, Is.EqualTo("Sales by country"));
+            Assert.That(shown, Is.Not.Null);
+            Assert.That(shown.Name, Is.EqualTo("Sales by country"));
+
+            // Saving again writes over the node the host says the analysis came from.
+            explorer.OnSaveAnalysisToRepo += (sender, e) => saved;
+            report.Name = "Sales by region";
+            explorer.SaveAnalysis(report, false, false);
+            explorer.OpenNode(saved);
+            Assert.That(shown.Name, Is.EqualTo("Sales by region"));
+            Assert.That(Directory.GetFiles(created.Path), Has.Length.EqualTo(1));
+        }
+    }
+}

@@ -28,7 +28,8 @@ namespace Calrivex.Lib.Configuration
     TrendArrow = 30,
     None = 500,
     MapPoint = 70,
-    Undefined = 556
+    Undefined = 556,
+    PlayerReportBullet
   }
 
   public interface IMiniChartConfiguration

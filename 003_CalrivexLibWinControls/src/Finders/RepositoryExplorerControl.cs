@@ -62,7 +62,7 @@ namespace Calrivex.Lib.WinControls.Finders
         private ISource newRepository;
         private string loginConnectionString;
 
-        private ToolStrip ToolsCtl = new ToolStrip() { GripStyle = ToolStripGripStyle.Hidden };
+        private ToolStrip ToolsCtl = new ToolStrip() { GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
         private ToolStripButton RefreshCtl = new ToolStripButton();
         private ToolStripButton NewFolderCtl = new ToolStripButton();
         private ToolStripButton DeleteCtl = new ToolStripButton();

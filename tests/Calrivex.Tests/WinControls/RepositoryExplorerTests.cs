@@ -6,6 +6,7 @@ using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Objects;
 using Calrivex.Lib.WinControls.Finders;
+using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Lib.WinControls.Repository.Classes;
 using Calrivex.Lib.WinControls.Repository.Forms;
 using Calrivex.Merlin;
@@ -59,8 +60,18 @@ namespace Calrivex.Tests.WinControls
             Assert.That(Directory.Exists(created.Path), Is.True);
 
             Report report = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
-            using (FrmSaveToRepository save = new FrmSaveToRepository(explorer, report) { Location = created })
+            // As the program does: the save dialog's repository button opens the repository save
+            // form, where the folder is picked and the name kept.
+            using (FrmSaveToDialog dialog = new FrmSaveToDialog(null, explorer, report))
+            {
+                dialog.Show(host);
+                ((Button)dialog.Controls.Find("btnChooseRepo", true)[0]).PerformClick();
+            }
+            using (FrmSaveToRepository save = System.Windows.Forms.Application.OpenForms.OfType<FrmSaveToRepository>().Single())
+            {
+                save.Folder = created;
                 Assert.That(save.Save(), Is.True);
+            }
 
             Node saved = ((Node)explorer.NeoRepository.Open(created)).Single();
             IAnalysisDocumentAC shown = null;

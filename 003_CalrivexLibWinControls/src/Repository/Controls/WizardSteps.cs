@@ -32,8 +32,8 @@ namespace Calrivex.Lib.WinControls.Repository.Controls
 
         protected TextBox AddTextBox(string Caption, bool Password = false)
         {
-            Controls.Add(new Label() { Text = Caption, Location = new Point(12, mvarTop + 3), Size = new Size(150, 20) });
-            TextBox box = new TextBox() { Location = new Point(168, mvarTop), Width = 270, UseSystemPasswordChar = Password };
+            Controls.Add(new Label() { Text = Caption, Location = new Point(12, mvarTop + 3), Size = new Size(170, 20) });
+            TextBox box = new TextBox() { Location = new Point(188, mvarTop), Width = 250, UseSystemPasswordChar = Password };
             Controls.Add(box);
             mvarTop += 30;
             return box;
@@ -54,7 +54,7 @@ namespace Calrivex.Lib.WinControls.Repository.Controls
         /// </summary>
         protected void AddBrowse(TextBox Target, string Caption)
         {
-            Target.Width = 190;
+            Target.Width = 170;
             Button browse = new Button() { Text = Caption, Location = new Point(364, Target.Top - 1), Width = 74 };
             browse.Click += (s, e) =>
             {

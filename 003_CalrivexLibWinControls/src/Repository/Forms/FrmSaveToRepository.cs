@@ -16,7 +16,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
     {
         private RepositoryExplorerControl mvarExplorer;
         private object mvarContent;
-        private Node mvarLocation;
+        private Node mvarFolder;
 
         private Label LocationLbl = new Label() { Location = new Point(12, 9), AutoSize = true, Text = Language.WINCTRL_FrmSvToRepo_ChsLoc };
         private TreeView TreeCtl = new TreeView() { Location = new Point(12, 28), Size = new Size(360, 300), HideSelection = false, Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
@@ -43,7 +43,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
             NameCtl.Text = Content is ISubParticle ? ((ISubParticle)Content).Caption : "";
             SaveCtl.Click += (s, e) => Save();
             TreeCtl.BeforeExpand += (s, e) => RepositoryExplorerControl.Expand(e.Node, mvarExplorer.NeoRepository, n => false);
-            TreeCtl.AfterSelect += (s, e) => mvarLocation = e.Node.Tag as Node;
+            TreeCtl.AfterSelect += (s, e) => mvarFolder = e.Node.Tag as Node;
 
             if (Explorer == null || Explorer.NeoRepository == null)
             {
@@ -53,17 +53,17 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
             else
             {
                 RepositoryExplorerControl.FillRoots(TreeCtl, Explorer.NeoRepository);
-                mvarLocation = Explorer.SelectedNode;
+                mvarFolder = Explorer.SelectedNode;
             }
         }
 
         /// <summary>
         /// The folder to save into: the folder selected in the explorer until one is picked here.
         /// </summary>
-        public Node Location
+        public Node Folder
         {
-            get { return mvarLocation; }
-            set { mvarLocation = value; }
+            get { return mvarFolder; }
+            set { mvarFolder = value; }
         }
 
         /// <summary>
@@ -76,12 +76,12 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
         }
 
         /// <summary>
-        /// Saves the document into Location under Caption and closes the dialog with OK. A missing
+        /// Saves the document into Folder under Caption and closes the dialog with OK. A missing
         /// folder or name, or a failed save, is told to the user and leaves the dialog open.
         /// </summary>
         public bool Save()
         {
-            if (mvarLocation == null || !RepositoryExplorerControl.IsContainer(mvarLocation))
+            if (mvarFolder == null || !RepositoryExplorerControl.IsContainer(mvarFolder))
             {
                 Application.MessageBox(Language.WINCTRL_FrmSvToRepo_Msg05, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
@@ -93,7 +93,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
             }
             try
             {
-                if (!mvarExplorer.NeoRepository.Create(Caption.Trim(), mvarContent, mvarLocation))
+                if (!mvarExplorer.NeoRepository.Create(Caption.Trim(), mvarContent, mvarFolder))
                 {
                     Application.MessageBox(Language.WINCTRL_RepExpCtrl_CrtErr, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -104,7 +104,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms
                 RepositoryExplorerControl.ShowError(ex);
                 return false;
             }
-            mvarExplorer.RefreshNode(mvarLocation);
+            mvarExplorer.RefreshNode(mvarFolder);
             DialogResult = DialogResult.OK;
             if (!Modal)
                 Close();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Calrivex.Lib;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Factory;
@@ -9,6 +10,7 @@ using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.Olap.Mdx.Generator;
 using Calrivex.Lib.Olap.MDX.Generator;
 using Calrivex.Lib.Olap.Structure;
+using Calrivex.Lib.WinControls.Forms;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.Olap
@@ -20,19 +22,49 @@ namespace Calrivex.Tests.Olap
     [TestFixture]
     public class OlapQueryTests
     {
+        [OneTimeSetUp]
+        public void StartEngine()
+        {
+            // DocumentFactory reads the engine's settings, as in the program after its start.
+            RENDARA.Start(null, null);
+        }
+
+        [OneTimeTearDown]
+        public void StopEngine()
+        {
+            RENDARA.Stop();
+        }
+
         private static IEnumerable<IConnection> Connections()
         {
             return OlapServerFixture.Connections();
         }
 
         /// <summary>
-        /// A new analysis (DocumentFactory, SOAP connection, XmlaDataProvider) laid out with Year and
+        /// A new analysis (the new-analysis dialog's DocumentFactory, SOAP connection, XmlaDataProvider) laid out with Year and
         /// Country on rows and Amount on columns: one row per non-empty pair, each cell its fact sum.
         /// </summary>
         [Test]
         public void NewAnalysisWithTwoHierarchiesOnRowsSumsTheFacts()
         {
-            Report report = (Report)new DocumentFactory().NewAnalysis("Sales analysis", OlapServerFixture.SoapData());
+            // A new analysis as the program makes one: the new-analysis dialog lists the engine's
+            // connections and asks DocumentFactory for the analysis.
+            SoapConnectionData connection = OlapServerFixture.SoapData();
+            RENDARA.Repository.Put(connection);
+            Report report;
+            try
+            {
+                using (FrmAnalysisProperties dialog = new FrmAnalysisProperties())
+                {
+                    dialog.Show();
+                    dialog.ConnectionData = connection;
+                    report = (Report)dialog.Analysis;
+                }
+            }
+            finally
+            {
+                RENDARA.Repository.Delete(connection);
+            }
             Cube cube = new CubeFactory().CreateCube(report.Query.Connection);
             MdxStructure layout = ((GeneratedMdx)report.Query.QueryCommand).Structure;
             layout.Axis0.Add(new MdxDesignElement(cube.Measures["[Measures].[Amount]"]));

@@ -135,7 +135,7 @@ namespace Calrivex.AC.Center {
 
 			analysisCenterControl1.ActiveAnalysis.BeginInit();
 			if (analysisCenterControl1.ActiveAnalysis is Calrivex.Lib.CP3.Report) {
-				if (((Calrivex.Lib.CP3.Report)analysisCenterControl1.ActiveAnalysis).Mode == Calrivex.Lib.Core.VisualizationModeEnum.GeoAnalysis) {
+				if (((Calrivex.Lib.CP3.Report)analysisCenterControl1.ActiveAnalysis).Mode == Calrivex.Lib.Core.VisualizationModeEnum.Map) {
 					Calrivex.Lib.CP3.Report geoReport = analysisCenterControl1.ActiveAnalysis as Calrivex.Lib.CP3.Report;
 					// There is no break here, so when several geo members are selected the last
 					// one decides which report is changed. SyncMenu_MiniGraph stops at the first
@@ -206,7 +206,7 @@ namespace Calrivex.AC.Center {
                 playerReport = ((Calrivex.Lib.CP3.DashBoard)analysisCenterControl1.ActiveAnalysis).SelectedReport;
 			}
 			if (analysisCenterControl1.ActiveAnalysis is Calrivex.Lib.CP3.Report) {
-				if (((Calrivex.Lib.CP3.Report)analysisCenterControl1.ActiveAnalysis).Mode == Calrivex.Lib.Core.VisualizationModeEnum.GeoAnalysis) {
+				if (((Calrivex.Lib.CP3.Report)analysisCenterControl1.ActiveAnalysis).Mode == Calrivex.Lib.Core.VisualizationModeEnum.Map) {
 					Calrivex.Lib.CP3.Report geoReport = analysisCenterControl1.ActiveAnalysis as Calrivex.Lib.CP3.Report;
 					// An empty GeoQuery is created so the loop below can run; with no members the
 					// tab is then hidden.
@@ -282,7 +282,7 @@ namespace Calrivex.AC.Center {
 			WrappedRibbonGroup wrg = mnu.Tag as WrappedRibbonGroup;
 			Calrivex.Lib.Configuration.MeasureIdentity measure = wrg.ReferenceMeasure;
 
-			if (c1ChartConfiguration.MiniGraphType != Calrivex.Lib.Core.ChartTypeEnum.Invalid) {
+			if (c1ChartConfiguration.MiniGraphType != Calrivex.Lib.Configuration.MiniChartType.None) {
 				c1ChartConfiguration = SetMiniGraphDefaults(measure, c1ChartConfiguration);
 			}
 			this.NotifyConfigurationChanged(c1ChartConfiguration, measure);
@@ -393,32 +393,32 @@ namespace Calrivex.AC.Center {
 		}
 
 		private void SyncMenu_Table(Calrivex.Lib.CP3.Report selectedReport) {
-			// Modes other than Standard and Pivot keep the "none" view image.
+			// Modes other than Table and TableAndGraph keep the "none" view image.
 			Image activeImage = rbTableViewNone1.LargeImage;
 			Boolean showMin = selectedReport.Settings.GetValue<Boolean>("table.values.show_min");
 			Boolean showMax = selectedReport.Settings.GetValue<Boolean>("table.values.show_max");
 			Boolean showAverage = selectedReport.Settings.GetValue<Boolean>("table.values.show_avg");
 
 
-			if (selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.Standard
-				|| selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.Pivot) {
+			if (selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.Table
+				|| selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.TableAndGraph) {
 				switch (selectedReport.ResultDisplayMode) {
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.None:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Normal:
 						activeImage = this.rbTableViewNormal1.LargeImage;
 						// In None display mode the min and max toggles show pressed, whatever the
 						// settings hold.
 						showMin = showMax = true;
 						break;
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumColumn:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumsBottom:
 						activeImage = this.rbTableViewSumColumn1.LargeImage;
 						break;
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumRow:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumsRight:
 						activeImage = this.rbTableViewSumRow1.LargeImage;
 						break;
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumAll:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.SumsBoth:
 						activeImage = this.rbTableViewSum1.LargeImage;
 						break;
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Avearge:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Average:
 						activeImage = this.rbTableViewAvearge1.LargeImage;
 						break;
 					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.PercentInSeries:
@@ -433,10 +433,10 @@ namespace Calrivex.AC.Center {
 					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Rank:
 						activeImage = this.rbTableViewRank1.LargeImage;
 						break;
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Dissipation:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.DissipationInSet:
 						activeImage = this.rbTableViewDissipation1.LargeImage;
 						break;
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.ColumnSubTotal:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.NormalSubTotal:
 						activeImage = this.rbTableViewSubtotals1.LargeImage;
 						break;
 					default:
@@ -450,7 +450,7 @@ namespace Calrivex.AC.Center {
 			// data structure.
 			this.rbTableViewSubtotals.Enabled = selectedReport.DataStructure == null ? false : !(((Calrivex.Lib.Olap.Structure.QueryStructure)selectedReport.DataStructure).MeasuresLocation == Calrivex.Lib.Olap.Structure.MeasureLocationEnum.Rows);
 			// The server format button shows only in Default display mode.
-			this.rbTableFormatServer.Visible = (selectedReport.ResultDisplayMode == Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Default);
+			this.rbTableFormatServer.Visible = (selectedReport.ResultDisplayMode == Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Normal);
 
 
 			this.rtTableMin.Pressed = showMin;
@@ -484,9 +484,9 @@ namespace Calrivex.AC.Center {
 			// leaves it unpressed.
 			this.rtTableMerge.Pressed = (!(selectedReport.Settings.GetValue<String>("table.merge") != "auto"));
 
-			// The "none" view can be chosen only in Pivot and PivotEx modes.
+			// The "none" view can be chosen only in TableAndGraph and Graph modes.
 			this.rbTableViewNone.Enabled = this.rbTableViewNone1.Enabled
-				= (selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.PivotEx || selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.Pivot);
+				= (selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.Graph || selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.TableAndGraph);
 
 			// The tooltip defaults to off when the setting is absent.
 			this.rtTableTooltip.Pressed = selectedReport.Settings.GetValue<Boolean>("table.tooltip", false);

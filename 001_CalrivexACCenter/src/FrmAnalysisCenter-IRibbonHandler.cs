@@ -6,7 +6,6 @@ using C1.Win.C1Ribbon;
 using C1.Win.C1Command;
 
 using Calrivex.i18n;
-using Calrivex.Orion.Docs;
 using Calrivex.Orion.Documents;
 using Calrivex.Lib;
 using Calrivex.Lib.Core;
@@ -18,20 +17,13 @@ using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
 using Calrivex.Lib.WinControls.Designer;
-using Calrivex.Lib.WinControls.Dialogs;
 using Calrivex.Lib.WinControls.Maps;
 using Calrivex.Lib.WinControls.Parameters.LinkedParameters;
-using Calrivex.Lib.WinControls.Style;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Lib.WinControls.Table.Configuration;
-using Calrivex.Lib.WinControls.RepositoryExplorerNamespace;
-using Calrivex.Lib.CP3.Configuration;
 using Calrivex.Lib.WinControls.Forms;
-using Calrivex.Lib.WinControls.ControlPanel.Factory;
 using Calrivex.Orion;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.WinControls.Table.GoogleTreeTable.Rendering;
 using System.Configuration;
 using Calrivex.Lib.WinControls.Parameters;
 using Background = System.Windows.Media.Color;
@@ -89,7 +81,7 @@ namespace Calrivex.AC.Center
                     {
                         ICommandTarget cmd = new RequeryCommand(analysisCenterControl1.ActiveAnalysis, analysisCenterControl1.SelectedViewer);
                         cmd.Target = analysisCenterControl1.SelectedViewer;
-                        RENDARA.Enqueue(cmd);
+                        RENDARA.Enqueue((ISubParticle)cmd);
                     }
                     return;
                 }
@@ -188,7 +180,7 @@ namespace Calrivex.AC.Center
                     {
                         ICommandTarget cmd = new RequeryCommand(analysisCenterControl1.ActiveAnalysis, analysisCenterControl1.SelectedViewer);
                         cmd.Target = analysisCenterControl1.SelectedViewer;
-                        RENDARA.Enqueue(cmd);
+                        RENDARA.Enqueue((ISubParticle)cmd);
                     }
                     return;
                 }
@@ -799,7 +791,7 @@ namespace Calrivex.AC.Center
                     if (analysisCenterControl1.ActiveAnalysis is Report && ((Report)this.analysisCenterControl1.ActiveAnalysis).Mode == Lib.Core.VisualizationModeEnum.Map)
                     {
                         ICommandTarget r = new PrintPreviewCommand(analysisCenterControl1.SelectedViewer);
-                        RENDARA.Enqueue(r);
+                        RENDARA.Enqueue((ISubParticle)r);
                         return;
                     }
                 }
@@ -898,7 +890,7 @@ namespace Calrivex.AC.Center
                         if (mode == "rbchartnone")
                             analysis.Mode = Lib.Core.VisualizationModeEnum.Table;
                         else
-                            analysis.Mode = Lib.Core.VisualizationModeEnum.TablePlusGraph;
+                            analysis.Mode = Lib.Core.VisualizationModeEnum.TableAndGraph;
                     }
                     else
                     {
@@ -907,7 +899,7 @@ namespace Calrivex.AC.Center
                         else if (analysis.Mode == Lib.Core.VisualizationModeEnum.Table)
                             analysis.Mode = Lib.Core.VisualizationModeEnum.Graph;
                         else if (analysis.Mode != Lib.Core.VisualizationModeEnum.Graph)
-                            analysis.Mode = Lib.Core.VisualizationModeEnum.TablePlusGraph;
+                            analysis.Mode = Lib.Core.VisualizationModeEnum.TableAndGraph;
                     }
 
                     IGenericConfiguration chartSettings = (((PlayerReport)analysis).Settings.GetValue<IGenericConfiguration>("GraphSettings"));
@@ -941,7 +933,7 @@ namespace Calrivex.AC.Center
                             break;
                     }
 
-                    if (analysis.Mode == Lib.Core.VisualizationModeEnum.TablePlusGraph || analysis.Mode == Lib.Core.VisualizationModeEnum.Graph)
+                    if (analysis.Mode == Lib.Core.VisualizationModeEnum.TableAndGraph || analysis.Mode == Lib.Core.VisualizationModeEnum.Graph)
                     {
                         // A lag below 1 would leave no room for the chart panel, so both lag
                         // values are reset to 50 together.
@@ -954,7 +946,7 @@ namespace Calrivex.AC.Center
 
                     // If the report has no colour schema, the Analysis product fills one from the
                     // chart colours in the application settings.
-                    if (analysis.GraphSettings.ColorSchema == null && Lib.RENDARA.Product == Lib.RENDARA.ProductEnum.Analysis)
+                    if (analysis.GraphSettings.ColorSchema == null && Lib.RENDARA.Product == Lib.RENDARA.ProductEnum.AC)
                     {
                         this.LoadChartColors(((Calrivex.Lib.Configuration.ACSettings)Lib.RENDARA.Instance.ActiveConfiguration.AppSettings).ChartColors);
                     }
@@ -1056,11 +1048,11 @@ namespace Calrivex.AC.Center
                     }
                     else if (rb == rbDash_RemoveGroup)
                     {
-                        RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.RemoveGroup, "", analysisCenterControl1.SelectedViewer));
+                        RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.DelGroup, "", analysisCenterControl1.SelectedViewer));
                     }
                     else if (rb == rbDash_RemovePanel)
                     {
-                        RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.RemovePanel, "", analysisCenterControl1.SelectedViewer));
+                        RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.DelPanel, "", analysisCenterControl1.SelectedViewer));
                     }
                     else if (rb == rbDash_ChangeOrientation)
                     {
@@ -1140,7 +1132,7 @@ namespace Calrivex.AC.Center
                 {
                     // Export always writes the Excel 2007 format, whichever of the three export
                     // items was clicked.
-                    analysisCenterControl1.SelectedAnalysisCommands.SaveCommand.ExportType = Calrivex.Lib.WinControls.Commands.ExportCommand.ExportTypeEnum.Excel_2007;
+                    analysisCenterControl1.SelectedAnalysisCommands.SaveCommand.ExportType = Calrivex.Lib.WinControls.Commands.ExportCommand.ExportTypeEnum.Excel;
                     command = analysisCenterControl1.SelectedAnalysisCommands.SaveCommand;
                 }
                 #region Print Button
@@ -1170,7 +1162,7 @@ namespace Calrivex.AC.Center
 
                 else if (rb == rtMdxEditor)
                 {
-                    DuplicateCommand duplicateQuery = new DuplicateCommand(analysisCenterControl1.ActiveAnalysis, this.analysisCenterControl1.SelectedViewer, DesignerAndEditorEnum.QueryEditor);
+                    DuplicateCommand duplicateQuery = new DuplicateCommand(analysisCenterControl1.ActiveAnalysis, this.analysisCenterControl1.SelectedViewer, DesignerAndEditorEnum.EditorShow);
                     RENDARA.Enqueue(duplicateQuery);
                     return;
                 }
@@ -1241,7 +1233,7 @@ namespace Calrivex.AC.Center
                     // Every chosen command runs against the selected viewer and is queued instead
                     // of executed inline.
                     command.Target = analysisCenterControl1.SelectedViewer;
-                    RENDARA.Enqueue(command);
+                    RENDARA.Enqueue((ISubParticle)command);
                     return;
                 }
                 #endregion

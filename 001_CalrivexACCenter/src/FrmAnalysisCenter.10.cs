@@ -40,7 +40,7 @@ namespace Calrivex.AC.Center
             // SetGraphTypeImageAndCaption, or the menu face will not change when that type is
             // stored. Several buttons share a chart type, such as Column for bar and
             // bar_horizontal, so only the key tells them apart.
-            WrappedRibbonButton rbNone = new WrappedRibbonButton(MiniChartType.Invalid, "none");
+            WrappedRibbonButton rbNone = new WrappedRibbonButton(MiniChartType.None, "none");
             rbNone.LargeImage = Resources.mg_none_32;
             rbNone.Name = "rbNone";
             rbNone.SmallImage = Resources.mg_none_16;
@@ -58,7 +58,7 @@ namespace Calrivex.AC.Center
             rbNumeric.Click += new EventHandler(ChangeGraphType_Click);
             rbNumeric.Tag = rmGraphTypes;
 
-            WrappedRibbonButton rbBar = new WrappedRibbonButton(MiniChartType.Column, "bar");
+            WrappedRibbonButton rbBar = new WrappedRibbonButton(MiniChartType.C1GraphBar, "bar");
             rbBar.LargeImage = Resources.mg_bar;
             rbBar.Name = "rbBar";
             rbBar.SmallImage = Resources.mg_bar_16;
@@ -66,7 +66,7 @@ namespace Calrivex.AC.Center
             rbBar.Click += new EventHandler(ChangeGraphType_Click);
             rbBar.Tag = rmGraphTypes;
 
-            WrappedRibbonButton rbBarHorizontal = new WrappedRibbonButton(MiniChartType.Column, "bar_horizontal");
+            WrappedRibbonButton rbBarHorizontal = new WrappedRibbonButton(MiniChartType.C1GraphBar, "bar_horizontal");
             rbBarHorizontal.LargeImage = Resources.mg_bar_horizontal_32;
             rbBarHorizontal.Name = "rbBarHorizontal";
             rbBarHorizontal.SmallImage = Resources.mg_bar_horizontal_16;
@@ -74,7 +74,7 @@ namespace Calrivex.AC.Center
             rbBarHorizontal.Click += new EventHandler(ChangeGraphType_Click);
             rbBarHorizontal.Tag = rmGraphTypes;
 
-            WrappedRibbonButton rbArea = new WrappedRibbonButton(MiniChartType.Area, "area");
+            WrappedRibbonButton rbArea = new WrappedRibbonButton(MiniChartType.C1GraphArea, "area");
             rbArea.LargeImage = Resources.mg_area_32;
             rbArea.Name = "rbArea";
             rbArea.SmallImage = Resources.mg_area_16;
@@ -82,7 +82,7 @@ namespace Calrivex.AC.Center
             rbArea.Click += new EventHandler(ChangeGraphType_Click);
             rbArea.Tag = rmGraphTypes;
 
-            WrappedRibbonButton rbLine = new WrappedRibbonButton(MiniChartType.Line, "line");
+            WrappedRibbonButton rbLine = new WrappedRibbonButton(MiniChartType.C1GraphLine, "line");
             rbLine.LargeImage = Resources.mg_line_32;
             rbLine.Name = "rbLine";
             rbLine.SmallImage = Resources.mg_line_16_1;
@@ -90,7 +90,7 @@ namespace Calrivex.AC.Center
             rbLine.Click += new EventHandler(ChangeGraphType_Click);
             rbLine.Tag = rmGraphTypes;
 
-            WrappedRibbonButton rbPin = new WrappedRibbonButton(MiniChartType.Line, "pin");
+            WrappedRibbonButton rbPin = new WrappedRibbonButton(MiniChartType.C1GraphLine, "pin");
             rbPin.LargeImage = Resources.mg_pin_32_1;
             rbPin.Name = "rbPin";
             rbPin.SmallImage = Resources.mg_pin_16;
@@ -98,7 +98,7 @@ namespace Calrivex.AC.Center
             rbPin.Click += new EventHandler(ChangeGraphType_Click);
             rbPin.Tag = rmGraphTypes;
 
-            WrappedRibbonButton rbDataBarNumeric = new WrappedRibbonButton(MiniChartType.Granularity, "data_bar");
+            WrappedRibbonButton rbDataBarNumeric = new WrappedRibbonButton(MiniChartType.DataBar, "data_bar");
             rbDataBarNumeric.LargeImage = Resources.mg_barnumeric_32;
             rbDataBarNumeric.Name = "rbDataBarNumeric";
             rbDataBarNumeric.SmallImage = Resources.mg_barnumeric_16;
@@ -106,7 +106,7 @@ namespace Calrivex.AC.Center
             rbDataBarNumeric.Click += new EventHandler(ChangeGraphType_Click);
             rbDataBarNumeric.Tag = rmGraphTypes;
 
-            WrappedRibbonButton rbDataBarPercent = new WrappedRibbonButton(MiniChartType.Granularity, "data_bar_percent");
+            WrappedRibbonButton rbDataBarPercent = new WrappedRibbonButton(MiniChartType.DataBar, "data_bar_percent");
             rbDataBarPercent.LargeImage = Resources.mg_barpercentage_32;
             rbDataBarPercent.Name = "rbDataBarPercent";
             rbDataBarPercent.SmallImage = Resources.mg_barpercentage_16;
@@ -223,10 +223,10 @@ namespace Calrivex.AC.Center
                 rtbShowInverted.Pressed = config.Inverted;
             }
 
-            // When no configuration exists, or its chart type is Invalid, every option except the
+            // When no configuration exists, or its chart type is None, every option except the
             // chart-type menu is disabled, so the user must pick a type before any other setting
-            // can be changed. The null case and the Invalid case disable the same eight controls.
-            if (config != null && config.MiniGraphType == MiniChartType.Invalid)
+            // can be changed. The null case and the None case disable the same eight controls.
+            if (config != null && config.MiniGraphType == MiniChartType.None)
             {
                 rtbMinMaxY.Enabled = false;
                 rtbMergeRows.Enabled = false;

@@ -45,57 +45,57 @@ namespace Calrivex.AC.Center
             ribbon.UseWaitCursor = true;
             rep.BeginInit();
             
-            // "None" takes tables out of the view: ChartsAndTables becomes Tables, and any other
-            // mode becomes Charts.
+            // "None" takes tables out of the view: TableAndGraph becomes Table, and any other
+            // mode becomes Graph.
             if (rbtSender == this.rbTableViewNone)
             {
-                if (rep.Mode == VisualizationModeEnum.ChartsAndTables)
-                    rep.Mode = VisualizationModeEnum.Tables;
+                if (rep.Mode == VisualizationModeEnum.TableAndGraph)
+                    rep.Mode = VisualizationModeEnum.Table;
                 else
-                    rep.Mode = VisualizationModeEnum.Charts;
+                    rep.Mode = VisualizationModeEnum.Graph;
 
             }
             else
             {
-                // Any other button keeps tables in view: Tables becomes ChartsAndTables,
-                // ChartsAndTables is left as is, and any other mode becomes Charts.
-                if (rep.Mode == VisualizationModeEnum.Tables)
-                    rep.Mode = VisualizationModeEnum.ChartsAndTables;
-                else if (rep.Mode != VisualizationModeEnum.ChartsAndTables)
-                    rep.Mode = VisualizationModeEnum.Charts;
+                // Any other button keeps tables in view: Table becomes TableAndGraph,
+                // TableAndGraph is left as is, and any other mode becomes Graph.
+                if (rep.Mode == VisualizationModeEnum.Table)
+                    rep.Mode = VisualizationModeEnum.TableAndGraph;
+                else if (rep.Mode != VisualizationModeEnum.TableAndGraph)
+                    rep.Mode = VisualizationModeEnum.Graph;
 
             }
 
             // Exchanging Result Display Mode
             if (rbtSender == rbTableViewSum)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.AmountCost74;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.SumsBoth;
             else if (rbtSender == rbTableViewSumRow)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.AmountVerticalCost84;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.SumsRight;
             else if (rbtSender == rbTableViewSumColumn)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.AmountHorizontalCost84;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.SumsBottom;
 
             else if (rbtSender == this.rbTableViewAvearge)
                 rep.ResultDisplayMode = ResultDisplayModeEnum.Average;
             else if (rbtSender == rbTableViewDifference)
                 rep.ResultDisplayMode = ResultDisplayModeEnum.Difference;
             else if (rbtSender == rbTableViewDissipation)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.Standard;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.DissipationInSet;
             else if (rbtSender == this.rbTableViewNormal)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.SideBySide;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.Normal;
             else if (rbtSender == this.rbTableViewSubtotals)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.Subtotals;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.NormalSubTotal;
             else if (rbtSender == rbTableViewPercentInSeries)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.Percentage;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.PercentInSeries;
             else if (rbtSender == rbTableViewPercentInSet)
-                rep.ResultDisplayMode = ResultDisplayModeEnum.PercentOfSet;
+                rep.ResultDisplayMode = ResultDisplayModeEnum.PercentInSet;
             else if (rbtSender == this.rbTableViewRank)
                 rep.ResultDisplayMode = ResultDisplayModeEnum.Rank;
 
-            // The "server" value format is kept only for SideBySide; any other display mode set
+            // The "server" value format is kept only for Normal; any other display mode set
             // above switches it to "client".
             if(rep.Settings.GetValue<string>("table.values.format") == "server")
             {
-                if(rep.ResultDisplayMode != ResultDisplayModeEnum.SideBySide)
+                if(rep.ResultDisplayMode != ResultDisplayModeEnum.Normal)
                 {
                     rep.Settings.SetValue("table.values.format", "client");
                 }
@@ -166,7 +166,25 @@ namespace Calrivex.AC.Center
             }
 
             // Reports
+            shownFromRepository = analysisDocument;
             this.analysisCenterControl1.ShowAnalysis(analysisDocument);
+        }
+
+        /// <summary>
+        /// The report last shown from the repository, until its node is known.
+        /// </summary>
+        private IAnalysisDocumentAC shownFromRepository;
+
+        /// <summary>
+        /// Follows repositoryExplorer_OnShowAnalysisRequest: the report just shown is recorded as
+        /// opened from the node, so that saving it writes over that node and opening the node again
+        /// finds it.
+        /// </summary>
+        public void repositoryExplorer_OnShowAnalysisWithNodeRequest(object sender, OEM.ShowAnalysisEventArgs e)
+        {
+            if (shownFromRepository != null && e.Node != null)
+                this.OpenedDocuments[e.Node] = shownFromRepository;
+            shownFromRepository = null;
         }
 
         /// <summary>

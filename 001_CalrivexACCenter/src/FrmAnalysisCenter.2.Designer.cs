@@ -242,8 +242,6 @@ namespace Calrivex.AC.Center
             this.navControlPanel = new C1.Win.C1Command.C1NavBarPanel();
             this.controlPanelControl1 = new Calrivex.Lib.WinControls.Viewers.ControlPanelControl();
             this.c1NavBarPanel1 = new C1.Win.C1Command.C1NavBarPanel();
-            this.elementHost1 = new global::System.Windows.Forms.Integration.ElementHost();
-            this.documentBrowserControl1 = new Calrivex.Lib.WinControls.DocumentBrowser.DocumentBrowserControl();
             this.c1StatusBar1 = new C1.Win.C1Ribbon.C1StatusBar();
             this.rlReportInfo1 = new C1.Win.C1Ribbon.RibbonLabel();
             this.splitter1 = new global::System.Windows.Forms.Splitter();
@@ -2168,23 +2166,12 @@ namespace Calrivex.AC.Center
             this.c1NavBarPanel1.Button.PanelHeader = "Opened documents";
             this.c1NavBarPanel1.Button.SmallImage = ((System.Drawing.Image)(resources.GetObject("resource.SmallImage2")));
             this.c1NavBarPanel1.Button.Text = "Opened documents";
-            this.c1NavBarPanel1.Controls.Add(this.elementHost1);
+            CreateDocumentBrowser();
             this.c1NavBarPanel1.ID = 5;
             this.c1NavBarPanel1.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.c1NavBarPanel1.Name = "c1NavBarPanel1";
             this.c1NavBarPanel1.PanelVisible = false;
             this.c1NavBarPanel1.Size = new System.Drawing.Size(199, 318);
-            // 
-            // elementHost1
-            // 
-            this.elementHost1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.elementHost1.Location = new System.Drawing.Point(0, 0);
-            this.elementHost1.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
-            this.elementHost1.Name = "elementHost1";
-            this.elementHost1.Size = new System.Drawing.Size(199, 318);
-            this.elementHost1.TabIndex = 0;
-            this.elementHost1.Text = "elementHost1";
-            this.elementHost1.Child = this.documentBrowserControl1;
             // 
             // c1StatusBar1
             // 

@@ -13,33 +13,22 @@ using Calrivex.Lib.Factory;
 using Calrivex.Lib.Configuration;
 using C1.Win.C1Ribbon;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.Core.Att;
 using Calrivex.Lib.Olap;
-using Calrivex.Lib.WinControls.Interfaces;
 using Calrivex.Lib.WinControls.Repository;
 using Calrivex.Lib.WinControls.Repository.Classes;
 using Calrivex.Lib.WinControls.Repository.Forms;
 using Calrivex.Lib;
 using Calrivex.Orion;
-using Calrivex.Orion.Core;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Extensions.Document;
-using Calrivex.Lib.Extensions.Query;
-using Calrivex.Lib.CP3.Cutter;
 using Calrivex.Merlin;
-using Calrivex.Lib.Core.Quartet;
 using System.Diagnostics;
 using Calrivex.Orion.Documents;
 using Calrivex.i18n;
-using Calrivex.Lib.WinControls.Viewers.Chart;
 using System.ComponentModel.Design;
 using Microsoft.SqlServer.MessageBox;
 using Calrivex.Lib.WinControls.Commands;
 using System.Threading;
-using Calrivex.Lib.WinControls.Printer.Forms;
-using Calrivex.Lib.WinControls.Printer.CalrivexPrinter;
-using Calrivex.Lib.WinControls.Printer.Classes;
-using Calrivex.Lib.WinControls.Printer.Classes.Extensions;
 using Calrivex.Lib.Resources;
 using Calrivex.Orion.Q;
 
@@ -391,7 +380,7 @@ namespace Calrivex.AC.Center
                 }
                 else if (note is ICommandStatusProvider)
                 {
-                    CommandStatus rpts = ((ICommandStatusProvider)note).CommandStatus;
+                    CommandStatusEnum rpts = ((ICommandStatusProvider)note).CommandStatus;
 
                 }
                 SyncStatus();
@@ -569,14 +558,14 @@ namespace Calrivex.AC.Center
             ACSettings _settings = RENDARA.Instance.ActiveConfiguration.AppSettings as ACSettings;
             switch (settings.LocationType)
             {
-                case Lib.Objects.LocationTypeEnum.FileSystem:
+                case Lib.Objects.LocationTypeEnum.Disk:
 
                     _settings.DefaultFSRepoSettingsLocation = settings.FileSystemSettingsLocation;
                     break;
-                case Lib.Objects.LocationTypeEnum.SqlDb:
+                case Lib.Objects.LocationTypeEnum.Server:
                     _settings.DefaultSQLRepoLocation = settings.DatabaseConnectionString;
                     break;
-                case Lib.Objects.LocationTypeEnum.WebDav:
+                case Lib.Objects.LocationTypeEnum.WebDAV:
 
                     _settings.WebDavUseCurrentUser = settings.UseCurrentWinAccount;
                     _settings.WebDavUsername = settings.WinUsername;
@@ -584,7 +573,7 @@ namespace Calrivex.AC.Center
                     _settings.WebDavDomain = settings.WinDomain;
 
                     break;
-                case Lib.Objects.LocationTypeEnum.SharePointService:
+                case Lib.Objects.LocationTypeEnum.HTTP:
                     break;
             }
             _settings.RepositoryType = settings.LocationType;
@@ -631,12 +620,12 @@ namespace Calrivex.AC.Center
 
                     switch (settings.RepositoryType)
                     {
-                        case Lib.Objects.LocationTypeEnum.FileSystem:
+                        case Lib.Objects.LocationTypeEnum.Disk:
                             source = new FileSystemSource(settings.DefaultFSRepoSettingsLocation);
 
 
                             break;
-                        case Lib.Objects.LocationTypeEnum.SqlDb:
+                        case Lib.Objects.LocationTypeEnum.Server:
                             try
                             {
                                 source = new SqlDbSource(Environment.UserDomainName, Environment.UserName, true, settings.DefaultSQLRepoLocation);
@@ -658,7 +647,7 @@ namespace Calrivex.AC.Center
                                 }
                             }
                             break;
-                        case Lib.Objects.LocationTypeEnum.WebDav:
+                        case Lib.Objects.LocationTypeEnum.WebDAV:
                             if (settings.WebDavUseCurrentUser)
                             {
                                 source = new WebDavSource(settings.DefaultWebDavRepoAddress);

@@ -63,6 +63,15 @@ namespace Calrivex.AC.Center
         {
         }
 
+        /// <summary>
+        /// Shows the repository desktop in the document host, or brings its tab forward when it
+        /// is already open.
+        /// </summary>
+        void LoadDefaultDesktop()
+        {
+            analysisCenterControl1.ShowDesktop();
+        }
+
 
 
         private void rbNew_Click(object sender, EventArgs e)

@@ -18,9 +18,6 @@ using Calrivex.Lib;
 using Calrivex.Lib.Map;
 using System.Linq;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.CP3.Analysis;
-using Calrivex.Lib.Widget;
-using Calrivex.Lib.Widget.Controls;
 
 #endregion
 
@@ -187,7 +184,7 @@ namespace Calrivex.AC.Center
         // ignoreToogle stops ribbon handlers from treating this programmatic change as a user
         // action.
         ignoreToogle = true;
-        this.ScalePerMeasureCb.Checked = rep.GeoQuery.ScaleType == ScaleType.PerMeasure;
+        this.ScalePerMeasureCb.Checked = rep.GeoQuery.ScaleType == ScaleType.RelativeWithinMeasureGroups;
         ignoreToogle = false;
 
         this.MapViewType.Items.Clear();
@@ -347,7 +344,7 @@ namespace Calrivex.AC.Center
         }
 
         ignoreToogle = true;
-        this.ScalePerMeasureCb.Checked = rep.GeoQuery.ScaleType == ScaleType.PerMeasure;
+        this.ScalePerMeasureCb.Checked = rep.GeoQuery.ScaleType == ScaleType.RelativeWithinMeasureGroups;
         ignoreToogle = false;
 
         this.MapViewType.Items.Clear();

@@ -3,7 +3,7 @@ using System.Drawing;
 using C1.Win.C1Ribbon;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.RENDARA;
+using static Calrivex.Lib.RENDARA;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Extensions;
@@ -152,11 +152,11 @@ namespace Calrivex.AC.Center
                 // "No chart" can only be chosen when the report does not show both table and
                 // graph. It is re-enabled below whenever the chart branch runs.
                 rbChartNone.Enabled =
-                rbChartNone1.Enabled = selectedReport.Mode != VisualizationModeEnum.Both;
-                // && binds tighter than ||, so this reads (DataStructure != null && Mode == Both)
+                rbChartNone1.Enabled = selectedReport.Mode != VisualizationModeEnum.TableAndGraph;
+                // && binds tighter than ||, so this reads (DataStructure != null && Mode == TableAndGraph)
                 // || Mode == Graph. Graph mode enters the chart branch even when DataStructure is
                 // null.
-                if (((PlayerReport)selectedReport).DataStructure != null && selectedReport.Mode == VisualizationModeEnum.Both || selectedReport.Mode == VisualizationModeEnum.Graph)
+                if (((PlayerReport)selectedReport).DataStructure != null && selectedReport.Mode == VisualizationModeEnum.TableAndGraph || selectedReport.Mode == VisualizationModeEnum.Graph)
                 {
                     rbChartNone.Enabled = rbChartNone1.Enabled = true;
                     if (selectedAnalysis is Report)
@@ -399,9 +399,9 @@ namespace Calrivex.AC.Center
             List<IConnectionData> olapConnectionData = new List<IConnectionData>();
             List<IConnectionData> soapConnectionData = new List<IConnectionData>();
             List<IConnectionData> sqlConnectionData = new List<IConnectionData>();
-            olapConnectionData.AddRange(Repository.GetAll<OlapConnectionData>());
-            soapConnectionData.AddRange(Repository.GetAll<SoapConnectionData>());
-            sqlConnectionData.AddRange(Repository.GetAll<MicrosoftSqlConnectionData>());
+            olapConnectionData.AddRange(Lib.RENDARA.Repository.GetAll<OlapConnectionData>());
+            soapConnectionData.AddRange(Lib.RENDARA.Repository.GetAll<SoapConnectionData>());
+            sqlConnectionData.AddRange(Lib.RENDARA.Repository.GetAll<MicrosoftSqlConnectionData>());
             RibbonButton button;
             RibbonSeparator rSep1 = new RibbonSeparator();
             int i = 0;
@@ -491,8 +491,8 @@ namespace Calrivex.AC.Center
         void SyncMenu_PopulateChartDropDownColors(RibbonSplitButton rbsChartColors, Dictionary<string, IExecutableCommand> dictionary, string p, Bitmap bitmap)
         {
             ColorSchemaManager colorManager = new ColorSchemaManager();
-            string[] embededColorNames = GraphColorSchema.EmbededColorNames;
-            GraphColorSchema[] embededColors = GraphColorSchema.EmbededColors;
+            List<string> embededColorNames = GraphColorSchema.EmbededColorNames;
+            List<string> embededColors = GraphColorSchema.EmbededColors;
             int i = 0;
             RibbonButton button;
             foreach (string name in colorManager.AvailableSchemes)

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Calrivex.Lib.Resources.Messages;
 #region C1
 using C1.Win.C1Command;
 using C1.Win.C1Ribbon;
@@ -22,11 +21,9 @@ namespace Calrivex.AC.Center
     using Calrivex.Lib.Extensions;
     using Calrivex.Lib.Objects;
     using Calrivex.Lib.Olap;
-    using Calrivex.Lib.Olap.Dialogs;
     using Calrivex.Lib.Olap.Structure;
     using Calrivex.Lib.Resources;
     using Calrivex.Lib.Scenario;
-    using Calrivex.Lib.Utilities;
     using Calrivex.Lib.WinControls.Commands;
     using Calrivex.Lib.WinControls.Forms;
     using Calrivex.Lib.WinControls.Repository.Controls;
@@ -286,7 +283,7 @@ namespace Calrivex.AC.Center
 
             // In print mode a Report can be printed even when state is false.
             if (analysisCenterControl1.ActiveAnalysis is Report)
-                if ((analysisCenterControl1.ActiveAnalysis as Report).Mode == VisualizationModeEnum.Print)
+                if ((analysisCenterControl1.ActiveAnalysis as Report).Mode == VisualizationModeEnum.FormattedAndPrepare)
                     rbPrint.Enabled = true;
             rbMail.Enabled = state;
 
@@ -462,7 +459,7 @@ namespace Calrivex.AC.Center
                 recent = (Calrivex.Lib.RENDARA.Instance.ActiveConfiguration.AppSettings as MDXDesignerSettings).RecentDocuments;
             else return;
 
-            if (pdc.LocationType != LocationTypeEnum.File) return;
+            if (pdc.LocationType != LocationTypeEnum.Disk) return;
             // Files ending in .controlpanel-cfg are never added to the recent list.
             if (pdc.Location.ToLower().EndsWith(".controlpanel-cfg")) return;
             string val = string.Format("{0};{1}", caption, pdc.Location);

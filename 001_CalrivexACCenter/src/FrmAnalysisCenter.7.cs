@@ -108,12 +108,12 @@ namespace Calrivex.AC.Center
 
         private Node repositoryExplorerControl1_OnGetAnalysisNodeRequest(object sender, EventArgs e)
         {
-            return null;
+            return repositoryExplorer_OnGetAnalysisNodeRequest(sender, e);
         }
 
         private object repositoryExplorerControl1_OnGetNodeContentRequest(object sender, ShowAnalysisEventArgs e)
         {
-            return null;
+            return repositoryExplorer_OnGetNodeContentRequest(sender, e);
         }
 
         private void rcbLang_SelectedIndexChanged(object sender, EventArgs e)
@@ -218,9 +218,9 @@ namespace Calrivex.AC.Center
                 return;
 
             if (this.ScalePerMeasureCb.Checked)
-                ((PlayerReport)report).GeoQuery.ScaleType = ScaleType.PERMEASURE;
+                ((PlayerReport)report).GeoQuery.ScaleType = ScaleType.RelativeWithinMeasureGroups;
             else
-                ((PlayerReport)report).GeoQuery.ScaleType = ScaleType.CENTRALIZED;
+                ((PlayerReport)report).GeoQuery.ScaleType = ScaleType.RelativeToAll;
 
 
         }

@@ -2,26 +2,13 @@ using System;
 using System.Windows.Forms;
 using C1.Win.C1Command;
 using C1.Win.C1Ribbon;
-using Calrivex.AppStart;
 using Calrivex.Lib;
-using Calrivex.Lib.Components;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Extension;
 using Calrivex.Lib.Extensions;
-using Calrivex.Lib.Win;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
-using Calrivex.Lib.WinControls.DashboardLayout;
-using Calrivex.Lib.WinControls.DicingControls;
-using Calrivex.Lib.WinControls.Dockings;
 using Calrivex.Lib.WinControls.Editors.Mdx;
-using Calrivex.Lib.WinControls.EventArguments.Analysis;
-using Calrivex.Lib.WinControls.Panels;
-using Calrivex.Lib.WinControls.ReportOptionControls;
-using Calrivex.Lib.WinControls.Ribbon;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Orion.I18n;
-using Calrivex.Orion.SubParticles;
 
 using Calrivex.i18n;
 

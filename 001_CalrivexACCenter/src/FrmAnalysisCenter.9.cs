@@ -6,35 +6,20 @@ using Calrivex.Lib;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.DataSource;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Layout;
 using Calrivex.Lib.Map;
-using Calrivex.Lib.Map.Geo;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Mdx;
-using Calrivex.Lib.Olap.Metadata;
-using Calrivex.Lib.Printing;
-using Calrivex.Lib.Queries;
-using Calrivex.Lib.Util;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
-using Calrivex.Lib.WinControls.Docking;
 using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Meta.Document;
-using Calrivex.Meta.Map;
+using Calrivex.Meta.Presentation;
 using Calrivex.Orion.Documents;
-using Calrivex.Orion.UI;
-using Calrivex.Orion.UI.Forms;
-using Calrivex.Orion.UI.Helper;
-using Calrivex.Orion.UI.Settings;
-using Calrivex.Sel.Math;
 using Calrivex.i18n;
-using Label=Calrivex.Orion.UI.Forms.Label;
 using LayoutOrientationEnum = Calrivex.Lib.Layout.LayoutOrientationEnum;
 using ReportTypeEnum = Calrivex.Meta.Document.ReportTypeEnum;
-using RichTextBox=Calrivex.Orion.UI.Forms.RichTextBox;
-using TableCell=Calrivex.Orion.UI.ReadOnlyTableCell;
 
 namespace Calrivex.AC.Center
 {
@@ -58,7 +43,7 @@ namespace Calrivex.AC.Center
                 if (analysisCenterControl1.ActiveAnalysis is Report)
                 {
                     Report activeReport = analysisCenterControl1.ActiveAnalysis as Report;
-                    if (activeReport.Mode == VisualizationModeEnum.GeoView)
+                    if (activeReport.Mode == VisualizationModeEnum.Map)
                     {
                         // The map copy's group takes 50, half of the dashboard, and the empty
                         // panel's group takes the other 50.
@@ -129,7 +114,7 @@ namespace Calrivex.AC.Center
                 if (analysisCenterControl1.ActiveAnalysis is Report)
                 {
                     Report activeRep = analysisCenterControl1.ActiveAnalysis as Report;
-                    if (activeRep.Mode == VisualizationModeEnum.GeoView)
+                    if (activeRep.Mode == VisualizationModeEnum.Map)
                     {
                         // Without a selection there is nothing to lay out, so no dashboard is
                         // opened.
@@ -166,9 +151,9 @@ namespace Calrivex.AC.Center
                                 newReport.ReportType = ReportTypeEnum.Drillable;
                                 // A chart-only clone is widened to the combined view so each
                                 // dashboard panel shows its table as well.
-                                if (newReport.Mode == VisualizationModeEnum.GraphicalOnly)
+                                if (newReport.Mode == VisualizationModeEnum.Graph)
                                 {
-                                    newReport.Mode = VisualizationModeEnum.ComplexView;
+                                    newReport.Mode = VisualizationModeEnum.TableAndGraph;
                                 }
                                 // The group's share of the dashboard is the split computed above.
                                 // The report fills its whole group (Lag 100).
@@ -186,8 +171,8 @@ namespace Calrivex.AC.Center
                         {
                             dashboard.Orientation = LayoutOrientationEnum.Vertical;
                         }
-                        IDocumentWindow window = analysisCenterControl1.ShowAnalysis(dashboard);
-                        RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.ChangeDashboardLayout, "", window));
+                        IDocumentWindow mapWindow = analysisCenterControl1.ShowAnalysis(dashboard);
+                        RENDARA.Enqueue(new ChangeLayoutCommand(ChangeLayoutCommand.ChangeLayoutEnum.ChangeDashboardLayout, "", mapWindow));
                         return;
 
                     }
@@ -279,30 +264,30 @@ namespace Calrivex.AC.Center
             // applied together when EndInit runs.
             a.BeginInit();
 
-            // Inside a dashboard, the drillable variants are never chosen. The report is only
-            // toggled between chart-only and combined view.
+            // Inside a dashboard, the report is only toggled between chart-only and combined
+            // view.
             if(a.IsDashboardReport)
             {
                 if(rbname == "rbchartnone")
                 {
-                    a.Mode = VisualizationModeEnum.GraphicalOnly;
+                    a.Mode = VisualizationModeEnum.Graph;
                 }
                 else
                 {
-                    a.Mode = VisualizationModeEnum.ComplexView;
+                    a.Mode = VisualizationModeEnum.TableAndGraph;
                 }
             }
             else if(rbname == "rbchartnone")
             {
-                a.Mode = VisualizationModeEnum.GraphicalOnly;
+                a.Mode = VisualizationModeEnum.Graph;
             }
-            else if(a.Mode == VisualizationModeEnum.GraphicalOnly)
+            else if(a.Mode == VisualizationModeEnum.Graph)
             {
-                a.Mode = VisualizationModeEnum.DrillableComplexView;
+                a.Mode = VisualizationModeEnum.TableAndGraph;
             }
-            else if (a.Mode != VisualizationModeEnum.DrillableComplexView)
+            else if (a.Mode != VisualizationModeEnum.TableAndGraph)
             {
-                a.Mode = VisualizationModeEnum.ComplexView;
+                a.Mode = VisualizationModeEnum.TableAndGraph;
             }
 
             switch(rbname)
@@ -334,7 +319,7 @@ namespace Calrivex.AC.Center
 
             // The combined view needs both the table and chart areas to have a size. Zero or
             // negative splits are reset to an even 50/50 layout.
-            if(a.Mode == VisualizationModeEnum.ComplexView || a.Mode == VisualizationModeEnum.DrillableComplexView)
+            if(a.Mode == VisualizationModeEnum.TableAndGraph)
             {
                 // This check runs after the mode switch above, so it also covers reports that only
                 // just entered a combined view.
@@ -348,14 +333,14 @@ namespace Calrivex.AC.Center
             // stacking off.
             graphConfig.SetValue("ShowStacked", stacked);
 
-            // Default colors and style are loaded only for the CallPlanner product, and only when
+            // Default colors and style are loaded only for the Analysis Center (AC), and only when
             // the report has none of its own.
-            if (a.GraphSettings.ColorSchema == null && RENDARA.Product == RENDARA.ProductEnum.CallPlanner)
+            if (a.GraphSettings.ColorSchema == null && RENDARA.Product == RENDARA.ProductEnum.AC)
             {
                 LoadChartColors(((ACSettings)RENDARA.Instance.ActiveConfiguration.AppSettings).ChartColors);
             }
 
-            if (a.GraphSettings.GraphStyle == null && RENDARA.Product == RENDARA.ProductEnum.CallPlanner)
+            if (a.GraphSettings.GraphStyle == null && RENDARA.Product == RENDARA.ProductEnum.AC)
             {
                 // The style name comes from the fifth dot-separated segment of the configured
                 // ChartStyle, prefixed with "_". A value with fewer than five segments throws
@@ -418,41 +403,41 @@ namespace Calrivex.AC.Center
             {
                 if (rbname == "rbtableviewnone")
                 {
-                    a.Mode = VisualizationModeEnum.ComplexView;
+                    a.Mode = VisualizationModeEnum.TableAndGraph;
                 }
                 else
                 {
-                    a.Mode = VisualizationModeEnum.GraphicalOnly;
+                    a.Mode = VisualizationModeEnum.Graph;
                 }
             }
             else if (rbname == "rbtableviewnone")
             {
-                // Choosing no table moves a drillable chart-only report to the combined view and
+                // Choosing no table moves a chart-only report to the combined view and
                 // every other report to chart-only.
-                if (a.Mode == VisualizationModeEnum.DrillableGraphicalOnly)
+                if (a.Mode == VisualizationModeEnum.Graph)
                 {
-                    a.Mode = VisualizationModeEnum.ComplexView;
+                    a.Mode = VisualizationModeEnum.TableAndGraph;
                 }
                 else
                 {
-                    a.Mode = VisualizationModeEnum.GraphicalOnly;
+                    a.Mode = VisualizationModeEnum.Graph;
                 }
                 
             }
-            else if(a.Mode == VisualizationModeEnum.ComplexView)
+            else if(a.Mode == VisualizationModeEnum.TableAndGraph)
             {
-                a.Mode = VisualizationModeEnum.DrillableGraphicalOnly;
+                a.Mode = VisualizationModeEnum.Graph;
             }
-            else if (a.Mode != VisualizationModeEnum.DrillableGraphicalOnly)
+            else if (a.Mode != VisualizationModeEnum.Graph)
             {
-                a.Mode = VisualizationModeEnum.GraphicalOnly;
+                a.Mode = VisualizationModeEnum.Graph;
             }
             
             switch (rbname)
             {
                     
                 case "none":
-                    a.ResultDisplayMode = ResultDisplayModeEnum.Single;
+                    a.ResultDisplayMode = ResultDisplayModeEnum.Normal;
                     break;
                 case "rbtableviewavearge":
                     a.ResultDisplayMode = ResultDisplayModeEnum.Average;
@@ -461,10 +446,10 @@ namespace Calrivex.AC.Center
                     a.ResultDisplayMode = ResultDisplayModeEnum.Difference;
                     break;
                 case "rbtableviewdissipation":
-                    a.ResultDisplayMode = ResultDisplayModeEnum.Dissipation;
+                    a.ResultDisplayMode = ResultDisplayModeEnum.DissipationInSet;
                     break;
                 case "rbtableviewsubtotals":
-                    a.ResultDisplayMode = ResultDisplayModeEnum.ParentTotal;
+                    a.ResultDisplayMode = ResultDisplayModeEnum.NormalSubTotal;
                     break;
                 case "rbtableviewpercentinseries":
                     a.ResultDisplayMode = ResultDisplayModeEnum.PercentInSeries;
@@ -476,13 +461,13 @@ namespace Calrivex.AC.Center
                     a.ResultDisplayMode = ResultDisplayModeEnum.Rank;
                     break;
                 case "rbtableviewsum":
-                    a.ResultDisplayMode = ResultDisplayModeEnum.Sum;
+                    a.ResultDisplayMode = ResultDisplayModeEnum.SumsBoth;
                     break;
                 case "rbtableviewsumcolumn":
-                    a.ResultDisplayMode = ResultDisplayModeEnum.SumOfColumn;
+                    a.ResultDisplayMode = ResultDisplayModeEnum.SumsBottom;
                     break;
                 case "rbtableviewsumrow":
-                    a.ResultDisplayMode = ResultDisplayModeEnum.SumOfRow;
+                    a.ResultDisplayMode = ResultDisplayModeEnum.SumsRight;
                     break;
                 case "rbtableviewnormal":
                     a.ResultDisplayMode = ResultDisplayModeEnum.Normal;
@@ -491,7 +476,7 @@ namespace Calrivex.AC.Center
             }
             
             // Any split below 1 is reset to 50/50 whenever the resulting mode is a combined view.
-            if (a.Mode == VisualizationModeEnum.ComplexView || a.Mode == VisualizationModeEnum.DrillableComplexView)
+            if (a.Mode == VisualizationModeEnum.TableAndGraph)
             {
                 if (a.Lag < 1 || a.PanelLag < 1)
                 {

@@ -380,7 +380,8 @@ namespace Calrivex.AC.Center
             // rbTableFormatShortDecimal
             this.rbTableFormatShortDecimal.Text = "1{T}230{D}99 -> 1{D}23K";
 
-            this.elementHost1.Text = "elementHost1";
+            if (documentBrowser != null)
+                SetDocumentBrowserText();
         }
 
         void InitializeSettings()
@@ -404,7 +405,6 @@ namespace Calrivex.AC.Center
             }
         }
 
-        private string ApplicationStyle;
         void InitApplicationStyle()
         {
             Calrivex.Lib.Configuration.ACSettings ACSettings = Calrivex.Lib.RENDARA.Instance.ActiveConfiguration.AppSettings as Calrivex.Lib.Configuration.ACSettings;

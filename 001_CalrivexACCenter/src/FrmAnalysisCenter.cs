@@ -3,62 +3,23 @@ namespace Calrivex.AC.Center
     using C1.Win.C1Command;
     using C1.Win.C1Ribbon;
     using Lib;
-    using Lib.Communication;
-    using Lib.Communication.Messages;
-    using Lib.Communication.Messages.Tennant;
-    using Lib.Logging;
-    using Lib.ObjectPersist.Formatting;
     using Calrivex.i18n;
     using Lib.Map;
-    using Lib.Map.Common;
-    using Lib.Map.Layer;
-    using Lib.Map.Layer.Xml;
-    using Lib.Domain;
-    using Lib.Merlin;
-    using Lib.Merlin.Reports.Config;
-    using Lib.SqlTypes;
     using Lib.WinControls;
-    using Lib.WinControls.Actions;
-    using Lib.WinControls.AnalysisControls;
-    using Lib.WinControls.AnalysisControls.AnalysisDesigner;
-    using Lib.WinControls.AnalysisControls.DesignerBase;
-    using Lib.WinControls.AnalysisControls.DocumentConnections;
-    using Lib.WinControls.AnalysisControls.ReportConfiguration;
-    using Lib.WinControls.Controls;
-    using Lib.WinControls.Dialogs;
     using Lib.WinControls.DocumentBrowser;
     using Lib.WinControls.Editors;
-    using Lib.WinControls.Editors.GInterval;
     using Lib.WinControls.Finders;
-    using Lib.WinControls.MapControls;
     using Lib.WinControls.Viewers;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Runtime.Remoting;
     using System.Windows.Forms;
-    using Calrivex.Lib.ObjectPersist;
     using System.Runtime.Remoting.Channels;
     using System.Runtime.Remoting.Channels.Tcp;
-    using UpdaterApp;
-    using Calrivex.Lib.Config;
-    using Lib.WinControls.ConnectionStringBuilderMDX;
     using System.Resources;
     using Microsoft.AnalysisServices;
-    using Lib.Security;
     using System.Data.OleDb;
-    using Lib.WinControls.Controls.TableControl;
-    using Lib.WinControls.ClearAddin;
-    using Calrivex.Lib.Threading;
-    using Calrivex.Lib.Commanding;
-    using Calrivex.Lib.OXmlSerializer;
-    using Lib.WinControls.PowerPoint;
-    using Lib.WinControls.ScreenCapture;
-    using Actions.Contact;
-    using Calrivex.Lib.Market.Paragon.Front;
-    using Generic;
-    using Actions.Contact.Metering;
-    using System.Windows.Forms.Integration;
     using Calrivex.Merlin;
 
     public partial class FrmAnalysisCenter : C1RibbonForm, ITranslatable
@@ -183,10 +144,8 @@ namespace Calrivex.AC.Center
         private C1.Win.C1Ribbon.RibbonButton ribbonButton1;
         private C1.Win.C1Ribbon.RibbonButton rbPlan;
         private C1.Win.C1Command.C1NavBarPanel c1NavBarPanel1;
-        private System.Windows.Forms.Integration.ElementHost elementHost1;
         private C1.Win.C1Ribbon.RibbonConfigToolBar ribbonConfigToolBar1;
         private C1.Win.C1Ribbon.RibbonComboBox rcmbTheme;
-        private Calrivex.Lib.WinControls.DocumentBrowser.DocumentBrowserControl documentBrowserControl1;
         private C1.Win.C1Ribbon.RibbonTab ribbonTab1;
         private C1.Win.C1Ribbon.RibbonButton rbSearchReport;
         private C1.Win.C1Ribbon.RibbonButton DocumentAttributesButton;
@@ -344,7 +303,7 @@ namespace Calrivex.AC.Center
             // The application message loop is not running yet while the constructor executes, so
             // DoEvents is what lets the splash window paint. Without it the splash would appear
             // blank or not at all until the main form finished loading.
-            Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
             // This must run before PopulateLanguageSelection and before any handler is attached,
             // because it creates rcbLang and every other designer field. Moving code above this
             // line would touch null fields.

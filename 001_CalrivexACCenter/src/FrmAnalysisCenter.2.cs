@@ -250,28 +250,7 @@ namespace Calrivex.AC.Center
                 }
                 frmSplash.Show();
             }
-            try
-            {
-
-                AnalysisCenterCommandHandler commandExecutor =
-              new AnalysisCenterCommandHandler(analysisCenterControl1);
-                commandExecutor.Add(new Lib.WinControls.Commands.OlapCommandHandler());
-                // NotificationMethod is handed to the engine and may be called from a worker
-                // thread; NotificationMethod marshals back to the UI thread.
-                RENDARA.Start(commandExecutor, NotificationMethod);
-                InitializeSettings();
-            }
-            catch (LicenseException licEx)
-            {
-                string msg = Utility.EMSG(licEx);
-                FrmException expSrv = new FrmException(msg);
-                expSrv.ShowDialog(this);
-                Environment.Exit(0);
-            }
-            catch (Exception ex)
-            {
-                ShowException(ex);
-            }
+            StartEngine();
 
             // This line reads ActiveLicence.Customer, so a licence object must exist at this
             // point.
@@ -314,6 +293,36 @@ namespace Calrivex.AC.Center
             // The ribbon stays disabled until startup has finished.
             ribbon.Enabled = true;
         }
+        /// <summary>
+        /// Starts the engine with the command handler and the notification callback, then loads
+        /// the settings. Init calls it once the licence is valid.
+        /// </summary>
+        void StartEngine()
+        {
+            try
+            {
+
+                AnalysisCenterCommandHandler commandExecutor =
+              new AnalysisCenterCommandHandler(analysisCenterControl1);
+                commandExecutor.Add(new Lib.WinControls.Commands.OlapCommandHandler());
+                // NotificationMethod is handed to the engine and may be called from a worker
+                // thread; NotificationMethod marshals back to the UI thread.
+                RENDARA.Start(commandExecutor, NotificationMethod);
+                InitializeSettings();
+            }
+            catch (LicenseException licEx)
+            {
+                string msg = Utility.EMSG(licEx);
+                FrmException expSrv = new FrmException(msg);
+                expSrv.ShowDialog(this);
+                Environment.Exit(0);
+            }
+            catch (Exception ex)
+            {
+                ShowException(ex);
+            }
+        }
+
         /// <summary>
         /// Handles engine notifications. When called off the UI thread it re-invokes itself on the
         /// UI thread and returns. A LiteralCommand with no Data is shown as a message box: a

@@ -67,7 +67,7 @@ namespace Calrivex.Lib.Scenario
         }
 
 
-        internal async Task<bool> CreateFactAsync()
+        public async Task<bool> CreateFactAsync()
         {
             // The token is passed to the task. If it is already cancelled when the task starts,
             // the task is cancelled and the await throws.

@@ -23,7 +23,7 @@ namespace Calrivex.Lib.Scenario
     /// Holds one AMO connection for its lifetime. The database and cube are resolved once here, and
     /// cube is null when no cube has the configured name.
     /// </summary>
-    internal class OlapFactory
+    public class OlapFactory
     {
         OlapConfiguration Settings;
         Server srv;
@@ -31,7 +31,7 @@ namespace Calrivex.Lib.Scenario
         Cube cube;
 
 
-        internal OlapFactory(OlapConfiguration settings)
+        public OlapFactory(OlapConfiguration settings)
         {
             Settings = settings;
 
@@ -47,7 +47,7 @@ namespace Calrivex.Lib.Scenario
         /// partition of their measure group; other measures come back with HasColumnBinding false
         /// and no sources.
         /// </summary>
-        internal List<MeasureInfo> GetMeasures()
+        public List<MeasureInfo> GetMeasures()
         {
             List<MeasureInfo> retVal = new List<MeasureInfo>();
             foreach (Measure m in cube.AllMeasures)
@@ -148,7 +148,7 @@ namespace Calrivex.Lib.Scenario
             return retVal;
         }
 
-        internal void CreateMeasures()
+        public void CreateMeasures()
         {
             foreach (MeasureInfo orig in Settings.OriginalMeasures)
                 AddPlanMeasure(orig);
@@ -530,7 +530,7 @@ namespace Calrivex.Lib.Scenario
         /// <summary>
         /// ProcessFull reprocesses the whole database, not just the scenario objects.
         /// </summary>
-        internal void Process()
+        public void Process()
         {
             db.Process(ProcessType.ProcessFull);
         }

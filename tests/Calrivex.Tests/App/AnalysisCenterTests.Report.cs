@@ -1,0 +1,82 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using Calrivex.Lib.Configuration;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.WinControls;
+using Calrivex.Lib.WinControls.Finders;
+using Calrivex.Lib.WinControls.Viewers;
+using Calrivex.Merlin;
+using Calrivex.Meta.Presentation;
+using C1.Win.C1Ribbon;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.App
+{
+    public partial class AnalysisCenterTests
+    {
+        [Test, Timeout(120000)]
+        public void OpensAReportFromTheRepositoryRunsItAndShowsItsChart()
+        {
+            Assert.That(Field<C1Ribbon>("ribbon").Visible, Is.True);
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
+            Assert.That(center.Visible, Is.True);
+            Assert.That(explorer.Visible, Is.True);
+
+            // The repository panel opens the report, as a double click on its node does.
+            RootNode root = explorer.NeoRepository.Settings.Single();
+            Node node = ((Node)explorer.NeoRepository.Open(root)).Single(n => n.Caption == "Sales by country");
+            explorer.OpenNode(node);
+            OlapTable table = WaitForResult(center, null);
+            Report report = (Report)center.ActiveAnalysis;
+            Assert.That(report.Caption, Is.EqualTo("Sales by country"));
+            Assert.That(table.DataRowCount, Is.EqualTo(WinControls.WinControlsFixture.KeysWithFacts("Geography", 0).Count));
+
+            // Execute on the Home tab runs it again.
+            Click("rbExecute");
+            OlapTable again = WaitForResult(center, table);
+            Assert.That(again.DataRowCount, Is.EqualTo(table.DataRowCount));
+
+            // The chart view's bar chart: the table and the chart, bars.
+            Click("rbChartBar");
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+            Assert.That(report.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<GraphTypeEnum>("GraphType"), Is.EqualTo(GraphTypeEnum.Bar));
+            ReportViewerControl viewer = WinControls.WinControlsFixture.Find<ReportViewerControl>(center);
+            WaitFor(() => viewer.Mode == VisualizationModeEnum.TableAndGraph);
+        }
+
+        /// <summary>
+        /// Lets the engine and the window work until the shown report holds a result other than
+        /// the previous one.
+        /// </summary>
+        private static OlapTable WaitForResult(AnalysisCenterControl center, OlapTable previous)
+        {
+            OlapTable result = null;
+            WaitFor(() =>
+            {
+                Report report = center.ActiveAnalysis as Report;
+                IDataSource ds = report == null ? null : report.Query.DataSource;
+                result = ds != null ? ds.Data as OlapTable : null;
+                return result != null && result != previous;
+            });
+            return result;
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (sw.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                System.Windows.Forms.Application.DoEvents();
+                if (done())
+                    return;
+                Thread.Sleep(20);
+            }
+            Assert.Fail("Timed out.");
+        }
+    }
+}

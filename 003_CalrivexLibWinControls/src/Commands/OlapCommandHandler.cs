@@ -213,6 +213,15 @@ namespace Calrivex.Lib.WinControls.Commands
             try
             {
                 ExecuteCommand ec = (ExecuteCommand)cmd;
+                // The command runs its executable here, on the engine's thread (a report runs its
+                // query, a dashboard initializes and runs its reports); a failed run has already
+                // been dispatched and shows nothing.
+                if (ec.Executable is IExecuteProvider && ec.CommandStatus != CommandStatusEnum.Executed)
+                {
+                    ec.Execute();
+                    if (ec.CommandStatus == CommandStatusEnum.Error || ec.CommandStatus == CommandStatusEnum.Aborted)
+                        return;
+                }
                 // Target kinds are tried in order. With no known target, the open window showing
                 // the same executable key receives it; if none is open, nothing happens.
                 if (ec.Target is IExecutableProvider)

@@ -7,12 +7,14 @@ using System.Windows.Forms;
 using Calrivex.Lib;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
+using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Mdx.Transformations;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
+using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
 using NUnit.Framework;
 
@@ -30,12 +32,37 @@ namespace Calrivex.Tests.WinControls
         private const string Germany = "[Geography].[Geography].[Country].&[Germany]";
 
         private OlapCommandHandler handler;
+        private int executions;
+
+        /// <summary>
+        /// The engine's handler is OlapCommandHandler, counted: every run of a report (an
+        /// ExecuteCommand or a RequeryCommand) ends with the result shown in its window.
+        /// </summary>
+        private class CountingHandler : List<ICommandHandler>, ICommandHandler
+        {
+            private readonly AnalysisCenterControlTests test;
+
+            public CountingHandler(AnalysisCenterControlTests test)
+            {
+                this.test = test;
+            }
+
+            public bool HandleCommand(IExecutableCommand cmd)
+            {
+                bool run = cmd is ExecuteCommand;
+                bool handled = test.handler.HandleCommand(cmd);
+                if (run)
+                    Interlocked.Increment(ref test.executions);
+                return handled;
+            }
+        }
 
         [SetUp]
         public void StartEngine()
         {
             handler = new OlapCommandHandler();
-            RENDARA.Start(handler, note => { });
+            executions = 0;
+            RENDARA.Start(new CountingHandler(this), note => { });
         }
 
         [TearDown]
@@ -48,17 +75,18 @@ namespace Calrivex.Tests.WinControls
         public void RunsTheReportThenItsDrillDownAndSwappedAxes()
         {
             Report report = WinControlsFixture.Report(Mdx);
-            using (Form form = new Form())
+            using (Form form = new Form() { Width = 800, Height = 600 })
             {
                 AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
                 form.Controls.Add(center);
                 form.Show();
 
                 center.ShowAnalysis(report);
-                OlapTable table = WaitForResult(report, null);
+                OlapTable table = WaitForRun(report, 1);
                 Assert.That(center.ActiveAnalysis, Is.SameAs(report));
                 List<string> countries = WinControlsFixture.KeysWithFacts("Geography", 0);
                 Assert.That(table.DataRowCount, Is.EqualTo(countries.Count));
+                Assert.That(ShownRows(center), Is.EquivalentTo(countries));
 
                 AnalysisViewerControl viewer = ((AnalysisCanvasControl)center.SelectedViewer).SelectedViewer;
                 IOlapStructure structure = (IOlapStructure)report.DataStructure;
@@ -67,39 +95,54 @@ namespace Calrivex.Tests.WinControls
                 targets.Add(new Coord(CoordSurface.Rows, 1, "[Geography].[Geography]", "[Geography]", "[Geography].[Geography].[City]", false, 0, 0, "City"));
                 MdxElementOperationCommand drill = new MdxElementOperationCommand(report, MdxElementTransformationType.DrillDownMember, initiator, targets, "Drill down", structure) { Target = viewer };
                 Assert.That(handler.HandleCommand(drill), Is.True);
-                table = WaitForResult(report, table);
+                table = WaitForRun(report, 2);
                 Assert.That(report.QueryCommand.Code, Does.Contain("Descendants(" + Germany));
                 List<string> rows = RowCaptions(table);
                 Assert.That(rows, Does.Not.Contain("Germany"));
                 Assert.That(rows, Is.SupersetOf(new[] { "Berlin", "Munich" }));
                 Assert.That(rows.Count, Is.EqualTo(countries.Count - 1 + 2));
+                Assert.That(ShownRows(center), Is.EqualTo(rows));
 
                 MdxElementOperationCommand swap = new MdxElementOperationCommand(report, MdxElementTransformationType.SwapAxes, "Swap axes") { Target = viewer };
                 Assert.That(handler.HandleCommand(swap), Is.True);
-                OlapTable swapped = WaitForResult(report, table);
-                Assert.That(report.QueryCommand.Code.IndexOf("[Measures].[Amount]"), Is.GreaterThan(report.QueryCommand.Code.IndexOf("Descendants")));
+                OlapTable swapped = WaitForRun(report, 3);
+                string code = report.QueryCommand.Code;
+                Assert.That(code.IndexOf("[Measures].[Amount]"), Is.GreaterThan(code.IndexOf("Descendants")));
                 Assert.That(swapped.DataRowCount, Is.EqualTo(1));
-                Assert.That(swapped.DataColumnCount, Is.EqualTo(rows.Count));
+                // The swap moves the sets, not NON EMPTY: the columns may add countries without facts.
+                Assert.That(ColumnCaptions(swapped), Is.SupersetOf(rows));
             }
         }
 
         /// <summary>
-        /// Lets the engine and the viewer work until the report holds a result other than the
-        /// previous one.
+        /// Lets the engine and the window work until the report has run the given number of
+        /// times and its window shows it.
         /// </summary>
-        private static OlapTable WaitForResult(Report report, OlapTable previous)
+        private OlapTable WaitForRun(Report report, int run)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (sw.Elapsed < TimeSpan.FromSeconds(30))
             {
                 System.Windows.Forms.Application.DoEvents();
                 IDataSource ds = report.Query.DataSource;
-                if (ds != null && ds.Data is OlapTable && ds.Data != previous)
+                if (Volatile.Read(ref executions) >= run && ds != null && ds.Data is OlapTable)
                     return (OlapTable)ds.Data;
                 Thread.Sleep(20);
             }
-            Assert.Fail("The report was not run.");
+            Assert.Fail("The report was not run (run " + run + ").");
             return null;
+        }
+
+        /// <summary>
+        /// The row captions the table in the host's viewer shows.
+        /// </summary>
+        private static List<string> ShownRows(AnalysisCenterControl center)
+        {
+            OlapTableControl grid = WinControlsFixture.Find<OlapTableControl>(center);
+            List<string> l = new List<string>();
+            for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)
+                l.Add(grid.GetDataDisplay(r, 0));
+            return l;
         }
 
         private static List<string> RowCaptions(OlapTable table)
@@ -107,6 +150,14 @@ namespace Calrivex.Tests.WinControls
             List<string> l = new List<string>();
             for (int r = table.HeaderRowCount; r < table.Rows.Count; r++)
                 l.Add(((MemberItem)table.Rows[r][0]).Caption);
+            return l;
+        }
+
+        private static List<string> ColumnCaptions(OlapTable table)
+        {
+            List<string> l = new List<string>();
+            for (int c = table.HeaderColumnCount; c < table.Columns.Count; c++)
+                l.Add(((MemberItem)table.Rows[0][c]).Caption);
             return l;
         }
     }

@@ -61,11 +61,36 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             get { return structure; }
         }
 
+        private IAnalysis pendingAnalysis;
+        private bool resyncOnHandle;
+
+        /// <summary>
+        /// Changes that came from other threads while the editor had no window are shown now.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (resyncOnHandle)
+            {
+                resyncOnHandle = false;
+                IAnalysis a = pendingAnalysis;
+                pendingAnalysis = null;
+                provider_OnSelectedAnalysisChanged(this, a);
+            }
+        }
+
         private void provider_OnSelectedAnalysisChanged(object sender, IAnalysis analysis)
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new SelectedAnalysisChanged(provider_OnSelectedAnalysisChanged), sender, analysis);
+                if (IsHandleCreated)
+                    BeginInvoke(new SelectedAnalysisChanged(provider_OnSelectedAnalysisChanged), sender, analysis);
+                else
+                {
+                    // Not shown yet (a hidden editor page): taken up when the handle comes.
+                    pendingAnalysis = analysis;
+                    resyncOnHandle = true;
+                }
                 return;
             }
             if (lastSelectedAnalysis != null)
@@ -90,7 +115,13 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new PropertyChangedEventHandler(lastSelectedanalysis_PropertyChanged), sender, e);
+                if (IsHandleCreated)
+                    BeginInvoke(new PropertyChangedEventHandler(lastSelectedanalysis_PropertyChanged), sender, e);
+                else if (!resyncOnHandle)
+                {
+                    pendingAnalysis = lastSelectedAnalysis;
+                    resyncOnHandle = true;
+                }
                 return;
             }
             if (lastSelectedAnalysis == null || sender != lastSelectedAnalysis)

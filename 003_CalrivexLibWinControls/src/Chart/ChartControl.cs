@@ -134,9 +134,12 @@ namespace Calrivex.Lib.WinControls.Chart
         /// </summary>
         public void ShowData()
         {
+            if (IsDisposed)
+                return;
             if (InvokeRequired)
             {
-                BeginInvoke(new MethodInvoker(ShowData));
+                if (IsHandleCreated)
+                    BeginInvoke(new MethodInvoker(ShowData));
                 return;
             }
             ChartGroup group = ChartGroups[0];
@@ -258,7 +261,12 @@ namespace Calrivex.Lib.WinControls.Chart
 
         protected override void Dispose(bool disposing)
         {
-            Grid = null;
+            if (grid != null)
+            {
+                grid.OnActiveAnalysisChanged -= grid_OnActiveAnalysisChanged;
+                grid.OnActiveAnalysisPropertyChanged -= grid_OnActiveAnalysisPropertyChanged;
+                grid = null;
+            }
             if (disposing && popMenu is IDisposable)
                 ((IDisposable)popMenu).Dispose();
             base.Dispose(disposing);

@@ -118,9 +118,12 @@ namespace Calrivex.Lib.WinControls.Table
 
         private void activeAnalysis_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (IsDisposed)
+                return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<object, PropertyChangedEventArgs>(activeAnalysis_PropertyChanged), sender, e);
+                if (IsHandleCreated)
+                    BeginInvoke(new Action<object, PropertyChangedEventArgs>(activeAnalysis_PropertyChanged), sender, e);
                 return;
             }
             IAnalysis analysis = sender as IAnalysis;

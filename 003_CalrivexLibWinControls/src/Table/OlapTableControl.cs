@@ -543,7 +543,7 @@ namespace Calrivex.Lib.WinControls.Table
                 transformation.Reset();
             transformation = null;
             if (miniGraph != null)
-                miniGraph.Clear();
+                miniGraph.Detach();
             miniGraph = null;
             table = t;
             if (t == null)

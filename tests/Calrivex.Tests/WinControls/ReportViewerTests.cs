@@ -15,8 +15,8 @@ using NUnit.Framework;
 namespace Calrivex.Tests.WinControls
 {
     /// <summary>
-    /// A report on the sample cube of the OLAP stand-in (Amount and Quantity by year), executed
-    /// and shown in a ReportViewerControl on a form: its table shows the result's headers and
+    /// A report on the sample cube of the OLAP stand-in (Amount and Quantity by country), shown in
+    /// a ReportViewerControl on a form and executed: its table shows the result's headers and
     /// cells, its transformations add totals and ranks, and its chart draws the result.
     /// </summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
@@ -36,7 +36,6 @@ namespace Calrivex.Tests.WinControls
             IConnection connection = new ConnectionFactory().NewConnection("soap", OlapServerFixture.SoapData());
             report = new Report(new Query(new SimpleMdx(Mdx), new XmlaDataProvider(connection)));
             report.Caption = "Sales by country";
-            report.Execute();
             form = new Form();
             viewer = new ReportViewerControl();
             viewer.Dock = DockStyle.Fill;
@@ -44,6 +43,7 @@ namespace Calrivex.Tests.WinControls
             form.Show();
             viewer.ActiveAnalysis = report;
             viewer.EndInit();
+            report.Execute();
             Application.DoEvents();
         }
 

@@ -61,14 +61,22 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
         }
 
         /// <summary>
-        /// Drops every renderer and gives the table back its plain drawing.
+        /// Drops every renderer.
         /// </summary>
         public void Clear()
         {
             renderers = new RendererTable();
+            grid.Invalidate();
+        }
+
+        /// <summary>
+        /// Drops every renderer and gives the table back its plain drawing.
+        /// </summary>
+        internal void Detach()
+        {
+            Clear();
             grid.OwnerDrawCell -= grid_OwnerDrawCell;
             grid.DrawMode = DrawModeEnum.Normal;
-            grid.Invalidate();
         }
 
         private void grid_OwnerDrawCell(object sender, OwnerDrawCellEventArgs e)

@@ -1844,10 +1844,8 @@ namespace Calrivex.Lib.CP3
                 TableStyle mCasted = report.TableSettings.ExceptionStyles[mUname].MaxStyle;
                 TableStyle mMinCasted = report.TableSettings.ExceptionStyles[mUname].MinStyle;
 
-                // The exception style keys are built from the string form of the exception entry,
-                // not from the measure name.
-                string maxkey = "max" + report.TableSettings.ExceptionStyles[mUname] + report.ReportID;
-                string minkey = "min" + report.TableSettings.ExceptionStyles[mUname] + report.ReportID;
+                string maxkey = "max" + mUname + report.ReportID;
+                string minkey = "min" + mUname + report.ReportID;
 
                 IStyle mCastedStyle = ConvertStyle(mCasted, maxkey);
                 IStyle mMinCastedStyle = ConvertStyle(mMinCasted, minkey);

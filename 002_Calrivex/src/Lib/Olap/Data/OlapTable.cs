@@ -357,7 +357,7 @@ namespace Calrivex.Lib.Olap.Data
         }
 
         /// <summary>
-        /// Unique names of the (non-measure) members heading the column, outermost first.
+        /// Captions of the (non-measure) members heading the column, outermost first.
         /// </summary>
         public string[] GetColumnMembers(int columnIndex)
         {
@@ -366,7 +366,7 @@ namespace Calrivex.Lib.Olap.Data
             for (int r = 0; r < hr; r++)
             {
                 MemberItem mi = Rows[r][columnIndex] as MemberItem;
-                if (mi != null && !mi.IsMeasure) result.Add(mi.UniqueName);
+                if (mi != null && !mi.IsMeasure) result.Add(mi.Caption);
             }
             return result.ToArray();
         }
@@ -386,7 +386,7 @@ namespace Calrivex.Lib.Olap.Data
             for (int c = 0; c < hc; c++)
             {
                 MemberItem mi = Rows[rowIndex][c] as MemberItem;
-                if (mi != null && !mi.IsMeasure) result.Add(mi.UniqueName);
+                if (mi != null && !mi.IsMeasure) result.Add(mi.Caption);
             }
             return result.ToArray();
         }

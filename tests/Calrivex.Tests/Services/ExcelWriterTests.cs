@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Calrivex.Lib;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.Layout;
+using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.Olap.Structure;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.Services
+{
+    /// <summary>
+    /// ExcelWriter writing a report to a workbook that is read back with NPOI. The report holds the
+    /// result of a small mddataset (XmlaDocument -> OlapTable.FromXmla): measures Sales and Qty,
+    /// products A, B, C on the other axis; Sales of C is empty.
+    /// </summary>
+    [TestFixture]
+    public class ExcelWriterTests
+    {
+        [OneTimeSetUp]
+        public void StartEngine()
+        {
+            RENDARA.Start(null, null);
+        }
+
+        [OneTimeTearDown]
+        public void StopEngine()
+        {
+            RENDARA.Stop();
+        }
+
+        private const string Result =
+            "<root xmlns=\"urn:schemas-microsoft-com:xml-analysis:mddataset\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">" +
+            "<OlapInfo><AxesInfo>" +
+            "<AxisInfo name=\"Axis0\"><HierarchyInfo name=\"[Measures]\"/></AxisInfo>" +
+            "<AxisInfo name=\"Axis1\"><HierarchyInfo name=\"[Product].[Product]\"/></AxisInfo>" +
+            "</AxesInfo><CellInfo><Value name=\"VALUE\"/><FmtValue name=\"FORMATTED_VALUE\"/></CellInfo></OlapInfo>" +
+            "<Axes>" +
+            "<Axis name=\"Axis0\"><Tuples>" +
+            "<Tuple><Member Hierarchy=\"[Measures]\"><UName>[Measures].[Sales]</UName><Caption>Sales</Caption><LName>[Measures].[MeasuresLevel]</LName><LNum>0</LNum></Member></Tuple>" +
+            "<Tuple><Member Hierarchy=\"[Measures]\"><UName>[Measures].[Qty]</UName><Caption>Qty</Caption><LName>[Measures].[MeasuresLevel]</LName><LNum>0</LNum></Member></Tuple>" +
+            "</Tuples></Axis>" +
+            "<Axis name=\"Axis1\"><Tuples>" +
+            "<Tuple><Member Hierarchy=\"[Product].[Product]\"><UName>[Product].[Product].&amp;[A]</UName><Caption>A</Caption><LName>[Product].[Product].[Product]</LName><LNum>1</LNum></Member></Tuple>" +
+            "<Tuple><Member Hierarchy=\"[Product].[Product]\"><UName>[Product].[Product].&amp;[B]</UName><Caption>B</Caption><LName>[Product].[Product].[Product]</LName><LNum>1</LNum></Member></Tuple>" +
+            "<Tuple><Member Hierarchy=\"[Product].[Product]\"><UName>[Product].[Product].&amp;[C]</UName><Caption>C</Caption><LName>[Product].[Product].[Product]</LName><LNum>1</LNum></Member></Tuple>" +
+            "</Tuples></Axis>" +
+            "</Axes>" +
+            "<CellData>" +
+            "<Cell CellOrdinal=\"0\"><Value xsi:type=\"xsd:double\">10.5</Value></Cell>" +
+            "<Cell CellOrdinal=\"1\"><Value xsi:type=\"xsd:int\">3</Value></Cell>" +
+            "<Cell CellOrdinal=\"2\"><Value xsi:type=\"xsd:double\">20</Value></Cell>" +
+            "<Cell CellOrdinal=\"3\"><Value xsi:type=\"xsd:int\">3</Value></Cell>" +
+            "<Cell CellOrdinal=\"5\"><Value xsi:type=\"xsd:int\">7</Value></Cell>" +
+            "</CellData></root>";
+
+        private static QueryStructure Structure()
+        {
+            Cube cube = new Cube("[Sales]", "Sales", "Sales");
+            Dimension measures = new Dimension("[Measures]", "Measures", "Measures");
+            Hierarchy measuresHierarchy = new Hierarchy("[Measures]", "Measures", "Measures") { Parent = measures };
+            measuresHierarchy.Levels.Add(new Level("[Measures].[MeasuresLevel]", "MeasuresLevel", "MeasuresLevel", 0) { Parent = measuresHierarchy });
+            measures.Hierarchies.Add(measuresHierarchy);
+            Dimension product = new Dimension("[Product]", "Product", "Product");
+            Hierarchy productHierarchy = new Hierarchy("[Product].[Product]", "Product", "Product") { Parent = product };
+            productHierarchy.Levels.Add(new Level("[Product].[Product].[Product]", "Product", "Product", 1) { Parent = productHierarchy });
+            product.Hierarchies.Add(productHierarchy);
+            cube.Dimensions.Add(measures);
+            cube.Dimensions.Add(product);
+            cube.Measures.Add(new Measure("[Measures].[Sales]", "Sales", "Sales") { OlapDataType = OlapDataTypeEnum.Double, DefaultFormat = "#,#0.00" });
+            cube.Measures.Add(new Measure("[Measures].[Qty]", "Qty", "Qty") { OlapDataType = OlapDataTypeEnum.Integer, DefaultFormat = "#,#0" });
+
+            QueryStructure qs = new QueryStructure();
+            qs.Cube = cube;
+            qs.Axis0Hierarchies.Add(new Coord(CoordSurface.Columns, measuresHierarchy, 0, 1, 2));
+            qs.Axis1Hierarchies.Add(new Coord(CoordSurface.Rows, productHierarchy, 1, 0, 3));
+            qs.Axis0TupleCount = 2;
+            qs.Axis1TupleCount = 3;
+            qs.DataCells = 5;
+            qs.MeasuresLocation = MeasureLocationEnum.Columns;
+            return qs;
+        }
+
+        /// <summary>
+        /// The report with its result, measures on columns or (swapped, as the report's Swap axes
+        /// does) on rows.
+        /// </summary>
+        private static Report SalesReport(string name, bool measuresOnRows)
+        {
+            XmlaDocument xmla = new XmlaDocument();
+            xmla.Load(Result);
+            xmla.Structure = Structure();
+            Report report = new Report() { Name = name };
+            report.Data = OlapTable.FromXmla(xmla, 0, 0);
+            if (measuresOnRows)
+                report.SwapAxes();
+            return report;
+        }
+
+        private static IWorkbook Write(IPlayerDocument document, string extension)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + extension);
+            try
+            {
+                new ExcelWriter().WriteToFile(document, path);
+                using (FileStream file = File.OpenRead(path))
+                    return WorkbookFactory.Create(file);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>The sheet cell of a product (0..2) and a measure (0 Sales, 1 Qty).</summary>
+        private static ICell Cell(ISheet sheet, bool measuresOnRows, int product, int measure)
+        {
+            return measuresOnRows ? sheet.GetRow(1 + measure).GetCell(1 + product) : sheet.GetRow(1 + product).GetCell(1 + measure);
+        }
+
+        private static int Fill(ICell cell)
+        {
+            XSSFColor color = ((XSSFCellStyle)cell.CellStyle).FillForegroundXSSFColor;
+            return color == null ? 0 : (color.RGB[0] << 16) | (color.RGB[1] << 8) | color.RGB[2];
+        }
+
+        private static int Rgb(Color color)
+        {
+            return color.ToArgb() & 0xFFFFFF;
+        }
+
+        /// <summary>
+        /// The report's table lands on one sheet named after the report: headers as text, numbers
+        /// as numbers in the measure's format, the empty cell empty; .xls or .xlsx as the file
+        /// name says.
+        /// </summary>
+        [TestCase(".xlsx")]
+        [TestCase(".XLS")]
+        public void WritesTheReportTableWithItsHeadersValuesAndFormats(string extension)
+        {
+            Report report = SalesReport("Sales by product", false);
+            IWorkbook book = Write(report, extension);
+
+            Assert.That(book.GetType(), Is.EqualTo(extension == ".xlsx" ? typeof(XSSFWorkbook) : typeof(HSSFWorkbook)));
+            Assert.That(book.NumberOfSheets, Is.EqualTo(1));
+            ISheet sheet = book.GetSheetAt(0);
+            Assert.That(sheet.SheetName, Is.EqualTo("table_Sales by product"));
+            OlapTable table = (OlapTable)report.Data;
+            Assert.That(sheet.LastRowNum + 1, Is.EqualTo(table.Rows.Count));
+            for (int y = 0; y < table.Rows.Count; y++)
+            {
+                Assert.That(sheet.GetRow(y).LastCellNum, Is.EqualTo(table.Columns.Count));
+                for (int x = 0; x < table.Columns.Count; x++)
+                {
+                    ICell cell = sheet.GetRow(y).GetCell(x);
+                    ValueItem value = table.Rows[y][x] as ValueItem;
+                    if (value != null && value.Value.IsNumeric)
+                        Assert.That(cell.NumericCellValue, Is.EqualTo(value.Value.DoubleValue), cell.Address.ToString());
+                    else
+                        Assert.That(cell.StringCellValue, Is.EqualTo(table.Rows[y][x].ToString()), cell.Address.ToString());
+                }
+            }
+            Assert.That(sheet.GetRow(0).GetCell(1).StringCellValue, Is.EqualTo("Sales"));
+            Assert.That(sheet.GetRow(3).GetCell(0).StringCellValue, Is.EqualTo("C"));
+            Assert.That(sheet.GetRow(3).GetCell(1).StringCellValue, Is.Empty);
+            Assert.That(sheet.GetRow(2).GetCell(1).CellStyle.GetDataFormatString(), Is.EqualTo("#,#0.00"));
+            Assert.That(sheet.GetRow(2).GetCell(2).CellStyle.GetDataFormatString(), Is.EqualTo("#,#0"));
+        }
+
+        /// <summary>
+        /// Exception highlighting is looked up by the measure of the cell (its column, or its row
+        /// once the axes are swapped), and each measure keeps its own colours.
+        /// </summary>
+        [TestCase(false)]
+        [TestCase(true)]
+        public void ExceptionStylesFollowEachMeasure(bool measuresOnRows)
+        {
+            Report report = SalesReport("Sales by product", measuresOnRows);
+            report.TableSettings.ExceptionStyles.Add(new QueryException("[Measures].[Sales]", 15, 15,
+                new TableStyle() { BackColor = Color.Blue }, new TableStyle() { BackColor = Color.Red }, "Sales", false));
+            report.TableSettings.ExceptionStyles.Add(new QueryException("[Measures].[Qty]", 3, 7,
+                new TableStyle() { BackColor = Color.Yellow }, new TableStyle() { BackColor = Color.Lime }, "Qty", false));
+
+            ISheet sheet = Write(report, ".xlsx").GetSheetAt(0);
+
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 0, 0)), Is.EqualTo(Rgb(Color.Blue)));
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 1, 0)), Is.EqualTo(Rgb(Color.Red)));
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 0, 1)), Is.EqualTo(Rgb(Color.Yellow)));
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 2, 1)), Is.EqualTo(Rgb(Color.Lime)));
+        }
+
+        /// <summary>
+        /// In the Max/Min display the extremes are those of each measure: per column with measures
+        /// on columns, per row with measures on rows.
+        /// </summary>
+        [TestCase(false)]
+        [TestCase(true)]
+        public void MaxMinMarksTheExtremesOfEachMeasure(bool measuresOnRows)
+        {
+            Report report = SalesReport("Sales by product", measuresOnRows);
+            report.ResultDisplayMode = ResultDisplayModeEnum.MaxMin;
+            report.TableSettings.MaxStyle.BackColor = Color.Red;
+            report.TableSettings.MinStyle.BackColor = Color.Blue;
+            report.TableSettings.DataStyle.BackColor = Color.White;
+
+            ISheet sheet = Write(report, ".xlsx").GetSheetAt(0);
+
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 0, 0)), Is.EqualTo(Rgb(Color.Blue)));
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 1, 0)), Is.EqualTo(Rgb(Color.Red)));
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 1, 1)), Is.EqualTo(Rgb(Color.Blue)));
+            Assert.That(Fill(Cell(sheet, measuresOnRows, 2, 1)), Is.EqualTo(Rgb(Color.Red)));
+        }
+
+        /// <summary>
+        /// A report shown with its chart gets a chart sheet drawn from a hidden sheet whose formulas
+        /// point at the chart measure's cells of the table sheet, in its column or in its row.
+        /// </summary>
+        [TestCase(false)]
+        [TestCase(true)]
+        public void ChartDrawsFromAHiddenSheetLinkedToTheMeasureCells(bool measuresOnRows)
+        {
+            Report report = SalesReport("Sales by product", measuresOnRows);
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            report.GraphMeasures.Add((MeasureItem)"[Measures].[Sales]");
+
+            IWorkbook book = Write(report, ".xlsx");
+
+            Assert.That(book.NumberOfSheets, Is.EqualTo(3));
+            Assert.That(book.GetSheetName(0), Is.EqualTo("table_Sales by product"));
+            Assert.That(book.IsSheetHidden(1), Is.True);
+            Assert.That(book.GetSheetName(2), Is.EqualTo("chart_Sales by product"));
+            List<XSSFChart> charts = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts();
+            Assert.That(charts, Has.Count.EqualTo(1));
+            XDocument chart = XDocument.Load(charts[0].GetPackagePart().GetInputStream());
+            XNamespace ns = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+            // The products name the series (measures on columns) or the categories (on rows).
+            string[] labels = (measuresOnRows ? chart.Descendants(ns + "cat").First().Descendants(ns + "v") : chart.Descendants(ns + "ser").Select(s => s.Element(ns + "tx")))
+                .Select(e => e.Value).ToArray();
+            Assert.That(labels, Is.EqualTo(new[] { "A", "B", "C" }));
+
+            ISheet links = book.GetSheetAt(1);
+            IFormulaEvaluator evaluator = book.GetCreationHelper().CreateFormulaEvaluator();
+            Func<int, int, object> linked = (r, c) =>
+            {
+                CellValue v = evaluator.Evaluate(links.GetRow(r).GetCell(c));
+                return v.CellType == CellType.Numeric ? (object)v.NumberValue : v.StringValue;
+            };
+            if (measuresOnRows)
+                Assert.That(new[] { linked(1, 0), linked(1, 1), linked(1, 2) }, Is.EqualTo(new object[] { "Sales", 10.5, 20.0 }));
+            else
+                Assert.That(new[] { linked(0, 1), linked(1, 1), linked(2, 1) }, Is.EqualTo(new object[] { "Sales", 10.5, 20.0 }));
+        }
+
+        /// <summary>
+        /// Each report of a dashboard gets its own table sheet: a long name is cut to 18 characters
+        /// and a name already taken gets a number.
+        /// </summary>
+        [Test]
+        public void DashboardReportsOfOneNameGetSheetsOfTheirOwn()
+        {
+            ReportGroup group = new ReportGroup("Sales", 100);
+            group.Add(SalesReport("Sales by product and year", false));
+            group.Add(SalesReport("Sales by product and year", true));
+            DashBoard board = new DashBoard("Board", LayoutOrientationEnum.Vertical, new ReportGroupCollection { group });
+            PlayerReport.GenerateKeys(board);
+
+            IWorkbook book = Write(board, ".xlsx");
+
+            Assert.That(book.NumberOfSheets, Is.EqualTo(2));
+            Assert.That(book.GetSheetName(0), Is.EqualTo("table_Sales by product a"));
+            Assert.That(book.GetSheetName(1), Is.EqualTo("table_Sales by product a1"));
+            Assert.That(book.GetSheetAt(0).GetRow(2).GetCell(1).NumericCellValue, Is.EqualTo(20));
+            Assert.That(book.GetSheetAt(1).GetRow(1).GetCell(2).NumericCellValue, Is.EqualTo(20));
+        }
+    }
+}

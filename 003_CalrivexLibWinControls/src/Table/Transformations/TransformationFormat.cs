@@ -173,8 +173,8 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                             grid.Rows[row].Format = format;
                         // When rows follow the data area, those rows after RowsDataLast get the
                         // formats in turn, one per measure in measure-map order, with i as the
-                        // shared offset.
-                        if(grid.RowsDataLast!=grid.RowsTotal)
+                        // shared offset, as far as there are such rows (averages add only one).
+                        if(grid.RowsDataLast + i < grid.RowsTotal)
                         {
                             grid.Rows[grid.RowsDataLast + i].Format=format;
                             i++;
@@ -191,9 +191,9 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                         foreach (string col in mmEnumerator.Current.Value.Values[0])
                             grid.Cols[col].Format = format;
                         // Trailing columns are formatted only when there are no fixed leading
-                        // columns. Each measure takes the next column after ColumnsDataLast, so
-                        // the count of trailing columns must match the number of measures.
-                        if (grid.ColumnsDataLast != grid.ColumnsTotal && grid.ColumnsFirstFixed==0)
+                        // columns. Each measure takes the next column after ColumnsDataLast, as
+                        // far as there are such columns (averages add only one).
+                        if (grid.ColumnsDataLast + i < grid.ColumnsTotal && grid.ColumnsFirstFixed==0)
                         {
                             grid.Cols[grid.ColumnsDataLast + i].Format = format;
                             i++;

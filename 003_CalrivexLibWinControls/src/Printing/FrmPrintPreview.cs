@@ -28,18 +28,49 @@ namespace Calrivex.Lib.WinControls.Printing
             StartPosition = FormStartPosition.CenterParent;
             Size = new Size(800, 600);
             ToolStrip bar = new ToolStrip();
-            bar.Items.Add(Language.GLBL_Print, null, print_Click);
+            ToolStripItem print = bar.Items.Add(Language.GLBL_Print, null, print_Click);
             bar.Items.Add(Language.GLBL_Close, null, (s, e) => Close());
-            preview.Dock = DockStyle.Fill;
-            preview.Document = document;
-            preview.AutoZoom = true;
             document.DocumentName = viewer.Text;
             document.BeginPrint += (s, e) => page = 0;
             document.PrintPage += document_PrintPage;
             foreach (object c in viewer.ReportControls.Values)
                 if (c is Control)
                     views.Add((Control)c);
-            Controls.Add(preview);
+            if (PrinterSettings.InstalledPrinters.Count > 0)
+            {
+                preview.Dock = DockStyle.Fill;
+                preview.Document = document;
+                preview.AutoZoom = true;
+                Controls.Add(preview);
+            }
+            else
+            {
+                // Without a printer the pages are drawn on A4 sheets (at 100 dpi) shown one
+                // below the other, and there is nothing to print to.
+                print.Enabled = false;
+                FlowLayoutPanel sheets = new FlowLayoutPanel();
+                sheets.Dock = DockStyle.Fill;
+                sheets.AutoScroll = true;
+                sheets.FlowDirection = FlowDirection.TopDown;
+                sheets.WrapContents = false;
+                sheets.BackColor = SystemColors.AppWorkspace;
+                page = 0;
+                do
+                {
+                    Bitmap sheet = new Bitmap(827, 1169);
+                    using (Graphics g = Graphics.FromImage(sheet))
+                    {
+                        g.Clear(Color.White);
+                        PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 627, 969), new Rectangle(0, 0, 827, 1169), null);
+                        document_PrintPage(document, e);
+                        if (!e.HasMorePages)
+                            page = views.Count;
+                    }
+                    sheets.Controls.Add(new PictureBox() { Image = sheet, Size = sheet.Size, Margin = new Padding(12) });
+                }
+                while (page < views.Count);
+                Controls.Add(sheets);
+            }
             Controls.Add(bar);
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Meta.Document;
 
@@ -12,21 +11,15 @@ namespace Calrivex.Lib.Core
     /// credentials.
     /// </summary>
     [Serializable]
-    public class MicrosoftSqlConnectionData : SubParticle, IConnectionData
+    public class MicrosoftSqlConnectionData : BaseConnectionData
     {
         private string server;
         private string database;
-        private string username;
-        private string password;
         private bool useIntegratedSecurity;
         private string explicitConnectionString;
-        private bool useExplicitConnectionString;
-        private ServerTypeEnum serverType = ServerTypeEnum.MicrosoftSqlServer;
-        private OlapDataSourceType executionType = OlapDataSourceType.DataReader;
-        private string location;
-        private LocationTypeEnum locationType;
 
         public MicrosoftSqlConnectionData()
+            : base(ServerTypeEnum.MicrosoftSqlServer, OlapDataSourceType.DataReader)
         {
         }
 
@@ -34,8 +27,9 @@ namespace Calrivex.Lib.Core
         /// Keeps the connection string in Location.
         /// </summary>
         public MicrosoftSqlConnectionData(string connectionString)
+            : this()
         {
-            this.location = connectionString;
+            Location = connectionString;
         }
 
         public string Server
@@ -50,18 +44,6 @@ namespace Calrivex.Lib.Core
             set { database = value; }
         }
 
-        public string Username
-        {
-            get { return username; }
-            set { username = value; }
-        }
-
-        public string Password
-        {
-            get { return password; }
-            set { password = value; }
-        }
-
         public bool UseIntegratedSecurity
         {
             get { return useIntegratedSecurity; }
@@ -74,56 +56,26 @@ namespace Calrivex.Lib.Core
             set { explicitConnectionString = value; }
         }
 
-        public bool UseExplicitConnectionString
-        {
-            get { return useExplicitConnectionString; }
-            set { useExplicitConnectionString = value; }
-        }
-
-        public ServerTypeEnum ServerType
-        {
-            get { return serverType; }
-            set { serverType = value; }
-        }
-
-        public OlapDataSourceType ExecutionType
-        {
-            get { return executionType; }
-            set { executionType = value; }
-        }
-
-        public string Location
-        {
-            get { return location; }
-            set { location = value; }
-        }
-
-        public LocationTypeEnum LocationType
-        {
-            get { return locationType; }
-            set { locationType = value; }
-        }
-
         /// <summary>
         /// The explicit connection string when asked for and given, else the one kept in Location,
         /// else one built from server, database and credentials; credentials set here override
         /// those of Location.
         /// </summary>
-        public string ConstructConnectionString()
+        public override string ConstructConnectionString()
         {
-            if (useExplicitConnectionString && !String.IsNullOrEmpty(explicitConnectionString))
+            if (UseExplicitConnectionString && !String.IsNullOrEmpty(explicitConnectionString))
                 return explicitConnectionString;
 
-            SqlConnectionStringBuilder sb = new SqlConnectionStringBuilder(location ?? String.Empty);
+            SqlConnectionStringBuilder sb = new SqlConnectionStringBuilder(Location ?? String.Empty);
             if (!String.IsNullOrEmpty(server)) sb.DataSource = server;
             if (!String.IsNullOrEmpty(database)) sb.InitialCatalog = database;
             if (useIntegratedSecurity)
                 sb.IntegratedSecurity = true;
-            else if (!String.IsNullOrEmpty(username))
+            else if (!String.IsNullOrEmpty(Username))
             {
                 sb.IntegratedSecurity = false;
-                sb.UserID = username;
-                sb.Password = password ?? String.Empty;
+                sb.UserID = Username;
+                sb.Password = Password ?? String.Empty;
             }
             return sb.ConnectionString;
         }
@@ -133,7 +85,7 @@ namespace Calrivex.Lib.Core
         /// </summary>
         public override string ToString()
         {
-            SqlConnectionStringBuilder sb = new SqlConnectionStringBuilder(location ?? String.Empty);
+            SqlConnectionStringBuilder sb = new SqlConnectionStringBuilder(Location ?? String.Empty);
             return String.Format("{0}/{1}", String.IsNullOrEmpty(server) ? sb.DataSource : server,
                 String.IsNullOrEmpty(database) ? sb.InitialCatalog : database);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Meta.Document;
 
@@ -12,30 +11,25 @@ namespace Calrivex.Lib.Olap
     /// credentials, or an explicit connection string.
     /// </summary>
     [Serializable]
-    public class OlapConnectionData : SubParticle, IOlapConnectionData
+    public class OlapConnectionData : BaseConnectionData, IOlapConnectionData
     {
         private string server;
         private string database;
         private string cube;
-        private string username;
-        private string password;
         private bool useIntegratedSecurity;
         private string explicitConnectionString;
-        private bool useExplicitConnectionString;
         private ConnectionTypeEnum connectionType = ConnectionTypeEnum.ADOMD;
         private string connectionName;
         private string dataSourceInfo;
         private string uri;
-        private ServerTypeEnum serverType = ServerTypeEnum.MicrosoftAnalysisServicesAutodetect;
-        private OlapDataSourceType executionType = OlapDataSourceType.CellSet;
-        private string location;
-        private LocationTypeEnum locationType;
 
         public OlapConnectionData()
+            : base(ServerTypeEnum.MicrosoftAnalysisServicesAutodetect, OlapDataSourceType.CellSet)
         {
         }
 
         public OlapConnectionData(string server, string database, string cube)
+            : this()
         {
             this.server = server;
             this.database = database;
@@ -45,7 +39,7 @@ namespace Calrivex.Lib.Olap
         public OlapConnectionData(string server, string database, string cube, ServerTypeEnum serverType)
             : this(server, database, cube)
         {
-            this.serverType = serverType;
+            ServerType = serverType;
         }
 
         public string Server
@@ -66,18 +60,6 @@ namespace Calrivex.Lib.Olap
             set { cube = value; }
         }
 
-        public string Username
-        {
-            get { return username; }
-            set { username = value; }
-        }
-
-        public string Password
-        {
-            get { return password; }
-            set { password = value; }
-        }
-
         /// <summary>
         /// When set, the Windows identity of the process is used and Username/Password are not sent.
         /// </summary>
@@ -91,12 +73,6 @@ namespace Calrivex.Lib.Olap
         {
             get { return explicitConnectionString; }
             set { explicitConnectionString = value; }
-        }
-
-        public bool UseExplicitConnectionString
-        {
-            get { return useExplicitConnectionString; }
-            set { useExplicitConnectionString = value; }
         }
 
         public ConnectionTypeEnum ConnectionType
@@ -123,38 +99,14 @@ namespace Calrivex.Lib.Olap
             set { uri = value; }
         }
 
-        public ServerTypeEnum ServerType
-        {
-            get { return serverType; }
-            set { serverType = value; }
-        }
-
-        public OlapDataSourceType ExecutionType
-        {
-            get { return executionType; }
-            set { executionType = value; }
-        }
-
-        public string Location
-        {
-            get { return location; }
-            set { location = value; }
-        }
-
-        public LocationTypeEnum LocationType
-        {
-            get { return locationType; }
-            set { locationType = value; }
-        }
-
         /// <summary>
         /// The explicit connection string when it is asked for (UseExplicitConnectionString or
         /// ServerType UseConnectionString) and given; otherwise "Data Source=server;Initial
         /// Catalog=database;" with Integrated Security=SSPI or the user and password.
         /// </summary>
-        public string ConstructConnectionString()
+        public override string ConstructConnectionString()
         {
-            if ((useExplicitConnectionString || serverType == ServerTypeEnum.UseConnectionString)
+            if ((UseExplicitConnectionString || ServerType == ServerTypeEnum.UseConnectionString)
                 && !String.IsNullOrEmpty(explicitConnectionString))
                 return explicitConnectionString;
 
@@ -164,8 +116,8 @@ namespace Calrivex.Lib.Olap
                 sb.AppendFormat("Initial Catalog={0};", database);
             if (useIntegratedSecurity)
                 sb.Append("Integrated Security=SSPI;");
-            else if (!String.IsNullOrEmpty(username))
-                sb.AppendFormat("User ID={0};Password={1};", username, password);
+            else if (!String.IsNullOrEmpty(Username))
+                sb.AppendFormat("User ID={0};Password={1};", Username, Password);
             return sb.ToString();
         }
 

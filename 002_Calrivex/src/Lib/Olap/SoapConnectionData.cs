@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Calrivex.Lib.Core;
-using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Meta.Document;
 
@@ -12,26 +11,20 @@ namespace Calrivex.Lib.Olap
     /// proxy, the catalog, cube, credentials and the DataSourceInfo sent with every request.
     /// </summary>
     [Serializable]
-    public class SoapConnectionData : SubParticle, IConnectionData
+    public class SoapConnectionData : BaseConnectionData
     {
         private string serverName;
         private string uri;
         private string proxy;
         private string catalog;
         private string cube;
-        private string username;
-        private string password;
         private string dataSourceInfo;
         private string connectionString;
         private string connectionName;
         private string analysisName;
-        private bool useExplicitConnectionString;
-        private ServerTypeEnum serverType = ServerTypeEnum.MicrosoftAnalysisServicesAutodetect;
-        private OlapDataSourceType executionType = OlapDataSourceType.XmlaDataSource;
-        private string location;
-        private LocationTypeEnum locationType;
 
         public SoapConnectionData()
+            : base(ServerTypeEnum.MicrosoftAnalysisServicesAutodetect, OlapDataSourceType.XmlaDataSource)
         {
         }
 
@@ -74,18 +67,6 @@ namespace Calrivex.Lib.Olap
             set { cube = value; }
         }
 
-        public string Username
-        {
-            get { return username; }
-            set { username = value; }
-        }
-
-        public string Password
-        {
-            get { return password; }
-            set { password = value; }
-        }
-
         public string DataSourceInfo
         {
             get { return dataSourceInfo; }
@@ -114,43 +95,13 @@ namespace Calrivex.Lib.Olap
             set { analysisName = value; }
         }
 
-        public bool UseExplicitConnectionString
-        {
-            get { return useExplicitConnectionString; }
-            set { useExplicitConnectionString = value; }
-        }
-
-        public ServerTypeEnum ServerType
-        {
-            get { return serverType; }
-            set { serverType = value; }
-        }
-
-        public OlapDataSourceType ExecutionType
-        {
-            get { return executionType; }
-            set { executionType = value; }
-        }
-
-        public string Location
-        {
-            get { return location; }
-            set { location = value; }
-        }
-
-        public LocationTypeEnum LocationType
-        {
-            get { return locationType; }
-            set { locationType = value; }
-        }
-
         /// <summary>
         /// The explicit ConnectionString when asked for and given; otherwise
         /// "Data Source=uri;Initial Catalog=catalog;" with the DataSourceInfo.
         /// </summary>
-        public string ConstructConnectionString()
+        public override string ConstructConnectionString()
         {
-            if (useExplicitConnectionString && !String.IsNullOrEmpty(connectionString))
+            if (UseExplicitConnectionString && !String.IsNullOrEmpty(connectionString))
                 return connectionString;
 
             StringBuilder sb = new StringBuilder();

@@ -15,14 +15,6 @@ namespace Calrivex.Licensing
         }
 
         /// <summary>
-        /// The licence record this licence was validated from.
-        /// </summary>
-        public LicenceInfo Info
-        {
-            get { return info; }
-        }
-
-        /// <summary>
         /// Name of the company the licence is issued to.
         /// </summary>
         public string Customer

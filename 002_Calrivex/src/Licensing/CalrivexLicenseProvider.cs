@@ -24,14 +24,6 @@ namespace Calrivex.Licensing
         }
 
         /// <summary>
-        /// Where the licence record is kept.
-        /// </summary>
-        public LicenseStoreType StoreType
-        {
-            get { return LicenseStoreType.LocalFileSystem; }
-        }
-
-        /// <summary>
         /// Full path of the licence file in the licence folder.
         /// </summary>
         public string LicenceFile

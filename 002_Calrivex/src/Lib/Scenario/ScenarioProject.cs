@@ -3,8 +3,7 @@ using Calrivex.Lib.Core;
 namespace Calrivex.Lib.Scenario
 {
     /// <summary>
-    /// A what-if planning document: the cube to extend with scenario measures (Olap) and the data
-    /// warehouse tables to copy into the plan schema (Dw).
+    /// A what-if planning document: the cube to extend with scenario measures (Olap).
     /// </summary>
     public class ScenarioProject : AnalysisProjectAC
     {
@@ -22,24 +21,15 @@ namespace Calrivex.Lib.Scenario
     }
 
     /// <summary>
-    /// The two halves of a scenario: the OLAP side built by OlapFactory and the data warehouse
-    /// side built by DwFactory.
+    /// The OLAP side of a scenario, built by OlapFactory.
     /// </summary>
     public class ScenarioProjectConfiguration
     {
-        private OlapConfiguration olap = new OlapConfiguration();
-        private DwConfiguration dw = new DwConfiguration();
+        private readonly OlapConfiguration olap = new OlapConfiguration();
 
         public OlapConfiguration Olap
         {
             get { return olap; }
-            set { olap = value; }
-        }
-
-        public DwConfiguration Dw
-        {
-            get { return dw; }
-            set { dw = value; }
         }
     }
 }

@@ -4,6 +4,10 @@ using Calrivex.Lib.Extensions;
 
 namespace ErrorReportingService
 {
+  /// <summary>
+  /// The error reporting service (ErrorReportingService.ErrorReporter.svc), which is not part of
+  /// this tree; only the command handler it starts the engine with is.
+  /// </summary>
   public partial class ErrorReporter
   {
     /// <summary>

@@ -102,8 +102,6 @@ namespace Microsoft.AnalysisServices
             foreach (DataRow r in Client.Discover("DBSCHEMA_CATALOGS", "").Rows)
                 Databases.Add(new Database(this, (string)r["CATALOG_NAME"]));
         }
-
-        public void Disconnect() { }
     }
 
     public class Database : MajorObject

@@ -1,5 +1,6 @@
 // Stands in for the WPF colour and brush types of PresentationCore (not on Mono): Color, Brush,
-// SolidColorBrush and FontFamily, with the members the tree uses.
+// SolidColorBrush and FontFamily, with the members the tree uses, and the WPF IWin32Window of
+// Utility.ShowExceptionMessageDelegate.
 using System;
 
 [assembly: System.Reflection.AssemblyVersion("4.0.0.0")]

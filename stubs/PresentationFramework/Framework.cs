@@ -43,6 +43,5 @@ namespace System.Windows.Data
 
         public Type SourceType { get; private set; }
         public Type TargetType { get; private set; }
-        public Type ParameterType { get; set; }
     }
 }

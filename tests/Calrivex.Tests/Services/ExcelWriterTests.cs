@@ -10,7 +10,7 @@ using Calrivex.Lib.Core;
 using Calrivex.Lib.Layout;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.Olap.Structure;
+using Calrivex.Tests.Olap;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -20,8 +20,8 @@ namespace Calrivex.Tests.Services
 {
     /// <summary>
     /// ExcelWriter writing a report to a workbook that is read back with NPOI. The report holds the
-    /// result of a small mddataset (XmlaDocument -> OlapTable.FromXmla): measures Sales and Qty,
-    /// products A, B, C on the other axis; Sales of C is empty.
+    /// table of OlapTableTests: measures Sales and Qty, products A, B, C on the other axis; Sales
+    /// of C is empty.
     /// </summary>
     [TestFixture]
     public class ExcelWriterTests
@@ -38,69 +38,14 @@ namespace Calrivex.Tests.Services
             RENDARA.Stop();
         }
 
-        private const string Result =
-            "<root xmlns=\"urn:schemas-microsoft-com:xml-analysis:mddataset\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">" +
-            "<OlapInfo><AxesInfo>" +
-            "<AxisInfo name=\"Axis0\"><HierarchyInfo name=\"[Measures]\"/></AxisInfo>" +
-            "<AxisInfo name=\"Axis1\"><HierarchyInfo name=\"[Product].[Product]\"/></AxisInfo>" +
-            "</AxesInfo><CellInfo><Value name=\"VALUE\"/><FmtValue name=\"FORMATTED_VALUE\"/></CellInfo></OlapInfo>" +
-            "<Axes>" +
-            "<Axis name=\"Axis0\"><Tuples>" +
-            "<Tuple><Member Hierarchy=\"[Measures]\"><UName>[Measures].[Sales]</UName><Caption>Sales</Caption><LName>[Measures].[MeasuresLevel]</LName><LNum>0</LNum></Member></Tuple>" +
-            "<Tuple><Member Hierarchy=\"[Measures]\"><UName>[Measures].[Qty]</UName><Caption>Qty</Caption><LName>[Measures].[MeasuresLevel]</LName><LNum>0</LNum></Member></Tuple>" +
-            "</Tuples></Axis>" +
-            "<Axis name=\"Axis1\"><Tuples>" +
-            "<Tuple><Member Hierarchy=\"[Product].[Product]\"><UName>[Product].[Product].&amp;[A]</UName><Caption>A</Caption><LName>[Product].[Product].[Product]</LName><LNum>1</LNum></Member></Tuple>" +
-            "<Tuple><Member Hierarchy=\"[Product].[Product]\"><UName>[Product].[Product].&amp;[B]</UName><Caption>B</Caption><LName>[Product].[Product].[Product]</LName><LNum>1</LNum></Member></Tuple>" +
-            "<Tuple><Member Hierarchy=\"[Product].[Product]\"><UName>[Product].[Product].&amp;[C]</UName><Caption>C</Caption><LName>[Product].[Product].[Product]</LName><LNum>1</LNum></Member></Tuple>" +
-            "</Tuples></Axis>" +
-            "</Axes>" +
-            "<CellData>" +
-            "<Cell CellOrdinal=\"0\"><Value xsi:type=\"xsd:double\">10.5</Value></Cell>" +
-            "<Cell CellOrdinal=\"1\"><Value xsi:type=\"xsd:int\">3</Value></Cell>" +
-            "<Cell CellOrdinal=\"2\"><Value xsi:type=\"xsd:double\">20</Value></Cell>" +
-            "<Cell CellOrdinal=\"3\"><Value xsi:type=\"xsd:int\">3</Value></Cell>" +
-            "<Cell CellOrdinal=\"5\"><Value xsi:type=\"xsd:int\">7</Value></Cell>" +
-            "</CellData></root>";
-
-        private static QueryStructure Structure()
-        {
-            Cube cube = new Cube("[Sales]", "Sales", "Sales");
-            Dimension measures = new Dimension("[Measures]", "Measures", "Measures");
-            Hierarchy measuresHierarchy = new Hierarchy("[Measures]", "Measures", "Measures") { Parent = measures };
-            measuresHierarchy.Levels.Add(new Level("[Measures].[MeasuresLevel]", "MeasuresLevel", "MeasuresLevel", 0) { Parent = measuresHierarchy });
-            measures.Hierarchies.Add(measuresHierarchy);
-            Dimension product = new Dimension("[Product]", "Product", "Product");
-            Hierarchy productHierarchy = new Hierarchy("[Product].[Product]", "Product", "Product") { Parent = product };
-            productHierarchy.Levels.Add(new Level("[Product].[Product].[Product]", "Product", "Product", 1) { Parent = productHierarchy });
-            product.Hierarchies.Add(productHierarchy);
-            cube.Dimensions.Add(measures);
-            cube.Dimensions.Add(product);
-            cube.Measures.Add(new Measure("[Measures].[Sales]", "Sales", "Sales") { OlapDataType = OlapDataTypeEnum.Double, DefaultFormat = "#,#0.00" });
-            cube.Measures.Add(new Measure("[Measures].[Qty]", "Qty", "Qty") { OlapDataType = OlapDataTypeEnum.Integer, DefaultFormat = "#,#0" });
-
-            QueryStructure qs = new QueryStructure();
-            qs.Cube = cube;
-            qs.Axis0Hierarchies.Add(new Coord(CoordSurface.Columns, measuresHierarchy, 0, 1, 2));
-            qs.Axis1Hierarchies.Add(new Coord(CoordSurface.Rows, productHierarchy, 1, 0, 3));
-            qs.Axis0TupleCount = 2;
-            qs.Axis1TupleCount = 3;
-            qs.DataCells = 5;
-            qs.MeasuresLocation = MeasureLocationEnum.Columns;
-            return qs;
-        }
-
         /// <summary>
         /// The report with its result, measures on columns or (swapped, as the report's Swap axes
         /// does) on rows.
         /// </summary>
         private static Report SalesReport(string name, bool measuresOnRows)
         {
-            XmlaDocument xmla = new XmlaDocument();
-            xmla.Load(Result);
-            xmla.Structure = Structure();
             Report report = new Report() { Name = name };
-            report.Data = OlapTable.FromXmla(xmla, 0, 0);
+            report.Data = OlapTableTests.Table();
             if (measuresOnRows)
                 report.SwapAxes();
             return report;

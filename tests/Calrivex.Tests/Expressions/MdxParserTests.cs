@@ -45,36 +45,14 @@ namespace Calrivex.Tests.Expressions
             Assert.That(document.WhereExpression.SlicerSpecification.Value, Is.EqualTo("([Time].[2010])"));
         }
 
-        [Test]
-        public void UnclosedBracketIsAnErrorAtItsIndex()
-        {
-            const string mdx = "SELECT {[Measures].[Sales] ON COLUMNS FROM [Sales]";
-
-            ParserMessage error = Load(mdx).DocumentRuleSet.Errors.Single();
-
-            Assert.That(error, Is.TypeOf<ErrorUnclosedSequence>());
-            // The tree's positions count from 0.
-            Assert.That(error.CharIndex, Is.EqualTo(mdx.IndexOf('{')));
-        }
-
-        [Test]
-        public void UnknownCharacterIsAnErrorAtItsIndex()
-        {
-            const string mdx = "SELECT {[Measures].[Sales]} ON COLUMNS FROM [Sales] WHERE # ";
-
-            ParserMessage error = Load(mdx).DocumentRuleSet.Errors.Single();
-
-            Assert.That(error, Is.TypeOf<ErrorInvalidCharacter>());
-            // The tokenizer counts characters from 1.
-            Assert.That(error.CharIndex, Is.EqualTo(mdx.IndexOf('#') + 1));
-        }
-
         [TestCase("SELECT {[a]} ON 0", typeof(ErrorExpressionIsMissing), 18, TestName = "Missing FROM")]
         [TestCase("SELECT {[a]} ON 0, FROM [c]", typeof(ErrorExpressionIsMissing), 20, TestName = "Comma without a following axis")]
         [TestCase("SELECT {[a]} ON 0, {[b]} ON 2 FROM [c]", typeof(ErrorAxisGap), 18, TestName = "Gap between axes")]
         [TestCase("SELECT {[a]} ON 0 FROM [c] WHERE [x] [y]", typeof(ErrorInvalidExpression), 38, TestName = "Surplus argument")]
         [TestCase("SELECT {[a]}} ON 0 FROM [c]", typeof(ErrorSequenceEndWithoutSequenceStart), 13, TestName = "Closing bracket without opening")]
+        [TestCase("SELECT {[a] ON 0 FROM [c]", typeof(ErrorUnclosedSequence), 7, TestName = "Unclosed bracket (at the bracket)")]
         [TestCase("SELECT {[a]} ON 0 FROM [c", typeof(ErrorUnclosedSequence), 25, TestName = "Unclosed identifier")]
+        [TestCase("SELECT {[a]} ON 0 FROM [c] WHERE # ", typeof(ErrorInvalidCharacter), 34, TestName = "Unknown character (the tokenizer counts from 1)")]
         [TestCase("WITH MEMBER [Measures].[A] AS 1 MEMBER [Measures].[A] AS 2 SELECT {[a]} ON 0 FROM [c]", typeof(ErrorDuplicateName), 39, TestName = "Member defined twice")]
         public void RuleViolationIsReportedWhereItOccurs(string mdx, Type errorType, int charIndex)
         {

@@ -43,10 +43,7 @@ namespace Calrivex.Tests.Olap
         /// </summary>
         public static Dictionary<Tuple<string, string>, double> Sums(string measure, string dimension1, string dimension2)
         {
-            string dir = TestContextDirectory();
-            while (!File.Exists(Path.Combine(dir, "stubs", "OlapServer", "SampleCube.xml")))
-                dir = Path.GetDirectoryName(dir);
-            XElement cube = XDocument.Load(Path.Combine(dir, "stubs", "OlapServer", "SampleCube.xml")).Root.Element("Cube");
+            XElement cube = SampleCube();
             Func<string, Dictionary<string, string>> tops = d => cube.Elements("Dimension").First(e => (string)e.Attribute("Name") == d)
                 .Elements("M").SelectMany(top => top.Elements("M").Select(leaf => new { Leaf = (string)leaf.Attribute("Key"), Top = (string)top.Attribute("Key") }))
                 .ToDictionary(p => p.Leaf, p => p.Top);
@@ -56,9 +53,13 @@ namespace Calrivex.Tests.Olap
                 .ToDictionary(g => g.Key, g => g.Sum(f => double.Parse((string)f.Attribute(measure), System.Globalization.CultureInfo.InvariantCulture)));
         }
 
-        private static string TestContextDirectory()
+        /// <summary>The cube of the stand-in's data file, stubs/OlapServer/SampleCube.xml.</summary>
+        public static XElement SampleCube()
         {
-            return NUnit.Framework.TestContext.CurrentContext.TestDirectory;
+            string dir = NUnit.Framework.TestContext.CurrentContext.TestDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "OlapServer", "SampleCube.xml")))
+                dir = Path.GetDirectoryName(dir);
+            return XDocument.Load(Path.Combine(dir, "stubs", "OlapServer", "SampleCube.xml")).Root.Element("Cube");
         }
 
         /// <summary>The key of a member unique name such as [Date].[Calendar].[Year].&amp;[2023].</summary>

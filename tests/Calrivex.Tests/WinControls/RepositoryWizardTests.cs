@@ -7,6 +7,7 @@ using Calrivex.Lib.WinControls.Repository.Classes;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using Calrivex.Lib.WinControls.Repository.Forms;
 using Calrivex.Merlin;
+using Calrivex.Merlin.Tests;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -19,10 +20,8 @@ namespace Calrivex.Tests.WinControls
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class RepositoryWizardTests
     {
-        private static readonly string Sql = Environment.GetEnvironmentVariable("CALRIVEX_REPO_SQL")
-            ?? "Host=127.0.0.1;Port=5432;Database=calrivex_repo;Username=calrivex;Password=calrivex";
-        private static readonly string WebDav = Environment.GetEnvironmentVariable("CALRIVEX_REPO_WEBDAV")
-            ?? "http://127.0.0.1:8085/repo/";
+        private static readonly string Sql = RepositoryServers.Sql;
+        private static readonly string WebDav = RepositoryServers.WebDav;
 
         private Form host;
         private RepositoryExplorerControl explorer;

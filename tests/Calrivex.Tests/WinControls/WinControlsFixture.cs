@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -8,7 +7,6 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Tests.Olap;
-using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
 {
@@ -32,20 +30,12 @@ namespace Calrivex.Tests.WinControls
         /// </summary>
         public static List<string> KeysWithFacts(string dimension, int level)
         {
-            XElement cube = SampleCube();
+            XElement cube = OlapServerFixture.SampleCube();
             Dictionary<string, string> keyOfLeaf = new Dictionary<string, string>();
             foreach (XElement top in cube.Elements("Dimension").First(e => (string)e.Attribute("Name") == dimension).Elements("M"))
                 foreach (XElement leaf in top.Elements("M"))
                     keyOfLeaf[(string)leaf.Attribute("Key")] = level == 0 ? (string)top.Attribute("Key") : (string)leaf.Attribute("Key");
             return cube.Elements("Fact").Select(f => keyOfLeaf[(string)f.Attribute(dimension)]).Distinct().ToList();
-        }
-
-        private static XElement SampleCube()
-        {
-            string dir = TestContext.CurrentContext.TestDirectory;
-            while (!File.Exists(Path.Combine(dir, "stubs", "OlapServer", "SampleCube.xml")))
-                dir = Path.GetDirectoryName(dir);
-            return XDocument.Load(Path.Combine(dir, "stubs", "OlapServer", "SampleCube.xml")).Root.Element("Cube");
         }
 
         /// <summary>

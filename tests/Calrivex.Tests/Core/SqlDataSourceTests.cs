@@ -1,4 +1,5 @@
 using System.Data;
+using System.Data.Common;
 using System.Linq;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Olap.Mdx;
@@ -24,7 +25,7 @@ namespace Calrivex.Tests.Core
             DataTable tables = connection.GetSchemaTable(new object[] { "Tables" });
             Assert.That(tables.Rows.Cast<DataRow>().Select(r => r["table_name"]), Has.Member("audit_repository"));
             DataTable databases = connection.GetSchemaTable(new object[] { "databases" });
-            Assert.That(databases.Rows.Cast<DataRow>().Select(r => r["database_name"]), Has.Member("calrivex_repo"));
+            Assert.That(databases.Rows.Cast<DataRow>().Select(r => r["database_name"]), Has.Member(new DbConnectionStringBuilder { ConnectionString = RepositoryServers.Sql }["Database"]));
 
             Assert.That(new DirectoryWalker().GetFiles_DataBase(RepositoryServers.Sql, "dbo.audit_roles", "rolename"), Has.Member("Administrator"));
         }

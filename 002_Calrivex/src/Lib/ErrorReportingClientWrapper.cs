@@ -21,7 +21,7 @@ namespace ErrorReportingClientWrapper
             this.logFolder = logFolder;
         }
 
-        public string LogFile
+        private string LogFile
         {
             get { return Path.Combine(logFolder, "Errors.log"); }
         }

@@ -14,11 +14,6 @@ namespace Calrivex.Lib.Core
         {
         }
 
-        public Particle(string key, string caption)
-            : base(key, caption)
-        {
-        }
-
         [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 

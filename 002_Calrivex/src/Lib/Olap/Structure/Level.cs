@@ -16,11 +16,6 @@ namespace Calrivex.Lib.Olap.Structure
         {
         }
 
-        public Level(string uniqueName, string name, string caption)
-            : base(uniqueName, name, caption)
-        {
-        }
-
         public Level(string uniqueName, string name, string caption, int levelNumber)
             : base(uniqueName, name, caption)
         {

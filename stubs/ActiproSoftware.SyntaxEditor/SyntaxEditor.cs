@@ -42,7 +42,6 @@ namespace ActiproSoftware.SyntaxEditor
         public event AutoReplaceEventHandler AutoReplacePerforming;
         /// <summary>Raised before the document changes; setting Cancel keeps it as it is.</summary>
         public event DocumentModificationEventHandler DocumentPreTextChanging;
-        public event DocumentModificationEventHandler DocumentTextChanged;
         public event TriggerEventHandler TriggerActivated;
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -219,8 +218,6 @@ namespace ActiproSoftware.SyntaxEditor
         {
             foreach (EditorView view in views)
                 view.OnDocumentChanged(e.Modification);
-            if (DocumentTextChanged != null)
-                DocumentTextChanged(this, e);
             OnTextChanged(EventArgs.Empty);
         }
 

@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ZedGraph;
@@ -212,33 +210,7 @@ namespace C1.Win.C1Chart
 
         #endregion
 
-        #region Image export and properties dialog
-
-        /// <summary>The chart drawn on a bitmap of the control's size.</summary>
-        public Image GetImage()
-        {
-            return GetImage(Width, Height);
-        }
-
-        public Image GetImage(int width, int height)
-        {
-            Bitmap bmp = new Bitmap(Math.Max(1, width), Math.Max(1, height));
-            using (Graphics g = Graphics.FromImage(bmp))
-                Draw(g, new Rectangle(0, 0, bmp.Width, bmp.Height));
-            return bmp;
-        }
-
-        public void SaveImage(string fileName, ImageFormat format)
-        {
-            using (Image img = GetImage())
-                img.Save(fileName, format);
-        }
-
-        public void SaveImage(Stream stream, ImageFormat format)
-        {
-            using (Image img = GetImage())
-                img.Save(stream, format);
-        }
+        #region Properties dialog
 
         /// <summary>Opens a dialog where the chart's parts can be edited; the chart redraws on close.</summary>
         public void ShowProperties(DesignerDialogEnum pages)

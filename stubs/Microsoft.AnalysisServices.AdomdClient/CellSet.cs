@@ -288,10 +288,7 @@ namespace Microsoft.AnalysisServices.AdomdClient
                     case "LName": LevelName = p.InnerText; break;
                     case "LNum": LevelDepth = int.Parse(p.InnerText, CultureInfo.InvariantCulture); break;
                     case "DisplayInfo":
-                        long info = long.Parse(p.InnerText, CultureInfo.InvariantCulture);
-                        ChildCount = info & 0xFFFF;
-                        DrilledDown = (info & 0x10000) != 0;
-                        ParentSameAsPrevious = (info & 0x20000) != 0;
+                        ChildCount = long.Parse(p.InnerText, CultureInfo.InvariantCulture) & 0xFFFF;
                         break;
                     default: properties.Add(new MemberProperty(p.LocalName, p.InnerText)); break;
                 }
@@ -325,8 +322,6 @@ namespace Microsoft.AnalysisServices.AdomdClient
         public string LevelName { get; private set; }
         public int LevelDepth { get; private set; }
         public long ChildCount { get; private set; }
-        public bool DrilledDown { get; private set; }
-        public bool ParentSameAsPrevious { get; private set; }
         public MemberPropertyCollection MemberProperties { get { return properties; } }
 
         public Level ParentLevel { get { return connection.Metadata(cube).Level(LevelName); } }

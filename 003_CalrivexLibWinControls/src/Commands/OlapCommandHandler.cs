@@ -213,10 +213,12 @@ namespace Calrivex.Lib.WinControls.Commands
             try
             {
                 ExecuteCommand ec = (ExecuteCommand)cmd;
-                // The command runs its executable here, on the engine's thread (a report runs its
-                // query, a dashboard initializes and runs its reports); a failed run has already
-                // been dispatched and shows nothing.
-                if (ec.Executable is IExecuteProvider && ec.CommandStatus != CommandStatusEnum.Executed)
+                // The command runs its executable here, on the engine's thread; a failed run has
+                // already been dispatched and shows nothing. A dashboard is only initialized: the
+                // viewer that shows it queues one command per report, which runs that report.
+                if (ec.Executable is DashBoard)
+                    ((DashBoard)ec.Executable).Initialize(ec);
+                else if (ec.Executable is IExecuteProvider && ec.CommandStatus != CommandStatusEnum.Executed)
                 {
                     ec.Execute();
                     if (ec.CommandStatus == CommandStatusEnum.Error || ec.CommandStatus == CommandStatusEnum.Aborted)

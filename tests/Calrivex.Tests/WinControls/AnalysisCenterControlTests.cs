@@ -8,6 +8,7 @@ using Calrivex.Lib;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Extensions;
+using Calrivex.Lib.Layout;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Mdx.Transformations;
 using Calrivex.Lib.Olap.Structure;
@@ -115,6 +116,42 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// A dashboard's command readies it, and the viewer's command per report runs that report
+        /// once; each panel shows its own table.
+        /// </summary>
+        [Test]
+        public void RunsEachReportOfADashboardOnce()
+        {
+            Report byCountry = WinControlsFixture.Report(Mdx);
+            Report byCategory = WinControlsFixture.Report("SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Product].[Categories].[Category].Members} ON 1 FROM [Sales]");
+            ReportGroup group = new ReportGroup("Sales", 100);
+            group.Add(byCountry);
+            group.Add(byCategory);
+            DashBoard board = new DashBoard("Board", LayoutOrientationEnum.Vertical, new ReportGroupCollection { group });
+            PlayerReport.GenerateKeys(board);
+            Dictionary<Report, int> runs = new Dictionary<Report, int>() { { byCountry, 0 }, { byCategory, 0 } };
+            foreach (Report r in runs.Keys.ToList())
+                ((PlayerReport)r).PropertyChanged += (s, e) => { if (e.PropertyName == "DataSource") lock (runs) runs[r]++; };
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+
+                center.ShowAnalysis(board);
+                WaitForRun(byCountry, 3);
+                WaitForRun(byCategory, 3);
+                lock (runs)
+                    Assert.That(new[] { runs[byCountry], runs[byCategory] }, Is.EqualTo(new[] { 1, 1 }));
+                Func<IEnumerable<string>, string> rows = l => string.Join("|", l.OrderBy(x => x));
+                List<string> shown = new List<string>();
+                foreach (OlapTableControl grid in WinControlsFixture.FindAll<OlapTableControl>(center))
+                    shown.Add(rows(ShownRows(grid)));
+                Assert.That(shown, Is.SupersetOf(new[] { rows(WinControlsFixture.KeysWithFacts("Geography", 0)), rows(WinControlsFixture.KeysWithFacts("Product", 0)) }));
+            }
+        }
+
+        /// <summary>
         /// Lets the engine and the window work until the report has run the given number of
         /// times and its window shows it.
         /// </summary>
@@ -138,7 +175,11 @@ namespace Calrivex.Tests.WinControls
         /// </summary>
         private static List<string> ShownRows(AnalysisCenterControl center)
         {
-            OlapTableControl grid = WinControlsFixture.Find<OlapTableControl>(center);
+            return ShownRows(WinControlsFixture.Find<OlapTableControl>(center));
+        }
+
+        private static List<string> ShownRows(OlapTableControl grid)
+        {
             List<string> l = new List<string>();
             for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)
                 l.Add(grid.GetDataDisplay(r, 0));

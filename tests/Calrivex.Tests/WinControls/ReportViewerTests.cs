@@ -133,6 +133,28 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The measure of the cells selected in the table becomes the only chart measure, and the
+        /// report is shown with its chart.
+        /// </summary>
+        [Test]
+        public void ShowGraphOfSelectedChartsTheSelectedMeasure()
+        {
+            OlapTableControl table = viewer.Table;
+            int quantity = table.ColumnsDataFirst + 1;
+            table.Select(table.RowsDataFirst, quantity, table.RowsDataLast - 1, quantity);
+            table.ShowGraphOfSelected();
+            Application.DoEvents();
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+            List<string> measures = new List<string>();
+            foreach (Lib.Olap.Structure.Member m in report.GraphMeasures)
+                measures.Add(m.UniqueName);
+            Assert.That(measures, Is.EqualTo(new[] { "[Measures].[Quantity]" }));
+            ChartDataSeriesCollection series = viewer.Chart.ChartGroups[0].ChartData.SeriesList;
+            Assert.That(series.Count, Is.EqualTo(1));
+            Assert.That(series[0].Label, Is.EqualTo("Quantity"));
+        }
+
+        /// <summary>
         /// The number of a result cell, null for an empty one.
         /// </summary>
         private static double? Number(DataItem item)

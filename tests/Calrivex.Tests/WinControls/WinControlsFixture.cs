@@ -63,5 +63,20 @@ namespace Calrivex.Tests.WinControls
             }
             return null;
         }
+
+        /// <summary>
+        /// All controls of the type inside the control, depth first.
+        /// </summary>
+        public static List<T> FindAll<T>(Control parent) where T : Control
+        {
+            List<T> found = new List<T>();
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T)
+                    found.Add((T)c);
+                found.AddRange(FindAll<T>(c));
+            }
+            return found;
+        }
     }
 }

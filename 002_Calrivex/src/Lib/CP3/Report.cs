@@ -694,7 +694,7 @@ namespace Calrivex.Lib.CP3
                 foreach (string unam in measures)
                 {
                     if (!string.IsNullOrEmpty(unam))
-                        if (!graphMeasures.Key.Contains(unam))
+                        if (graphMeasures[unam] == null)
                         {
                             // For "[Measures].[Sales]" the "].[" is at index 9, so i is 12 and the
                             // caption is the 5 characters "Sales".

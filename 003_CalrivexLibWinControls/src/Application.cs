@@ -67,11 +67,20 @@ namespace Calrivex.Lib.WinControls
         }
 
         /// <summary>
-        /// Folder shown as the desktop of the local repository.
+        /// Folder shown as the desktop of the local repository, made on first use like the
+        /// repository folder.
         /// </summary>
         public static string DesktoplLocation
         {
-            get { return RENDARA.RepositoryFolder + "Desktop"; }
+            get
+            {
+                var p = RENDARA.RepositoryFolder + "Desktop";
+
+                if (!System.IO.Directory.Exists(p))
+                    System.IO.Directory.CreateDirectory(p);
+
+                return p;
+            }
         }
 
         public static DialogResult MessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
+using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.WinControls;
@@ -13,6 +14,7 @@ using Calrivex.Lib.WinControls.Editors.Mdx;
 using Calrivex.Lib.WinControls.Finders;
 using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Licensing;
+using Calrivex.Orion.Q;
 
 namespace Calrivex.MdxDesigner
 {
@@ -60,13 +62,34 @@ namespace Calrivex.MdxDesigner
         public static void Start()
         {
             if (!RENDARA.IsInitialzed)
-                RENDARA.Start(new OlapCommandHandler(), null);
+                RENDARA.Start(new OlapCommandHandler(), Notify);
 
             if (!(RENDARA.Instance.ActiveConfiguration.AppSettings is MDXDesignerSettings))
             {
                 RENDARA.Instance.ActiveConfiguration.AppSettings = new MDXDesignerSettings();
                 RENDARA.Instance.ActiveConfiguration.AppSettings.Init();
             }
+        }
+
+        /// <summary>
+        /// Shows the engine's messages and errors (LiteralCommand) over the designer, on its thread.
+        /// </summary>
+        static void Notify(ISubParticle note)
+        {
+            LiteralCommand literal = note as LiteralCommand;
+            ReportDesignerControl owner = analysisAddInInstance;
+            if (literal == null || owner == null)
+                return;
+            if (owner.InvokeRequired)
+            {
+                owner.BeginInvoke(new NotificationDelegate(Notify), note);
+                return;
+            }
+
+            Exception ex = literal.Data as Exception;
+            string text = ex != null ? ex.Message : literal.Data != null ? literal.Data.ToString() : literal.Description;
+            MessageBox.Show(owner, text, literal.Caption, MessageBoxButtons.OK,
+                literal.Description == "OK" ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         }
 
         /// <summary>

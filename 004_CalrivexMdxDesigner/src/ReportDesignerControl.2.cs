@@ -227,7 +227,7 @@ namespace Calrivex.MdxDesigner {
 
             var otcTableControl = templateViewer.Table;
 
-            var renderer = otcTableControl.MiniGraph.Renderers.Where(r => r.Configuration.MeasureIdentity == measureIdentity).FirstOrDefault();
+            var renderer = otcTableControl.MiniGraph.Renderers.Where(r => ((C1ChartConfiguration)r.Configuration).MeasureIdentity == measureIdentity).FirstOrDefault();
 
             // The renderer's configuration is changed here, before the dialog opens, so min_max_y
             // starts switched off for the dialog.

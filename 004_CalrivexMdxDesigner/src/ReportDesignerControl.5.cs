@@ -658,7 +658,7 @@ namespace Calrivex.MdxDesigner
             // Chart defaults from the application settings are applied only when the report has
             // none of its own after the click was handled. Both settings types are handled the
             // same way, and an empty or null name skips loading.
-            if (conf.GraphSettings.ColorSchema == null)
+            if (conf.GraphSettings.GraphStyle == null)
             {
                 if (RENDARA.Instance.ActiveConfiguration.AppSettings is ACSettings)
                 {
@@ -678,7 +678,7 @@ namespace Calrivex.MdxDesigner
                 }
             }
 
-            if (conf.GraphSettings.GraphStyle == null)
+            if (conf.GraphSettings.ColorSchema == null)
             {
                 if (RENDARA.Instance.ActiveConfiguration.AppSettings is ACSettings)
                 {

@@ -4,8 +4,10 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
+using Calrivex.Lib.Extensions;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Data;
@@ -14,6 +16,7 @@ using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.Olap.Mdx.Generator;
 using Calrivex.Lib.Olap.MDX.Generator;
 using Calrivex.Lib.Olap.Structure;
+using Calrivex.Lib.WinControls.Commands;
 using Calrivex.MdxDesigner;
 using Calrivex.Tests.Olap;
 using NUnit.Framework;
@@ -30,10 +33,18 @@ namespace Calrivex.Tests.Designer
     {
         Form window;
         ReportDesignerControl designer;
+        List<Exception> errors;
 
         [SetUp]
         public void OpenDesigner()
         {
+            // The engine as the add-in starts it, its errors kept for the test instead of shown.
+            errors = new List<Exception>();
+            RENDARA.Start(new OlapCommandHandler(), note =>
+            {
+                if (note is LiteralCommand)
+                    lock (errors) errors.Add(((LiteralCommand)note).Data as Exception ?? new Exception(note.ToString()));
+            });
             ACE.Start();
             window = new Form();
             designer = new ReportDesignerControl(OlapServerFixture.AdomdData(), window, null) { Dock = DockStyle.Fill };
@@ -45,6 +56,21 @@ namespace Calrivex.Tests.Designer
         public void CloseDesigner()
         {
             window.Dispose();
+            RENDARA.Stop();
+        }
+
+        /// <summary>Lets the window work until the condition holds or the engine reports an error.</summary>
+        void WaitFor(Func<bool> condition)
+        {
+            Stopwatch wait = Stopwatch.StartNew();
+            while (!condition() && wait.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                lock (errors)
+                    if (errors.Count > 0)
+                        throw errors[0];
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
         }
 
         /// <summary>The toolbar or menu item of the given name.</summary>
@@ -62,6 +88,7 @@ namespace Calrivex.Tests.Designer
         Report NewAnalysis()
         {
             Item("mitbNewOnDefault").PerformClick();
+            WaitFor(() => designer.AnalysisCenterControl.ActiveAnalysis != null);
             return (Report)designer.AnalysisCenterControl.ActiveAnalysis;
         }
 
@@ -77,12 +104,7 @@ namespace Calrivex.Tests.Designer
             layout.Axis1.Add(new MdxDesignElement(cube["[Geography]"]["[Geography].[Geography]"]["[Geography].[Geography].[Country]"]));
             Item("tbExecute").PerformClick();
 
-            Stopwatch wait = Stopwatch.StartNew();
-            while (report.Query.DataSource.Data == null && wait.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
+            WaitFor(() => report.Query.DataSource != null && report.Query.DataSource.Data != null);
 
             OlapTable table = (OlapTable)report.Query.DataSource.Data;
             Assert.That(table, Is.Not.Null, "the analysis was not executed");

@@ -94,8 +94,40 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>
+        /// Sums and averages skip the empty cell: it neither adds 0 nor counts for the average;
+        /// a column or row with no number gives an empty value, not 0.
+        /// </summary>
+        [Test]
+        public void SumsAndAveragesSkipEmptyCells()
+        {
+            OlapTable table = Table();
+            Assert.That(table.GetColumnSum(1).DoubleValue, Is.EqualTo(30.5));
+            Assert.That(table.GetColumnAverage(1).DoubleValue, Is.EqualTo(15.25));
+            Assert.That(table.GetColumnSum(2).DoubleValue, Is.EqualTo(13));
+            Assert.That(table.GetRowSum(3).DoubleValue, Is.EqualTo(7));
+            Assert.That(table.GetRowAverage(3).DoubleValue, Is.EqualTo(7));
+            Assert.That(table.GetColumnSum(1, new List<int> { 3 }).ObjectValue, Is.Null);
+            Assert.That(table.GetMeasureSum("Sales").DoubleValue, Is.EqualTo(30.5));
+            Assert.That(table.GetMeasureAverage("[Measures].[Qty]").DoubleValue, Is.EqualTo(13.0 / 3));
+            Assert.That(table.GetColumnMaxValue(1), Is.EqualTo(20));
+            Assert.That(table.GetColumnMinValue(1), Is.EqualTo(10.5));
+        }
+
+        /// <summary>
+        /// Largest value ranks 1, ties share a rank and the next rank skips, an empty cell gets 0.
+        /// </summary>
+        [Test]
+        public void RanksShareTiesAndLeaveEmptyCellsUnranked()
+        {
+            OlapTable table = Table();
+            Assert.That(table.GetColumnRanks(2), Is.EqualTo(new[] { 2, 2, 1 }));
+            Assert.That(table.GetColumnRanks(1), Is.EqualTo(new[] { 2, 1, 0 }));
+            Assert.That(table.GetRowRanks(1), Is.EqualTo(new[] { 1, 2 }));
+        }
+
+        /// <summary>
         /// After SwapAxes the measures are on rows: the measure of a cell is then found through its
-        /// row, and the per-measure rows follow.
+        /// row, and the per-measure rows and sums follow.
         /// </summary>
         [Test]
         public void SwapAxesMovesMeasuresToRows()
@@ -111,6 +143,8 @@ namespace Calrivex.Tests.Olap
             Assert.That(swapped.RowsForMeasure("[Measures].[Qty]"), Is.EqualTo(new[] { 2 }));
             Assert.That(swapped.ColumnsForMeasure("[Measures].[Qty]"), Is.Empty);
             Assert.That(swapped.GetCellMeasure(2, 3).UniqueName, Is.EqualTo("[Measures].[Qty]"));
+            Assert.That(swapped.GetRowSum(1).DoubleValue, Is.EqualTo(30.5));
+            Assert.That(swapped.GetColumnRanks(3), Is.EqualTo(new[] { 0, 1 }));
             Assert.That(((MemberItem)swapped.Rows[0][1]).Axis, Is.EqualTo(0));
             Assert.That(table.MeasureLocation, Is.EqualTo(MeasureLocation.Columns));
             Assert.That(table.ColumnsForMeasure("Qty"), Is.EqualTo(new[] { 2 }));

@@ -7,6 +7,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Calrivex.i18n;
+using Calrivex.Lib;
+using Calrivex.Lib.Compatibility;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Extensions;
@@ -468,6 +470,9 @@ namespace Calrivex.Lib.WinControls.Finders
                 object content = OnRequestContentForNode == null ? null : OnRequestContentForNode(this, args);
                 if (content == null)
                     content = repository.Open(node);
+                // An analysis file holds the analysis project it was saved as; it is shown as its report.
+                if (content is AnalysisProject)
+                    content = new ReportAnalysisTranslator().AnalysisToReport((AnalysisProject)content);
                 if (content is IAnalysisDocumentAC)
                 {
                     if (OnShowAnalysisRequest != null)

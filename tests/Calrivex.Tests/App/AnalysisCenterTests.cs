@@ -59,7 +59,9 @@ namespace Calrivex.Tests.App
                 // repository (what the repository wizard leaves in the settings).
                 NeoRepo repo = new NeoRepo(new RepositorySettings(new FileSystemSource(settingsFolder)));
                 RootNode root = repo.AddFileSystemRoot("Reports", data);
-                Assert.That(repo.Create("Sales by country", new Report("Sales by country", Mdx, OlapServerFixture.Url, "Sample", "Sales"), root), Is.True);
+                Report report = WinControls.WinControlsFixture.Report(Mdx);
+                report.Name = report.Caption = "Sales by country";
+                Assert.That(repo.Create("Sales by country", report, root), Is.True);
                 // The user's settings are the engine's; the test's changes are undone at the end.
                 settings = (ACSettings)RENDARA.Instance.ActiveConfiguration.AppSettings;
                 kept = new ACSettings();

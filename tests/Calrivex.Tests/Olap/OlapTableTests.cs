@@ -69,7 +69,10 @@ namespace Calrivex.Tests.Olap
             return qs;
         }
 
-        private static OlapTable Table()
+        /// <summary>
+        /// The table of the result, as the report of ExcelWriterTests holds it too.
+        /// </summary>
+        internal static OlapTable Table()
         {
             XmlaDocument xmla = new XmlaDocument();
             xmla.Load(Result);

@@ -15,8 +15,8 @@ using NUnit.Framework;
 namespace Calrivex.Tests.WinControls
 {
     /// <summary>
-    /// A report on the sample cube of the OLAP stand-in (Amount and Quantity by year), executed
-    /// and shown in a ReportViewerControl on a form: its table shows the result's headers and
+    /// A report on the sample cube of the OLAP stand-in (Amount and Quantity by country), shown in
+    /// a ReportViewerControl on a form and executed: its table shows the result's headers and
     /// cells, its transformations add totals and ranks, and its chart draws the result.
     /// </summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
@@ -36,7 +36,6 @@ namespace Calrivex.Tests.WinControls
             IConnection connection = new ConnectionFactory().NewConnection("soap", OlapServerFixture.SoapData());
             report = new Report(new Query(new SimpleMdx(Mdx), new XmlaDataProvider(connection)));
             report.Caption = "Sales by country";
-            report.Execute();
             form = new Form();
             viewer = new ReportViewerControl();
             viewer.Dock = DockStyle.Fill;
@@ -44,6 +43,7 @@ namespace Calrivex.Tests.WinControls
             form.Show();
             viewer.ActiveAnalysis = report;
             viewer.EndInit();
+            report.Execute();
             Application.DoEvents();
         }
 
@@ -130,6 +130,28 @@ namespace Calrivex.Tests.WinControls
                 double? value = Number(result[result.HeaderRowCount + r, result.HeaderColumnCount]);
                 Assert.That((double)series[0].Y[r], Is.EqualTo(value ?? viewer.Chart.ChartGroups[0].ChartData.Hole).Within(1e-6), "row " + r);
             }
+        }
+
+        /// <summary>
+        /// The measure of the cells selected in the table becomes the only chart measure, and the
+        /// report is shown with its chart.
+        /// </summary>
+        [Test]
+        public void ShowGraphOfSelectedChartsTheSelectedMeasure()
+        {
+            OlapTableControl table = viewer.Table;
+            int quantity = table.ColumnsDataFirst + 1;
+            table.Select(table.RowsDataFirst, quantity, table.RowsDataLast - 1, quantity);
+            table.ShowGraphOfSelected();
+            Application.DoEvents();
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+            List<string> measures = new List<string>();
+            foreach (Lib.Olap.Structure.Member m in report.GraphMeasures)
+                measures.Add(m.UniqueName);
+            Assert.That(measures, Is.EqualTo(new[] { "[Measures].[Quantity]" }));
+            ChartDataSeriesCollection series = viewer.Chart.ChartGroups[0].ChartData.SeriesList;
+            Assert.That(series.Count, Is.EqualTo(1));
+            Assert.That(series[0].Label, Is.EqualTo("Quantity"));
         }
 
         /// <summary>

@@ -522,7 +522,7 @@ namespace Calrivex.Lib.CP3
                 else
                     settings["table.merge"] = "auto";
             if (!settings.Values.ContainsKey("table.tooltip"))
-                settings["table.tooltip"] = "false";
+                settings["table.tooltip"] = false;
         }
         #endregion
 

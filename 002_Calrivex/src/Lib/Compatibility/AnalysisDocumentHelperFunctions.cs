@@ -432,14 +432,14 @@ namespace Calrivex.Lib.Compatibility
         {
             // The comparison is a dynamic ==, so a rule without the condition matches only when
             // the searched value is null.
-            return rules.Where(r => r.Conditions.GetConditionValue(condition.ConditionFunction) == condition.ConditionValue).ToList();
+            return rules.Where(r => r.Conditions.GetConditionValue(condition.ConditionFunction) == (dynamic)condition.ConditionValue).ToList();
         }
 
         public static List<IStyleRule> GetRules(this List<IStyleRule> rules, List<ICondition> conditions)
         {
             // An empty condition list matches every rule, because TrueForAll on an empty list is
             // true.
-            return rules.Where(r => conditions.TrueForAll(c => r.Conditions.GetConditionValue(c.ConditionFunction) == c.ConditionValue)).ToList();
+            return rules.Where(r => conditions.TrueForAll(c => r.Conditions.GetConditionValue(c.ConditionFunction) == (dynamic)c.ConditionValue)).ToList();
         }
 
         public static Boolean AnyRules(this List<IStyleRule> rules, List<ICondition> conditions)

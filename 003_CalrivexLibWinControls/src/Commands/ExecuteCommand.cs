@@ -50,12 +50,8 @@ namespace Calrivex.Lib.WinControls.Commands {
 
     #endregion
 
-    public IExecutableObjectCollection Find(string key)
-    {
-        ExecutableObjectCollection l = new ExecutableObjectCollection();
-        if (Executable != null && Executable.Key == key)
-            l.Add(Executable);
-        return l;
+    public IExecutableObjectCollection Find(string key) {
+      return ExecutableFinder.Find(Executable, key);
     }
 
     #region CommandBase members

@@ -1179,10 +1179,7 @@ namespace Calrivex.Lib.WinControls.Table
         /// </summary>
         public IExecutableObjectCollection Find(string key)
         {
-            ExecutableObjectCollection col = new ExecutableObjectCollection();
-            if (activeAnalysis != null && activeAnalysis.Key == key)
-                col.Add(activeAnalysis);
-            return col;
+            return ExecutableFinder.Find(activeAnalysis, key);
         }
 
         /// <summary>

@@ -75,10 +75,7 @@ namespace Calrivex.Lib.WinControls.Commands.Mdx
 
         public IExecutableObjectCollection Find(string key)
         {
-            ExecutableObjectCollection l = new ExecutableObjectCollection();
-            if (Executable != null && Executable.Key == key)
-                l.Add(Executable);
-            return l;
+            return ExecutableFinder.Find(Executable, key);
         }
     }
 }

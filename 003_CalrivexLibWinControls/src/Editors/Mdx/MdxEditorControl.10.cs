@@ -290,10 +290,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
 
         public IExecutableObjectCollection Find(string key)
         {
-            ExecutableObjectCollection l = new ExecutableObjectCollection();
-            if (Analysis != null && Analysis.Key == key)
-                l.Add(Analysis);
-            return l;
+            return ExecutableFinder.Find(Analysis, key);
         }
 
         public string Key

@@ -150,7 +150,6 @@ namespace Calrivex.Lib.WinControls
         private DesignerAndEditorEnum defaultDocumentViewMode = DesignerAndEditorEnum.Automatic;
         private RepositoryExplorerControl userRepositoryControl;
         private IAnalysis copiedAnalysis;
-        private string visualStyle;
 
         public event ActiveAnalysisChanged OnActiveAnalysisChanged;
         public event SelectedAnalysisChanged OnSelectedAnalysisChanged;
@@ -675,7 +674,6 @@ namespace Calrivex.Lib.WinControls
         /// </summary>
         public void VisualStyleChange(string style)
         {
-            visualStyle = style;
             Color back = Color.White;
             if (style != null && style.Contains("Blue"))
                 back = Color.FromArgb(223, 233, 245);

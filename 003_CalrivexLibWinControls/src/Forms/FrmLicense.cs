@@ -19,7 +19,6 @@ namespace Calrivex.Lib.WinControls.Forms
         readonly Func<CalrivexLicense, bool> isValid;
         readonly Label lblInfo = new Label() { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, Padding = new Padding(10) };
         readonly Button btnOk = new Button() { Text = "OK", DialogResult = DialogResult.OK };
-        CalrivexLicense licence;
 
         /// <summary>
         /// atStartup shows the window on its own in the task bar, as the program's first window.
@@ -51,16 +50,10 @@ namespace Calrivex.Lib.WinControls.Forms
         }
 
         /// <summary>
-        /// The licence shown; valid ones open OK.
+        /// Shows the licence; a valid one opens OK.
         /// </summary>
-        public CalrivexLicense Licence
-        {
-            get { return licence; }
-        }
-
         void ShowLicence(CalrivexLicense l)
         {
-            licence = l;
             bool valid = l != null && isValid(l);
             lblInfo.Text = l == null
                 ? Language.WINCTRL_FrmLic_Unlcncd

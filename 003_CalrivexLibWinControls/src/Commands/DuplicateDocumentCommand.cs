@@ -94,7 +94,7 @@ namespace Calrivex.Lib.WinControls.Commands
             }
             else if (isDesignVisible && !isDesignAllowable) {
                 // A visible but disallowed editor is hidden, yet the duplicate is still marked
-                // Designable.
+                // Designer.
                 winState = DesignerAndEditorEnum.DesignerAndEditorHide;
                 isDesignVisible = false;
                 ((Report)dup).ReportType = Meta.Document.ReportTypeEnum.Designer;

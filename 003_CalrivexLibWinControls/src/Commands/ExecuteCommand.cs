@@ -74,7 +74,7 @@ namespace Calrivex.Lib.WinControls.Commands {
     #region backGroundWorker For tearOfCommand
     /// <summary>
     /// Runs the executable synchronously and keeps CommandStatus up to date. A status still
-    /// IsRunning at the end becomes Completed. Stopped or Error set earlier are kept.
+    /// Executing at the end becomes Executed. Aborted or Error set earlier are kept.
     /// </summary>
     private void DoWork() {
       this.CommandStatus = CommandStatusEnum.Executing;

@@ -179,7 +179,7 @@ namespace Calrivex.Lib.WinControls.Commands
             catch (Exception ex)
             {
                 // Errors are dispatched to the exception handler rather than thrown, and the
-                // command ends as Broken.
+                // command ends as Error.
                 RENDARA.DispatchException(ex, true);
                 this.CommandStatus = CommandStatusEnum.Error;
             }

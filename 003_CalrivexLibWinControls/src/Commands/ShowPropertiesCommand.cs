@@ -65,7 +65,7 @@ namespace Calrivex.Lib.WinControls.Commands
             {
                 Calrivex.Lib.Olap.Data.Coord coord = (Calrivex.Lib.Olap.Data.Coord)target;
 
-                // Coordinates of type A are never shown; they leave the command disabled.
+                // Coordinates of type Unknown are never shown; they leave the command disabled.
                 if (coord.ElementType != Olap.Data.CoordType.Unknown)
                     this.target = coord;
             }

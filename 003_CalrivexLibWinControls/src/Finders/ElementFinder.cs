@@ -341,7 +341,7 @@ namespace Calrivex.Lib.WinControls.Finders {
                 lv.Items.Clear();
 
                 if (view == ElementFinderView.Members) {
-                    // SingleSelectMember and MultiSelectMember are tested before Members, so
+                    // SingleMember and MultiSelectMember are tested before Members, so
                     // either of them wins and the list has no checkboxes. Checkboxes appear only
                     // when plain Members is allowed without the other two.
                     if ((((int)allowedViews & (int)ElementFinderAllowedViews.SingleMember) == (int)ElementFinderAllowedViews.SingleMember)) {
@@ -464,8 +464,8 @@ namespace Calrivex.Lib.WinControls.Finders {
             tbFunctions.Visible = (((int)allowedViews & (int)ElementFinderAllowedViews.Functions) == (int)ElementFinderAllowedViews.Functions);
             tbFunctions.Checked = view == ElementFinderView.Functions;
 
-                // The search controls show only in the Members view and only when the Search flag
-                // is absent.
+                // The search controls show only in the Members view and only when the
+                // HideFunctions flag is absent.
                 bool isVisible = view == ElementFinderView.Members && !(((int)allowedViews & (int)ElementFinderAllowedViews.HideFunctions) == (int)ElementFinderAllowedViews.HideFunctions);
                 tbFunction.Visible = isVisible;
                 tbcLimit.Visible = tssLimit.Visible = tslLimit.Visible = view != ElementFinderView.Members ? false : isVisible;

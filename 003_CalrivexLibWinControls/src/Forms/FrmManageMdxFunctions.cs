@@ -128,9 +128,9 @@ namespace Calrivex.Lib.WinControls.Forms
             this.SelectedElementsLV = SelectedElements;
             this.mdxFunctionEditorControl1.InitFunc(this.SelectedInitiator, function, provider, axisElements);
 
-            // The editor pane is sized per function type. TopHierarchyFunction, WhereFilter,
-            // AncestorHierarchyFunction and SortHierarchyFunction also appear in later lists, but
-            // the first match wins.
+            // The editor pane is sized per function type. HierarchyBestN, HierarchyFilter,
+            // ElementFunctionAscendants and HierarchyOrder also appear in later lists, but the
+            // first match wins.
             if (function.Type == MdxDesignElementTypeEnum.AxisWorstInSum ||
                 function.Type == MdxDesignElementTypeEnum.MdxOperation ||
                 function.Type == MdxDesignElementTypeEnum.AxisBestInPercent ||
@@ -200,9 +200,9 @@ namespace Calrivex.Lib.WinControls.Forms
                         return null;
                     
                     MdxDesignElement fx = (MdxDesignElement)this.tree.SelectedNode.Tag;
-                    // Element and member functions (types after TopAxisFunction up to
-                    // MultipleRangeMemberFunction) use their target element as initiator when it
-                    // is an IOlapElement; other functions are themselves the initiator.
+                    // Element and member functions (types after AxisFunction up to MdxOperation)
+                    // use their target element as initiator when it is an IOlapElement; other
+                    // functions are themselves the initiator.
                     if(fx.Type > MdxDesignElementTypeEnum.AxisFunction  && fx.Type <= MdxDesignElementTypeEnum.MdxOperation)
                     {
                         if (fx.Target is IOlapElement)
@@ -833,8 +833,8 @@ namespace Calrivex.Lib.WinControls.Forms
                 if (e.Node.Tag is MdxDesignElement)
                 {
                     fx = (MdxDesignElement)e.Node.Tag;
-                    // Types past ForwardFilter are shown without a template, and the write-back on
-                    // the next selection is disabled by recording TopAxisFunction.
+                    // Types past CubeMember are shown without a template, and the write-back on
+                    // the next selection is disabled by recording AxisFunction.
                     if (fx.Type > MdxDesignElementTypeEnum.CubeMember)
                     {
                         fx = null;
@@ -1059,8 +1059,8 @@ namespace Calrivex.Lib.WinControls.Forms
                 MdxDesignElement fx;
 
 
-                // Ranges again rely on enum order: below MdxAggregateFunction are axis functions,
-                // then hierarchy functions up to HierachyFunctionFilter, then element functions.
+                // Ranges again rely on enum order: below HierarchyFunction are axis functions,
+                // then hierarchy functions up to ElementFunction, then element functions.
                 if (ft < MdxDesignElementTypeEnum.HierarchyFunction)
                 {
                     // is an axis function

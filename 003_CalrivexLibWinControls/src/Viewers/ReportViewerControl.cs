@@ -507,7 +507,7 @@ namespace Calrivex.Lib.WinControls.Viewers
 
         private IAnalysis GetActiveAnalysis()
         {
-            // Accelerator mode reads from the document viewer and every other mode reads from the
+            // Document mode reads from the document viewer and every other mode reads from the
             // table.
             switch ( mode)
             {
@@ -571,7 +571,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                 AddEvents();
                 if (activeReport != null)
                 {
-                    // Analyses that are not IReport are always shown in Accelerator mode.
+                    // Analyses that are not IReport are always shown in Document mode.
                     VisualizationModeEnum cubeMode = activeReport is IReport ?( activeReport as IReport).Mode  : VisualizationModeEnum.Document ;
 
                     // When both keys are equal, the report's own mode is used unchanged.
@@ -1584,8 +1584,8 @@ namespace Calrivex.Lib.WinControls.Viewers
             if (tlCaption1.Text != tableCaptionFilter)
                 tlCaption1.Text = tableCaptionFilter;
 
-            // In Chart mode the table strip is hidden (see InitMode), so the chart strip also
-            // carries the report caption and filters. Only ChartTable mode shows the measures
+            // In Graph mode the table strip is hidden (see InitMode), so the chart strip also
+            // carries the report caption and filters. Only TableAndGraph mode shows the measures
             // alone, because the table strip above it already shows the caption.
             if (tlCaption2.Text != graphCaptionMeasure)
             {
@@ -1702,7 +1702,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                     break;
 
                 case VisualizationModeEnum.Table:
-                    // Leaving Accelerator or HorizontalTable drops the document viewer, so
+                    // Leaving Document or HorizontalTable drops the document viewer, so
                     // GetActiveAnalysis reads from the table from then on.
                     documentViewerControl = null;
                     InitializeTable(this);

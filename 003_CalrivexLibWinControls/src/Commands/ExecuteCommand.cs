@@ -50,12 +50,8 @@ namespace Calrivex.Lib.WinControls.Commands {
 
     #endregion
 
-    public IExecutableObjectCollection Find(string key)
-    {
-        ExecutableObjectCollection l = new ExecutableObjectCollection();
-        if (Executable != null && Executable.Key == key)
-            l.Add(Executable);
-        return l;
+    public IExecutableObjectCollection Find(string key) {
+      return ExecutableFinder.Find(Executable, key);
     }
 
     #region CommandBase members
@@ -78,7 +74,7 @@ namespace Calrivex.Lib.WinControls.Commands {
     #region backGroundWorker For tearOfCommand
     /// <summary>
     /// Runs the executable synchronously and keeps CommandStatus up to date. A status still
-    /// IsRunning at the end becomes Completed. Stopped or Error set earlier are kept.
+    /// Executing at the end becomes Executed. Aborted or Error set earlier are kept.
     /// </summary>
     private void DoWork() {
       this.CommandStatus = CommandStatusEnum.Executing;

@@ -25,7 +25,6 @@ namespace Calrivex.Lib.WinControls.Forms
         readonly TextBox txtKey = new TextBox() { Location = new Point(16, 176), Width = 330 };
         readonly Button btnValidate = new Button() { Location = new Point(354, 174), Width = 90 };
         readonly Button btnOk = new Button() { Text = "OK", DialogResult = DialogResult.OK };
-        CalrivexLicense licence;
 
         /// <summary>
         /// atStartup shows the window on its own in the task bar, as the program's first window.
@@ -78,16 +77,10 @@ namespace Calrivex.Lib.WinControls.Forms
         }
 
         /// <summary>
-        /// The licence shown; valid ones open OK.
+        /// Shows the licence; a valid one opens OK.
         /// </summary>
-        public CalrivexLicense Licence
-        {
-            get { return licence; }
-        }
-
         void ShowLicence(CalrivexLicense l)
         {
-            licence = l;
             bool valid = l != null && isValid(l);
             lblEdition.Text = l == null ? Language.WINCTRL_FrmLic_Unlcncd : l.Edition + (string.IsNullOrEmpty(l.Customer) ? "" : " (" + l.Customer + ")");
             lblKey.Text = l == null ? "-" : l.LicenseKey;

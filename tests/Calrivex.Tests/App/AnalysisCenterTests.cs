@@ -1,26 +1,17 @@
 using System;
 using System.Collections.Specialized;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using C1.Win.C1Command;
 using C1.Win.C1Ribbon;
 using Calrivex.AC.Center;
 using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Objects;
-using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.WinControls;
-using Calrivex.Lib.WinControls.Finders;
-using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Merlin;
-using Calrivex.Meta.Presentation;
-using Calrivex.Tests.Olap;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.App
@@ -30,7 +21,7 @@ namespace Calrivex.Tests.App
     /// engine started as Init does once the licence is valid, then loaded as the program loads it,
     /// with the repository set to a disk repository holding a report on the OLAP stand-in's cube.
     /// </summary>
-    [TestFixture, Apartment(ApartmentState.STA)]
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public partial class AnalysisCenterTests
     {
         private const string Mdx = "SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]";
@@ -94,6 +85,8 @@ namespace Calrivex.Tests.App
             // The program's own close: FormClosing saves the settings and stops the engine.
             if (window != null)
             {
+                if (kept != null)
+                    Copy(kept, settings);
                 window.Close();
                 window.Dispose();
             }
@@ -111,9 +104,14 @@ namespace Calrivex.Tests.App
         {
             ACSettings saved = new ACSettings();
             saved.Init();
-            foreach (FieldInfo f in typeof(ACSettings).GetFields(BindingFlags.Public | BindingFlags.Instance))
-                f.SetValue(saved, f.GetValue(kept));
+            Copy(kept, saved);
             saved.Save();
+        }
+
+        private static void Copy(ACSettings from, ACSettings to)
+        {
+            foreach (FieldInfo f in typeof(ACSettings).GetFields(BindingFlags.Public | BindingFlags.Instance))
+                f.SetValue(to, f.GetValue(from));
         }
 
         /// <summary>

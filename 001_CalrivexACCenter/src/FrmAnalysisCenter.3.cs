@@ -18,9 +18,18 @@ namespace Calrivex.AC.Center
         public void FrmAnalysisCenterLoad_Test()
         {
            
+            Init();            
+            LoadWindow();
+        }
+
+        /// <summary>
+        /// Loads the window's settings, repositories, desktop, control panel, toolbars, menus and
+        /// language, once Init has started the engine.
+        /// </summary>
+        void LoadWindow()
+        {
             // The order matters: repositories load before the desktop and control panel that use
             // them, and SyncMenu runs last so the ribbon reflects what was loaded.
-            Init();            
             InitApplicationStyle();
             InitRepositories();
             ShowRepositoryPanel();            

@@ -59,13 +59,13 @@ namespace Calrivex.Tests.App
                 kept.Init();
                 settings.RecentDocuments = new StringCollection();
                 settings.SideBarShow = true;
+                settings.LanguageCode = "en-US";
                 settings.IsRepoConfigured = true;
                 settings.RepositoryType = LocationTypeEnum.Disk;
                 settings.DefaultFSRepoSettingsLocation = settingsFolder;
 
                 // The rest of the start, as FrmAnalysisCenterLoad_Test runs it after Init.
-                foreach (string step in new[] { "InitApplicationStyle", "InitRepositories", "ShowRepositoryPanel", "LoadDefaultDesktop", "LoadLastControlPanel", "InitQAT", "InitAccSettings", "SyncMenu" })
-                    Call(step);
+                Call("LoadWindow");
                 // Init's end: the splash closes and the ribbon is enabled.
                 Field<Form>("frmSplash").Close();
                 Field<C1Ribbon>("ribbon").Enabled = true;

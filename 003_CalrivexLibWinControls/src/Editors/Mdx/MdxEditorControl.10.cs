@@ -233,13 +233,17 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
         }
 
         /// <summary>
-        /// A copy of the analysis that runs the given MDX, set up for the editor.
+        /// A copy of the analysis that runs the given MDX, set up for the editor. Each query gets
+        /// its own copy of the report and a cloned data provider, so the previews do not share
+        /// provider state with the source report or with each other.
         /// </summary>
         private Report PreviewCopy(string query)
         {
             Report newAnalysis = new Report((Report)Analysis, true, false, false);
             IDataProvider dp = Poly.Clone<IDataProvider>(newAnalysis.Query.Provider);
             newAnalysis.Query = new Query(new SimpleMdx(query), dp);
+            // These settings open each preview in editor mode with design turned off. Setting
+            // mdx_source to "editor" keeps the query text from being rebuilt by the designer.
             newAnalysis.Settings["mdx_source_designer"] = query;
             newAnalysis.Settings["viewer.editor.visible"] = true;
             newAnalysis.Settings["design.elements.allow"] = false;
@@ -247,6 +251,8 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             newAnalysis.Settings["design.editor.allow"] = false;
             newAnalysis.Settings["design.editor.visiable"] = false;
             newAnalysis.Settings["mdx_source"] = "editor";
+            // The operation command is run before the preview, so the new report already carries
+            // the query when it is shown.
             new MdxElementOperationCommand(newAnalysis, query, string.Format("{0} '{1}'", Language.WINCTRL_MdxEdtrCtrl_ChngMdxFor, newAnalysis.Caption)).Execute();
             return newAnalysis;
         }

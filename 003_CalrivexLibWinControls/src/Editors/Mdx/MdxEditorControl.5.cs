@@ -247,30 +247,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
 
             foreach (var query in queries)
             {
-                // Each query gets its own copy of the report and a cloned data provider, so the
-                // previews do not share provider state with the source report or with each other.
-                Report newAnalysis = new Report((Report)Analysis, true, false, false);
-
-                IDataProvider dp = Poly.Clone<IDataProvider>(newAnalysis.Query.Provider);
-
-                newAnalysis.Query = new Query(new SimpleMdx(query), dp);
-
-                newAnalysis.QueryCommand.Code = query;
-                // These settings open each preview in editor mode with design turned off. Setting
-                // mdx_source to "editor" keeps the query text from being rebuilt by the designer.
-                newAnalysis.Settings["mdx_source_designer"] = query;
-                newAnalysis.Settings["viewer.editor.visible"] = true;
-                newAnalysis.Settings["design.elements.allow"] = false;
-                newAnalysis.Settings["design.elements.visiable"] = false;
-                newAnalysis.Settings["design.editor.allow"] = false;
-                newAnalysis.Settings["design.editor.visiable"] = false;
-                newAnalysis.Settings["mdx_source"] = "editor";
-                // The operation command is run before the preview, so the new report already
-                // carries the query when it is shown.
-                MdxElementOperationCommand meu = new MdxElementOperationCommand(newAnalysis, query, string.Format("{0} '{1}'", Language.WINCTRL_MdxEdtrCtrl_ChngMdxFor, newAnalysis.Caption));
-                meu.Execute();
-
-                pac.Execute(newAnalysis);
+                pac.Execute(PreviewCopy(query));
             }
         }
 

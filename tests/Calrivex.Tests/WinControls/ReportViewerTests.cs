@@ -3,13 +3,9 @@ using System.Windows.Forms;
 using C1.Win.C1Chart;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.Factory;
-using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Tests.Olap;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -33,8 +29,7 @@ namespace Calrivex.Tests.WinControls
         [SetUp]
         public void Show()
         {
-            IConnection connection = new ConnectionFactory().NewConnection("soap", OlapServerFixture.SoapData());
-            report = new Report(new Query(new SimpleMdx(Mdx), new XmlaDataProvider(connection)));
+            report = WinControlsFixture.Report(Mdx);
             report.Caption = "Sales by country";
             form = new Form();
             viewer = new ReportViewerControl();

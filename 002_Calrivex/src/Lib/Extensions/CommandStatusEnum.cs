@@ -16,11 +16,6 @@ namespace Calrivex.Lib.Extensions
 
         Initialized = 1,
 
-        /// <summary>
-        /// The command can run.
-        /// </summary>
-        Enabled = 2,
-
         Executed = 100,
 
         Executing = 110,

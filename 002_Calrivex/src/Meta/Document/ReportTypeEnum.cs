@@ -37,8 +37,6 @@ namespace Calrivex.Meta.Document
 
         Default = 9,
 
-        Designable = 10,
-
         Drillable = 11,
 
         Preset = 12,
@@ -47,8 +45,6 @@ namespace Calrivex.Meta.Document
 
         Simple = 14,
 
-        Timeseries = 15,
-
-        Unknown = 16
+        Timeseries = 15
     }
 }

@@ -1,26 +1,17 @@
 using System;
 using System.Collections.Specialized;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using C1.Win.C1Command;
 using C1.Win.C1Ribbon;
 using Calrivex.AC.Center;
 using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
-using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Objects;
-using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.WinControls;
-using Calrivex.Lib.WinControls.Finders;
-using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Merlin;
-using Calrivex.Meta.Presentation;
-using Calrivex.Tests.Olap;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.App
@@ -30,7 +21,7 @@ namespace Calrivex.Tests.App
     /// engine started as Init does once the licence is valid, then loaded as the program loads it,
     /// with the repository set to a disk repository holding a report on the OLAP stand-in's cube.
     /// </summary>
-    [TestFixture, Apartment(ApartmentState.STA)]
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public partial class AnalysisCenterTests
     {
         private const string Mdx = "SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]";
@@ -59,20 +50,22 @@ namespace Calrivex.Tests.App
                 // repository (what the repository wizard leaves in the settings).
                 NeoRepo repo = new NeoRepo(new RepositorySettings(new FileSystemSource(settingsFolder)));
                 RootNode root = repo.AddFileSystemRoot("Reports", data);
-                Assert.That(repo.Create("Sales by country", new Report("Sales by country", Mdx, OlapServerFixture.Url, "Sample", "Sales"), root), Is.True);
+                Report report = WinControls.WinControlsFixture.Report(Mdx);
+                report.Name = report.Caption = "Sales by country";
+                Assert.That(repo.Create("Sales by country", report, root), Is.True);
                 // The user's settings are the engine's; the test's changes are undone at the end.
                 settings = (ACSettings)RENDARA.Instance.ActiveConfiguration.AppSettings;
                 kept = new ACSettings();
                 kept.Init();
                 settings.RecentDocuments = new StringCollection();
                 settings.SideBarShow = true;
+                settings.LanguageCode = "en-US";
                 settings.IsRepoConfigured = true;
                 settings.RepositoryType = LocationTypeEnum.Disk;
                 settings.DefaultFSRepoSettingsLocation = settingsFolder;
 
                 // The rest of the start, as FrmAnalysisCenterLoad_Test runs it after Init.
-                foreach (string step in new[] { "InitApplicationStyle", "InitRepositories", "ShowRepositoryPanel", "LoadDefaultDesktop", "LoadLastControlPanel", "InitQAT", "InitAccSettings", "SyncMenu" })
-                    Call(step);
+                Call("LoadWindow");
                 // Init's end: the splash closes and the ribbon is enabled.
                 Field<Form>("frmSplash").Close();
                 Field<C1Ribbon>("ribbon").Enabled = true;
@@ -92,6 +85,8 @@ namespace Calrivex.Tests.App
             // The program's own close: FormClosing saves the settings and stops the engine.
             if (window != null)
             {
+                if (kept != null)
+                    Copy(kept, settings);
                 window.Close();
                 window.Dispose();
             }
@@ -109,9 +104,14 @@ namespace Calrivex.Tests.App
         {
             ACSettings saved = new ACSettings();
             saved.Init();
-            foreach (FieldInfo f in typeof(ACSettings).GetFields(BindingFlags.Public | BindingFlags.Instance))
-                f.SetValue(saved, f.GetValue(kept));
+            Copy(kept, saved);
             saved.Save();
+        }
+
+        private static void Copy(ACSettings from, ACSettings to)
+        {
+            foreach (FieldInfo f in typeof(ACSettings).GetFields(BindingFlags.Public | BindingFlags.Instance))
+                f.SetValue(to, f.GetValue(from));
         }
 
         /// <summary>
@@ -129,6 +129,18 @@ namespace Calrivex.Tests.App
             Click("rtSidebar");
             Assert.That(navBar.Visible, Is.Not.EqualTo(shown));
             Assert.That(navBar.Visible, Is.EqualTo(sidebar.Pressed));
+        }
+
+        /// <summary>
+        /// Where WPF's assemblies are missing (Mono) the window still loads, with its "Opened
+        /// documents" panel empty.
+        /// </summary>
+        [Test]
+        public void LoadsWithoutWpfAndLeavesTheDocumentBrowserOut()
+        {
+            Assume.That(Type.GetType("System.Windows.Forms.Integration.ElementHost, WindowsFormsIntegration"), Is.Null);
+            Assert.That(window.Visible, Is.True);
+            Assert.That(Field<C1NavBarPanel>("c1NavBarPanel1").Controls, Is.Empty);
         }
 
         private object Call(string method)

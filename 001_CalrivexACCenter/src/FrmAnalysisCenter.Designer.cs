@@ -386,7 +386,7 @@ namespace Calrivex.AC.Center
 
         void InitializeSettings()
         {
-            Calrivex.Lib.RENDARA.Instance.ActiveConfiguration.ExceptionLoggingUri = "http://errors.example/e/ErrorReportingService.ErrorReporter.svc";
+            Calrivex.Lib.RENDARA.Instance.ActiveConfiguration.ExceptionLoggingUri = Calrivex.Lib.RENDARA.ErrorReportingUri;
             Calrivex.Lib.RENDARA.Instance.ActiveConfiguration.ExceptionLoggingToServerEnabled = true;
             Calrivex.Lib.Configuration.ACSettings ACSettings = Calrivex.Lib.RENDARA.Instance.ActiveConfiguration.AppSettings as Calrivex.Lib.Configuration.ACSettings;
         }

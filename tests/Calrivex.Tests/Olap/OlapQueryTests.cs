@@ -41,15 +41,16 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>
-        /// A new analysis (the new-analysis dialog's DocumentFactory, SOAP connection, XmlaDataProvider) laid out with Year and
-        /// Country on rows and Amount on columns: one row per non-empty pair, each cell its fact sum.
+        /// A new analysis (the new-analysis dialog's DocumentFactory: OlapConnection with ADOMDDataProvider, or
+        /// SoapConnection with XmlaDataProvider) laid out with Year and Country on rows and Amount on columns:
+        /// one row per non-empty pair, each cell its fact sum.
         /// </summary>
-        [Test]
-        public void NewAnalysisWithTwoHierarchiesOnRowsSumsTheFacts()
+        [TestCaseSource(nameof(Connections))]
+        public void NewAnalysisWithTwoHierarchiesOnRowsSumsTheFacts(IConnection source)
         {
             // A new analysis as the program makes one: the new-analysis dialog lists the engine's
             // connections and asks DocumentFactory for the analysis.
-            SoapConnectionData connection = OlapServerFixture.SoapData();
+            IConnectionData connection = source.ConnectionData;
             RENDARA.Repository.Put(connection);
             Report report;
             try

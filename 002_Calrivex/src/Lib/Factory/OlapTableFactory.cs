@@ -874,7 +874,7 @@ namespace Calrivex.Lib.Factory
                 bool inverted = false;
                 int valueAxisOrdinal = 0;
                 int dimensionAxisOrdinal = 1;
-                OlapData olapData = ExtractOlapData();
+                OlapData olapData = CellSetDataSource.ExtractOlapData(CellSet);
 
                 resultTable.OlapData = olapData;
 

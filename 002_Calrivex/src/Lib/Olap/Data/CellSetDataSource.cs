@@ -212,7 +212,7 @@ namespace Calrivex.Lib.Olap.Data
         /// Collects each axis's hierarchies, levels and distinct members; members are cleared at
         /// the end of every axis pass, so only hierarchies and levels are left afterwards.
         /// </summary>
-        private OlapData ExtractOlapData()
+        internal static OlapData ExtractOlapData(CellSet CellSet)
         {
             OlapData od = new OlapData();
             int axisIndex = 0;

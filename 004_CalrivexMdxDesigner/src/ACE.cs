@@ -7,6 +7,7 @@ using Calrivex.Lib.Core;
 using Calrivex.Lib.Extensions;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Designer;
@@ -98,7 +99,12 @@ namespace Calrivex.MdxDesigner
         /// </summary>
         public static ReportDesignerControl CreateDesigner(Control window)
         {
-            OlapConnectionData connection = new OlapConnectionData(GetTargetServer(), GetTargetDatabase(), TargetCube) { Caption = TargetCube };
+            // Results are read as XMLA: the table is built from an XMLA result's query structure.
+            OlapConnectionData connection = new OlapConnectionData(GetTargetServer(), GetTargetDatabase(), TargetCube)
+            {
+                Caption = TargetCube,
+                ExecutionType = OlapDataSourceType.XmlaDataSource
+            };
             ReportDesignerControl designer = new ReportDesignerControl(connection, window, null);
             designer.Dock = DockStyle.Fill;
             window.Controls.Add(designer);

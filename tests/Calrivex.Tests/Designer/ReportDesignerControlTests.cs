@@ -34,21 +34,29 @@ namespace Calrivex.Tests.Designer
         Form window;
         ReportDesignerControl designer;
         List<Exception> errors;
+        List<object> handled;
 
         [SetUp]
         public void OpenDesigner()
         {
-            // The engine as the add-in starts it, its errors kept for the test instead of shown.
+            // The engine as the add-in starts it; the commands it has handled and its errors are
+            // kept for the test instead of shown.
             errors = new List<Exception>();
+            handled = new List<object>();
             RENDARA.Start(new OlapCommandHandler(), note =>
             {
+                if (note is ExecutionCompletedCommand)
+                    lock (handled) handled.Add(((ExecutionCompletedCommand)note).Executable);
                 if (note is LiteralCommand)
                     lock (errors) errors.Add(((LiteralCommand)note).Data as Exception ?? new Exception(note.ToString()));
             });
             ACE.Start();
+            // The sample cube as the server, database and cube the host has selected.
+            ACE.TargetServer = OlapServerFixture.Url;
+            ACE.TargetDatabase = "Sample";
+            ACE.TargetCube = "Sales";
             window = new Form();
-            designer = new ReportDesignerControl(OlapServerFixture.AdomdData(), window, null) { Dock = DockStyle.Fill };
-            window.Controls.Add(designer);
+            designer = ACE.CreateDesigner(window);
             window.Show();
         }
 
@@ -88,8 +96,16 @@ namespace Calrivex.Tests.Designer
         Report NewAnalysis()
         {
             Item("mitbNewOnDefault").PerformClick();
-            WaitFor(() => designer.AnalysisCenterControl.ActiveAnalysis != null);
+            // The new analysis is run once, empty, as it is shown.
+            WaitFor(() => Handled<ExecuteCommand>());
             return (Report)designer.AnalysisCenterControl.ActiveAnalysis;
+        }
+
+        /// <summary>Whether the engine has handled a command of this type.</summary>
+        bool Handled<T>()
+        {
+            lock (handled)
+                return handled.OfType<T>().Any();
         }
 
         [Test]
@@ -103,8 +119,7 @@ namespace Calrivex.Tests.Designer
             layout.Axis0.Add(new MdxDesignElement(cube.Measures["[Measures].[Amount]"]));
             layout.Axis1.Add(new MdxDesignElement(cube["[Geography]"]["[Geography].[Geography]"]["[Geography].[Geography].[Country]"]));
             Item("tbExecute").PerformClick();
-
-            WaitFor(() => report.Query.DataSource != null && report.Query.DataSource.Data != null);
+            WaitFor(() => Handled<RequeryCommand>());
 
             OlapTable table = (OlapTable)report.Query.DataSource.Data;
             Assert.That(table, Is.Not.Null, "the analysis was not executed");

@@ -3,13 +3,9 @@ using System.Windows.Forms;
 using C1.Win.C1Chart;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
-using Calrivex.Lib.Factory;
-using Calrivex.Lib.Olap;
 using Calrivex.Lib.Olap.Data;
-using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Tests.Olap;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -33,8 +29,7 @@ namespace Calrivex.Tests.WinControls
         [SetUp]
         public void Show()
         {
-            IConnection connection = new ConnectionFactory().NewConnection("soap", OlapServerFixture.SoapData());
-            report = new Report(new Query(new SimpleMdx(Mdx), new XmlaDataProvider(connection)));
+            report = WinControlsFixture.Report(Mdx);
             report.Caption = "Sales by country";
             form = new Form();
             viewer = new ReportViewerControl();
@@ -130,6 +125,28 @@ namespace Calrivex.Tests.WinControls
                 double? value = Number(result[result.HeaderRowCount + r, result.HeaderColumnCount]);
                 Assert.That((double)series[0].Y[r], Is.EqualTo(value ?? viewer.Chart.ChartGroups[0].ChartData.Hole).Within(1e-6), "row " + r);
             }
+        }
+
+        /// <summary>
+        /// The measure of the cells selected in the table becomes the only chart measure, and the
+        /// report is shown with its chart.
+        /// </summary>
+        [Test]
+        public void ShowGraphOfSelectedChartsTheSelectedMeasure()
+        {
+            OlapTableControl table = viewer.Table;
+            int quantity = table.ColumnsDataFirst + 1;
+            table.Select(table.RowsDataFirst, quantity, table.RowsDataLast - 1, quantity);
+            table.ShowGraphOfSelected();
+            Application.DoEvents();
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+            List<string> measures = new List<string>();
+            foreach (Lib.Olap.Structure.Member m in report.GraphMeasures)
+                measures.Add(m.UniqueName);
+            Assert.That(measures, Is.EqualTo(new[] { "[Measures].[Quantity]" }));
+            ChartDataSeriesCollection series = viewer.Chart.ChartGroups[0].ChartData.SeriesList;
+            Assert.That(series.Count, Is.EqualTo(1));
+            Assert.That(series[0].Label, Is.EqualTo("Quantity"));
         }
 
         /// <summary>

@@ -145,6 +145,21 @@ namespace Calrivex.MdxDesigner
         }
 
         /// <summary>
+        /// The designer opens only with a valid licence; the licence form may install one. False
+        /// when the form is closed without one.
+        /// </summary>
+        public static bool CheckLicence()
+        {
+            while (!IsFeateureActive(ActiveLicence))
+            {
+                FrmLicense frmLicense = new FrmLicense(new MdxDesignerLicenseProvider(), ActiveLicence, true, IsFeateureActive);
+                if (frmLicense.ShowDialog() != DialogResult.OK)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Opens a new analysis on the given connection in the designer.
         /// </summary>
         public static void NewAnalysis(AnalysisCenterControl acc, IConnectionData connection)

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Calrivex.Lib.WinControls.Forms;
-using Calrivex.Licensing;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -40,13 +38,8 @@ namespace Calrivex.MdxDesigner
             ActionsHandler.DTE = (DTE2)application;
             ActionsHandler.CalrivexAddInInstance = (AddIn)addInInst;
 
-            // The designer opens only with a valid licence; the licence form may install one.
-            while (!ACE.IsFeateureActive(ACE.ActiveLicence))
-            {
-                FrmLicense frmLicense = new FrmLicense(new MdxDesignerLicenseProvider(), ACE.ActiveLicence, true, ACE.IsFeateureActive);
-                if (frmLicense.ShowDialog() != DialogResult.OK)
-                    return;
-            }
+            if (!ACE.CheckLicence())
+                return;
 
             ACE.Start();
 

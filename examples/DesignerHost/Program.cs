@@ -22,6 +22,9 @@ namespace Calrivex.Examples
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As the add-in: the designer opens only with a valid licence.
+            if (!ACE.CheckLicence())
+                return;
             ACE.Start();
 
             Form window = new Form() { Text = "MDX Designer", Width = 1024, Height = 720 };

@@ -345,13 +345,20 @@ namespace C1.Win.C1Chart
             ApplyFont(z.Title.FontSpec, a.Font, a.ForeColor);
             z.Scale.IsReverse = a.Reversed;
             // Automatic limits are the data's own (as Min and Max report them); a category axis
-            // of bars gets half a step more on each side so the outer bars show whole.
+            // of bars gets half a step more on each side so the outer bars show whole, and their
+            // value axis reaches zero, where the bars stand, so the smallest bar shows too.
             double min = a.Min, max = a.Max;
-            if (a.isX && chartGroups.Any(g => g.ChartType == Chart2DTypeEnum.Bar && g.ChartData.SeriesList.Count > 0))
+            bool bars = chartGroups.Any(g => g.ChartType == Chart2DTypeEnum.Bar && g.ChartData.SeriesList.Count > 0);
+            if (a.isX && bars)
             {
                 double pad = 0.5 * XStep();
                 if (a.AutoMin) min -= pad;
                 if (a.AutoMax) max += pad;
+            }
+            else if (bars)
+            {
+                if (a.AutoMin) min = Math.Min(min, 0);
+                if (a.AutoMax) max = Math.Max(max, 0);
             }
             if (min == max)
             {
@@ -360,6 +367,8 @@ namespace C1.Win.C1Chart
             }
             z.Scale.Min = min;
             z.Scale.Max = max;
+            // The labels show the values themselves, not values scaled by a power of ten.
+            z.Scale.MagAuto = false;
             if (a.UnitMajor > 0) z.Scale.MajorStep = a.UnitMajor;
             if (a.UnitMinor > 0) z.Scale.MinorStep = a.UnitMinor;
             ApplyFont(z.Scale.FontSpec, a.Font, a.ForeColor);

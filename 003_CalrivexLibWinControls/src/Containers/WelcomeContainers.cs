@@ -280,8 +280,13 @@ namespace Calrivex.Lib.WinControls.Containers
 
         protected override void OnSizeChanged(EventArgs e)
         {
-            // Make sure the window handle exists before BeginInvoke.
-            IntPtr handle = this.Handle;
+            // Without a window handle SizeChanged is raised at once: a handle made here, before the
+            // panel is in its parent's window, would stay outside that window under Mono.
+            if (!this.IsHandleCreated)
+            {
+                base.OnSizeChanged( e);
+                return;
+            }
 
             // Posting base.OnSizeChanged to the message loop raises SizeChanged after the current
             // resize has finished, not during it.

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Chart;
 using Calrivex.Lib.Core;
@@ -68,6 +71,43 @@ namespace Calrivex.Tests.WinControls
                         Assert.That(table.GetDataDisplay(r, c), Is.EqualTo(((OlapDataItem)item).Caption), r + "," + c);
                 }
             Assert.That(table.GetMeasureUniqueName(result.HeaderRowCount, result.HeaderColumnCount + 1), Is.EqualTo("[Measures].[Quantity]"));
+        }
+
+        /// <summary>
+        /// The table is painted on the screen where the form shows it: there the screen is dark
+        /// where the table draws dark (its text and lines).
+        /// </summary>
+        [Test]
+        public void TableIsPaintedOnTheScreen()
+        {
+            OlapTableControl table = viewer.Table;
+            Point at = Point.Empty;
+            for (Control c = table; c != form; c = c.Parent)
+                at.Offset(c.Location);
+            using (Bitmap drawn = new Bitmap(table.Width, table.Height))
+            using (Bitmap shown = new Bitmap(table.Width, table.Height))
+            {
+                table.DrawToBitmap(drawn, new Rectangle(Point.Empty, drawn.Size));
+                int dark = 0, darkShown = 0;
+                Stopwatch sw = Stopwatch.StartNew();
+                while (darkShown * 2 <= dark && sw.Elapsed < TimeSpan.FromSeconds(5))
+                {
+                    Application.DoEvents();
+                    using (Graphics g = Graphics.FromImage(shown))
+                        g.CopyFromScreen(form.PointToScreen(at), Point.Empty, shown.Size);
+                    dark = darkShown = 0;
+                    for (int y = 0; y < drawn.Height; y++)
+                        for (int x = 0; x < drawn.Width; x++)
+                            if (drawn.GetPixel(x, y).GetBrightness() < 0.5f)
+                            {
+                                dark++;
+                                if (shown.GetPixel(x, y).GetBrightness() < 0.5f)
+                                    darkShown++;
+                            }
+                }
+                Assert.That(dark, Is.GreaterThan(0));
+                Assert.That(darkShown, Is.GreaterThan(dark / 2));
+            }
         }
 
         /// <summary>

@@ -1,8 +1,10 @@
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap.Data;
+using ActiproSoftware.SyntaxEditor;
 using Calrivex.Lib.WinControls.Editors.Mdx;
 using NUnit.Framework;
 
@@ -45,6 +47,43 @@ namespace Calrivex.Tests.WinControls
                 report.Query.Execute();
                 OlapTable table = (OlapTable)report.Query.DataSource.Data;
                 Assert.That(table.DataRowCount, Is.EqualTo(WinControlsFixture.KeysWithFacts("Geography", 1).Count));
+            }
+        }
+
+        /// <summary>
+        /// Find as the editor opens it (Ctrl+F in the program): one form for the editor's lifetime,
+        /// finding each match in the MDX in turn.
+        /// </summary>
+        [Test]
+        public void FindsInTheMdx()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            using (Form form = new Form())
+            {
+                MdxEditorControl editor = new MdxEditorControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                editor.Executable = report;
+                System.Windows.Forms.Application.DoEvents();
+
+                RichTextBox box = WinControlsFixture.Find<RichTextBox>(editor);
+                box.Select(0, 0);
+                editor.FindReplace();
+                editor.FindReplace();
+                FindReplaceForm find = System.Windows.Forms.Application.OpenForms.OfType<FindReplaceForm>().Single();
+                try
+                {
+                    find.Controls.OfType<TableLayoutPanel>().SelectMany(l => l.Controls.OfType<TextBox>()).First().Text = "Geography";
+                    Assert.That(find.FindNext(), Is.True);
+                    Assert.That(box.SelectionStart, Is.EqualTo(Mdx.IndexOf("Geography")));
+                    Assert.That(find.FindNext(), Is.True);
+                    Assert.That(box.SelectionStart, Is.EqualTo(Mdx.LastIndexOf("Geography")));
+                    Assert.That(box.SelectedText, Is.EqualTo("Geography"));
+                }
+                finally
+                {
+                    find.Dispose();
+                }
             }
         }
     }

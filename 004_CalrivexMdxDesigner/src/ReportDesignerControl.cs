@@ -1250,7 +1250,7 @@ namespace Calrivex.MdxDesigner
             tsmiGraphType.Text = "Graph Type";
             tsmiGraphType.Tag = config;
             tsmiGraphType.BackColor = Color.White;
-            var tsmiNone = new WrappedToolStripMenuItem(MiniChartType.Undefined, "none");
+            var tsmiNone = new WrappedToolStripMenuItem(MiniChartType.None, "none");
             tsmiNone.Text = "None";
             tsmiNone.Click += new EventHandler(tsmiChangeGraphType_Click);
             tsmiNone.Tag = config;

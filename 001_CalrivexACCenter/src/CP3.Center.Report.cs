@@ -405,7 +405,7 @@ namespace Calrivex.AC.Center {
 				switch (selectedReport.ResultDisplayMode) {
 					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Normal:
 						activeImage = this.rbTableViewNormal1.LargeImage;
-						// In None display mode the min and max toggles show pressed, whatever the
+						// In Normal display mode the min and max toggles show pressed, whatever the
 						// settings hold.
 						showMin = showMax = true;
 						break;
@@ -449,7 +449,7 @@ namespace Calrivex.AC.Center {
 			// Subtotals need measures outside the rows, and they stay disabled while there is no
 			// data structure.
 			this.rbTableViewSubtotals.Enabled = selectedReport.DataStructure == null ? false : !(((Calrivex.Lib.Olap.Structure.QueryStructure)selectedReport.DataStructure).MeasuresLocation == Calrivex.Lib.Olap.Structure.MeasureLocationEnum.Rows);
-			// The server format button shows only in Default display mode.
+			// The server format button shows only in Normal display mode.
 			this.rbTableFormatServer.Visible = (selectedReport.ResultDisplayMode == Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Normal);
 
 

@@ -481,7 +481,7 @@ namespace Calrivex.MdxDesigner {
                             break;
                     }
                     
-                    // The Offline type, and a SQL connection that needs a login, leave newSrc
+                    // The Unknown type, and a SQL connection that needs a login, leave newSrc
                     // null, so no repository is loaded.
                     if (newSrc != null) f.RepositoryControl.LoadRepository(newSrc, null);
                 }

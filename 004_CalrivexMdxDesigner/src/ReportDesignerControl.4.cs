@@ -180,8 +180,8 @@ namespace Calrivex.MdxDesigner
                         report =
                             ((DashBoard)analysisCenterControl.ActiveAnalysis).SelectedReport;
                     if (report == null) return;
-                    // Only ByResidents switches to ByMeasure. Every other scale type switches to
-                    // ByResidents, and the check mark follows.
+                    // Only RelativeToAll switches to RelativeWithinMeasureGroups. Every other scale
+                    // type switches to RelativeToAll, and the check mark follows.
                     if (report.GeoQuery.ScaleType == ScaleType.RelativeToAll)
                     {
                         misScaleByMeasure.Checked = true;

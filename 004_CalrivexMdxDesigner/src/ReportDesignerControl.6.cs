@@ -207,7 +207,7 @@ namespace Calrivex.MdxDesigner
 					bool settingShowMax = (selectedReport as PlayerReport).Settings.GetValue<bool>("table.values.show_max");
 					bool settingShowAvg = (selectedReport as PlayerReport).Settings.GetValue<bool>("table.values.show_avg");
 
-					// The table mode icon only follows ResultDisplayMode in the detailed modes.
+					// The table mode icon only follows ResultDisplayMode while the table is shown.
 					// Otherwise the current sbTable image is kept.
 					if (selectedReport.Mode == VisualizationModeEnum.Table || selectedReport.Mode == VisualizationModeEnum.TableAndGraph)
 					{

@@ -175,7 +175,6 @@ namespace Calrivex.MdxDesigner
 			tb_Click(sender, e);
 		}
 
-		// Drop-downs refresh the toolbar state from the report before they open.
 		partial void misDisplayMap_Click(object sender, EventArgs e)
 		{
 			tb_Click(sender, e);
@@ -271,6 +270,7 @@ namespace Calrivex.MdxDesigner
 			tb_Click(sender, e);
 		}
 
+		// Drop-downs refresh the toolbar state from the report before they open.
 		partial void misMapMembers_DropDownOpening(object sender, EventArgs e)
 		{
 			SyncMenu();

@@ -7,12 +7,10 @@ using Extensibility;
 namespace Calrivex.MdxDesigner
 {
     /// <summary>
-    /// The add-in's own face to the host, as ACE._addInInstance.
+    /// The add-in object as the designer holds it (ACE._addInInstance).
     /// </summary>
     public interface IAnalysisConnect
     {
-        /// <summary>The designer shown in the add-in's tool window.</summary>
-        ReportDesignerControl Designer { get; }
     }
 
     /// <summary>
@@ -26,11 +24,6 @@ namespace Calrivex.MdxDesigner
 
         Window toolWindow;
         ReportDesignerControl designer;
-
-        public ReportDesignerControl Designer
-        {
-            get { return designer; }
-        }
 
         public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
         {

@@ -453,13 +453,9 @@ namespace Calrivex.MdxDesigner
     /// </summary>
     public class MapControl : UserControl
     {
-        public event EventHandler MapDataRefreshed;
-
         public void RefreshMapData()
         {
             Invalidate();
-            if (MapDataRefreshed != null)
-                MapDataRefreshed(this, EventArgs.Empty);
         }
     }
 

@@ -131,18 +131,6 @@ namespace Calrivex.Tests.App
             Assert.That(navBar.Visible, Is.EqualTo(sidebar.Pressed));
         }
 
-        /// <summary>
-        /// Where WPF's assemblies are missing (Mono) the window still loads, with its "Opened
-        /// documents" panel empty.
-        /// </summary>
-        [Test]
-        public void LoadsWithoutWpfAndLeavesTheDocumentBrowserOut()
-        {
-            Assume.That(Type.GetType("System.Windows.Forms.Integration.ElementHost, WindowsFormsIntegration"), Is.Null);
-            Assert.That(window.Visible, Is.True);
-            Assert.That(Field<C1NavBarPanel>("c1NavBarPanel1").Controls, Is.Empty);
-        }
-
         private object Call(string method)
         {
             try

@@ -32,24 +32,20 @@ namespace Calrivex.Tests.Designer
             get { return ((PlayerReport)report).Settings.GetValue<IGenericConfiguration>("GraphSettings"); }
         }
 
+        /// <summary>
+        /// A legend's side and layout are stored as the chart's compass and orientation numbers
+        /// and read back from them; no legend only turns it off. (Chart type and value format are
+        /// set and read back through the toolbar in ReportDesignerControlTests.)
+        /// </summary>
         [Test]
-        public void ChartTypeValueFormatAndLegendReadBack()
+        public void LegendReadsBackFromTheChartsNumbers()
         {
             AnalysisConfigurator conf = new AnalysisConfigurator(report);
-            conf.Begin();
-            conf.ChartView = ChartViewEnum.Pie;
-            conf.TableValuesFormat = TableValuesFormatEnum.LocalRegionalShort;
             conf.ShowChartLegend = ChartLegendEnum.WestHorizontalVariable;
-            conf.End();
 
             conf = new AnalysisConfigurator(report);
-            Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Pie));
-            Assert.That(conf.TableValuesFormat, Is.EqualTo(TableValuesFormatEnum.LocalRegionalShort));
             Assert.That(conf.ShowChartLegend, Is.EqualTo(ChartLegendEnum.WestHorizontalVariable));
-            // The codes SyncMenu and the chart read: GraphType 1 is a pie; legend west (3) with
-            // variable-width horizontal items (3).
-            Assert.That(Graph.GetValue<int>("GraphType"), Is.EqualTo(1));
-            Assert.That(((PlayerReport)report).Settings.GetValue<string>("table.values.format"), Is.EqualTo("client_short"));
+            // West is compass 3; horizontal with variable item width is orientation 3.
             Assert.That(Graph.GetValue<GraphLegend>("Legend").Compass, Is.EqualTo(3));
             Assert.That(Graph.GetValue<GraphLegend>("Legend").Orientation, Is.EqualTo(3));
 

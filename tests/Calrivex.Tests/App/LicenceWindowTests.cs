@@ -32,11 +32,11 @@ namespace Calrivex.Tests.App
                 using (FrmLicense window = new FrmLicense(provider, null, true, AnalysisCenterApplication.IsLicenseValid))
                 {
                     window.Show();
-                    Button ok = Controls(window).OfType<Button>().Single(b => b.Text == "OK");
+                    Button ok = WinControls.WinControlsFixture.FindAll<Button>(window).Single(b => b.Text == "OK");
                     Assert.That(ok.Enabled, Is.False);
 
-                    Controls(window).OfType<TextBox>().Single().Text = "not the key";
-                    Controls(window).OfType<Button>().Single(b => b.Text == Language.WINCTRL_FrmLic_Validate).PerformClick();
+                    WinControls.WinControlsFixture.FindAll<TextBox>(window).Single().Text = "not the key";
+                    WinControls.WinControlsFixture.FindAll<Button>(window).Single(b => b.Text == Language.WINCTRL_FrmLic_Validate).PerformClick();
 
                     Assert.That(provider.ReadLicence().UnlockKey, Is.EqualTo("not the key"));
                     Assert.That(ok.Enabled, Is.False);
@@ -46,16 +46,6 @@ namespace Calrivex.Tests.App
             finally
             {
                 File.Delete(provider.LicenceFile);
-            }
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control inner in Controls(c))
-                    yield return inner;
             }
         }
     }

@@ -207,7 +207,7 @@ namespace Calrivex.MdxDesigner
 					bool settingShowMax = (selectedReport as PlayerReport).Settings.GetValue<bool>("table.values.show_max");
 					bool settingShowAvg = (selectedReport as PlayerReport).Settings.GetValue<bool>("table.values.show_avg");
 
-					// The table mode icon only follows ResultDisplayMode in the detailed modes.
+					// The table mode icon only follows ResultDisplayMode while the table is shown.
 					// Otherwise the current sbTable image is kept.
 					if (selectedReport.Mode == VisualizationModeEnum.Table || selectedReport.Mode == VisualizationModeEnum.TableAndGraph)
 					{
@@ -756,7 +756,7 @@ namespace Calrivex.MdxDesigner
 				string selected = tsCbxLanguage.SelectedItem.ToString();
 				// This looks up the culture by its display name. If no culture matches,
 				// FirstOrDefault returns null and reading CultureCode throws.
-				string languageCode = Calrivex.i18n.LanguageCollection.Cultures.Where(x => x.TranslationName == selected).FirstOrDefault().CultureCode;
+				string languageCode = Calrivex.i18n.LanguageCollection.Cultures.Where(x => x.Name == selected).FirstOrDefault().CultureCode;
 				this.ApplyTranslations(languageCode);
 				((RENDARA.Instance.ActiveConfiguration.AppSettings) as Calrivex.Lib.Configuration.MDXDesignerSettings).LanguageCode = languageCode;
 				// The chosen language is saved in the application settings so the next start uses

@@ -149,11 +149,11 @@ namespace Calrivex.MdxDesigner
         {
             try
             {
-                // If no culture name matches the selected item, or nothing is selected, this line
+                // If no culture title matches the selected item, or nothing is selected, this line
                 // throws. The catch below passes the exception to the dispatcher instead of
                 // opening any help.
                 string PowerLanguage = (from Culture x in LanguageCollection.Cultures
-                                        where x.Name == tsCbxLanguage.SelectedItem.ToString()
+                                        where x.Title == tsCbxLanguage.SelectedItem.ToString()
                                         select x).FirstOrDefault().CultureCode;
                 // Only en-US and hr-HR have their own help target; every other culture opens the
                 // English help.

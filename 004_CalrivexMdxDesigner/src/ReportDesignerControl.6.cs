@@ -756,7 +756,7 @@ namespace Calrivex.MdxDesigner
 				string selected = tsCbxLanguage.SelectedItem.ToString();
 				// This looks up the culture by its display name. If no culture matches,
 				// FirstOrDefault returns null and reading CultureCode throws.
-				string languageCode = Calrivex.i18n.LanguageCollection.Cultures.Where(x => x.Name == selected).FirstOrDefault().CultureCode;
+				string languageCode = Calrivex.i18n.LanguageCollection.Cultures.Where(x => x.TranslationName == selected).FirstOrDefault().CultureCode;
 				this.ApplyTranslations(languageCode);
 				((RENDARA.Instance.ActiveConfiguration.AppSettings) as Calrivex.Lib.Configuration.MDXDesignerSettings).LanguageCode = languageCode;
 				// The chosen language is saved in the application settings so the next start uses

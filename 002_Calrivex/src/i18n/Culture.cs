@@ -75,6 +75,20 @@ namespace Calrivex.i18n
             }
         }
         /// <summary>
+        /// Name under which the culture is offered in the language lists (the English name).
+        /// </summary>
+        public string TranslationName
+        {
+            get { return Name; }
+        }
+        /// <summary>
+        /// Title of the culture in the language lists; the same as TranslationName.
+        /// </summary>
+        public string Title
+        {
+            get { return Name; }
+        }
+        /// <summary>
         /// Culture IETF language tag (example en-GB)
         /// </summary>
         public string CultureCode

@@ -1,6 +1,7 @@
 // Stand-in for AMO (Microsoft.AnalysisServices): the object model Lib/Scenario/OlapFactory.cs uses.
-// Server.Connect fills databases, cubes, measure groups, measures and dimensions from the schema
-// rowsets; what those rowsets don't tell (data source views, partitions, bindings) stays empty.
+// Server.Connect fills databases, cubes, measure groups, measures (with the column each reads) and
+// dimensions from the schema rowsets; what those rowsets don't tell (data source views, partitions,
+// dimension bindings) stays empty.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -158,6 +159,7 @@ namespace Microsoft.AnalysisServices
                 m.DisplayFolder = r["MEASURE_DISPLAY_FOLDER"] as string;
                 m.MeasureExpression = r["EXPRESSION"] as string;
                 m.AggregateFunction = (AggregationFunction)Convert.ToInt32(r["MEASURE_AGGREGATOR"]);
+                m.Source = new DataItem(group, r["MEASURE_NAME_SQL_COLUMN_NAME"] as string ?? m.Name, (OleDbType)Convert.ToInt32(r["DATA_TYPE"]));
             }
         }
 
@@ -208,7 +210,7 @@ namespace Microsoft.AnalysisServices
         public string MeasureExpression { get; set; }
         public string FormatString { get; set; }
         public AggregationFunction AggregateFunction { get; set; }
-        /// <summary>The column the measure reads; the schema rowsets don't tell it, so null until set.</summary>
+        /// <summary>The column the measure reads (MEASURE_NAME_SQL_COLUMN_NAME of its measure group).</summary>
         public DataItem Source { get; set; }
     }
 

@@ -290,6 +290,24 @@ namespace Calrivex.AC.Center
                 a.Mode = VisualizationModeEnum.TableAndGraph;
             }
 
+            // Default colors and style are loaded only for the Analysis Center (AC), and only when
+            // the report has none of its own.
+            if (a.GraphSettings.ColorSchema == null && RENDARA.Product == RENDARA.ProductEnum.AC)
+            {
+                LoadChartColors(((ACSettings)RENDARA.Instance.ActiveConfiguration.AppSettings).ChartColors);
+            }
+
+            if (a.GraphSettings.GraphStyle == null && RENDARA.Product == RENDARA.ProductEnum.AC)
+            {
+                // The style name comes from the fifth dot-separated segment of the configured
+                // ChartStyle, prefixed with "_". A value with fewer than five segments throws
+                // here.
+                string opath = "_" + ((ACSettings)RENDARA.Instance.ActiveConfiguration.AppSettings).ChartStyle.Split('.')[4];
+                LoadChartStyle(opath);
+            }
+            // Loading them replaces the report's graph configuration: the choice below goes into the new one.
+            graphConfig = a.Settings.GetValue<IGenericConfiguration>("GraphSettings");
+
             switch(rbname)
             {
                 case "rbchartarea":
@@ -333,21 +351,6 @@ namespace Calrivex.AC.Center
             // stacking off.
             graphConfig.SetValue("ShowStacked", stacked);
 
-            // Default colors and style are loaded only for the Analysis Center (AC), and only when
-            // the report has none of its own.
-            if (a.GraphSettings.ColorSchema == null && RENDARA.Product == RENDARA.ProductEnum.AC)
-            {
-                LoadChartColors(((ACSettings)RENDARA.Instance.ActiveConfiguration.AppSettings).ChartColors);
-            }
-
-            if (a.GraphSettings.GraphStyle == null && RENDARA.Product == RENDARA.ProductEnum.AC)
-            {
-                // The style name comes from the fifth dot-separated segment of the configured
-                // ChartStyle, prefixed with "_". A value with fewer than five segments throws
-                // here.
-                string opath = "_" + ((ACSettings)RENDARA.Instance.ActiveConfiguration.AppSettings).ChartStyle.Split('.')[4];
-                LoadChartStyle(opath);
-            }
             a.EndInit();
 
             // The forced refresh goes to the active analysis, which may be a different object from

@@ -145,14 +145,17 @@ namespace Calrivex.Tests.WinControls
 
         /// <summary>
         /// Shown with its chart, the report's chart has one series per chart measure, one point
-        /// per country, each the table's value.
+        /// per country, each the table's value, drawn as the type its GraphType code names
+        /// (1, the pie, as the designer and the ribbon write it).
         /// </summary>
         [Test]
         public void ChartDrawsTheChartMeasures()
         {
             OlapTable result = report.data;
+            report.Settings.GetValue<Lib.Configuration.IGenericConfiguration>("GraphSettings").SetValue("GraphType", 1);
             report.Mode = VisualizationModeEnum.TableAndGraph;
             Application.DoEvents();
+            Assert.That(viewer.Chart.ChartGroups[0].ChartType, Is.EqualTo(Chart2DTypeEnum.Pie));
             ChartDataSeriesCollection series = viewer.Chart.ChartGroups[0].ChartData.SeriesList;
             List<string> measures = new List<string>();
             foreach (Lib.Olap.Structure.Member m in report.GraphMeasures)

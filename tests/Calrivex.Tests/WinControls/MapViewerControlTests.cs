@@ -50,5 +50,14 @@ namespace Calrivex.Tests.WinControls
                 Assert.That(germany.Position.Lng, Is.InRange(6.0, 15.0));
             }
         }
+
+        [Test]
+        public void MapsTheCountriesWhenTheGeoHierarchyIsNotTheFirstOnRows()
+        {
+            Report report = WinControlsFixture.Report("SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Product].[Categories].[Category].Members} * {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]");
+            report.Execute(report.QueryCommand);
+            GeoQuery geo = new GeoQuery(report, "[Geography].[Geography]", null);
+            Assert.That(geo.Select(m => m.Caption), Is.EquivalentTo(WinControlsFixture.KeysWithFacts("Geography", 0)));
+        }
     }
 }

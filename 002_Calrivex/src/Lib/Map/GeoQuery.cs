@@ -307,7 +307,7 @@ namespace Calrivex.Lib.Map
                     if (Table.Rows[Table.HeaderRowCount].ItemArray[i] is Olap.Data.MemberItem)
                     {
                         Olap.Data.MemberItem item = Table.Rows[Table.HeaderRowCount].ItemArray[i] as Olap.Data.MemberItem;
-                        if (item.UniqueName == hierarchyUniqueName)
+                        if (item.HierarchyUniqueName == hierarchyUniqueName)
                         {
                             index = i;
                             break;
@@ -322,7 +322,7 @@ namespace Calrivex.Lib.Map
                     if (Table.Rows[i].ItemArray[Table.HeaderColumnCount] is Olap.Data.MemberItem)
                     {
                         Olap.Data.MemberItem item = Table.Rows[i].ItemArray[Table.HeaderColumnCount] as Olap.Data.MemberItem;
-                        if (item.UniqueName == hierarchyUniqueName)
+                        if (item.HierarchyUniqueName == hierarchyUniqueName)
                         {
                             index = i;
                             break;

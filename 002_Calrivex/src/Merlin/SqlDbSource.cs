@@ -338,7 +338,7 @@ namespace Calrivex.Merlin
                 DocumentFactory DocumentFactory = new DocumentFactory();
 
 
-                return DocumentFactory.StringToObject(retVal as string, ObjectType.RepoSettings, this) as RepositorySettings;
+                return DocumentFactory.StringToObject(document.OuterXml, ObjectType.RepoSettings, this) as RepositorySettings;
             }
         }
         public void SaveSettings(RepositorySettings settings)

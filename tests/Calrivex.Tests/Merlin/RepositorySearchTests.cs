@@ -30,5 +30,30 @@ namespace Calrivex.Merlin.Tests
             repo.Delete(document);
             repo.RemoveRoot(root, false);
         }
+
+        [Test]
+        public void SettingsReadAfterAPasswordChangeOpenTheUsersOwnRootWithTheNewPassword()
+        {
+            SqlRepositoryAdmin admin = new SqlRepositoryAdmin(RepositoryServers.Sql);
+            foreach (User old in admin.UsersInRepository.Where(u => u.UserName == "pwuser"))
+                admin.DeleteUser(old);
+            admin.CreateUser("pwuser", "first");
+            try
+            {
+                SqlDbSource source = new SqlDbSource("pwuser", "first", RepositoryServers.Sql);
+                new RepositorySettings(source).Save();
+                NeoRepo repo = new NeoRepo(new RepositorySettings(source));
+                repo.AddSqlDbRoot("own", "pwuser", "first", RepositoryServers.Sql);
+                admin.AlterPassword(admin.UsersInRepository.Find(u => u.UserName == "pwuser"), "second");
+
+                RepositorySettings settings = new SqlDbSource("pwuser", "second", RepositoryServers.Sql).GetSettings();
+                Assert.That(settings.Select(r => r.Caption + " " + r.Password), Is.EqualTo(new[] { "own second" }));
+            }
+            finally
+            {
+                foreach (User u in new SqlRepositoryAdmin(RepositoryServers.Sql).UsersInRepository.Where(u => u.UserName == "pwuser"))
+                    admin.DeleteUser(u);
+            }
+        }
     }
 }

@@ -16,7 +16,7 @@ namespace Calrivex.Lib.WinControls.Commands
     /// queues them into the target window.
     /// </summary>
     [Serializable]
-    public class LoadCommand : CommandBase, ILoadCommand<IAnalysisDocumentAC>, IExecutableProvider, IDisposable
+    public class LoadCommand : CommandBase, ILoadCommand<IAnalysisDocumentAC>, IExecutableProvider
     {
         DocumentConfiguration configuration;
         IList<IAnalysisDocumentAC> documents = new List<IAnalysisDocumentAC>();

@@ -152,6 +152,31 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// A document opened by its location (a recent document, the last control panel) gets a
+        /// tab at once; the engine reads it there and hands its report on to that tab.
+        /// </summary>
+        [Test]
+        public void LoadsADocumentFromItsLocationIntoItsTab()
+        {
+            string file = System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "Services", "Data", "Sales.dyndoc-cfg");
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+
+                Control tab = (Control)center.LoadAnalysis(new DocumentConfiguration("user", file));
+                Stopwatch sw = Stopwatch.StartNew();
+                while (!tab.Text.Contains("Sales by country") && sw.Elapsed < TimeSpan.FromSeconds(30))
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Assert.That(tab.Text, Does.Contain("Sales by country"));
+            }
+        }
+
+        /// <summary>
         /// Lets the engine and the window work until the report has run the given number of
         /// times and its window shows it.
         /// </summary>

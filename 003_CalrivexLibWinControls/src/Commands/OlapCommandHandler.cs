@@ -168,6 +168,9 @@ namespace Calrivex.Lib.WinControls.Commands
             IExecutableCommand loadCommand = null;
 
             ShowDocumentWindowCommand showCommand = (ShowDocumentWindowCommand)cmd;
+            // The command gets or makes its window and hands it the load command.
+            if (showCommand.Executable == null)
+                showCommand.Execute();
             // An executable that is not a document window is cast to Form and IDocumentWindow.
             // Anything else throws InvalidCastException, which HandleCommand turns into a
             // notification.

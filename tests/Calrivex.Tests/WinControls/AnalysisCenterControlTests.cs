@@ -17,6 +17,7 @@ using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
+using Calrivex.Orion.Documents;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -153,10 +154,11 @@ namespace Calrivex.Tests.WinControls
 
         /// <summary>
         /// A document opened by its location (a recent document, the last control panel) gets a
-        /// tab at once; the engine reads it there and hands its report on to that tab.
+        /// tab at once; the engine reads it there and hands its report on to that tab. Opened
+        /// from a viewer ("open document"), it goes to the window the viewer's NewWindow makes.
         /// </summary>
         [Test]
-        public void LoadsADocumentFromItsLocationIntoItsTab()
+        public void LoadsADocumentFromItsLocationIntoItsTabOrANewWindow()
         {
             string file = System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "Services", "Data", "Sales.dyndoc-cfg");
             using (Form form = new Form() { Width = 800, Height = 600 })
@@ -165,15 +167,27 @@ namespace Calrivex.Tests.WinControls
                 form.Controls.Add(center);
                 form.Show();
 
-                Control tab = (Control)center.LoadAnalysis(new DocumentConfiguration("user", file));
-                Stopwatch sw = Stopwatch.StartNew();
-                while (!tab.Text.Contains("Sales by country") && sw.Elapsed < TimeSpan.FromSeconds(30))
-                {
-                    System.Windows.Forms.Application.DoEvents();
-                    Thread.Sleep(20);
-                }
-                Assert.That(tab.Text, Does.Contain("Sales by country"));
+                AnalysisCanvasControl tab = (AnalysisCanvasControl)center.LoadAnalysis(new DocumentConfiguration("user", file));
+                WaitForCaption(() => tab);
+
+                Control made = null;
+                NewWindowDelegate newWindow = a => (IDocumentWindow)(made = (Control)tab.NewWindow(a));
+                ShowDocumentWindowCommand show = new ShowDocumentWindowCommand(new LoadCommand(new DocumentConfiguration("user", file)) { Target = newWindow });
+                show.Target = newWindow;
+                RENDARA.Enqueue(show);
+                WaitForCaption(() => made);
             }
+        }
+
+        private static void WaitForCaption(Func<Control> window)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while ((window() == null || !window().Text.Contains("Sales by country")) && sw.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.That(window() != null ? window().Text : null, Does.Contain("Sales by country"));
         }
 
         /// <summary>

@@ -126,7 +126,14 @@ namespace Calrivex.Lib.WinControls.Commands
                 documents.Clear();
                 if (configuration.Location.ToLower().EndsWith(CP2FormatLoader.ADE_EXTENSION_DOT))
                 {
-                    IAnalysis a = new DocumentFactory().LoadFromFile(configuration);
+                    // A report written on its own (ACDesigner) is read as it is; the analysis
+                    // project the program saves (Poly.Save, the file repository) becomes its report.
+                    string root;
+                    using (System.Xml.XmlReader x = System.Xml.XmlReader.Create(configuration.Location))
+                        root = x.MoveToContent() == System.Xml.XmlNodeType.Element ? x.LocalName : null;
+                    IAnalysis a = root == Calrivex.XmlSerialization.SerializerSettings.ACDESIGNERROOT
+                        ? new DocumentFactory().LoadFromFile(configuration)
+                        : new DocumentFactory().LoadReport(configuration);
                     a.DocumentConfiguration = configuration;
                     documents.Add(a);
                 }

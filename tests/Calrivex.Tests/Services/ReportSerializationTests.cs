@@ -1,11 +1,14 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using Calrivex.Lib;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap;
+using Calrivex.Lib.WinControls.Commands;
 using Calrivex.XmlSerialization;
 using NUnit.Framework;
 
@@ -38,6 +41,31 @@ namespace Calrivex.Tests.Services
                 QueryException qe = back.TableSettings.ExceptionStyles["[Measures].[Amount]"];
                 Assert.That(new[] { qe.MinValue, qe.MaxValue }, Is.EqualTo(new[] { 10, 1000.5 }));
                 Assert.That(qe.ExcludeEmptyCells, Is.False);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// A report saved to disk as the program saves it (Poly.Save, the export and the file
+        /// repository write the analysis project) opens again through the load command.
+        /// </summary>
+        [Test]
+        public void ReportSavedAsAnalysisOpensThroughTheLoadCommand()
+        {
+            Report r = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
+            try
+            {
+                Poly.Save(r, path);
+                LoadCommand lc = LoadCommand.NewLoadCommand(path);
+                lc.Load();
+
+                Report back = (Report)lc.Documents.Single();
+                Assert.That(back.Name, Is.EqualTo("Sales by country"));
+                Assert.That(back.QueryCommand.Code, Is.EqualTo(r.QueryCommand.Code));
             }
             finally
             {

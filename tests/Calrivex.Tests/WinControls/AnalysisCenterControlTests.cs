@@ -17,6 +17,7 @@ using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
+using Calrivex.Orion.Documents;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -149,6 +150,44 @@ namespace Calrivex.Tests.WinControls
                     shown.Add(rows(ShownRows(grid)));
                 Assert.That(shown, Is.SupersetOf(new[] { rows(WinControlsFixture.KeysWithFacts("Geography", 0)), rows(WinControlsFixture.KeysWithFacts("Product", 0)) }));
             }
+        }
+
+        /// <summary>
+        /// A document opened by its location (a recent document, the last control panel) gets a
+        /// tab at once; the engine reads it there and hands its report on to that tab. Opened
+        /// from a viewer ("open document"), it goes to the window the viewer's NewWindow makes.
+        /// </summary>
+        [Test]
+        public void LoadsADocumentFromItsLocationIntoItsTabOrANewWindow()
+        {
+            string file = System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "Services", "Data", "Sales.dyndoc-cfg");
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+
+                AnalysisCanvasControl tab = (AnalysisCanvasControl)center.LoadAnalysis(new DocumentConfiguration("user", file));
+                WaitForCaption(() => tab);
+
+                Control made = null;
+                NewWindowDelegate newWindow = a => (IDocumentWindow)(made = (Control)tab.NewWindow(a));
+                ShowDocumentWindowCommand show = new ShowDocumentWindowCommand(new LoadCommand(new DocumentConfiguration("user", file)) { Target = newWindow });
+                show.Target = newWindow;
+                RENDARA.Enqueue(show);
+                WaitForCaption(() => made);
+            }
+        }
+
+        private static void WaitForCaption(Func<Control> window)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while ((window() == null || !window().Text.Contains("Sales by country")) && sw.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.That(window() != null ? window().Text : null, Does.Contain("Sales by country"));
         }
 
         /// <summary>

@@ -206,12 +206,16 @@ namespace Calrivex.Lib.WinControls.Forms
                 report.ResultDisplayMode = DisplayModes[Math.Max(0, lbDisplayMode.SelectedIndex)];
                 GraphTypeEnum type = (GraphTypeEnum)Enum.GetValues(typeof(GraphTypeEnum)).GetValue(Math.Max(0, cbGraphType.SelectedIndex));
                 IGenericConfiguration gc = GraphConfiguration;
+                // The stored codes know no stacked bar: it is the bar (2) with ShowStacked.
+                bool stacked = chkStacked.Checked || type == GraphTypeEnum.StackedBar;
+                if (type == GraphTypeEnum.StackedBar)
+                    type = GraphTypeEnum.Bar;
                 gc.SetValue("GraphType", type);
-                gc.SetValue("ShowStacked", chkStacked.Checked);
+                gc.SetValue("ShowStacked", stacked);
                 if (report.GraphSettings != null)
                 {
                     report.GraphSettings.GraphType = (int)type;
-                    report.GraphSettings.ShowStacked = chkStacked.Checked;
+                    report.GraphSettings.ShowStacked = stacked;
                     report.GraphSettings.ShowLabels = chkLabels.Checked;
                     if (report.GraphSettings.Legend != null)
                         report.GraphSettings.Legend.Enabled = chkLegend.Checked;

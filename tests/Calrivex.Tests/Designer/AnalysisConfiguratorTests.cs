@@ -2,8 +2,13 @@ using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.WinControls.Forms;
 using Calrivex.MdxDesigner;
+using Calrivex.Meta.Presentation;
+using Calrivex.Tests.WinControls;
 using NUnit.Framework;
+using System;
+using System.Windows.Forms;
 
 namespace Calrivex.Tests.Designer
 {
@@ -70,6 +75,25 @@ namespace Calrivex.Tests.Designer
             conf.ChartTrend = ChartTrendEnum.MovingAverage;
             Assert.That(conf.ChartView, Is.EqualTo(ChartViewEnum.Bar));
             Assert.That(conf.ChartTrend, Is.EqualTo(ChartTrendEnum.MovingAverage));
+        }
+
+        /// <summary>
+        /// A stacked bar chosen in the report's settings dialog is stored as the designer stores
+        /// it (the bar, 2, with ShowStacked), so the designer reads it back as the stacked bar.
+        /// </summary>
+        [Test, Apartment(System.Threading.ApartmentState.STA)]
+        public void StackedBarFromTheSettingsDialogReadsBackAsStackedBar()
+        {
+            new AnalysisConfigurator(report).ChartView = ChartViewEnum.Line;
+            using (FrmConfiguration frm = new FrmConfiguration(report, 2, false))
+            {
+                frm.Show();
+                ComboBox type = WinControlsFixture.Find<ComboBox>(WinControlsFixture.Find<TabControl>(frm).TabPages[2]);
+                type.SelectedIndex = Array.IndexOf(Enum.GetValues(typeof(GraphTypeEnum)), GraphTypeEnum.StackedBar);
+                WinControlsFixture.FindAll<Button>(frm).Find(b => b.DialogResult == DialogResult.OK).PerformClick();
+            }
+            Assert.That(Graph.GetValue<int>("GraphType"), Is.EqualTo(2));
+            Assert.That(new AnalysisConfigurator(report).ChartView, Is.EqualTo(ChartViewEnum.BarStacked));
         }
 
         /// <summary>

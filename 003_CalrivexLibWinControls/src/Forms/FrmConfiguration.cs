@@ -190,8 +190,12 @@ namespace Calrivex.Lib.WinControls.Forms
                 ? gc.GetValue<GraphTypeEnum>("GraphType") : (GraphTypeEnum)gs.GraphType;
             cbGraphType.SelectedIndex = Math.Max(0, Array.IndexOf(Enum.GetValues(typeof(GraphTypeEnum)), type));
             chkStacked.Checked = gc != null && gc.Values != null && gc.Values.ContainsKey("ShowStacked") ? gc.GetValue<bool>("ShowStacked") : gs.ShowStacked;
-            chkLegend.Checked = gs.Legend == null || gs.Legend.Enabled;
-            chkLabels.Checked = gs.ShowLabels;
+            // Legend and data labels as the ribbon and the designer read them: the graph settings'
+            // "Legend" and "Label" first, else the report's.
+            GraphLegend legend = (gc != null ? gc.GetValue<GraphLegend>("Legend") : null) ?? gs.Legend;
+            GraphLabel label = (gc != null ? gc.GetValue<GraphLabel>("Label") : null) ?? gs.Label;
+            chkLegend.Checked = legend == null || legend.Enabled;
+            chkLabels.Checked = label != null && label.Enabled;
         }
 
         private void btnOk_Click(object sender, EventArgs e)
@@ -212,11 +216,17 @@ namespace Calrivex.Lib.WinControls.Forms
                     type = GraphTypeEnum.Bar;
                 gc.SetValue("GraphType", type);
                 gc.SetValue("ShowStacked", stacked);
+                if (gc.GetValue<GraphLegend>("Legend") != null)
+                    gc.GetValue<GraphLegend>("Legend").Enabled = chkLegend.Checked;
+                if (gc.GetValue<GraphLabel>("Label") != null)
+                    gc.GetValue<GraphLabel>("Label").Enabled = chkLabels.Checked;
                 if (report.GraphSettings != null)
                 {
                     report.GraphSettings.GraphType = (int)type;
                     report.GraphSettings.ShowStacked = stacked;
                     report.GraphSettings.ShowLabels = chkLabels.Checked;
+                    if (report.GraphSettings.Label != null)
+                        report.GraphSettings.Label.Enabled = chkLabels.Checked;
                     if (report.GraphSettings.Legend != null)
                         report.GraphSettings.Legend.Enabled = chkLegend.Checked;
                 }

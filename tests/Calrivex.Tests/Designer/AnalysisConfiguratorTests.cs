@@ -97,6 +97,23 @@ namespace Calrivex.Tests.Designer
         }
 
         /// <summary>
+        /// Data labels turned on in the report's settings dialog are the ones the designer's
+        /// "show values" reads (the label's Enabled, kept equal to ShowLabels).
+        /// </summary>
+        [Test, Apartment(System.Threading.ApartmentState.STA)]
+        public void DataLabelsFromTheSettingsDialogReadBackInTheDesigner()
+        {
+            using (FrmConfiguration frm = new FrmConfiguration(report, 2, false))
+            {
+                frm.Show();
+                WinControlsFixture.FindAll<CheckBox>(frm).Find(c => c.Text == i18n.Language.WINCTRL_FrmConfig_ShwDtLbl).Checked = true;
+                WinControlsFixture.FindAll<Button>(frm).Find(b => b.DialogResult == DialogResult.OK).PerformClick();
+            }
+            Assert.That(new AnalysisConfigurator(report).ShowChartValues, Is.True);
+            Assert.That(report.GraphSettings.ShowLabels, Is.True);
+        }
+
+        /// <summary>
         /// No chart leaves only the table; a chart chosen again shows both, and no table then
         /// leaves only the chart; a table view picked then shows both again.
         /// </summary>

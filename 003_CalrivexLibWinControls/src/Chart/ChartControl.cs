@@ -201,7 +201,15 @@ namespace Calrivex.Lib.WinControls.Chart
                     s.Y.Add(d.HasValue ? (double)d.Value : data.Hole);
                 }
             }
-            Legend.Visible = seriesLines.Count > 1 || group.ChartType == Chart2DTypeEnum.Pie;
+            // The legend as the ribbon and the designer set it: the graph settings' "Legend" first,
+            // else the report's (compass and orientation in the chart's own numbering).
+            GraphLegend legend = (cfg != null ? cfg.GetValue<GraphLegend>("Legend") : null) ?? gs.Legend;
+            Legend.Visible = legend != null ? legend.Enabled : seriesLines.Count > 1 || group.ChartType == Chart2DTypeEnum.Pie;
+            if (legend != null)
+            {
+                Legend.Compass = (C1.Win.C1Chart.CompassEnum)legend.Compass;
+                Legend.Orientation = (LegendOrientationEnum)legend.Orientation;
+            }
             Header.Text = report.Caption;
             Header.Visible = !string.IsNullOrEmpty(report.Caption);
             Invalidate();

@@ -171,6 +171,27 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The chart's legend is the one the ribbon's legend button and the designer set in the
+        /// graph settings: off, or on at the chosen side (compass 3, west).
+        /// </summary>
+        [Test]
+        public void ChartLegendFollowsTheGraphSettings()
+        {
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            GraphLegend legend = report.Settings.GetValue<Lib.Configuration.IGenericConfiguration>("GraphSettings").GetValue<GraphLegend>("Legend");
+            legend.Enabled = false;
+            report.EndInit();
+            Application.DoEvents();
+            Assert.That(viewer.Chart.Legend.Visible, Is.False);
+            legend.Enabled = true;
+            legend.Compass = 3;
+            report.EndInit();
+            Application.DoEvents();
+            Assert.That(viewer.Chart.Legend.Visible, Is.True);
+            Assert.That(viewer.Chart.Legend.Compass, Is.EqualTo(CompassEnum.West));
+        }
+
+        /// <summary>
         /// The measure of the cells selected in the table becomes the only chart measure, and the
         /// report is shown with its chart.
         /// </summary>

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Chart;
+using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap.Data;
@@ -189,6 +190,26 @@ namespace Calrivex.Tests.WinControls
             Application.DoEvents();
             Assert.That(viewer.Chart.Legend.Visible, Is.True);
             Assert.That(viewer.Chart.Legend.Compass, Is.EqualTo(CompassEnum.West));
+        }
+
+        /// <summary>
+        /// A mini chart of Amount stands in each Amount cell; its renderer gets the figures of its
+        /// first series (here the cell's value), which the chart's min/max label and dots show.
+        /// </summary>
+        [Test]
+        public void MiniChartGetsItsFirstSeriesFigures()
+        {
+            C1ChartConfiguration config = new C1ChartConfiguration("Amount");
+            config.MeasureIdentity = new MeasureIdentity("Amount", "[Measures].[Amount]");
+            config.MiniGraphType = MiniChartType.C1GraphBar;
+            report.Settings.SetValue("MiniChart", new List<C1ChartConfiguration> { config });
+            report.EndInit();
+            Application.DoEvents();
+            OlapTableControl table = viewer.Table;
+            IMiniChartConfiguration drawn = table.MiniGraph[table.RowsDataFirst, table.ColumnsDataFirst].Configuration;
+            double value = (double)table.GetDecimalValue(table.RowsDataFirst, table.ColumnsDataFirst).Value;
+            Assert.That(drawn.GetValue<double>("r_s_0_min"), Is.EqualTo(value));
+            Assert.That(drawn.GetValue<double>("r_s_0_max"), Is.EqualTo(value));
         }
 
         /// <summary>

@@ -53,6 +53,22 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                 cfg.SetValue("r_g_min_Index", minIndex);
                 cfg.SetValue("r_g_max_Index", maxIndex);
                 cfg.SetValue("total_sum", sum);
+                // The first series' own figures (row 0 of ValuesY, indexes by point), which the
+                // chart renderer shows and marks when the chart is not stacked.
+                int s0Min = 0, s0Max = 0;
+                double s0Sum = 0;
+                for (int j = 0; j < cols; j++)
+                {
+                    if (y[0, j] < y[0, s0Min]) s0Min = j;
+                    if (y[0, j] > y[0, s0Max]) s0Max = j;
+                    s0Sum += y[0, j];
+                }
+                cfg.SetValue("r_s_0_min", y[0, s0Min]);
+                cfg.SetValue("r_s_0_max", y[0, s0Max]);
+                cfg.SetValue("r_s_0_minIndex", s0Min);
+                cfg.SetValue("r_s_0_maxIndex", s0Max);
+                cfg.SetValue("r_s_0_sum", s0Sum);
+                cfg.SetValue("r_s_0_avg", s0Sum / cols);
                 cfg.SetValue("is_formated_value_calculated", false);
 
                 string measure = grid.GetMeasureUniqueName(cr.TopRow, cr.LeftCol) ?? string.Empty;

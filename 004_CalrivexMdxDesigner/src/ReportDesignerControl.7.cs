@@ -1471,7 +1471,7 @@ namespace Calrivex.MdxDesigner
             // tbChartLegend_Verical_West
             // 
             this.tbChartLegend_Verical_West.BackColor = System.Drawing.Color.White;
-            this.tbChartLegend_Verical_West.Name = "tbChartLegend_Verical_West";
+            this.tbChartLegend_Verical_West.Name = "tbChartLegend_Vertical_West";
             this.tbChartLegend_Verical_West.Size = new System.Drawing.Size(209, 22);
             this.tbChartLegend_Verical_West.Text = "Vertical";
             this.tbChartLegend_Verical_West.Click += new System.EventHandler(this.tb_Click);

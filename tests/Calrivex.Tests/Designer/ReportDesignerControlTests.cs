@@ -152,5 +152,22 @@ namespace Calrivex.Tests.Designer
             Assert.That(((PlayerReport)report).Settings.GetValue<string>("table.values.format"), Is.EqualTo("client_short"));
 
         }
+
+        /// <summary>
+        /// Each legend item of the toolbar sets the side and layout its name gives
+        /// (tbChartLegend_layout_side), on every side.
+        /// </summary>
+        [Test]
+        public void LegendItemsSetTheSideTheirNamesGive()
+        {
+            Report report = NewAnalysis();
+            Item("tbChartBar").PerformClick();
+
+            foreach (string side in new[] { "North", "South", "East", "West" })
+            {
+                Item("tbChartLegend_Vertical_" + side).PerformClick();
+                Assert.That(new AnalysisConfigurator(report).ShowChartLegend.ToString(), Is.EqualTo(side + "Vertical"));
+            }
+        }
     }
 }

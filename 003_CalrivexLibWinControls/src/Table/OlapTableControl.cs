@@ -952,7 +952,9 @@ namespace Calrivex.Lib.WinControls.Table
         {
             transformation = CreateTransformation(r != null ? r.ResultDisplayMode : ResultDisplayModeEnum.Normal);
             transformation.Apply(this);
-            if (!(transformation is TransformationNone))
+            // The values get the formats of "table.values.format", unless the transformation set
+            // its own (percent, rank...).
+            if (!(transformation is TransformationNone) && ((TransformationBase)transformation).formater.MeasureFormats == null)
                 new TransformationFormat().Apply(this);
             IGenericConfiguration settings = report.Settings;
             if (settings == null)

@@ -145,6 +145,23 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The values are shown in the number format the report's "table.values.format" names
+        /// (client_short: whole numbers with groups), and a transformation's own format (rank:
+        /// "#") is kept.
+        /// </summary>
+        [Test]
+        public void ValuesShowTheChosenFormatOrTheTransformations()
+        {
+            OlapTableControl table = viewer.Table;
+            report.BeginInit();
+            report.Settings.SetValue("table.values.format", "client_short");
+            report.EndInit();
+            Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#,#0"), "normal");
+            report.ResultDisplayMode = ResultDisplayModeEnum.Rank;
+            Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#"));
+        }
+
+        /// <summary>
         /// Shown with its chart, the report's chart has one series per chart measure, one point
         /// per country, each the table's value, drawn as the type its GraphType code names
         /// (1, the pie, as the designer and the ribbon write it).

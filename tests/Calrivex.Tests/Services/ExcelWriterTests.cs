@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Calrivex.Lib;
+using Calrivex.Lib.Configuration;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Layout;
@@ -203,6 +204,27 @@ namespace Calrivex.Tests.Services
                 Assert.That(new[] { linked(1, 0), linked(1, 1), linked(1, 2) }, Is.EqualTo(new object[] { "Sales", 10.5, 20.0 }));
             else
                 Assert.That(new[] { linked(0, 1), linked(1, 1), linked(2, 1) }, Is.EqualTo(new object[] { "Sales", 10.5, 20.0 }));
+        }
+
+        /// <summary>
+        /// A stacked bar chosen in the graph settings (GraphType 2 with ShowStacked, as the ribbon
+        /// and the designer store it) is exported as a stacked column chart.
+        /// </summary>
+        [Test]
+        public void StackedBarIsExportedStacked()
+        {
+            Report report = SalesReport("Sales by product", false);
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            report.GraphMeasures.Add((MeasureItem)"[Measures].[Sales]");
+            report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("GraphType", 2);
+            report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("ShowStacked", true);
+
+            IWorkbook book = Write(report, ".xlsx");
+
+            XSSFChart chart = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts()[0];
+            XDocument xml = XDocument.Load(chart.GetPackagePart().GetInputStream());
+            XNamespace ns = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+            Assert.That(xml.Descendants(ns + "grouping").First().Attribute("val").Value, Is.EqualTo("stacked"));
         }
 
         /// <summary>

@@ -1137,8 +1137,7 @@ namespace Calrivex.Lib.CP3
 
             // The offset is set to 0 before writing.
             report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("Offset", 0);
-            report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("ShowStacked",
-                report.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<bool>("ShowStacked"));
+            report.GraphSettings.ShowStacked = toStack;
 
             // Unexecuted reports are run here, so this call may query the data source.
             if (report.Data == null)

@@ -20,7 +20,7 @@ namespace Calrivex.Lib.WinControls.Forms
     {
         private static readonly ResultDisplayModeEnum[] DisplayModes =
         {
-            ResultDisplayModeEnum.Normal, ResultDisplayModeEnum.SumsBottom, ResultDisplayModeEnum.SumsRight,
+            ResultDisplayModeEnum.Normal, ResultDisplayModeEnum.SumsRight, ResultDisplayModeEnum.SumsBottom,
             ResultDisplayModeEnum.SumsBoth, ResultDisplayModeEnum.NormalSubTotal, ResultDisplayModeEnum.Average,
             ResultDisplayModeEnum.Difference, ResultDisplayModeEnum.DissipationInSet, ResultDisplayModeEnum.MaxMin,
             ResultDisplayModeEnum.PercentInSeries, ResultDisplayModeEnum.PercentInSet, ResultDisplayModeEnum.Rank

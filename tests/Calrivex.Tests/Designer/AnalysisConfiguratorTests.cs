@@ -114,6 +114,18 @@ namespace Calrivex.Tests.Designer
         }
 
         /// <summary>
+        /// The designer's sums of rows (the totals on the right) is what the report's settings
+        /// dialog lists as summary rows.
+        /// </summary>
+        [Test, Apartment(System.Threading.ApartmentState.STA)]
+        public void SumRowsFromTheDesignerIsTheDialogsSummaryRows()
+        {
+            new AnalysisConfigurator(report).TableView = TableViewEnum.SumRows;
+            using (FrmConfiguration frm = new FrmConfiguration(report, 1, false))
+                Assert.That(WinControlsFixture.Find<ListBox>(frm).SelectedItem, Is.EqualTo(i18n.Language.WINCTRL_FrmConfig_SumRows));
+        }
+
+        /// <summary>
         /// No chart leaves only the table; a chart chosen again shows both, and no table then
         /// leaves only the chart; a table view picked then shows both again.
         /// </summary>

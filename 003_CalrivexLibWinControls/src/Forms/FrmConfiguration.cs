@@ -20,7 +20,7 @@ namespace Calrivex.Lib.WinControls.Forms
     {
         private static readonly ResultDisplayModeEnum[] DisplayModes =
         {
-            ResultDisplayModeEnum.Normal, ResultDisplayModeEnum.SumsBottom, ResultDisplayModeEnum.SumsRight,
+            ResultDisplayModeEnum.Normal, ResultDisplayModeEnum.SumsRight, ResultDisplayModeEnum.SumsBottom,
             ResultDisplayModeEnum.SumsBoth, ResultDisplayModeEnum.NormalSubTotal, ResultDisplayModeEnum.Average,
             ResultDisplayModeEnum.Difference, ResultDisplayModeEnum.DissipationInSet, ResultDisplayModeEnum.MaxMin,
             ResultDisplayModeEnum.PercentInSeries, ResultDisplayModeEnum.PercentInSet, ResultDisplayModeEnum.Rank
@@ -190,8 +190,12 @@ namespace Calrivex.Lib.WinControls.Forms
                 ? gc.GetValue<GraphTypeEnum>("GraphType") : (GraphTypeEnum)gs.GraphType;
             cbGraphType.SelectedIndex = Math.Max(0, Array.IndexOf(Enum.GetValues(typeof(GraphTypeEnum)), type));
             chkStacked.Checked = gc != null && gc.Values != null && gc.Values.ContainsKey("ShowStacked") ? gc.GetValue<bool>("ShowStacked") : gs.ShowStacked;
-            chkLegend.Checked = gs.Legend == null || gs.Legend.Enabled;
-            chkLabels.Checked = gs.ShowLabels;
+            // Legend and data labels as the ribbon and the designer read them: the graph settings'
+            // "Legend" and "Label" first, else the report's.
+            GraphLegend legend = (gc != null ? gc.GetValue<GraphLegend>("Legend") : null) ?? gs.Legend;
+            GraphLabel label = (gc != null ? gc.GetValue<GraphLabel>("Label") : null) ?? gs.Label;
+            chkLegend.Checked = legend == null || legend.Enabled;
+            chkLabels.Checked = label != null && label.Enabled;
         }
 
         private void btnOk_Click(object sender, EventArgs e)
@@ -206,13 +210,23 @@ namespace Calrivex.Lib.WinControls.Forms
                 report.ResultDisplayMode = DisplayModes[Math.Max(0, lbDisplayMode.SelectedIndex)];
                 GraphTypeEnum type = (GraphTypeEnum)Enum.GetValues(typeof(GraphTypeEnum)).GetValue(Math.Max(0, cbGraphType.SelectedIndex));
                 IGenericConfiguration gc = GraphConfiguration;
+                // The stored codes know no stacked bar: it is the bar (2) with ShowStacked.
+                bool stacked = chkStacked.Checked || type == GraphTypeEnum.StackedBar;
+                if (type == GraphTypeEnum.StackedBar)
+                    type = GraphTypeEnum.Bar;
                 gc.SetValue("GraphType", type);
-                gc.SetValue("ShowStacked", chkStacked.Checked);
+                gc.SetValue("ShowStacked", stacked);
+                if (gc.GetValue<GraphLegend>("Legend") != null)
+                    gc.GetValue<GraphLegend>("Legend").Enabled = chkLegend.Checked;
+                if (gc.GetValue<GraphLabel>("Label") != null)
+                    gc.GetValue<GraphLabel>("Label").Enabled = chkLabels.Checked;
                 if (report.GraphSettings != null)
                 {
                     report.GraphSettings.GraphType = (int)type;
-                    report.GraphSettings.ShowStacked = chkStacked.Checked;
+                    report.GraphSettings.ShowStacked = stacked;
                     report.GraphSettings.ShowLabels = chkLabels.Checked;
+                    if (report.GraphSettings.Label != null)
+                        report.GraphSettings.Label.Enabled = chkLabels.Checked;
                     if (report.GraphSettings.Legend != null)
                         report.GraphSettings.Legend.Enabled = chkLegend.Checked;
                 }

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Chart;
+using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap.Data;
@@ -144,6 +145,23 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The values are shown in the number format the report's "table.values.format" names
+        /// (client_short: whole numbers with groups), and a transformation's own format (rank:
+        /// "#") is kept.
+        /// </summary>
+        [Test]
+        public void ValuesShowTheChosenFormatOrTheTransformations()
+        {
+            OlapTableControl table = viewer.Table;
+            report.BeginInit();
+            report.Settings.SetValue("table.values.format", "client_short");
+            report.EndInit();
+            Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#,#0"), "normal");
+            report.ResultDisplayMode = ResultDisplayModeEnum.Rank;
+            Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#"));
+        }
+
+        /// <summary>
         /// Shown with its chart, the report's chart has one series per chart measure, one point
         /// per country, each the table's value, drawn as the type its GraphType code names
         /// (1, the pie, as the designer and the ribbon write it).
@@ -168,6 +186,47 @@ namespace Calrivex.Tests.WinControls
                 double? value = Number(result[result.HeaderRowCount + r, result.HeaderColumnCount]);
                 Assert.That((double)series[0].Y[r], Is.EqualTo(value ?? viewer.Chart.ChartGroups[0].ChartData.Hole).Within(1e-6), "row " + r);
             }
+        }
+
+        /// <summary>
+        /// The chart's legend is the one the ribbon's legend button and the designer set in the
+        /// graph settings: off, or on at the chosen side (compass 3, west).
+        /// </summary>
+        [Test]
+        public void ChartLegendFollowsTheGraphSettings()
+        {
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            GraphLegend legend = report.Settings.GetValue<Lib.Configuration.IGenericConfiguration>("GraphSettings").GetValue<GraphLegend>("Legend");
+            legend.Enabled = false;
+            report.EndInit();
+            Application.DoEvents();
+            Assert.That(viewer.Chart.Legend.Visible, Is.False);
+            legend.Enabled = true;
+            legend.Compass = 3;
+            report.EndInit();
+            Application.DoEvents();
+            Assert.That(viewer.Chart.Legend.Visible, Is.True);
+            Assert.That(viewer.Chart.Legend.Compass, Is.EqualTo(CompassEnum.West));
+        }
+
+        /// <summary>
+        /// A mini chart of Amount stands in each Amount cell; its renderer gets the figures of its
+        /// first series (here the cell's value), which the chart's min/max label and dots show.
+        /// </summary>
+        [Test]
+        public void MiniChartGetsItsFirstSeriesFigures()
+        {
+            C1ChartConfiguration config = new C1ChartConfiguration("Amount");
+            config.MeasureIdentity = new MeasureIdentity("Amount", "[Measures].[Amount]");
+            config.MiniGraphType = MiniChartType.C1GraphBar;
+            report.Settings.SetValue("MiniChart", new List<C1ChartConfiguration> { config });
+            report.EndInit();
+            Application.DoEvents();
+            OlapTableControl table = viewer.Table;
+            IMiniChartConfiguration drawn = table.MiniGraph[table.RowsDataFirst, table.ColumnsDataFirst].Configuration;
+            double value = (double)table.GetDecimalValue(table.RowsDataFirst, table.ColumnsDataFirst).Value;
+            Assert.That(drawn.GetValue<double>("r_s_0_min"), Is.EqualTo(value));
+            Assert.That(drawn.GetValue<double>("r_s_0_max"), Is.EqualTo(value));
         }
 
         /// <summary>

@@ -72,5 +72,41 @@ namespace Calrivex.Tests.Services
                 File.Delete(path);
             }
         }
+
+        /// <summary>
+        /// A dashboard saved to disk opens again with its groups, each report with a key of its own
+        /// (the key its panel is found by) and the dashboard's key as its group; saving leaves the
+        /// open reports' keys as they were.
+        /// </summary>
+        [Test]
+        public void DashboardSavedAsAnalysisOpensWithItsPanels()
+        {
+            Report byCountry = new Report("By country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            Report byProduct = new Report("By product", "SELECT {[Measures].[Amount]} ON ROWS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            ReportGroup left = new ReportGroup("Left", 40) { byCountry };
+            ReportGroup right = new ReportGroup("Right", 60) { byProduct };
+            DashBoard board = new DashBoard("Board", Calrivex.Lib.Layout.LayoutOrientationEnum.Horizontal, new ReportGroupCollection { left, right });
+            PlayerReport.GenerateKeys(board);
+            string[] keys = { byCountry.ReportID, byProduct.ReportID };
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
+            try
+            {
+                Poly.Save(board, path);
+                Assert.That(new[] { byCountry.ReportID, byProduct.ReportID }, Is.EqualTo(keys));
+                LoadCommand lc = LoadCommand.NewLoadCommand(path);
+                lc.Load();
+
+                DashBoard back = (DashBoard)lc.Documents.Single();
+                Assert.That(back.ReportGroups.Select(g => g.GroupName + g.Lag), Is.EqualTo(new[] { "Left40", "Right60" }));
+                Report[] reports = back.Reports.Cast<Report>().ToArray();
+                Assert.That(reports.Select(r => r.Name), Is.EqualTo(new[] { "By country", "By product" }));
+                Assert.That(reports.Select(r => r.ReportID), Is.Unique.And.None.EqualTo(back.Group));
+                Assert.That(reports.Select(r => r.Group), Is.All.EqualTo(back.Group));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -383,7 +383,7 @@ namespace Calrivex.Lib.Compatibility
             document.Name = document.Meta.Settings.Name = r.Name;
             document.Group = r.Group;
             document.Identification = r.Identification;
-            document.Key = r.Key;
+            document.Key = r.ReportID;
 
 
             document.Query = r.Query;

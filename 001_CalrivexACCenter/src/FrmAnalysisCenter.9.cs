@@ -439,7 +439,7 @@ namespace Calrivex.AC.Center
             switch (rbname)
             {
                     
-                case "none":
+                case "rbtableviewnone":
                     a.ResultDisplayMode = ResultDisplayModeEnum.Normal;
                     break;
                 case "rbtableviewavearge":
@@ -494,7 +494,7 @@ namespace Calrivex.AC.Center
             {
                 Report activeReport = analysisCenterControl1.ActiveAnalysis as Report;
 
-                if(rbname == "none")
+                if(rbname == "rbtableviewnone")
                 {
                     activeReport.GeoQuery.TableVisible = false;
                 }

@@ -47,6 +47,12 @@ namespace Calrivex.Tests.App
             Assert.That(report.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<GraphTypeEnum>("GraphType"), Is.EqualTo(GraphTypeEnum.Bar));
             ReportViewerControl viewer = WinControls.WinControlsFixture.Find<ReportViewerControl>(center);
             WaitFor(() => viewer.Mode == VisualizationModeEnum.TableAndGraph);
+
+            // The table view's "none" on a report with a map: the map hides its table too.
+            report.GeoQuery = new Calrivex.Lib.Map.GeoQuery(report, "[Geography].[Geography]", null);
+            report.GeoQuery.TableVisible = true;
+            Click("rbTableViewNone");
+            Assert.That(report.GeoQuery.TableVisible, Is.False);
         }
 
         /// <summary>

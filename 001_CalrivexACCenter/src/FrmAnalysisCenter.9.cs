@@ -264,13 +264,13 @@ namespace Calrivex.AC.Center
             // applied together when EndInit runs.
             a.BeginInit();
 
-            // Inside a dashboard, the report is only toggled between chart-only and combined
+            // Inside a dashboard, the report is only toggled between table-only and combined
             // view.
             if(a.IsDashboardReport)
             {
                 if(rbname == "rbchartnone")
                 {
-                    a.Mode = VisualizationModeEnum.Graph;
+                    a.Mode = VisualizationModeEnum.Table;
                 }
                 else
                 {
@@ -279,13 +279,13 @@ namespace Calrivex.AC.Center
             }
             else if(rbname == "rbchartnone")
             {
+                a.Mode = VisualizationModeEnum.Table;
+            }
+            else if(a.Mode == VisualizationModeEnum.Table)
+            {
                 a.Mode = VisualizationModeEnum.Graph;
             }
-            else if(a.Mode == VisualizationModeEnum.Graph)
-            {
-                a.Mode = VisualizationModeEnum.TableAndGraph;
-            }
-            else if (a.Mode != VisualizationModeEnum.TableAndGraph)
+            else if (a.Mode != VisualizationModeEnum.Graph)
             {
                 a.Mode = VisualizationModeEnum.TableAndGraph;
             }
@@ -337,7 +337,7 @@ namespace Calrivex.AC.Center
 
             // The combined view needs both the table and chart areas to have a size. Zero or
             // negative splits are reset to an even 50/50 layout.
-            if(a.Mode == VisualizationModeEnum.TableAndGraph)
+            if(a.Mode == VisualizationModeEnum.TableAndGraph || a.Mode == VisualizationModeEnum.Graph)
             {
                 // This check runs after the mode switch above, so it also covers reports that only
                 // just entered a combined view.

@@ -41,18 +41,22 @@ namespace Calrivex.Tests.App
             OlapTable again = WaitForResult(center, table);
             Assert.That(again.DataRowCount, Is.EqualTo(table.DataRowCount));
 
-            // The chart view's bar chart: the table and the chart, bars.
+            // The chart view's bar chart on a table: the chart, bars.
             Click("rbChartBar");
-            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.TableAndGraph));
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Graph));
             Assert.That(report.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<GraphTypeEnum>("GraphType"), Is.EqualTo(GraphTypeEnum.Bar));
             ReportViewerControl viewer = WinControls.WinControlsFixture.Find<ReportViewerControl>(center);
-            WaitFor(() => viewer.Mode == VisualizationModeEnum.TableAndGraph);
+            WaitFor(() => viewer.Mode == VisualizationModeEnum.Graph);
 
             // The table view's "none" on a report with a map: the map hides its table too.
             report.GeoQuery = new Calrivex.Lib.Map.GeoQuery(report, "[Geography].[Geography]", null);
             report.GeoQuery.TableVisible = true;
             Click("rbTableViewNone");
             Assert.That(report.GeoQuery.TableVisible, Is.False);
+
+            // The chart view's "none": the table alone.
+            Click("rbChartNone");
+            Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Table));
         }
 
         /// <summary>

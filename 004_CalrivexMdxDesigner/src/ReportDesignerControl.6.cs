@@ -807,7 +807,7 @@ namespace Calrivex.MdxDesigner
 
 		private void mitbChartStacked_Click(object sender, EventArgs e)
 		{
-
+			this.tb_Click(sender, e);
 		}
 
 		private void mitbChartMax_Click(object sender, EventArgs e)

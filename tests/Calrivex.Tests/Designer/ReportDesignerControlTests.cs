@@ -154,6 +154,20 @@ namespace Calrivex.Tests.Designer
         }
 
         /// <summary>
+        /// The chart menu's Stacked item stacks the chart's series, as its toolbar twin does.
+        /// </summary>
+        [Test]
+        public void StackedMenuItemStacksTheChart()
+        {
+            Report report = NewAnalysis();
+            Item("tbChartLine").PerformClick();
+
+            Item("mitbChartStacked").PerformClick();
+
+            Assert.That(new AnalysisConfigurator(report).ShowChartStacked, Is.True);
+        }
+
+        /// <summary>
         /// Each legend item of the toolbar sets the side and layout its name gives
         /// (tbChartLegend_layout_side), on every side.
         /// </summary>

@@ -322,9 +322,8 @@ namespace Calrivex.MdxDesigner
                         tbChartMin.Checked = chartSettings.GetValue<bool>("ShowMin");
                         tbChartAvg.Checked = chartSettings.GetValue<bool>("ShowAverage");
                         tbChartMax.Checked = chartSettings.GetValue<bool>("ShowMax");
-                        // These menu mirrors copy tbChartStacked before it is updated at 320. They
-                        // are set again at 349 from the updated value, and that later value is the
-                        // one that sticks.
+                        // These menu mirrors are set again below from the toolbar's minimum,
+                        // average and maximum; that later value is the one that sticks.
                         mitbChartMin.Checked = tbChartStacked.Checked;
                         mitbChartMax.Checked = tbChartStacked.Checked;
                         mitbChartAvg.Checked = tbChartStacked.Checked;
@@ -381,9 +380,9 @@ namespace Calrivex.MdxDesigner
                         misbChartTrend.Enabled = true;
                         misbChartTrend.Enabled = true;
 
-                        mitbChartMin.Checked = tbChartStacked.Checked;
-                        mitbChartMax.Checked = tbChartStacked.Checked;
-                        mitbChartAvg.Checked = tbChartStacked.Checked;
+                        mitbChartMin.Checked = tbChartMin.Checked;
+                        mitbChartMax.Checked = tbChartMax.Checked;
+                        mitbChartAvg.Checked = tbChartAvg.Checked;
                     }
                     else
                     {

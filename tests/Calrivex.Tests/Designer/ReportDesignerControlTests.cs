@@ -168,6 +168,25 @@ namespace Calrivex.Tests.Designer
         }
 
         /// <summary>
+        /// The chart menu's minimum, average and maximum items are ticked as the report shows
+        /// those lines.
+        /// </summary>
+        [Test]
+        public void MinimumAverageMaximumMenuItemsAreTickedAsTheChartShowsThem()
+        {
+            Report report = NewAnalysis();
+            Item("tbChartLine").PerformClick();
+
+            Item("mitbChartMin").PerformClick();
+            Item("mitbChartMax").PerformClick();
+
+            Assert.That(new AnalysisConfigurator(report).ShowChartMinimum, Is.True);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartMin")).Checked, Is.True);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartMax")).Checked, Is.True);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartAvg")).Checked, Is.False);
+        }
+
+        /// <summary>
         /// Each legend item of the toolbar sets the side and layout its name gives
         /// (tbChartLegend_layout_side), on every side.
         /// </summary>

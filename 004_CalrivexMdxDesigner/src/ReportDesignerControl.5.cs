@@ -602,7 +602,7 @@ namespace Calrivex.MdxDesigner
             else if (tb == this.tbChartStacked || tb == this.mitbChartStacked)
             {
                 this.tbChartStacked.Checked = !this.tbChartStacked.Checked;
-                this.mitbChartStacked.Checked = !this.tbChartStacked.Checked;
+                this.mitbChartStacked.Checked = this.tbChartStacked.Checked;
                 conf.ShowChartStacked = this.tbChartStacked.Checked;
             }
             else if (tb == this.tbChartLegendOff)
@@ -612,7 +612,7 @@ namespace Calrivex.MdxDesigner
             else if (tb == this.tbChartColumnAsPoint || tb == this.mitbChartColumnAsPoint)
             {
                 this.tbChartColumnAsPoint.Checked = !this.tbChartColumnAsPoint.Checked;
-                this.mitbChartColumnAsPoint.Checked = !this.tbChartColumnAsPoint.Checked;
+                this.mitbChartColumnAsPoint.Checked = this.tbChartColumnAsPoint.Checked;
                 conf.ShowChartTrendStacked = this.tbChartColumnAsPoint.Checked;
             }
 

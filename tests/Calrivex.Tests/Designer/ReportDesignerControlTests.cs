@@ -168,22 +168,25 @@ namespace Calrivex.Tests.Designer
         }
 
         /// <summary>
-        /// The chart menu's minimum, average and maximum items are ticked as the report shows
-        /// those lines.
+        /// The chart menu's minimum, average, maximum and "as one point" items are ticked as the
+        /// report shows those lines and points.
         /// </summary>
         [Test]
-        public void MinimumAverageMaximumMenuItemsAreTickedAsTheChartShowsThem()
+        public void ChartMenuTogglesAreTickedAsTheChartShowsThem()
         {
             Report report = NewAnalysis();
             Item("tbChartLine").PerformClick();
 
             Item("mitbChartMin").PerformClick();
             Item("mitbChartMax").PerformClick();
+            Item("mitbChartColumnAsPoint").PerformClick();
 
-            Assert.That(new AnalysisConfigurator(report).ShowChartMinimum, Is.True);
+            AnalysisConfigurator conf = new AnalysisConfigurator(report);
+            Assert.That(conf.ShowChartMinimum && conf.ShowChartTrendStacked, Is.True);
             Assert.That(((ToolStripMenuItem)Item("mitbChartMin")).Checked, Is.True);
             Assert.That(((ToolStripMenuItem)Item("mitbChartMax")).Checked, Is.True);
             Assert.That(((ToolStripMenuItem)Item("mitbChartAvg")).Checked, Is.False);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartColumnAsPoint")).Checked, Is.True);
         }
 
         /// <summary>

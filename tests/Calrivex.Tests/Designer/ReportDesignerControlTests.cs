@@ -154,6 +154,42 @@ namespace Calrivex.Tests.Designer
         }
 
         /// <summary>
+        /// The chart menu's Stacked item stacks the chart's series, as its toolbar twin does.
+        /// </summary>
+        [Test]
+        public void StackedMenuItemStacksTheChart()
+        {
+            Report report = NewAnalysis();
+            Item("tbChartLine").PerformClick();
+
+            Item("mitbChartStacked").PerformClick();
+
+            Assert.That(new AnalysisConfigurator(report).ShowChartStacked, Is.True);
+        }
+
+        /// <summary>
+        /// The chart menu's minimum, average, maximum and "as one point" items are ticked as the
+        /// report shows those lines and points.
+        /// </summary>
+        [Test]
+        public void ChartMenuTogglesAreTickedAsTheChartShowsThem()
+        {
+            Report report = NewAnalysis();
+            Item("tbChartLine").PerformClick();
+
+            Item("mitbChartMin").PerformClick();
+            Item("mitbChartMax").PerformClick();
+            Item("mitbChartColumnAsPoint").PerformClick();
+
+            AnalysisConfigurator conf = new AnalysisConfigurator(report);
+            Assert.That(conf.ShowChartMinimum && conf.ShowChartTrendStacked, Is.True);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartMin")).Checked, Is.True);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartMax")).Checked, Is.True);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartAvg")).Checked, Is.False);
+            Assert.That(((ToolStripMenuItem)Item("mitbChartColumnAsPoint")).Checked, Is.True);
+        }
+
+        /// <summary>
         /// Each legend item of the toolbar sets the side and layout its name gives
         /// (tbChartLegend_layout_side), on every side.
         /// </summary>

@@ -228,6 +228,28 @@ namespace Calrivex.Tests.Services
         }
 
         /// <summary>
+        /// A chart whose largest value is in the thousands labels its value axis in thousands
+        /// ("K"): 250000 reads 250.00 K, not 0.25 K.
+        /// </summary>
+        [Test]
+        public void ChartAxisShowsThousandsAsK()
+        {
+            Report report = SalesReport("Sales by product", false);
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            report.GraphMeasures.Add((MeasureItem)"[Measures].[Sales]");
+            ((ValueItem)((OlapTable)report.Data).Rows[2][1]).Value = new OlapValue(250000.0);
+
+            IWorkbook book = Write(report, ".xlsx");
+
+            XSSFChart chart = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts()[0];
+            XDocument xml = XDocument.Load(chart.GetPackagePart().GetInputStream());
+            XNamespace ns = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+            string format = xml.Descendants(ns + "valAx").Single().Element(ns + "numFmt").Attribute("formatCode").Value;
+            // One comma after the digits scales by a thousand (two by a million).
+            Assert.That(format, Is.EqualTo("0.00, \"K\""));
+        }
+
+        /// <summary>
         /// Each report of a dashboard gets its own table sheet: a long name is cut to 18 characters
         /// and a name already taken gets a number.
         /// </summary>

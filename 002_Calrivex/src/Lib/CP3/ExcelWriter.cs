@@ -1772,7 +1772,7 @@ namespace Calrivex.Lib.CP3
             // With one decimal...
             if (maxV > 1000 && maxV < 1000000)
             {
-                numFormat = @"0.00,, ""K""";
+                numFormat = @"0.00, ""K""";
             }
 
             if (maxV > 1000000)

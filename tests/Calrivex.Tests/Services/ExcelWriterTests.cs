@@ -52,12 +52,15 @@ namespace Calrivex.Tests.Services
             return report;
         }
 
-        private static IWorkbook Write(IPlayerDocument document, string extension)
+        private static IWorkbook Write(IPlayerDocument document, string extension, bool fromGrid = false)
         {
             string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + extension);
             try
             {
-                new ExcelWriter().WriteToFile(document, path);
+                if (fromGrid)
+                    new ExcelWriter().WriteToFile(new C1.Win.C1FlexGrid.C1FlexGrid(), document, path, new Dictionary<Image, C1.Win.C1FlexGrid.CellRange>());
+                else
+                    new ExcelWriter().WriteToFile(document, path);
                 using (FileStream file = File.OpenRead(path))
                     return WorkbookFactory.Create(file);
             }
@@ -208,10 +211,12 @@ namespace Calrivex.Tests.Services
 
         /// <summary>
         /// A stacked bar chosen in the graph settings (GraphType 2 with ShowStacked, as the ribbon
-        /// and the designer store it) is exported as a stacked column chart.
+        /// and the designer store it) is exported as a stacked column chart, also when the table
+        /// is taken from the grid (a table shown with mini charts).
         /// </summary>
-        [Test]
-        public void StackedBarIsExportedStacked()
+        [TestCase(false)]
+        [TestCase(true)]
+        public void StackedBarIsExportedStacked(bool fromGrid)
         {
             Report report = SalesReport("Sales by product", false);
             report.Mode = VisualizationModeEnum.TableAndGraph;
@@ -219,7 +224,7 @@ namespace Calrivex.Tests.Services
             report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("GraphType", 2);
             report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("ShowStacked", true);
 
-            IWorkbook book = Write(report, ".xlsx");
+            IWorkbook book = Write(report, ".xlsx", fromGrid);
 
             XSSFChart chart = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts()[0];
             XDocument xml = XDocument.Load(chart.GetPackagePart().GetInputStream());

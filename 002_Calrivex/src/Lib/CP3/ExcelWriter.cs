@@ -2361,6 +2361,7 @@ namespace Calrivex.Lib.CP3
             // We need to check if graphtype is set - and the double-check idea - and assume what the actual value should be.
             var rtt = (Report)report;
             rtt.GraphSettings.GraphType = rtt.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<int>("GraphType");
+            rtt.GraphSettings.ShowStacked = rtt.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<bool>("ShowStacked");
             rtt.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("Offset", 0);
 
             if (rtt.Data == null)

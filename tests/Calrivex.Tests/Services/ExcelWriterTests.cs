@@ -210,6 +210,30 @@ namespace Calrivex.Tests.Services
         }
 
         /// <summary>
+        /// A pie (GraphType 1) labels each slice with the product whose value it shows: the hidden
+        /// sheet keeps the table's order A, B, C, as the labels do.
+        /// </summary>
+        [Test]
+        public void PieSlicesShowTheValuesOfTheirLabels()
+        {
+            Report report = SalesReport("Sales by product", false);
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            report.GraphMeasures.Add((MeasureItem)"[Measures].[Sales]");
+            report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("GraphType", 1);
+
+            IWorkbook book = Write(report, ".xlsx");
+
+            XSSFChart chart = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts()[0];
+            XDocument xml = XDocument.Load(chart.GetPackagePart().GetInputStream());
+            XNamespace ns = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+            Assert.That(xml.Descendants(ns + "cat").First().Descendants(ns + "v").Select(e => e.Value), Is.EqualTo(new[] { "A", "B", "C" }));
+            ISheet links = book.GetSheetAt(1);
+            IFormulaEvaluator evaluator = book.GetCreationHelper().CreateFormulaEvaluator();
+            Assert.That(new[] { 1, 2, 3 }.Select(r => evaluator.Evaluate(links.GetRow(r).GetCell(0)).StringValue), Is.EqualTo(new[] { "A", "B", "C" }));
+            Assert.That(evaluator.Evaluate(links.GetRow(1).GetCell(1)).NumberValue, Is.EqualTo(10.5));
+        }
+
+        /// <summary>
         /// A stacked bar chosen in the graph settings (GraphType 2 with ShowStacked, as the ribbon
         /// and the designer store it) is exported as a stacked column chart, also when the table
         /// is taken from the grid (a table shown with mini charts).

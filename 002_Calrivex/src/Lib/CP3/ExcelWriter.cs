@@ -479,10 +479,10 @@ namespace Calrivex.Lib.CP3
             var book = activeBook;
             IWorksheet dataSheet = CreateWorksheet(null);
 
+            // Rows stay in table order, as the charts label them: no exported type is a true bar
+            // (code 2 is exported as columns, and code 1 is the pie, not a bar).
             bool barc = false;
             bool pie = false;
-            if (report.GraphSettings.GraphType == 1)
-                barc = true;
             if (report.GraphSettings.GraphType == 5)
                 pie = true;
 

@@ -52,12 +52,15 @@ namespace Calrivex.Tests.Services
             return report;
         }
 
-        private static IWorkbook Write(IPlayerDocument document, string extension)
+        private static IWorkbook Write(IPlayerDocument document, string extension, bool fromGrid = false)
         {
             string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + extension);
             try
             {
-                new ExcelWriter().WriteToFile(document, path);
+                if (fromGrid)
+                    new ExcelWriter().WriteToFile(new C1.Win.C1FlexGrid.C1FlexGrid(), document, path, new Dictionary<Image, C1.Win.C1FlexGrid.CellRange>());
+                else
+                    new ExcelWriter().WriteToFile(document, path);
                 using (FileStream file = File.OpenRead(path))
                     return WorkbookFactory.Create(file);
             }
@@ -207,11 +210,37 @@ namespace Calrivex.Tests.Services
         }
 
         /// <summary>
-        /// A stacked bar chosen in the graph settings (GraphType 2 with ShowStacked, as the ribbon
-        /// and the designer store it) is exported as a stacked column chart.
+        /// A pie (GraphType 1) labels each slice with the product whose value it shows: the hidden
+        /// sheet keeps the table's order A, B, C, as the labels do.
         /// </summary>
         [Test]
-        public void StackedBarIsExportedStacked()
+        public void PieSlicesShowTheValuesOfTheirLabels()
+        {
+            Report report = SalesReport("Sales by product", false);
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            report.GraphMeasures.Add((MeasureItem)"[Measures].[Sales]");
+            report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("GraphType", 1);
+
+            IWorkbook book = Write(report, ".xlsx");
+
+            XSSFChart chart = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts()[0];
+            XDocument xml = XDocument.Load(chart.GetPackagePart().GetInputStream());
+            XNamespace ns = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+            Assert.That(xml.Descendants(ns + "cat").First().Descendants(ns + "v").Select(e => e.Value), Is.EqualTo(new[] { "A", "B", "C" }));
+            ISheet links = book.GetSheetAt(1);
+            IFormulaEvaluator evaluator = book.GetCreationHelper().CreateFormulaEvaluator();
+            Assert.That(new[] { 1, 2, 3 }.Select(r => evaluator.Evaluate(links.GetRow(r).GetCell(0)).StringValue), Is.EqualTo(new[] { "A", "B", "C" }));
+            Assert.That(evaluator.Evaluate(links.GetRow(1).GetCell(1)).NumberValue, Is.EqualTo(10.5));
+        }
+
+        /// <summary>
+        /// A stacked bar chosen in the graph settings (GraphType 2 with ShowStacked, as the ribbon
+        /// and the designer store it) is exported as a stacked column chart, also when the table
+        /// is taken from the grid (a table shown with mini charts).
+        /// </summary>
+        [TestCase(false)]
+        [TestCase(true)]
+        public void StackedBarIsExportedStacked(bool fromGrid)
         {
             Report report = SalesReport("Sales by product", false);
             report.Mode = VisualizationModeEnum.TableAndGraph;
@@ -219,12 +248,34 @@ namespace Calrivex.Tests.Services
             report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("GraphType", 2);
             report.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("ShowStacked", true);
 
-            IWorkbook book = Write(report, ".xlsx");
+            IWorkbook book = Write(report, ".xlsx", fromGrid);
 
             XSSFChart chart = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts()[0];
             XDocument xml = XDocument.Load(chart.GetPackagePart().GetInputStream());
             XNamespace ns = "http://schemas.openxmlformats.org/drawingml/2006/chart";
             Assert.That(xml.Descendants(ns + "grouping").First().Attribute("val").Value, Is.EqualTo("stacked"));
+        }
+
+        /// <summary>
+        /// A chart whose largest value is in the thousands labels its value axis in thousands
+        /// ("K"): 250000 reads 250.00 K, not 0.25 K.
+        /// </summary>
+        [Test]
+        public void ChartAxisShowsThousandsAsK()
+        {
+            Report report = SalesReport("Sales by product", false);
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            report.GraphMeasures.Add((MeasureItem)"[Measures].[Sales]");
+            ((ValueItem)((OlapTable)report.Data).Rows[2][1]).Value = new OlapValue(250000.0);
+
+            IWorkbook book = Write(report, ".xlsx");
+
+            XSSFChart chart = ((XSSFSheet)book.GetSheetAt(2)).GetDrawingPatriarch().GetCharts()[0];
+            XDocument xml = XDocument.Load(chart.GetPackagePart().GetInputStream());
+            XNamespace ns = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+            string format = xml.Descendants(ns + "valAx").Single().Element(ns + "numFmt").Attribute("formatCode").Value;
+            // One comma after the digits scales by a thousand (two by a million).
+            Assert.That(format, Is.EqualTo("0.00, \"K\""));
         }
 
         /// <summary>

@@ -479,10 +479,10 @@ namespace Calrivex.Lib.CP3
             var book = activeBook;
             IWorksheet dataSheet = CreateWorksheet(null);
 
+            // Rows stay in table order, as the charts label them: no exported type is a true bar
+            // (code 2 is exported as columns, and code 1 is the pie, not a bar).
             bool barc = false;
             bool pie = false;
-            if (report.GraphSettings.GraphType == 1)
-                barc = true;
             if (report.GraphSettings.GraphType == 5)
                 pie = true;
 
@@ -1772,7 +1772,7 @@ namespace Calrivex.Lib.CP3
             // With one decimal...
             if (maxV > 1000 && maxV < 1000000)
             {
-                numFormat = @"0.00,, ""K""";
+                numFormat = @"0.00, ""K""";
             }
 
             if (maxV > 1000000)
@@ -2361,6 +2361,7 @@ namespace Calrivex.Lib.CP3
             // We need to check if graphtype is set - and the double-check idea - and assume what the actual value should be.
             var rtt = (Report)report;
             rtt.GraphSettings.GraphType = rtt.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<int>("GraphType");
+            rtt.GraphSettings.ShowStacked = rtt.Settings.GetValue<IGenericConfiguration>("GraphSettings").GetValue<bool>("ShowStacked");
             rtt.Settings.GetValue<IGenericConfiguration>("GraphSettings").SetValue("Offset", 0);
 
             if (rtt.Data == null)

@@ -258,9 +258,9 @@ namespace Calrivex.MdxDesigner
 					sbTable.Image = tableGravSlika;
 					misbTable.Image = tableGravSlika;
 
-                    // Subtotals are only offered when measures are not on columns. Without a data
-                    // structure they are disabled.
-                    tbTableSubTotals.Enabled = (selectedReport.DataStructure != null) ? (((Calrivex.Lib.Olap.Structure.QueryStructure)selectedReport.DataStructure).MeasuresLocation != Calrivex.Lib.Olap.Structure.MeasureLocationEnum.Columns) : false;
+                    // Subtotals are only offered when measures are not on rows (the subtotal
+                    // transformation does nothing then). Without a data structure they are disabled.
+                    tbTableSubTotals.Enabled = (selectedReport.DataStructure != null) ? (((Calrivex.Lib.Olap.Structure.QueryStructure)selectedReport.DataStructure).MeasuresLocation != Calrivex.Lib.Olap.Structure.MeasureLocationEnum.Rows) : false;
 					tbTableNone.Enabled = selectedReport.Mode == VisualizationModeEnum.Graph || selectedReport.Mode == VisualizationModeEnum.TableAndGraph;
 
 					tbTableMax.Checked = settingShowMax;

@@ -131,6 +131,9 @@ namespace Calrivex.Tests.Designer
                 string country = OlapServerFixture.Key(((MemberItem)table.Rows[table.HeaderRowCount + r][0]).UniqueName);
                 Assert.That(table.GetValueAt(r, 0).DoubleValue, Is.EqualTo(sums[country]).Within(1e-6), country);
             }
+            // Measures on columns: the table's subtotals are offered (they do nothing with measures on rows).
+            WaitFor(() => Item("tbTableSubTotals").Enabled);
+            Assert.That(Item("tbTableSubTotals").Enabled, Is.True);
         }
 
         /// <summary>

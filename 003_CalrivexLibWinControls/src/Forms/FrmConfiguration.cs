@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Calrivex.i18n;
+using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
@@ -14,7 +15,9 @@ namespace Calrivex.Lib.WinControls.Forms
     /// The settings of a report on three tabs: general (caption, view, number format, merged
     /// cells), analysis (how the result is shown: sums, ranks, percents...) and graph (type,
     /// stacking, legend, labels). OK writes them into the report between BeginInit and EndInit,
-    /// so the report's viewers show them at once.
+    /// so the report's viewers show them at once. Opened with no report (the application
+    /// configuration), it shows the defaults of new reports that the application's settings keep
+    /// (chart and table style, colour scheme, value format, merged cells) and OK saves them.
     /// </summary>
     public class FrmConfiguration : Form
     {
@@ -46,10 +49,15 @@ namespace Calrivex.Lib.WinControls.Forms
         private CheckBox chkStacked = new CheckBox();
         private CheckBox chkLegend = new CheckBox();
         private CheckBox chkLabels = new CheckBox();
+        private ComboBox cbChartStyle = new ComboBox();
+        private ComboBox cbTableStyle = new ComboBox();
+        private ComboBox cbColors = new ComboBox();
+        private ComboBox cbDefaultFormat = new ComboBox();
+        private CheckBox chkDefaultMerge = new CheckBox();
         private Button btnOk = new Button();
         private Button btnCancel = new Button();
 
-        /// <param name="report">The report to set.</param>
+        /// <param name="report">The report to set; null for the application's defaults.</param>
         /// <param name="tab">The tab shown first: 0 general, 1 analysis, 2 graph.</param>
         /// <param name="readOnly">Shows the settings without letting them change.</param>
         public FrmConfiguration(Report report, int tab, bool readOnly)
@@ -76,7 +84,8 @@ namespace Calrivex.Lib.WinControls.Forms
             TabPage general = new TabPage(Language.WINCTRL_FrmConfig_Gnrl);
             TabPage analysis = new TabPage(Language.WINCTRL_FrmConfig_Analysis);
             TabPage graph = new TabPage(Language.WINCTRL_FrmConfig_Grf);
-            tabs.TabPages.AddRange(new[] { general, analysis, graph });
+            TabPage application = new TabPage(Language.WINCTRL_FrmConfig_Def);
+            tabs.TabPages.AddRange(report != null ? new[] { general, analysis, graph } : new[] { application });
 
             int y = 12;
             AddRow(general, Language.GLBL_Report, txtCaption, ref y);
@@ -119,6 +128,25 @@ namespace Calrivex.Lib.WinControls.Forms
             chkStacked.Text = Language.AC_FrmAnalCent_Stacked;
             chkLegend.Text = Language.WINCTRL_FrmConfig_ShLgnd;
             chkLabels.Text = Language.WINCTRL_FrmConfig_ShwDtLbl;
+
+            y = 12;
+            foreach (ComboBox c in new[] { cbChartStyle, cbTableStyle, cbColors, cbDefaultFormat })
+                c.DropDownStyle = ComboBoxStyle.DropDownList;
+            cbChartStyle.Items.AddRange(GraphSettings.EmbededSettingNames);
+            AddRow(application, Language.WINCTRL_FrmConfig_DfltChrtSty, cbChartStyle, ref y);
+            cbTableStyle.Items.AddRange(TableSettings.EmbededSettingNames);
+            AddRow(application, Language.WINCTRL_FrmConfig_DfltTblSty, cbTableStyle, ref y);
+            cbColors.Items.AddRange(new ColorSchemaManager().AvailableSchemes.ToArray());
+            AddRow(application, Language.WINCTRL_FrmConfig_DefClrSch, cbColors, ref y);
+            // In the order of the settings' Formatting codes as new reports take them: 0 client,
+            // 1 short, 2 short with decimals, 3 server.
+            cbDefaultFormat.Items.AddRange(new object[] { Language.WINCTRL_FrmConfig_CliFrmtVal, Language.WINCTRL_FrmConfig_UseCliShrtFrmVal,
+                Language.WINCTRL_FrmConfig_UseCliShrtFrmValDec, Language.WINCTRL_FrmConfig_SrvFrmt });
+            AddRow(application, Language.WINCTRL_FrmConfig_DefFrmt, cbDefaultFormat, ref y);
+            chkDefaultMerge.Text = Language.WINCTRL_FrmConfig_MrgClls;
+            chkDefaultMerge.AutoSize = true;
+            chkDefaultMerge.Location = new Point(130, y);
+            application.Controls.Add(chkDefaultMerge);
 
             btnOk.Text = Language.GLBL_Ok;
             btnOk.Location = new Point(256, 296);
@@ -178,6 +206,17 @@ namespace Calrivex.Lib.WinControls.Forms
 
         private void LoadSettings()
         {
+            if (report == null)
+            {
+                // The Analysis Center's and the designer's settings keep these under the same names.
+                dynamic app = RENDARA.Instance.ActiveConfiguration.AppSettings;
+                cbChartStyle.SelectedIndex = Array.IndexOf(GraphSettings.EmbededSettings, (string)app.ChartStyle);
+                cbTableStyle.SelectedIndex = Array.IndexOf(TableSettings.EmbededSettings, (string)app.TableStyle);
+                cbColors.SelectedIndex = cbColors.Items.IndexOf(app.ChartColors ?? "");
+                cbDefaultFormat.SelectedIndex = Math.Min(Math.Max(0, (int)app.Formatting), 3);
+                chkDefaultMerge.Checked = app.MergeCells;
+                return;
+            }
             txtCaption.Text = report.Caption;
             txtDescription.Text = report.Description;
             cbView.SelectedIndex = Math.Max(0, Array.IndexOf(ViewModes, report.Mode));
@@ -200,6 +239,19 @@ namespace Calrivex.Lib.WinControls.Forms
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            if (report == null)
+            {
+                dynamic app = RENDARA.Instance.ActiveConfiguration.AppSettings;
+                if (cbChartStyle.SelectedIndex >= 0)
+                    app.ChartStyle = GraphSettings.EmbededSettings[cbChartStyle.SelectedIndex];
+                if (cbTableStyle.SelectedIndex >= 0)
+                    app.TableStyle = TableSettings.EmbededSettings[cbTableStyle.SelectedIndex];
+                app.ChartColors = (string)cbColors.SelectedItem;
+                app.Formatting = cbDefaultFormat.SelectedIndex;
+                app.MergeCells = chkDefaultMerge.Checked;
+                app.Save();
+                return;
+            }
             report.BeginInit();
             try
             {

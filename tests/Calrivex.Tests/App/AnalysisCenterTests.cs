@@ -131,6 +131,33 @@ namespace Calrivex.Tests.App
             Assert.That(navBar.Visible, Is.EqualTo(sidebar.Pressed));
         }
 
+        /// <summary>
+        /// The application configuration opens the defaults of new reports from the program's
+        /// settings; the value format chosen there is saved with them.
+        /// </summary>
+        [Test, Timeout(60000)]
+        public void ApplicationConfigurationSavesTheDefaultsOfNewReports()
+        {
+            settings.Formatting = 0;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (sender, e) =>
+            {
+                Form dialog = System.Windows.Forms.Application.OpenForms.OfType<Lib.WinControls.Forms.FrmConfiguration>().FirstOrDefault();
+                if (dialog == null)
+                    return;
+                answer.Stop();
+                TabPage defaults = dialog.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>().Single();
+                defaults.Controls.OfType<ComboBox>().Last().SelectedIndex = 3;
+                dialog.AcceptButton.PerformClick();
+            };
+            answer.Start();
+            Click("rbApplicationConfiguration");
+            answer.Dispose();
+            ACSettings saved = new ACSettings();
+            saved.Init();
+            Assert.That(saved.Formatting, Is.EqualTo(3));
+        }
+
         private object Call(string method)
         {
             try

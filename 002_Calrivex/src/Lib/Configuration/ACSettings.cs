@@ -25,7 +25,7 @@ namespace Calrivex.Lib.Configuration
         /// </summary>
         public string TableStyle = "Calrivex.Lib.Resources.Styles.cubeplayer.xml";
         /// <summary>
-        /// Value format of new reports, 0 to 3 (0 takes the server's formatted values).
+        /// Value format of new reports: 0 client, 1 short, 2 short with decimals, 3 the server's formatted values.
         /// </summary>
         public int Formatting = 0;
         public bool MergeCells = false;

@@ -8,13 +8,16 @@ using Calrivex.Lib;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Extensions;
+using Calrivex.Lib.Factory;
 using Calrivex.Lib.Layout;
 using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.Olap.Mdx.Generator;
 using Calrivex.Lib.Olap.Mdx.Transformations;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
+using Calrivex.Lib.WinControls.Editors.Mdx;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Orion.Documents;
@@ -177,6 +180,60 @@ namespace Calrivex.Tests.WinControls
                 RENDARA.Enqueue(show);
                 WaitForCaption(() => made);
             }
+        }
+
+        /// <summary>
+        /// The function editor opens a function the generator made (its numeric expression kept as
+        /// a design element) with the function's own measure chosen.
+        /// </summary>
+        [Test]
+        public void FunctionEditorShowsTheMeasureOfAGeneratedFunction()
+        {
+            Hierarchy measures = new Hierarchy("[Measures]", "Measures", "Measures");
+            Level measuresLevel = new Level("[Measures].[MeasuresLevel]", "MeasuresLevel", "MeasuresLevel", 0) { Parent = measures };
+            Measure amount = new Measure("[Measures].[Amount]", "Amount", "Amount") { Parent = measuresLevel };
+            Measure quantity = new Measure("[Measures].[Quantity]", "Quantity", "Quantity") { Parent = measuresLevel };
+            Cube cube = new Cube("[Sales]", "Sales", "Sales");
+            cube.Measures.Add(amount);
+            cube.Measures.Add(quantity);
+            Report report = new StructuredReport(new QueryStructure() { Cube = cube });
+            Hierarchy geography = new Hierarchy("[Geography].[Geography]", "Geography", "Geography");
+            MdxDesignCollection axis = new MdxDesignCollection();
+            axis.Add(new MdxDesignElement(new Level("[Geography].[Geography].[Country]", "Country", "Country", 1) { Parent = geography }));
+            MdxDesignElement best = new MdxFactory(geography).GenerateFunction(false, MdxDesignElementTypeEnum.HierarchyBestN, axis, quantity, 10m, "BDESC", "=", geography.UniqueName, null);
+            using (MdxFunctionEditorControl editor = new MdxFunctionEditorControl())
+            {
+                editor.InitFunc(geography, best, new AnalysisProvider { ActiveAnalysis = report }, axis);
+                Assert.That(WinControlsFixture.Find<ComboBox>(editor).SelectedItem, Is.SameAs(quantity));
+            }
+        }
+
+        /// <summary>
+        /// A report whose last run gave the structure.
+        /// </summary>
+        private class StructuredReport : Report
+        {
+            private readonly object structure;
+
+            public StructuredReport(object structure)
+            {
+                this.structure = structure;
+            }
+
+            public override object DataStructure
+            {
+                get { return structure; }
+                set { }
+            }
+        }
+
+        private class AnalysisProvider : IAnalysisProvider
+        {
+            public IAnalysis ActiveAnalysis { get; set; }
+            public IAnalysis SelectedAnalysis { get; set; }
+            public event SelectedAnalysisChanged OnSelectedAnalysisChanged;
+            public event ActiveAnalysisChanged OnActiveAnalysisChanged;
+            public event ActiveAnalysisPropertyChanged OnActiveAnalysisPropertyChanged;
         }
 
         private static void WaitForCaption(Func<Control> window)

@@ -171,7 +171,8 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                 return;
             foreach (Measure m in structure.Cube.Measures)
                 cbMeasure.Items.Add(m);
-            string used = function != null ? function.ExtendedProperties.GetValue<string>("numeric_expression", null) : null;
+            MdxDesignElement numeric = function != null ? function.ExtendedProperties.GetValue<MdxDesignElement>("numeric_expression", null) : null;
+            string used = numeric != null ? numeric.Code : null;
             foreach (Measure m in cbMeasure.Items)
                 if (used != null && used.Contains(m.UniqueName))
                     cbMeasure.SelectedItem = m;

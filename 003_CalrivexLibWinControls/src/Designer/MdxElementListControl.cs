@@ -6,7 +6,9 @@ using Calrivex.i18n;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Olap.Mdx;
+using Calrivex.Lib.Olap.MDX.Generator;
 using Calrivex.Lib.WinControls.Commands;
+using Calrivex.Lib.WinControls.Forms;
 
 namespace Calrivex.Lib.WinControls.Designer
 {
@@ -48,6 +50,7 @@ namespace Calrivex.Lib.WinControls.Designer
                 v.List.DragOver += list_DragOver;
                 v.List.DragDrop += list_DragDrop;
                 v.OnElementsChanged += (s, elements) => Changed();
+                v.OnManageFunctions += list_OnManageFunctions;
             }
             tsDesigner.DragEnter += list_DragOver;
             tsDesigner.DragOver += list_DragOver;
@@ -227,6 +230,20 @@ namespace Calrivex.Lib.WinControls.Designer
         }
 
         #endregion
+
+        /// <summary>
+        /// Edits the functions of a list's axis in the functions window, as the MDX editor's element
+        /// list does; true when the window is confirmed.
+        /// </summary>
+        private bool list_OnManageFunctions(MdxElementListView sender, IOlapElement initiator)
+        {
+            MdxStructure structure = new MdxStructure();
+            structure.Axis1 = sender.Elements;
+            structure.Axis1Functions = sender.AxisFunctions;
+            structure.Axis1HierarchyFunctions = sender.HierarchyFunctions;
+            FrmManageMdxFunctions frm = new FrmManageMdxFunctions(provider, initiator, structure, true);
+            return frm.ShowDialog(sender) == DialogResult.OK;
+        }
 
         private void Changed()
         {

@@ -17,7 +17,9 @@ using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
+using Calrivex.Lib.WinControls.Designer;
 using Calrivex.Lib.WinControls.Editors.Mdx;
+using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Orion.Documents;
@@ -205,6 +207,34 @@ namespace Calrivex.Tests.WinControls
             {
                 editor.InitFunc(geography, best, new AnalysisProvider { ActiveAnalysis = report }, axis);
                 Assert.That(WinControlsFixture.Find<ComboBox>(editor).SelectedItem, Is.SameAs(quantity));
+            }
+        }
+
+        /// <summary>
+        /// "Manage functions" on a list of the designer opens the functions window on that list's
+        /// axis; confirming it counts as a change of the list.
+        /// </summary>
+        [Test]
+        public void ElementListOpensTheFunctionsWindowOfItsAxis()
+        {
+            AnalysisProvider provider = new AnalysisProvider { ActiveAnalysis = new StructuredReport(new QueryStructure() { Cube = new Cube("[Sales]", "Sales", "Sales") }) };
+            using (MdxElementListControl list = new MdxElementListControl() { AnalysisProvider = provider })
+            using (System.Windows.Forms.Timer close = new System.Windows.Forms.Timer() { Interval = 100 })
+            {
+                int changes = 0;
+                list.Axis1Ctrl.OnElementsChanged += (s, e) => changes++;
+                FrmManageMdxFunctions shown = null;
+                close.Tick += (s, e) =>
+                {
+                    shown = System.Windows.Forms.Application.OpenForms.OfType<FrmManageMdxFunctions>().FirstOrDefault();
+                    if (shown != null)
+                        shown.DialogResult = DialogResult.OK;
+                };
+                close.Start();
+                WinControlsFixture.Find<ListView>(list.Axis1Ctrl).ContextMenuStrip.Items[3].PerformClick();
+                close.Stop();
+                Assert.That(shown, Is.Not.Null);
+                Assert.That(changes, Is.EqualTo(1));
             }
         }
 

@@ -2,22 +2,28 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using Calrivex.Lib.Extensions;
+using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls.Commands;
+using Calrivex.Lib.WinControls.Commands.Mdx;
 
 namespace Calrivex.Lib.WinControls.Table
 {
     /// <summary>
     /// The pop-up menu of a table or chart: one item per command of the control's command
     /// collection (a nested collection gives a sub-menu, a NoOperationCommand a separator). A
-    /// command is made ready for the clicked control before it shows; a disabled command shows
-    /// greyed. Clicking an item raises OnExecutionRequested with the control as sender.
+    /// command is made ready for the clicked control before it shows (an element operation also
+    /// for the clicked cell and the selected cells of a table); a disabled command, or an element
+    /// operation that does not apply to them, shows greyed. Clicking an item raises OnExecutionRequested with the control as sender.
     /// </summary>
     public class OlapPopUpMenu : IPopUp, IDisposable
     {
         private ContextMenuStrip menu = new ContextMenuStrip();
         private CommandCollection commands;
         private object initiator;
+        private int row;
+        private int col;
         private bool enabled = true;
 
         public event ExecutionRequestedDelegate OnExecutionRequested;
@@ -47,6 +53,8 @@ namespace Calrivex.Lib.WinControls.Table
             if (!enabled || commands == null || commands.Count == 0)
                 return;
             this.initiator = initiator;
+            this.row = row;
+            this.col = col;
             menu.Items.Clear();
             AddItems(menu.Items, commands);
             if (menu.Items.Count > 0)
@@ -64,11 +72,23 @@ namespace Calrivex.Lib.WinControls.Table
                     continue;
                 }
                 IInitializationProvider ip = command as IInitializationProvider;
+                bool applies = true;
                 if (ip != null)
                 {
                     try
                     {
                         ip.Initialize(initiator);
+                        IMdxTransformationProvider tp = command as IMdxTransformationProvider;
+                        OlapTableControl table = initiator as OlapTableControl;
+                        if (tp != null && table != null && row >= 0 && col >= 0)
+                        {
+                            Coords selected = new Coords();
+                            CellRange sel = table.Selection;
+                            for (int r = sel.TopRow; r <= sel.BottomRow; r++)
+                                for (int c = sel.LeftCol; c <= sel.RightCol; c++)
+                                    selected.Add(table.GetCoord(r, c));
+                            applies = tp.Initialize(table.Structure, table.GetCoord(row, col), selected);
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -77,7 +97,7 @@ namespace Calrivex.Lib.WinControls.Table
                 }
                 ToolStripMenuItem item = new ToolStripMenuItem(command.Caption);
                 item.Tag = command;
-                item.Enabled = command.CommandStatus != CommandStatusEnum.Disabled;
+                item.Enabled = applies && command.CommandStatus != CommandStatusEnum.Disabled;
                 CommandCollection sub = command as CommandCollection;
                 if (sub != null)
                 {

@@ -122,6 +122,37 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The table's own pop-up menu, shown on a country's header, removes that country: the
+        /// element operation gets the clicked cell and the selection, and the report runs again.
+        /// </summary>
+        [Test]
+        public void TablesMenuRemovesTheClickedMember()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+                center.ShowAnalysis(report);
+                WaitForRun(report, 1);
+
+                OlapTableControl table = WinControlsFixture.Find<OlapTableControl>(center);
+                int row = Enumerable.Range(table.RowsDataFirst, table.RowsDataLast - table.RowsDataFirst)
+                    .Single(r => table.GetCoord(r, 0).UniqueName == Germany);
+                table.Select(row, 0, row, 0);
+                table.PopMenu.Show(table, row, 0, form.PointToScreen(System.Drawing.Point.Empty));
+                ToolStripItem remove = ((OlapPopUpMenu)table.PopMenu).Menu.Items.Cast<ToolStripItem>()
+                    .Single(i => i.Text == Calrivex.i18n.Language.WINCTRL_AnalVwCtrl_Rmv);
+                Assert.That(remove.Enabled, Is.True);
+                remove.PerformClick();
+                OlapTable after = WaitForRun(report, 2);
+                Assert.That(RowCaptions(after), Does.Not.Contain("Germany"));
+                Assert.That(after.DataRowCount, Is.EqualTo(WinControlsFixture.KeysWithFacts("Geography", 0).Count - 1));
+            }
+        }
+
+        /// <summary>
         /// A dashboard's command readies it, and the viewer's command per report runs that report
         /// once; each panel shows its own table.
         /// </summary>

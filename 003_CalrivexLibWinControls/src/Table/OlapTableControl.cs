@@ -944,7 +944,8 @@ namespace Calrivex.Lib.WinControls.Table
         }
 
         /// <summary>
-        /// Runs the report's transformation, then its hot spots ("Exception"), the merging of
+        /// Runs the report's transformation, then the highlight of the smallest and largest values
+        /// ("table.values.show_min", "table.values.show_max"), the hot spots ("Exception"), the merging of
         /// equal cells ("table.merge"), the server's cell colours and the mini charts
         /// ("MiniChart").
         /// </summary>
@@ -959,6 +960,9 @@ namespace Calrivex.Lib.WinControls.Table
             IGenericConfiguration settings = report.Settings;
             if (settings == null)
                 return;
+            bool showMin = settings.GetValue<bool>("table.values.show_min"), showMax = settings.GetValue<bool>("table.values.show_max");
+            if (showMin || showMax)
+                new TransformationShowMaxMin(showMin, showMax).Apply(this);
             IGenericConfiguration exceptions = settings.GetValue<IGenericConfiguration>("Exception");
             if (exceptions != null && exceptions.Values != null)
                 foreach (object o in exceptions.Values.Values)

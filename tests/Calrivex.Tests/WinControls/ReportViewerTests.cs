@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Chart;
+using C1.Win.C1FlexGrid;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
@@ -159,6 +160,31 @@ namespace Calrivex.Tests.WinControls
             Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#,#0"), "normal");
             report.ResultDisplayMode = ResultDisplayModeEnum.Rank;
             Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#"));
+        }
+
+        /// <summary>
+        /// The designer's minimum highlight ("table.values.show_min", the ribbon's too) gives each
+        /// column's smallest value the Min style, and with no maximum highlight no cell the Max style.
+        /// </summary>
+        [Test]
+        public void MinHighlightMarksEachColumnsSmallestValue()
+        {
+            OlapTableControl table = viewer.Table;
+            report.BeginInit();
+            new Calrivex.MdxDesigner.AnalysisConfigurator(report).ShowTableMinimum = true;
+            report.EndInit();
+            for (int c = table.ColumnsDataFirst; c < table.ColumnsDataLast; c++)
+            {
+                decimal? min = null;
+                for (int r = table.RowsDataFirst; r < table.RowsDataLast; r++)
+                    if (table.GetDecimalValue(r, c) != null && (min == null || table.GetDecimalValue(r, c) < min))
+                        min = table.GetDecimalValue(r, c);
+                for (int r = table.RowsDataFirst; r < table.RowsDataLast; r++)
+                {
+                    CellStyle style = table.GetCellStyle(r, c);
+                    Assert.That(style != null && style.Name == "Min", Is.EqualTo(table.GetDecimalValue(r, c) == min), r + "," + c);
+                }
+            }
         }
 
         /// <summary>

@@ -5,10 +5,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Chart;
 using C1.Win.C1FlexGrid;
+using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.WinControls.Chart.Mini;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
 using NUnit.Framework;
@@ -253,6 +255,31 @@ namespace Calrivex.Tests.WinControls
             double value = (double)table.GetDecimalValue(table.RowsDataFirst, table.ColumnsDataFirst).Value;
             Assert.That(drawn.GetValue<double>("r_s_0_min"), Is.EqualTo(value));
             Assert.That(drawn.GetValue<double>("r_s_0_max"), Is.EqualTo(value));
+        }
+
+        /// <summary>
+        /// The mini chart dialog reads back the trend line it writes (type, colour, pattern and
+        /// forecast joined by ';'), so reopening it keeps the line.
+        /// </summary>
+        [Test]
+        public void MiniChartDialogKeepsItsTrendLine()
+        {
+            const string trend = "TrendLineTypeEnum=Maximum;Color=255;LinePatternEnum=DashDot;TrendLineForecast=2";
+            RENDARA.Start(null, null);
+            try
+            {
+                using (MiniGraphConfiguration dialog = new MiniGraphConfiguration(new MeasureIdentity("Amount", "[Measures].[Amount]")))
+                {
+                    C1ChartConfiguration config = (C1ChartConfiguration)dialog.CreateDefault("[Measures].[Amount]", "line", 10, 0);
+                    config.SetValue("trend", trend);
+                    dialog.Configuration = config;
+                    Assert.That(dialog.Configuration.GetValue<string>("trend"), Is.EqualTo(trend));
+                }
+            }
+            finally
+            {
+                RENDARA.Stop();
+            }
         }
 
         /// <summary>

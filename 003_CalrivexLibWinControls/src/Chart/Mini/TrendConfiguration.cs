@@ -15,13 +15,13 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
 
 
         /// <summary>
-        /// Parses a '|'-separated string of key=value entries. Each of the four keys must match
+        /// Parses one trend line, ';'-separated key=value entries. Each of the four keys must match
         /// exactly one entry, or the constructor throws. A value that fails to parse leaves its
         /// field at the type's default.
         /// </summary>
         public TrendConfiguration(string configurationString)
         {
-            char[] splitDelimeter = new char[]{'|'};
+            char[] splitDelimeter = new char[]{';'};
             string[] configurationStrings = configurationString.Split(splitDelimeter);
             
             string key = string.Empty;

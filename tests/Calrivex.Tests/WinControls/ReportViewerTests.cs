@@ -255,6 +255,11 @@ namespace Calrivex.Tests.WinControls
             double value = (double)table.GetDecimalValue(table.RowsDataFirst, table.ColumnsDataFirst).Value;
             Assert.That(drawn.GetValue<double>("r_s_0_min"), Is.EqualTo(value));
             Assert.That(drawn.GetValue<double>("r_s_0_max"), Is.EqualTo(value));
+            // The shared Y axis of the measure's charts runs to the column's largest value.
+            decimal max = decimal.MinValue;
+            for (int r = table.RowsDataFirst; r < table.RowsDataLast; r++)
+                max = Math.Max(max, table.GetDecimalValue(r, table.ColumnsDataFirst) ?? max);
+            Assert.That(drawn.GetValue<double>("max_graf_value"), Is.EqualTo((double)max));
         }
 
         /// <summary>

@@ -94,6 +94,9 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                 r.Configuration.SetValue("min_value", min);
                 r.Configuration.SetValue("abs_max", Math.Max(Math.Abs(max), Math.Abs(min)));
                 r.Configuration.SetValue("abs_min", Math.Min(Math.Abs(max), Math.Abs(min)));
+                // The fixed Y axis ("min_max_y") of the chart renderer is read from these two.
+                r.Configuration.SetValue("min_graf_value", min);
+                r.Configuration.SetValue("max_graf_value", max);
             }
         }
 

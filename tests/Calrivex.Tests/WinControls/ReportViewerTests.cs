@@ -4,10 +4,13 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Chart;
+using C1.Win.C1FlexGrid;
+using Calrivex.Lib;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.WinControls.Chart.Mini;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
 using NUnit.Framework;
@@ -162,6 +165,31 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The designer's minimum highlight ("table.values.show_min", the ribbon's too) gives each
+        /// column's smallest value the Min style, and with no maximum highlight no cell the Max style.
+        /// </summary>
+        [Test]
+        public void MinHighlightMarksEachColumnsSmallestValue()
+        {
+            OlapTableControl table = viewer.Table;
+            report.BeginInit();
+            new Calrivex.MdxDesigner.AnalysisConfigurator(report).ShowTableMinimum = true;
+            report.EndInit();
+            for (int c = table.ColumnsDataFirst; c < table.ColumnsDataLast; c++)
+            {
+                decimal? min = null;
+                for (int r = table.RowsDataFirst; r < table.RowsDataLast; r++)
+                    if (table.GetDecimalValue(r, c) != null && (min == null || table.GetDecimalValue(r, c) < min))
+                        min = table.GetDecimalValue(r, c);
+                for (int r = table.RowsDataFirst; r < table.RowsDataLast; r++)
+                {
+                    CellStyle style = table.GetCellStyle(r, c);
+                    Assert.That(style != null && style.Name == "Min", Is.EqualTo(table.GetDecimalValue(r, c) == min), r + "," + c);
+                }
+            }
+        }
+
+        /// <summary>
         /// Shown with its chart, the report's chart has one series per chart measure, one point
         /// per country, each the table's value, drawn as the type its GraphType code names
         /// (1, the pie, as the designer and the ribbon write it).
@@ -227,6 +255,36 @@ namespace Calrivex.Tests.WinControls
             double value = (double)table.GetDecimalValue(table.RowsDataFirst, table.ColumnsDataFirst).Value;
             Assert.That(drawn.GetValue<double>("r_s_0_min"), Is.EqualTo(value));
             Assert.That(drawn.GetValue<double>("r_s_0_max"), Is.EqualTo(value));
+            // The shared Y axis of the measure's charts runs to the column's largest value.
+            decimal max = decimal.MinValue;
+            for (int r = table.RowsDataFirst; r < table.RowsDataLast; r++)
+                max = Math.Max(max, table.GetDecimalValue(r, table.ColumnsDataFirst) ?? max);
+            Assert.That(drawn.GetValue<double>("max_graf_value"), Is.EqualTo((double)max));
+        }
+
+        /// <summary>
+        /// The mini chart dialog reads back the trend line it writes (type, colour, pattern and
+        /// forecast joined by ';'), so reopening it keeps the line.
+        /// </summary>
+        [Test]
+        public void MiniChartDialogKeepsItsTrendLine()
+        {
+            const string trend = "TrendLineTypeEnum=Maximum;Color=255;LinePatternEnum=DashDot;TrendLineForecast=2";
+            RENDARA.Start(null, null);
+            try
+            {
+                using (MiniGraphConfiguration dialog = new MiniGraphConfiguration(new MeasureIdentity("Amount", "[Measures].[Amount]")))
+                {
+                    C1ChartConfiguration config = (C1ChartConfiguration)dialog.CreateDefault("[Measures].[Amount]", "line", 10, 0);
+                    config.SetValue("trend", trend);
+                    dialog.Configuration = config;
+                    Assert.That(dialog.Configuration.GetValue<string>("trend"), Is.EqualTo(trend));
+                }
+            }
+            finally
+            {
+                RENDARA.Stop();
+            }
         }
 
         /// <summary>

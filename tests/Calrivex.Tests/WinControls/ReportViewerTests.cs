@@ -263,6 +263,39 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// A numeric mini chart shows its figure, the sum of the cells it stands in, as text.
+        /// </summary>
+        [Test]
+        public void NumericMiniChartShowsItsFigure()
+        {
+            C1ChartConfiguration config = new C1ChartConfiguration("Amount");
+            config.MeasureIdentity = new MeasureIdentity("Amount", "[Measures].[Amount]");
+            config.MiniGraphType = MiniChartType.Numeric;
+            config.MergeRows = true;
+            report.Settings.SetValue("MiniChart", new List<C1ChartConfiguration> { config });
+            report.EndInit();
+            Application.DoEvents();
+            OlapTableControl table = viewer.Table;
+            int row = table.RowsDataFirst, col = table.ColumnsDataFirst;
+            Rectangle cell = Rectangle.Empty;
+            table.OwnerDrawCell += (sender, e) => { if (e.Row == row && e.Col == col) cell = e.Bounds; };
+            using (Bitmap shot = new Bitmap(table.Width, table.Height))
+            {
+                table.DrawToBitmap(shot, new Rectangle(0, 0, table.Width, table.Height));
+                IMiniChartConfiguration drawn = table.MiniGraph[row, col].Configuration;
+                Assert.That(drawn.GetValue<string>("formated_value"), Is.Not.Empty);
+                Assert.That(cell.IsEmpty, Is.False);
+                Color back = shot.GetPixel(cell.Left + 1, cell.Top + 1);
+                int ink = 0;
+                for (int x = cell.Left + 1; x < cell.Right - 1; x++)
+                    for (int y = cell.Top + 1; y < cell.Bottom - 1; y++)
+                        if (shot.GetPixel(x, y) != back)
+                            ink++;
+                Assert.That(ink, Is.GreaterThan(0));
+            }
+        }
+
+        /// <summary>
         /// The mini chart dialog reads back the trend line it writes (type, colour, pattern and
         /// forecast joined by ';'), so reopening it keeps the line.
         /// </summary>

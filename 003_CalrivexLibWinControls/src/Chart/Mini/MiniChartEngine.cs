@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.WinControls.Table;
@@ -89,6 +90,10 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
             if (r.DrawCellBackground)
                 e.DrawCell(DrawCellFlags.Background | DrawCellFlags.Border);
             r.Render(e.Graphics, e.Bounds);
+            // A numeric mini chart gives its figure as text ("formated_value"), shown as the cell's value.
+            if (r is NumericRenderer)
+                TextRenderer.DrawText(e.Graphics, r.Configuration.GetValue<string>("formated_value"), grid.Font, e.Bounds, grid.ForeColor,
+                    TextFormatFlags.Right | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             e.Handled = true;
         }
     }

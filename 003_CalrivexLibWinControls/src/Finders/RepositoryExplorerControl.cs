@@ -259,7 +259,7 @@ namespace Calrivex.Lib.WinControls.Finders
                     break;
                 case LocationTypeEnum.Server:
                     if (!repository.Settings.Any(r => r.SourceType == LocationTypeEnum.Server))
-                        repository.AddRoot(LocationTypeEnum.Server, caption, settings.dbUsername, settings.dbPassword, "", "");
+                        repository.AddSqlDbRoot(caption, settings.dbUsername, settings.dbPassword, settings.DatabaseConnectionString);
                     break;
                 case LocationTypeEnum.WebDAV:
                     if (!repository.Settings.Any(r => r.SourceType == LocationTypeEnum.WebDAV))

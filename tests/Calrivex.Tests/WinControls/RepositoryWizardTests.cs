@@ -103,6 +103,9 @@ namespace Calrivex.Tests.WinControls
         [Test, Timeout(120000)]
         public void ConfiguresADatabaseRepository()
         {
+            // The account has no roots yet, so the wizard's default root is added.
+            SqlDbSource account = new SqlDbSource("foo", "bar", Sql);
+            account.SaveSettings(new RepositorySettings(account));
             RunWizard(step => step.RbSqlSource.Checked = true, wizard =>
             {
                 WizardStep_3b step = (WizardStep_3b)wizard.Pages[3];
@@ -115,7 +118,11 @@ namespace Calrivex.Tests.WinControls
             Assert.That(kept.LocationType, Is.EqualTo(LocationTypeEnum.Server));
             Assert.That(new[] { kept.DatabaseConnectionString, kept.dbUsername }, Is.EqualTo(new[] { Sql, "foo" }));
             Assert.That(explorer.NeoRepository.Settings.sType, Is.EqualTo(LocationTypeEnum.Server));
-            Assert.That(explorer.NeoRepository.Settings.Any(r => r.SourceType == LocationTypeEnum.Server), Is.True);
+            RootNode root = explorer.NeoRepository.Settings.Single(r => r.SourceType == LocationTypeEnum.Server);
+
+            // The root works: a folder made in it is there when the root is read again.
+            Assert.That(explorer.NeoRepository.Create("Wizard folder", null, root), Is.True);
+            explorer.NeoRepository.Delete(((Node)explorer.NeoRepository.Open(root)).First(n => n.Caption == "Wizard folder"));
         }
     }
 }

@@ -378,7 +378,11 @@ namespace Calrivex.Lib.WinControls.Finders
         internal static void Expand(TreeNode tn, NeoRepo repo, Predicate<Node> filter)
         {
             Node node = (Node)tn.Tag;
+            bool shared = node == repo.SharedNodes;
             repo.Open(node);
+            // Opening the shared nodes reads them anew into a new NeoRepo.SharedNodes.
+            if (shared)
+                tn.Tag = node = repo.SharedNodes;
             tn.TreeView.BeginUpdate();
             tn.Nodes.Clear();
             foreach (Node child in node)

@@ -10,6 +10,7 @@ using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Lib.WinControls.Repository.Classes;
 using Calrivex.Lib.WinControls.Repository.Forms;
 using Calrivex.Merlin;
+using Calrivex.Merlin.Tests;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -89,6 +90,40 @@ namespace Calrivex.Tests.WinControls
             explorer.OpenNode(saved);
             Assert.That(shown.Name, Is.EqualTo("Sales by region"));
             Assert.That(Directory.GetFiles(created.Path), Has.Length.EqualTo(1));
+        }
+
+        [Test, Timeout(120000)]
+        public void ShowsWhatIsSharedWithTheUserEachTimeItIsOpened()
+        {
+            // otheruser shares a folder of his with foo.
+            SqlRepositoryAdmin admin = new SqlRepositoryAdmin(RepositoryServers.Sql);
+            if (!admin.UsersInRepository.Any(u => u.UserName == "foo"))
+                admin.CreateUser("foo", "bar");
+            if (!admin.UsersInRepository.Any(u => u.UserName == "otheruser"))
+                admin.CreateUser("otheruser", "<user-password>");
+            NeoRepo other = new NeoRepo(new RepositorySettings(new SqlDbSource("otheruser", "<user-password>", RepositoryServers.Sql)));
+            RootNode root = other.AddSqlDbRoot("Others", "otheruser", "<user-password>", RepositoryServers.Sql);
+            other.Create("Shared by other", null, root);
+            Node shared = Node.LastCreated;
+            admin.ShareNodeWithUser(shared, "foo", new NodeAccess(Guid.Empty, true, false, false));
+            try
+            {
+                explorer.LoadRepository(new SqlDbSource("foo", "bar", RepositoryServers.Sql), null);
+                using (FrmLoadFromRepository load = new FrmLoadFromRepository(explorer, null))
+                {
+                    load.Show(host);
+                    TreeNode tn = load.Controls.OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Single(n => n.Tag == explorer.NeoRepository.SharedNodes);
+                    tn.Expand();
+                    tn.Collapse();
+                    tn.Expand();
+                    Assert.That(tn.Nodes.Cast<TreeNode>().Select(n => n.Text), Does.Contain("Shared by other"));
+                }
+            }
+            finally
+            {
+                other.Delete(shared);
+                other.RemoveRoot(root);
+            }
         }
     }
 }

@@ -259,7 +259,7 @@ namespace Calrivex.Lib.WinControls.Finders
                     break;
                 case LocationTypeEnum.Server:
                     if (!repository.Settings.Any(r => r.SourceType == LocationTypeEnum.Server))
-                        repository.AddRoot(LocationTypeEnum.Server, caption, settings.dbUsername, settings.dbPassword, "", "");
+                        repository.AddSqlDbRoot(caption, settings.dbUsername, settings.dbPassword, settings.DatabaseConnectionString);
                     break;
                 case LocationTypeEnum.WebDAV:
                     if (!repository.Settings.Any(r => r.SourceType == LocationTypeEnum.WebDAV))
@@ -378,7 +378,11 @@ namespace Calrivex.Lib.WinControls.Finders
         internal static void Expand(TreeNode tn, NeoRepo repo, Predicate<Node> filter)
         {
             Node node = (Node)tn.Tag;
+            bool shared = node == repo.SharedNodes;
             repo.Open(node);
+            // Opening the shared nodes reads them anew into a new NeoRepo.SharedNodes.
+            if (shared)
+                tn.Tag = node = repo.SharedNodes;
             tn.TreeView.BeginUpdate();
             tn.Nodes.Clear();
             foreach (Node child in node)

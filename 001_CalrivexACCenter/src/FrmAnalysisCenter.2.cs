@@ -695,7 +695,7 @@ namespace Calrivex.AC.Center
             openFileDialog1.AutoUpgradeEnabled = false;
             // Each filter is a pair of a description and a pattern, separated by "|". The
             // extensions must match what the loaders accept.
-            openFileDialog1.Filter = "Analysis file|*.analysis|CubePlayer documents|*.dyndoc-cfg|CubePlayer dashboards|*.dashboard-cfg|CubePlayer static reports|*.srepot-cfg";
+            openFileDialog1.Filter = "Analysis file|*.analysis|CubePlayer documents|*.dyndoc-cfg|CubePlayer dashboards|*.dashboard-cfg|CubePlayer static reports|*.sreport-cfg";
             if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
             {
                 fileName = openFileDialog1.FileName;

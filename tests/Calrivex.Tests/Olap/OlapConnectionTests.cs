@@ -60,6 +60,24 @@ namespace Calrivex.Tests.Olap
             Assert.That(cube.DefaultMeasure.UniqueName, Is.EqualTo("[Measures].[Amount]"));
         }
 
+        /// <summary>
+        /// The first cube of a report caches the schema tables on it; the next cube of that report
+        /// (its structure, the cube browser) is built from them.
+        /// </summary>
+        [TestCaseSource(nameof(Connections))]
+        public void CreateCubeOfAReportRebuildsItFromTheCachedSchema(IConnection connection)
+        {
+            Calrivex.Lib.CP3.Report report = new Calrivex.Lib.CP3.Report(new Query((IQueryCommand)new Calrivex.Lib.Olap.Mdx.SimpleMdx("SELECT FROM [Sales]"), new XmlaDataProvider(connection)));
+            Assert.That(new CubeFactory().CreateCube(report).Dimensions.Count, Is.EqualTo(4));
+            Assert.That(report.CubeSchema, Is.Not.Null);
+            for (int i = 0; i < 2; i++)
+            {
+                Cube cube = new CubeFactory().CreateCube(report);
+                Assert.That(cube.Dimensions.Keys, Is.EquivalentTo(new[] { "[Measures]", "[Date]", "[Product]", "[Geography]" }));
+                Assert.That(cube.Measures.Values.Select(m => m.UniqueName), Is.EqualTo(new[] { "[Measures].[Amount]", "[Measures].[Quantity]" }));
+            }
+        }
+
         [TestCaseSource(nameof(Connections))]
         public void OlapElementFactoryReadsMembersChildrenAndSets(IConnection connection)
         {

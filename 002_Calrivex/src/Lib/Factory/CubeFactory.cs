@@ -34,6 +34,9 @@ namespace Calrivex.Lib.Factory
                 report.MeasuresSchema = this.CubeSchema.Tables["Measures"];
                 report.KPIsSchema = this.CubeSchema.Tables["KPIs"];
                 report.SetsSchema = this.CubeSchema.Tables["Sets"];
+                // The cached tables leave the loaded DataSet, so the next cube of the report can
+                // add them to its own.
+                this.CubeSchema.Tables.Clear();
                 return cube;
             }
             HPC stopw = new HPC();
@@ -42,8 +45,8 @@ namespace Calrivex.Lib.Factory
             try
             {
                 DataSet schema = new DataSet();
-                // A DataTable can belong to only one DataSet at a time. Add throws if a cached
-                // table is still attached to another one.
+                // A DataTable can belong to only one DataSet at a time, so the cached tables are
+                // detached again once the cube is built.
                 schema.Tables.Add(report.CubeSchema);
                 schema.Tables.Add(report.DimensionsSchema);
                 schema.Tables.Add(report.HierarchiesSchema);
@@ -66,6 +69,7 @@ namespace Calrivex.Lib.Factory
                 {
                     this.SetSchema(conn.ConnectionData.ServerType, schema, cube, null, null);
                 }
+                schema.Tables.Clear();
                 if (schema != null)
                 {
                     schema.Dispose();

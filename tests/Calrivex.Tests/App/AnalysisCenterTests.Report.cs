@@ -5,6 +5,7 @@ using System.Threading;
 using Calrivex.Lib.Configuration;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
+using Calrivex.Lib.Map;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Finders;
@@ -57,6 +58,30 @@ namespace Calrivex.Tests.App
             // The chart view's "none": the table alone.
             Click("rbChartNone");
             Assert.That(report.Mode, Is.EqualTo(VisualizationModeEnum.Table));
+        }
+
+        [Test, Timeout(120000)]
+        public void AMapMappedAgainMakesADashboardOfItsSelectedCountry()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
+            RootNode root = explorer.NeoRepository.Settings.Single();
+            explorer.OpenNode(((Node)explorer.NeoRepository.Open(root)).Single(n => n.Caption == "Sales by country"));
+            WaitForResult(center, null);
+            Report report = (Report)center.ActiveAnalysis;
+
+            // The members are mapped, then mapped again with their search terms, as the map
+            // members dialog's OK does each time; one country is selected on the map.
+            report.GeoQuery = new GeoQuery(report, "[Geography].[Geography]", null);
+            report.GeoQuery = new GeoQuery(report, "[Geography].[Geography]", report.GeoQuery.Select(m => new MemberGeoInfo(m.MemberItem)).ToList());
+            report.GeoQuery.First(m => m.Caption == "Germany").IsSelected = true;
+            report.Mode = VisualizationModeEnum.Map;
+            System.Windows.Forms.Application.DoEvents();
+
+            // The map's new vertical dashboard: one panel, a copy of the report, for the country.
+            Click("rbDash_Vertical_Map");
+            WaitFor(() => center.ActiveAnalysis is DashBoard);
+            Assert.That(((DashBoard)center.ActiveAnalysis).Reports.Cast<Report>().Single().Caption, Is.EqualTo(report.Caption));
         }
 
         /// <summary>

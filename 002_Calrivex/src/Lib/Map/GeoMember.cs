@@ -106,12 +106,13 @@ namespace Calrivex.Lib.Map
         }
 
         /// <summary>
-        /// The report the member was mapped from.
+        /// The report the member was mapped from; a member taken over by a new mapping (which
+        /// clears it) gives the report its query was mapped from.
         /// </summary>
         [CalrivexIgnoreProperty]
         public CP3.Report Report
         {
-            get { return report; }
+            get { return report ?? (query == null ? null : query.mappedReport); }
             set { report = value; }
         }
 
@@ -121,7 +122,7 @@ namespace Calrivex.Lib.Map
         [CalrivexIgnoreProperty]
         public Olap.Data.OlapTable Table
         {
-            get { return table; }
+            get { return table ?? (query == null ? null : query.mappedTable); }
             set { table = value; }
         }
 

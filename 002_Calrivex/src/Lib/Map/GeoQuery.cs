@@ -353,8 +353,8 @@ namespace Calrivex.Lib.Map
             // Detach the members of the previous query from their report and table
             if (report.GeoQuery != null)
             {
-                // Report and Table are cleared on the old members. Any of them reused below keep
-                // these cleared values unless GeoMember sets them again.
+                // Report and Table are cleared on the old members. Any of them reused below then
+                // give those of the query they were made in (see GeoMember).
                 foreach (GeoMember gm in report.GeoQuery)
                 {
                     GeoMember member = gm;

@@ -42,6 +42,6 @@ namespace Calrivex.Lib.Scenario
         public bool HasValidTable;
         public bool HasValidColumn;
 
-        public bool IsValid { get { return HasTableBinding == HasValidTable == HasValidColumn; } }
+        public bool IsValid { get { return HasTableBinding && HasValidTable && HasValidColumn; } }
     }
 }

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Map;
+using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls.Maps;
 using GMap.NET.WindowsForms;
 using NUnit.Framework;
@@ -58,6 +59,24 @@ namespace Calrivex.Tests.WinControls
             report.Execute(report.QueryCommand);
             GeoQuery geo = new GeoQuery(report, "[Geography].[Geography]", null);
             Assert.That(geo.Select(m => m.Caption), Is.EquivalentTo(WinControlsFixture.KeysWithFacts("Geography", 0)));
+        }
+
+        /// <summary>
+        /// The map members dialog offers the table's geography hierarchy and none of a regular
+        /// dimension.
+        /// </summary>
+        [Test]
+        public void TheMapMembersDialogOffersTheGeographyHierarchy()
+        {
+            Report report = WinControlsFixture.Report("SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Product].[Categories].[Category].Members} * {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]");
+            report.Execute(report.QueryCommand);
+            using (FrmMapToTable frm = new FrmMapToTable(report, false))
+            {
+                ListView hierarchies = WinControlsFixture.Find<ListView>(frm);
+                List<string> offered = hierarchies.Items.Cast<ListViewItem>().Select(i => ((HierarchyItem)i.Tag).UniqueName).ToList();
+                Assert.That(offered, Does.Contain("[Geography].[Geography]"));
+                Assert.That(offered, Does.Not.Contain("[Product].[Categories]"));
+            }
         }
     }
 }

@@ -39,16 +39,12 @@ namespace Calrivex.Lib.Olap.Structure
         }
 
         /// <summary>
-        /// DimensionType as an enum; the schema codes 0 to 3 follow the enum's order, any other
-        /// code counts as a regular dimension.
+        /// DimensionType as an enum; the schema codes 0 to 3 follow the enum's order (3, other, is a
+        /// regular dimension), a code past them (17 geography...) is none of its named values.
         /// </summary>
         public DimensionTypeEnum Type
         {
-            get
-            {
-                if (dimensionType >= 0 && dimensionType <= 3) return (DimensionTypeEnum)dimensionType;
-                return DimensionTypeEnum.Regular;
-            }
+            get { return (DimensionTypeEnum)dimensionType; }
             set { dimensionType = (int)value; }
         }
 

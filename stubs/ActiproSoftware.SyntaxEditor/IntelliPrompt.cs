@@ -26,8 +26,12 @@ namespace ActiproSoftware.SyntaxEditor
         {
         }
 
+        /// <summary>
+        /// An entry with empty template texts, which inserts its name (the editor's Enter handler
+        /// reads the pre-text as a string).
+        /// </summary>
         public IntelliPromptMemberListItem(string text, int imageIndex, string description)
-            : this(text, imageIndex, description, null, null)
+            : this(text, imageIndex, description, string.Empty, string.Empty)
         {
         }
 

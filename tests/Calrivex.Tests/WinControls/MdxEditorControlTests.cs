@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Calrivex.Lib.CP3;
@@ -47,6 +48,30 @@ namespace Calrivex.Tests.WinControls
                 report.Query.Execute();
                 OlapTable table = (OlapTable)report.Query.DataSource.Data;
                 Assert.That(table.DataRowCount, Is.EqualTo(WinControlsFixture.KeysWithFacts("Geography", 1).Count));
+            }
+        }
+
+        /// <summary>
+        /// The member list a dot opens: Enter puts the chosen function after the dot, also for an
+        /// entry that has no template text of its own.
+        /// </summary>
+        [Test]
+        public void EnterTakesTheMemberListEntry()
+        {
+            using (Form form = new Form())
+            {
+                MdxEditorControl editor = new MdxEditorControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                editor.Text = "[Geography]";
+                RichTextBox box = WinControlsFixture.Find<RichTextBox>(editor);
+                box.Select(box.TextLength, 0);
+                MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (char c in ".Chi")
+                    keyPress.Invoke(box, new object[] { new KeyPressEventArgs(c) });
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+
+                Assert.That(editor.Text, Is.EqualTo("[Geography].Children"));
             }
         }
 

@@ -28,7 +28,7 @@ namespace Calrivex.Lib.WinControls
     /// are raised again from here.
     /// </summary>
     [ToolboxItem(false)]
-    public class AnalysisCenterControl : UserControl, IAnalysisProvider, ITranslatable
+    public class AnalysisCenterControl : UserControl, IAnalysisProvider, ITranslatable, INewDocumentWindowProvider
     {
         /// <summary>
         /// One document tab: the viewer above, and below it the designer (cube browser and element
@@ -428,6 +428,16 @@ namespace Calrivex.Lib.WinControls
             if (args is DesignerAndEditorEnum)
                 ApplyEditMode(page, (DesignerAndEditorEnum)args);
             return page.Canvas;
+        }
+
+        /// <summary>
+        /// A copy that a command opens in a new window of this control (the designer's execute in
+        /// new window) gets a new tab.
+        /// </summary>
+        NewWindowDelegate INewDocumentWindowProvider.NewWindow
+        {
+            get { return NewWindow; }
+            set { }
         }
 
         /// <summary>

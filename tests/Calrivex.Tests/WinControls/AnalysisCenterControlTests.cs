@@ -216,6 +216,36 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The designer's "execute in new window" duplicates the selected report with the document
+        /// host as the target: the copy opens and runs in a new tab.
+        /// </summary>
+        [Test]
+        public void DuplicatesTheSelectedReportIntoANewTab()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+                center.ShowAnalysis(report);
+                WaitForRun(report, 1);
+
+                RENDARA.Enqueue(new DuplicateCommand(report, center, DesignerAndEditorEnum.EditorOnly));
+                Stopwatch sw = Stopwatch.StartNew();
+                Report copy = null;
+                while ((copy == null || copy.Query.DataSource == null || !(copy.Query.DataSource.Data is OlapTable)) && sw.Elapsed < TimeSpan.FromSeconds(30))
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    copy = center.Viewers.Count() == 2 ? center.ActiveAnalysis as Report : null;
+                    Thread.Sleep(20);
+                }
+                Assert.That(copy, Is.Not.Null.And.Not.SameAs(report));
+                Assert.That(((OlapTable)copy.Query.DataSource.Data).DataRowCount, Is.EqualTo(WinControlsFixture.KeysWithFacts("Geography", 0).Count));
+            }
+        }
+
+        /// <summary>
         /// The function editor opens a function the generator made (its numeric expression kept as
         /// a design element) with the function's own measure chosen.
         /// </summary>

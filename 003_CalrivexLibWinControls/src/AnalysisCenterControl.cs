@@ -471,6 +471,10 @@ namespace Calrivex.Lib.WinControls
                 if (page != null && page.Shows(analysis))
                 {
                     tabs.SelectedTab = page;
+                    // Automatic is the designer button's DesignCommand: it turns the designer over,
+                    // as the ribbon reads "design.elements.visiable" back.
+                    if (state == DesignerAndEditorEnum.Automatic)
+                        analysis.Settings.SetValue("design.elements.visiable", !analysis.Settings.GetValue<bool>("design.elements.visiable", false));
                     return SetEditMode(page, state);
                 }
             }

@@ -246,6 +246,33 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The ribbon's designer button (a DesignCommand, whose state is Automatic) turns the
+        /// designer of the report's tab over, and the report's "design.elements.visiable" with it,
+        /// which the ribbon reads back for the button's pressed state.
+        /// </summary>
+        [Test]
+        public void DesignerButtonShowsAndHidesTheDesigner()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+                center.ShowAnalysis(report);
+                WaitForRun(report, 1);
+                bool shown = report.Settings.GetValue<bool>("design.elements.visiable", false);
+                Assert.That(center.SelectedCubeBrowser.Parent.Parent != null, Is.EqualTo(shown));
+
+                Assert.That(center.SetEditMode(report, DesignerAndEditorEnum.Automatic), Is.True);
+                Assert.That(center.SelectedCubeBrowser.Parent.Parent != null, Is.EqualTo(!shown));
+                Assert.That(report.Settings.GetValue<bool>("design.elements.visiable", false), Is.EqualTo(!shown));
+                center.SetEditMode(report, DesignerAndEditorEnum.Automatic);
+                Assert.That(center.SelectedCubeBrowser.Parent.Parent != null, Is.EqualTo(shown));
+            }
+        }
+
+        /// <summary>
         /// The function editor opens a function the generator made (its numeric expression kept as
         /// a design element) with the function's own measure chosen.
         /// </summary>

@@ -367,7 +367,7 @@ namespace Calrivex.Lib.WinControls
             loadCommand.Target = page.Canvas;
             loadCommand.Executable = null;
             RENDARA.Enqueue(loadCommand);
-            ApplyEditMode(page, defaultDocumentViewMode);
+            ApplyEditMode(page, defaultDocumentViewMode, loadCommand.Documents.Count > 0 ? loadCommand.Documents[0] as IAnalysis : null);
             return page.Canvas;
         }
 

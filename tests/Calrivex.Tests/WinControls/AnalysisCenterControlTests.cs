@@ -273,6 +273,42 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// A report opened from a file shows its MDX editor when it was saved with the editor
+        /// shown ("design.editor.visiable"), as a report handed to ShowAnalysis does.
+        /// </summary>
+        [Test]
+        public void OpensAFileWithTheEditorItWasSavedWith()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            report.Settings.SetValue("design.editor.visiable", true);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                try
+                {
+                    Poly.Save(report, path);
+                    AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                    form.Controls.Add(center);
+                    form.Show();
+                    center.LoadAnalysisFromFile(path);
+                    Assert.That(center.SelectedEditor.Parent.Parent, Is.Not.Null);
+                    Stopwatch sw = Stopwatch.StartNew();
+                    while (!(center.ActiveAnalysis is Report) && sw.Elapsed < TimeSpan.FromSeconds(30))
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    // The run ends here, so it does not reach the next test's engine.
+                    WaitForRun((Report)center.ActiveAnalysis, 1);
+                }
+                finally
+                {
+                    System.IO.File.Delete(path);
+                }
+            }
+        }
+
+        /// <summary>
         /// The function editor opens a function the generator made (its numeric expression kept as
         /// a design element) with the function's own measure chosen.
         /// </summary>

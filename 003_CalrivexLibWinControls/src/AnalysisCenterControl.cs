@@ -28,7 +28,7 @@ namespace Calrivex.Lib.WinControls
     /// are raised again from here.
     /// </summary>
     [ToolboxItem(false)]
-    public class AnalysisCenterControl : UserControl, IAnalysisProvider, ITranslatable
+    public class AnalysisCenterControl : UserControl, IAnalysisProvider, ITranslatable, INewDocumentWindowProvider
     {
         /// <summary>
         /// One document tab: the viewer above, and below it the designer (cube browser and element
@@ -367,7 +367,7 @@ namespace Calrivex.Lib.WinControls
             loadCommand.Target = page.Canvas;
             loadCommand.Executable = null;
             RENDARA.Enqueue(loadCommand);
-            ApplyEditMode(page, defaultDocumentViewMode);
+            ApplyEditMode(page, defaultDocumentViewMode, loadCommand.Documents.Count > 0 ? loadCommand.Documents[0] as IAnalysis : null);
             return page.Canvas;
         }
 
@@ -431,6 +431,16 @@ namespace Calrivex.Lib.WinControls
         }
 
         /// <summary>
+        /// A copy that a command opens in a new window of this control (the designer's execute in
+        /// new window) gets a new tab.
+        /// </summary>
+        NewWindowDelegate INewDocumentWindowProvider.NewWindow
+        {
+            get { return NewWindow; }
+            set { }
+        }
+
+        /// <summary>
         /// Shows the repository desktop in a tab of its own.
         /// </summary>
         public void ShowDesktop()
@@ -461,6 +471,10 @@ namespace Calrivex.Lib.WinControls
                 if (page != null && page.Shows(analysis))
                 {
                     tabs.SelectedTab = page;
+                    // Automatic is the designer button's DesignCommand: it turns the designer over,
+                    // as the ribbon reads "design.elements.visiable" back.
+                    if (state == DesignerAndEditorEnum.Automatic)
+                        analysis.Settings.SetValue("design.elements.visiable", !analysis.Settings.GetValue<bool>("design.elements.visiable", false));
                     return SetEditMode(page, state);
                 }
             }

@@ -216,6 +216,99 @@ namespace Calrivex.Tests.WinControls
         }
 
         /// <summary>
+        /// The designer's "execute in new window" duplicates the selected report with the document
+        /// host as the target: the copy opens and runs in a new tab.
+        /// </summary>
+        [Test]
+        public void DuplicatesTheSelectedReportIntoANewTab()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+                center.ShowAnalysis(report);
+                WaitForRun(report, 1);
+
+                RENDARA.Enqueue(new DuplicateCommand(report, center, DesignerAndEditorEnum.EditorOnly));
+                Stopwatch sw = Stopwatch.StartNew();
+                Report copy = null;
+                while ((copy == null || copy.Query.DataSource == null || !(copy.Query.DataSource.Data is OlapTable)) && sw.Elapsed < TimeSpan.FromSeconds(30))
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    copy = center.Viewers.Count() == 2 ? center.ActiveAnalysis as Report : null;
+                    Thread.Sleep(20);
+                }
+                Assert.That(copy, Is.Not.Null.And.Not.SameAs(report));
+                Assert.That(((OlapTable)copy.Query.DataSource.Data).DataRowCount, Is.EqualTo(WinControlsFixture.KeysWithFacts("Geography", 0).Count));
+            }
+        }
+
+        /// <summary>
+        /// The ribbon's designer button (a DesignCommand, whose state is Automatic) turns the
+        /// designer of the report's tab over, and the report's "design.elements.visiable" with it,
+        /// which the ribbon reads back for the button's pressed state.
+        /// </summary>
+        [Test]
+        public void DesignerButtonShowsAndHidesTheDesigner()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                form.Controls.Add(center);
+                form.Show();
+                center.ShowAnalysis(report);
+                WaitForRun(report, 1);
+                bool shown = report.Settings.GetValue<bool>("design.elements.visiable", false);
+                Assert.That(center.SelectedCubeBrowser.Parent.Parent != null, Is.EqualTo(shown));
+
+                Assert.That(center.SetEditMode(report, DesignerAndEditorEnum.Automatic), Is.True);
+                Assert.That(center.SelectedCubeBrowser.Parent.Parent != null, Is.EqualTo(!shown));
+                Assert.That(report.Settings.GetValue<bool>("design.elements.visiable", false), Is.EqualTo(!shown));
+                center.SetEditMode(report, DesignerAndEditorEnum.Automatic);
+                Assert.That(center.SelectedCubeBrowser.Parent.Parent != null, Is.EqualTo(shown));
+            }
+        }
+
+        /// <summary>
+        /// A report opened from a file shows its MDX editor when it was saved with the editor
+        /// shown ("design.editor.visiable"), as a report handed to ShowAnalysis does.
+        /// </summary>
+        [Test]
+        public void OpensAFileWithTheEditorItWasSavedWith()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            report.Settings.SetValue("design.editor.visiable", true);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
+            using (Form form = new Form() { Width = 800, Height = 600 })
+            {
+                try
+                {
+                    Poly.Save(report, path);
+                    AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+                    form.Controls.Add(center);
+                    form.Show();
+                    center.LoadAnalysisFromFile(path);
+                    Assert.That(center.SelectedEditor.Parent.Parent, Is.Not.Null);
+                    Stopwatch sw = Stopwatch.StartNew();
+                    while (!(center.ActiveAnalysis is Report) && sw.Elapsed < TimeSpan.FromSeconds(30))
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    // The run ends here, so it does not reach the next test's engine.
+                    WaitForRun((Report)center.ActiveAnalysis, 1);
+                }
+                finally
+                {
+                    System.IO.File.Delete(path);
+                }
+            }
+        }
+
+        /// <summary>
         /// The function editor opens a function the generator made (its numeric expression kept as
         /// a design element) with the function's own measure chosen.
         /// </summary>

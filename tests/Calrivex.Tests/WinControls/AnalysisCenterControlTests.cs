@@ -84,9 +84,7 @@ namespace Calrivex.Tests.WinControls
             Report report = WinControlsFixture.Report(Mdx);
             using (Form form = new Form() { Width = 800, Height = 600 })
             {
-                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(center);
-                form.Show();
+                AnalysisCenterControl center = Host(form);
 
                 center.ShowAnalysis(report);
                 OlapTable table = WaitForRun(report, 1);
@@ -131,9 +129,7 @@ namespace Calrivex.Tests.WinControls
             Report report = WinControlsFixture.Report(Mdx);
             using (Form form = new Form() { Width = 800, Height = 600 })
             {
-                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(center);
-                form.Show();
+                AnalysisCenterControl center = Host(form);
                 center.ShowAnalysis(report);
                 WaitForRun(report, 1);
 
@@ -171,9 +167,7 @@ namespace Calrivex.Tests.WinControls
                 ((PlayerReport)r).PropertyChanged += (s, e) => { if (e.PropertyName == "DataSource") lock (runs) runs[r]++; };
             using (Form form = new Form() { Width = 800, Height = 600 })
             {
-                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(center);
-                form.Show();
+                AnalysisCenterControl center = Host(form);
 
                 center.ShowAnalysis(board);
                 WaitForRun(byCountry, 3);
@@ -199,9 +193,7 @@ namespace Calrivex.Tests.WinControls
             string file = System.IO.Path.Combine(TestContext.CurrentContext.TestDirectory, "Services", "Data", "Sales.dyndoc-cfg");
             using (Form form = new Form() { Width = 800, Height = 600 })
             {
-                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(center);
-                form.Show();
+                AnalysisCenterControl center = Host(form);
 
                 AnalysisCanvasControl tab = (AnalysisCanvasControl)center.LoadAnalysis(new DocumentConfiguration("user", file));
                 WaitForCaption(() => tab);
@@ -225,9 +217,7 @@ namespace Calrivex.Tests.WinControls
             Report report = WinControlsFixture.Report(Mdx);
             using (Form form = new Form() { Width = 800, Height = 600 })
             {
-                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(center);
-                form.Show();
+                AnalysisCenterControl center = Host(form);
                 center.ShowAnalysis(report);
                 WaitForRun(report, 1);
 
@@ -256,9 +246,7 @@ namespace Calrivex.Tests.WinControls
             Report report = WinControlsFixture.Report(Mdx);
             using (Form form = new Form() { Width = 800, Height = 600 })
             {
-                AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(center);
-                form.Show();
+                AnalysisCenterControl center = Host(form);
                 center.ShowAnalysis(report);
                 WaitForRun(report, 1);
                 bool shown = report.Settings.GetValue<bool>("design.elements.visiable", false);
@@ -287,9 +275,7 @@ namespace Calrivex.Tests.WinControls
                 try
                 {
                     Poly.Save(report, path);
-                    AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
-                    form.Controls.Add(center);
-                    form.Show();
+                    AnalysisCenterControl center = Host(form);
                     center.LoadAnalysisFromFile(path);
                     Assert.That(center.SelectedEditor.Parent.Parent, Is.Not.Null);
                     Stopwatch sw = Stopwatch.StartNew();
@@ -388,6 +374,17 @@ namespace Calrivex.Tests.WinControls
             public event SelectedAnalysisChanged OnSelectedAnalysisChanged;
             public event ActiveAnalysisChanged OnActiveAnalysisChanged;
             public event ActiveAnalysisPropertyChanged OnActiveAnalysisPropertyChanged;
+        }
+
+        /// <summary>
+        /// The document host filling the form, shown.
+        /// </summary>
+        private static AnalysisCenterControl Host(Form form)
+        {
+            AnalysisCenterControl center = new AnalysisCenterControl() { Dock = DockStyle.Fill };
+            form.Controls.Add(center);
+            form.Show();
+            return center;
         }
 
         private static void WaitForCaption(Func<Control> window)

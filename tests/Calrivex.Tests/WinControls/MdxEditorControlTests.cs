@@ -27,11 +27,7 @@ namespace Calrivex.Tests.WinControls
             Report report = WinControlsFixture.Report(Mdx);
             using (Form form = new Form())
             {
-                MdxEditorControl editor = new MdxEditorControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                form.Show();
-                editor.Executable = report;
-                System.Windows.Forms.Application.DoEvents();
+                MdxEditorControl editor = ShowEditor(form, report);
 
                 Assert.That(editor.Text, Is.EqualTo(Mdx));
                 RichTextBox box = WinControlsFixture.Find<RichTextBox>(editor);
@@ -85,11 +81,7 @@ namespace Calrivex.Tests.WinControls
             Report report = WinControlsFixture.Report(Mdx);
             using (Form form = new Form())
             {
-                MdxEditorControl editor = new MdxEditorControl() { Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                form.Show();
-                editor.Executable = report;
-                System.Windows.Forms.Application.DoEvents();
+                MdxEditorControl editor = ShowEditor(form, report);
 
                 RichTextBox box = WinControlsFixture.Find<RichTextBox>(editor);
                 box.Select(0, 0);
@@ -110,6 +102,19 @@ namespace Calrivex.Tests.WinControls
                     find.Dispose();
                 }
             }
+        }
+
+        /// <summary>
+        /// The MDX editor filling the form, shown on the report.
+        /// </summary>
+        private static MdxEditorControl ShowEditor(Form form, Report report)
+        {
+            MdxEditorControl editor = new MdxEditorControl() { Dock = DockStyle.Fill };
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Executable = report;
+            System.Windows.Forms.Application.DoEvents();
+            return editor;
         }
     }
 }

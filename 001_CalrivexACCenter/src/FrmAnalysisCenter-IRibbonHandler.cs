@@ -843,10 +843,11 @@ namespace Calrivex.AC.Center
 
                     Report analysis = (Report)analysisCenterControl1.SelectedAnalysis;
                     string mode = String.Empty;
-                    // Maps the stored graph type to a mode key: 0 line, 1 pie, 2 stacked bar, 3
-                    // area, 4 polar, 5 radar. Any other value leaves mode empty, so GraphType is
-                    // not rewritten below.
-                    int gt = ((Report)analysisCenterControl1.SelectedAnalysis).GraphSettings.GraphType;
+                    // Maps the graph type the settings hold to a mode key: 0 line, 1 pie, 2 bar
+                    // (stacked or not), 3 area, 4 polar, 5 radar. Any other value leaves mode
+                    // empty, so GraphType is not rewritten below.
+                    IGenericConfiguration kept = analysis.Settings.GetValue<IGenericConfiguration>("GraphSettings");
+                    int gt = kept.GetValue<int>("GraphType");
                     switch (gt)
                     {
                         case 0:
@@ -856,7 +857,7 @@ namespace Calrivex.AC.Center
                             mode = "rbchartpie";
                             break;
                         case 2:
-                            mode = "rbchartbarstacked";
+                            mode = kept.GetValue<bool>("ShowStacked") ? "rbchartbarstacked" : "rbchartbar";
                             break;
                         case 3:
                             mode = "rbchartarea";
@@ -903,6 +904,8 @@ namespace Calrivex.AC.Center
                     }
 
                     IGenericConfiguration chartSettings = (((PlayerReport)analysis).Settings.GetValue<IGenericConfiguration>("GraphSettings"));
+                    // The legend stays as the settings held it.
+                    chartSettings.SetValue("Legend", kept.GetValue<GraphLegend>("Legend"));
 
 
                     switch (mode)
@@ -913,8 +916,8 @@ namespace Calrivex.AC.Center
                         case "rbchartbar":
                             chartSettings.SetValue("GraphType", 2);
                             break;
-                        // Type 2 is always treated as stacked here, so ShowStacked is written as
-                        // true for it and false for every other type.
+                        // The stacked bar is type 2 with ShowStacked written true; every other
+                        // type writes it false.
                         case "rbchartbarstacked":
                             chartSettings.SetValue("GraphType", 2);
                             isStacked = true;

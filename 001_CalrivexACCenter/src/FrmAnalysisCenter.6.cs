@@ -101,9 +101,9 @@ namespace Calrivex.AC.Center
                 ColorSchemaManager schemaManager = new ColorSchemaManager();
                 report.GraphSettings.ColorSchema = schemaManager.GetSchema(fileName);
                 report.GraphSettings.SchemaName = report.GraphSettings.ColorSchema.Name;
-                CP2FormatLoader.Convert_ChartSettings(report);
                 // This self-assignment runs the GraphSettings setter again, after the colour
-                // schema and its name have both been set.
+                // schema and its name have both been set; the graph configuration the ribbon
+                // set (type, labels, lines) stays as it is.
                 report.GraphSettings = report.GraphSettings;
             }
             catch (System.Exception err)

@@ -1,7 +1,8 @@
 // Stand-in for ComponentOne C1.Win.C1Chart.C1Chart: a chart control holding the chart model
-// and drawing it with ZedGraph (bars, lines, areas and pies, stacked or not, inverted or not;
-// axes, legend, header/footer, point styles, trend lines, alarm zones and label tooltips). The
-// layout is saved and read back in the stand-in's own text form (see ChartText).
+// and drawing it with ZedGraph (bars, lines, areas, pies, polar and radar charts, stacked or
+// not, inverted or not; axes, legend, header/footer, point styles, trend lines, alarm zones and
+// label tooltips). The layout is saved and read back in the stand-in's own text form (see
+// ChartText).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -261,6 +262,7 @@ namespace C1.Win.C1Chart
             {
                 GraphPane pane = BuildPane(r);
                 pane.AxisChange(g);
+                KeepRound(pane);
                 AddAlarmZones(pane);
                 pane.Draw(g);
                 DrawPieHole(g, pane);
@@ -290,7 +292,7 @@ namespace C1.Win.C1Chart
 
             bool inv = chartArea.Inverted;
             ChartGroup g0 = chartGroups.Group0;
-            bool isPie = g0.ChartType == Chart2DTypeEnum.Pie;
+            bool round = g0.ChartType == Chart2DTypeEnum.Pie || g0.ChartType == Chart2DTypeEnum.Polar || g0.ChartType == Chart2DTypeEnum.Radar;
             // The zed axes that stand for the chart's X and Y axes.
             bool x2 = !inv ? chartArea.AxisX.Compass == CompassEnum.North : chartArea.AxisY.Compass == CompassEnum.North;
             bool y2 = !inv ? chartArea.AxisY.Compass == CompassEnum.East : chartArea.AxisX.Compass == CompassEnum.East;
@@ -299,7 +301,7 @@ namespace C1.Win.C1Chart
             foreach (ZedGraph.Axis a in new ZedGraph.Axis[] { pane.XAxis, pane.X2Axis, pane.YAxis, pane.Y2Axis })
                 a.IsVisible = false;
             ZedGraph.Axis zx = inv ? zyv : zxh, zy = inv ? zxh : zyv;
-            if (!isPie)
+            if (!round)
             {
                 SetupAxis(zx, chartArea.AxisX);
                 SetupAxis(zy, chartArea.AxisY);
@@ -313,7 +315,9 @@ namespace C1.Win.C1Chart
                 if (grp.ChartData.SeriesList.Count == 0)
                     continue;
                 if (grp.ChartType == Chart2DTypeEnum.Pie)
-                    AddPie(pane, grp);
+                    AddPie(pane, grp, gi);
+                else if (grp.ChartType == Chart2DTypeEnum.Polar || grp.ChartType == Chart2DTypeEnum.Radar)
+                    AddRadar(pane, grp);
                 else
                     AddSeries(pane, grp, gi, inv, x2, y2);
             }
@@ -509,17 +513,18 @@ namespace C1.Win.C1Chart
         Color[] PointColors(ChartGroup grp, int si, ChartDataSeries s)
         {
             Color[] colors = null;
+            bool fill = grp.ChartType == Chart2DTypeEnum.Bar || grp.ChartType == Chart2DTypeEnum.Pie;
             foreach (PointStyle ps in grp.ChartData.PointStylesList)
                 foreach (int pi in SelectedPoints(grp, ps, si, s))
                 {
                     if (colors == null)
                     {
                         colors = new Color[s.Y.Length];
-                        Color baseColor = grp.ChartType == Chart2DTypeEnum.Bar ? Alpha(s.FillStyle.Color1, s.FillStyle.Alpha) : s.SymbolStyle.Color;
+                        Color baseColor = fill ? Alpha(s.FillStyle.Color1, s.FillStyle.Alpha) : s.SymbolStyle.Color;
                         for (int i = 0; i < colors.Length; i++)
                             colors[i] = baseColor;
                     }
-                    colors[pi] = grp.ChartType == Chart2DTypeEnum.Bar ? Alpha(ps.FillStyle.Color1, ps.FillStyle.Alpha) : ps.SymbolStyle.Color;
+                    colors[pi] = fill ? Alpha(ps.FillStyle.Color1, ps.FillStyle.Alpha) : ps.SymbolStyle.Color;
                 }
             return colors;
         }
@@ -597,18 +602,91 @@ namespace C1.Win.C1Chart
             sym.Border.IsVisible = ss.OutlineWidth > 0;
         }
 
-        void AddPie(GraphPane pane, ChartGroup grp)
+        /// <summary>
+        /// A slice per point, in its point style's colour (else the series'), named by its X value
+        /// label (after the series' name when there are more series), showing its value when a
+        /// label is attached to the point.
+        /// </summary>
+        void AddPie(GraphPane pane, ChartGroup grp, int groupIndex)
         {
-            foreach (ChartDataSeries s in grp.ChartData.SeriesList)
+            List<ChartDataSeries> list = grp.ChartData.SeriesList.items;
+            for (int si = 0; si < list.Count; si++)
             {
+                ChartDataSeries s = list[si];
                 if (!s.Display)
                     continue;
-                double value = s.Y.values.Where(v => !IsHole(v)).Sum();
-                PieItem slice = pane.AddPieSlice(value, s.FillStyle.Color1, grp.Pie.OtherOffset / 100.0, s.LegendEntry ? s.Label : string.Empty);
-                slice.Fill = SeriesFill(s.FillStyle, false);
-                slice.Border.IsVisible = grp.ShowOutline;
-                slice.LabelType = PieLabelType.None;
+                Color[] colors = PointColors(grp, si, s);
+                for (int i = 0; i < s.Y.Length; i++)
+                {
+                    if (IsHole(s.Y.values[i]))
+                        continue;
+                    ValueLabel v = chartArea.AxisX.ValueLabels.FirstOrDefault(l => i < s.X.Length && l.NumericValue == s.X.values[i]);
+                    string name = v == null ? s.Label : list.Count > 1 ? s.Label + " - " + v.Text : v.Text;
+                    PieItem slice = pane.AddPieSlice(s.Y.values[i], s.FillStyle.Color1, grp.Pie.OtherOffset / 100.0, s.LegendEntry ? name : string.Empty);
+                    slice.Fill = colors != null ? new Fill(colors[i]) : SeriesFill(s.FillStyle, false);
+                    slice.Border.IsVisible = grp.ShowOutline;
+                    slice.LabelType = chartLabels.LabelsCollection.Any(l => l.Visible && l.AttachMethod == AttachMethodEnum.DataIndex
+                        && l.AttachMethodData.GroupIndex == groupIndex && l.AttachMethodData.SeriesIndex == si && l.AttachMethodData.PointIndex == i)
+                        ? PieLabelType.Value : PieLabelType.None;
+                }
             }
+        }
+
+        /// <summary>
+        /// A polar or radar chart: each series a closed line round the centre, its point i at i/n
+        /// of the turn (from the top, clockwise) as far out as its value, over a round grid with
+        /// a spoke per point named by the X value label at i.
+        /// </summary>
+        void AddRadar(GraphPane pane, ChartGroup grp)
+        {
+            List<ChartDataSeries> list = grp.ChartData.SeriesList.Where(s => s.Display).ToList();
+            int n = list.Select(s => s.Y.Length).DefaultIfEmpty(0).Max();
+            double r = list.SelectMany(s => s.Y.values).Where(v => !IsHole(v)).Select(Math.Abs).DefaultIfEmpty(0).Max();
+            if (r == 0)
+                r = 1;
+            Func<int, double, PointPair> at = (i, v) => new PointPair(v * Math.Sin(2 * Math.PI * i / n), v * Math.Cos(2 * Math.PI * i / n));
+            for (int k = 1; k <= 4; k++)
+            {
+                EllipseObj ring = new EllipseObj(-r * k / 4, r * k / 4, r * k / 2, r * k / 2, Color.LightGray, Color.Empty);
+                ring.Fill.IsVisible = false;
+                ring.ZOrder = ZOrder.E_BehindCurves;
+                pane.GraphObjList.Add(ring);
+            }
+            for (int i = 0; i < n; i++)
+            {
+                PointPair end = at(i, r);
+                pane.GraphObjList.Add(new LineObj(Color.LightGray, 0, 0, end.X, end.Y) { ZOrder = ZOrder.E_BehindCurves });
+                ValueLabel v = chartArea.AxisX.ValueLabels.FirstOrDefault(l => l.NumericValue == i);
+                if (v != null)
+                    pane.GraphObjList.Add(new TextObj(v.Text, end.X * 1.12, end.Y * 1.12) { FontSpec = MakeFont(chartArea.AxisX.Font, chartArea.AxisX.ForeColor) });
+            }
+            foreach (ChartDataSeries s in list)
+            {
+                PointPairList pts = new PointPairList();
+                for (int i = 0; i < s.Y.Length; i++)
+                    pts.Add(IsHole(s.Y.values[i]) ? new PointPair(PointPair.Missing, PointPair.Missing) : at(i, s.Y.values[i]));
+                if (pts.Count > 0)
+                    pts.Add(pts[0].Clone());
+                LineItem line = pane.AddCurve(s.LegendEntry ? s.Label : string.Empty, pts, s.LineStyle.Color, SymbolType.None);
+                line.Line.Width = Math.Max(1, s.LineStyle.Thickness);
+                line.Line.Style = Dash(s.LineStyle.Pattern);
+                SetSymbol(line.Symbol, s.SymbolStyle, null);
+                line.Label.IsVisible = s.LegendEntry && !string.IsNullOrEmpty(s.Label);
+            }
+            pane.XAxis.Scale.Min = pane.YAxis.Scale.Min = -1.25 * r;
+            pane.XAxis.Scale.Max = pane.YAxis.Scale.Max = 1.25 * r;
+        }
+
+        /// <summary>Widens the X or the Y range of a polar or radar chart so that its rings are round.</summary>
+        void KeepRound(GraphPane pane)
+        {
+            Chart2DTypeEnum type = chartGroups.Group0.ChartType;
+            if (type != Chart2DTypeEnum.Polar && type != Chart2DTypeEnum.Radar)
+                return;
+            double k = pane.Chart.Rect.Width / pane.Chart.Rect.Height;
+            ZedGraph.Scale scale = k > 1 ? pane.XAxis.Scale : pane.YAxis.Scale;
+            scale.Min *= Math.Max(k, 1 / k);
+            scale.Max *= Math.Max(k, 1 / k);
         }
 
         /// <summary>Adds a trend computed from one series (average, minimum, maximum, moving average or logarithmic fit).</summary>

@@ -9,7 +9,9 @@ namespace C1.Win.C1Chart
         XYPlot,
         Pie,
         Bar,
-        Area
+        Area,
+        Polar,
+        Radar
     }
 
     public enum FillTypeEnum

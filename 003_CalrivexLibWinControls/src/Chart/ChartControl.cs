@@ -17,7 +17,8 @@ namespace Calrivex.Lib.WinControls.Chart
     /// The chart of a report. It draws what the report's table (Grid) shows, as the report's
     /// chart settings say: one series per data column (per data row with the measures on rows)
     /// of the report's chart measures, one point per data row, in the chosen chart type, stacked
-    /// or not, with or without legend and labels. It redraws when the table is filled again.
+    /// or not, in the colours of the report's colour schema, with or without legend, labels,
+    /// minimum, maximum, average and trend lines. It redraws when the table is filled again.
     /// </summary>
     [ToolboxItem(false)]
     public class ChartControl : C1Chart
@@ -145,6 +146,9 @@ namespace Calrivex.Lib.WinControls.Chart
             ChartGroup group = ChartGroups[0];
             ChartData data = group.ChartData;
             data.SeriesList.Clear();
+            data.PointStylesList.Clear();
+            data.TrendsList.Clear();
+            ChartLabels.LabelsCollection.Clear();
             ChartArea.AxisX.ValueLabels.Clear();
             Report report = grid != null ? grid.ActiveAnalysis as Report : null;
             if (report == null || grid.Structure == null || grid.RowsDataCount < 1 || grid.ColumnsDataCount < 1)
@@ -190,16 +194,51 @@ namespace Calrivex.Lib.WinControls.Chart
             for (int i = 0; i < points.Count; i++)
                 ChartArea.AxisX.ValueLabels.Add(i, onRows ? ColumnCaption(points[i]) : RowCaption(points[i]));
             ChartArea.AxisX.AnnoMethod = AnnotationMethodEnum.ValueLabels;
+            // Colours of the report's colour schema, data values, Max/Min/Average and trend lines
+            // as the ribbon, the designer and the settings dialog set them (the graph settings'
+            // values first, else the report's); the ribbon's Logarithmic trend is the chart's Log,
+            // and a trend type the chart has no line for draws none.
+            GraphColorSchema colors = gs.ColorSchema ?? new ColorSchemaManager().GetSchema(gs.SchemaName);
+            GraphLabel label = (cfg != null ? cfg.GetValue<GraphLabel>("Label") : null) ?? gs.Label;
+            string forecast = Setting(cfg, "TrendForecastType", gs.TrendForecastType);
+            TrendLineTypeEnum trend = TrendLineTypeEnum.Log;
+            bool showTrend = Setting(cfg, "ShowTrend", gs.ShowTrend) && Enum.TryParse(forecast == "Logarithmic" ? "Log" : forecast, out trend);
             foreach (int line in seriesLines)
             {
+                int si = data.SeriesList.Count;
                 ChartDataSeries s = data.SeriesList.AddNewSeries();
                 s.Label = onRows ? RowCaption(line) : ColumnCaption(line);
+                s.FillStyle.Color1 = s.LineStyle.Color = s.SymbolStyle.Color = colors.GetColorForIndex(si);
                 for (int i = 0; i < points.Count; i++)
                 {
                     decimal? d = onRows ? grid.GetDecimalValue(line, points[i]) : grid.GetDecimalValue(points[i], line);
                     s.X.Add((double)i);
                     s.Y.Add(d.HasValue ? (double)d.Value : data.Hole);
+                    if (label != null && label.Enabled && d.HasValue)
+                    {
+                        C1.Win.C1Chart.Label l = ChartLabels.LabelsCollection.AddNewLabel();
+                        l.AttachMethod = AttachMethodEnum.DataIndex;
+                        l.AttachMethodData.SeriesIndex = si;
+                        l.AttachMethodData.PointIndex = i;
+                        l.Text = onRows ? grid.GetDataDisplay(line, points[i]) : grid.GetDataDisplay(points[i], line);
+                    }
+                    // A pie has a slice per point, each in its own colour.
+                    if (group.ChartType == Chart2DTypeEnum.Pie)
+                    {
+                        PointStyle ps = data.PointStylesList.AddNewPointStyle();
+                        ps.SeriesIndex = si;
+                        ps.PointIndex = i;
+                        ps.FillStyle.Color1 = colors.GetColorForIndex(si * points.Count + i);
+                    }
                 }
+                if (Setting(cfg, "ShowMin", gs.ShowMin))
+                    AddTrend(data, si, TrendLineTypeEnum.Minimum, 0);
+                if (Setting(cfg, "ShowMax", gs.ShowMax))
+                    AddTrend(data, si, TrendLineTypeEnum.Maximum, 0);
+                if (Setting(cfg, "ShowAverage", gs.ShowAverage))
+                    AddTrend(data, si, TrendLineTypeEnum.Average, 0);
+                if (showTrend)
+                    AddTrend(data, si, trend, Setting(cfg, "TrendPeriods", gs.TrendPeriods));
             }
             // The legend as the ribbon and the designer set it: the graph settings' "Legend" first,
             // else the report's (compass and orientation in the chart's own numbering).
@@ -213,6 +252,31 @@ namespace Calrivex.Lib.WinControls.Chart
             Header.Text = report.Caption;
             Header.Visible = !string.IsNullOrEmpty(report.Caption);
             Invalidate();
+        }
+
+        /// <summary>
+        /// The graph settings' value of the key, else the report's.
+        /// </summary>
+        private static T Setting<T>(IGenericConfiguration cfg, string key, T fallback)
+        {
+            return cfg != null && cfg.Values != null && cfg.Values.ContainsKey(key) ? cfg.GetValue<T>(key) : fallback;
+        }
+
+        /// <summary>
+        /// A dashed line of the series' colour: its minimum, maximum, average or trend over the
+        /// periods (the moving average's points, the forecast's reach).
+        /// </summary>
+        private static void AddTrend(ChartData data, int series, TrendLineTypeEnum type, int periods)
+        {
+            TrendLine t = new TrendLine();
+            t.TrendLineType = type;
+            t.SeriesIndex = series;
+            t.Period = periods;
+            t.ForecastForward = periods;
+            t.LineStyle.Color = data.SeriesList[series].LineStyle.Color;
+            t.LineStyle.Pattern = LinePatternEnum.Dash;
+            t.LegendEntry = false;
+            data.TrendsList.Add(t);
         }
 
         private static bool IsChartMeasure(List<string> measures, string measure)
@@ -258,9 +322,11 @@ namespace Calrivex.Lib.WinControls.Chart
                     return Chart2DTypeEnum.Pie;
                 case GraphTypeEnum.Area:
                     return Chart2DTypeEnum.Area;
-                case GraphTypeEnum.Line:
                 case GraphTypeEnum.Polar:
+                    return Chart2DTypeEnum.Polar;
                 case GraphTypeEnum.Radar:
+                    return Chart2DTypeEnum.Radar;
+                case GraphTypeEnum.Line:
                     return Chart2DTypeEnum.XYPlot;
                 default:
                     return Chart2DTypeEnum.Bar;

@@ -689,7 +689,7 @@ namespace C1.Win.C1Chart
             scale.Max *= Math.Max(k, 1 / k);
         }
 
-        /// <summary>Adds a trend computed from one series (average, minimum, maximum, moving average or logarithmic fit).</summary>
+        /// <summary>Adds a trend computed from one series (average, minimum, maximum, moving average, or logarithmic, polynomial, exponential, power or Fourier fit).</summary>
         void AddTrend(GraphPane pane, ChartGroup grp, TrendLine t, bool inv, bool x2, bool y2)
         {
             if (t.SeriesIndex < 0 || t.SeriesIndex >= grp.ChartData.SeriesList.Count)
@@ -741,6 +741,28 @@ namespace C1.Win.C1Chart
                         pts.Add(x, a + b * Math.Log(x));
                     }
                     break;
+                case TrendLineTypeEnum.Polynom:
+                case TrendLineTypeEnum.Exponent:
+                case TrendLineTypeEnum.Power:
+                case TrendLineTypeEnum.Fourier:
+                    // Least squares fit of a polynomial of order 2, of y = a e^(bx) as ln y = ln a + b x
+                    // (y > 0), of y = a x^b as ln y = ln a + b ln x (x, y > 0), or of the Fourier series
+                    // a0 + a1 cos x + b1 sin x.
+                    bool exp = t.TrendLineType == TrendLineTypeEnum.Exponent, pow = t.TrendLineType == TrendLineTypeEnum.Power;
+                    List<int> fit = Enumerable.Range(0, xs.Count).Where(i => (!exp && !pow || ys[i] > 0) && (!pow || xs[i] > 0)).ToList();
+                    Func<double, double>[] basis = t.TrendLineType == TrendLineTypeEnum.Polynom ? new Func<double, double>[] { v => 1, v => v, v => v * v }
+                        : t.TrendLineType == TrendLineTypeEnum.Fourier ? new Func<double, double>[] { v => 1, Math.Cos, Math.Sin }
+                        : new Func<double, double>[] { v => 1, exp ? (Func<double, double>)(v => v) : Math.Log };
+                    double[] c = Fit(fit.Select(i => xs[i]).ToList(), fit.Select(i => exp || pow ? Math.Log(ys[i]) : ys[i]).ToList(), basis);
+                    if (c == null)
+                        return;
+                    double from = fit.Min(i => xs[i]);
+                    for (int k = 0; k <= 20; k++)
+                    {
+                        double x = from + (x1 - from) * k / 20, y = Enumerable.Range(0, c.Length).Sum(j => c[j] * basis[j](x));
+                        pts.Add(x, exp || pow ? Math.Exp(y) : y);
+                    }
+                    break;
             }
             if (inv)
                 foreach (PointPair p in pts)
@@ -756,6 +778,37 @@ namespace C1.Win.C1Chart
             line.Label.IsVisible = t.LegendEntry;
             line.IsX2Axis = x2;
             line.IsY2Axis = y2;
+        }
+
+        /// <summary>Least squares coefficients of the basis functions over the points (normal equations
+        /// solved by elimination); null where the points don't fix them.</summary>
+        static double[] Fit(List<double> xs, List<double> ys, Func<double, double>[] basis)
+        {
+            int m = basis.Length;
+            double[,] a = new double[m, m + 1];
+            for (int p = 0; p < xs.Count; p++)
+                for (int i = 0; i < m; i++)
+                {
+                    for (int j = 0; j < m; j++)
+                        a[i, j] += basis[i](xs[p]) * basis[j](xs[p]);
+                    a[i, m] += basis[i](xs[p]) * ys[p];
+                }
+            for (int i = 0; i < m; i++)
+            {
+                int pivot = Enumerable.Range(i, m - i).OrderByDescending(r => Math.Abs(a[r, i])).First();
+                if (Math.Abs(a[pivot, i]) < 1e-9)
+                    return null;
+                for (int j = 0; j <= m; j++)
+                {
+                    double tmp = a[i, j];
+                    a[i, j] = a[pivot, j];
+                    a[pivot, j] = tmp;
+                }
+                for (int r = 0; r < m; r++)
+                    for (int j = m; j >= i && r != i; j--)
+                        a[r, j] -= a[r, i] / a[i, i] * a[i, j];
+            }
+            return Enumerable.Range(0, m).Select(i => a[i, m] / a[i, i]).ToArray();
         }
 
         void AddAlarmZones(GraphPane pane)

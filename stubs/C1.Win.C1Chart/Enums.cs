@@ -63,7 +63,11 @@ namespace C1.Win.C1Chart
         Minimum,
         Maximum,
         Average,
-        MovingAverage
+        MovingAverage,
+        Polynom,
+        Exponent,
+        Power,
+        Fourier
     }
 
     public enum SymbolShapeEnum

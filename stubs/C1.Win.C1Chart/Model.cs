@@ -543,7 +543,7 @@ namespace C1.Win.C1Chart
         }
     }
 
-    /// <summary>A line computed from a series' values (average, minimum, maximum, moving average, logarithmic fit).</summary>
+    /// <summary>A line computed from a series' values (average, minimum, maximum, moving average, or logarithmic, polynomial, exponential, power or Fourier fit).</summary>
     public class TrendLine
     {
         public TrendLine()

@@ -197,7 +197,7 @@ namespace Calrivex.Lib.WinControls.Chart
             // Colours of the report's colour schema, data values, Max/Min/Average and trend lines
             // as the ribbon, the designer and the settings dialog set them (the graph settings'
             // values first, else the report's); the ribbon's Logarithmic trend is the chart's Log,
-            // and a trend type the chart has no line for draws none.
+            // its other trend types (Polynom, Exponent, Power, Fourier, MovingAverage) the chart's own.
             GraphColorSchema colors = gs.ColorSchema ?? new ColorSchemaManager().GetSchema(gs.SchemaName);
             GraphLabel label = (cfg != null ? cfg.GetValue<GraphLabel>("Label") : null) ?? gs.Label;
             string forecast = Setting(cfg, "TrendForecastType", gs.TrendForecastType);

@@ -51,6 +51,11 @@ namespace Calrivex.Tests.App
                 "0 Minimum 0", "0 Maximum 0", "0 Average 0", "0 MovingAverage 2",
                 "1 Minimum 0", "1 Maximum 0", "1 Average 0", "1 MovingAverage 2"
             }));
+            foreach (string type in new[] { "Polynom", "Exponent", "Power", "Fourier" })
+            {
+                Click("rb" + type);
+                Assert.That(data.TrendsList.Where(t => t.TrendLineType.ToString() == type).Select(t => t.SeriesIndex + " " + t.ForecastForward), Is.EqualTo(new[] { "0 2", "1 2" }), type);
+            }
         }
 
         /// <summary>

@@ -91,12 +91,31 @@ namespace Calrivex.Lib.WinControls.Printing
                     using (Bitmap b = new Bitmap(c.Width, c.Height))
                     {
                         c.DrawToBitmap(b, new Rectangle(0, 0, c.Width, c.Height));
+                        if (Type.GetType("Mono.Runtime") != null)
+                            DrawChildren(c, b, Point.Empty);
                         float scale = Math.Min(1f, Math.Min((float)area.Width / b.Width, (float)area.Height / b.Height));
                         e.Graphics.DrawImage(b, area.X, area.Y, b.Width * scale, b.Height * scale);
                     }
             }
             page++;
             e.HasMorePages = page < views.Count;
+        }
+
+        /// <summary>
+        /// Mono's DrawToBitmap draws the control alone, not its child controls: the shown ones are
+        /// drawn over it at their places, back to front, and theirs over them.
+        /// </summary>
+        private static void DrawChildren(Control parent, Bitmap b, Point at)
+        {
+            for (int i = parent.Controls.Count - 1; i >= 0; i--)
+            {
+                Control c = parent.Controls[i];
+                if (!c.Visible || c.Width <= 0 || c.Height <= 0)
+                    continue;
+                Rectangle r = new Rectangle(at.X + c.Left, at.Y + c.Top, c.Width, c.Height);
+                c.DrawToBitmap(b, r);
+                DrawChildren(c, b, r.Location);
+            }
         }
 
         private void print_Click(object sender, EventArgs e)

@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Calrivex.Lib.WinControls;
@@ -7,6 +10,7 @@ using Calrivex.Lib.WinControls.Finders;
 using Calrivex.Lib.WinControls.Printing;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Merlin;
+using Calrivex.Tests.Olap;
 using Calrivex.Tests.WinControls;
 using NUnit.Framework;
 
@@ -47,6 +51,59 @@ namespace Calrivex.Tests.App
             {
                 preview.Close();
             }
+        }
+
+        /// <summary>
+        /// The legacy formats opened as the ribbon's Open opens a file: the dynamic document, the
+        /// static report and the dashboard show their figures, the cube's, and no error box.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void OpensTheLegacyFormatsWithTheirFiguresAndNoErrorBox()
+        {
+            int boxes = 0;
+            Timer close = new Timer { Interval = 100 };
+            close.Tick += (sender, e) =>
+            {
+                foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    boxes++;
+                    box.Close();
+                }
+            };
+            close.Start();
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            int tables = 0;
+            foreach (Tuple<string, int> document in new[] { Tuple.Create("Legacy doc.dyndoc-cfg", 1), Tuple.Create("Legacy static.sreport-cfg", 1), Tuple.Create("Legacy dashboard.dashboard-cfg", 2) })
+            {
+                string file = Path.Combine(folder, document.Item1);
+                File.WriteAllText(file, File.ReadAllText(Path.Combine(TestContext.CurrentContext.TestDirectory, "Services", "Data", document.Item1)).Replace("%URL%", OlapServerFixture.Url));
+                center.LoadAnalysisFromFile(file);
+                tables += document.Item2;
+                WaitFor(() => WinControlsFixture.FindAll<OlapTableControl>(center).Count(g => g.Rows.Count > g.Rows.Fixed) == tables);
+            }
+            // A box comes through the engine's notifier: the window works a second more.
+            System.Diagnostics.Stopwatch settle = System.Diagnostics.Stopwatch.StartNew();
+            while (settle.ElapsedMilliseconds < 1000)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            close.Dispose();
+            Assert.That(boxes, Is.EqualTo(0), "error boxes; Errors.log tells of them");
+
+            // Amount by country (the dynamic document, the static report and the first panel) and
+            // Quantity by category and year (the second panel), as the tables show them.
+            Dictionary<string, double> figures = OlapServerFixture.Sums("Amount", "Geography", "Date").GroupBy(s => s.Key.Item1)
+                .ToDictionary(g => g.Key + "|Amount", g => g.Sum(s => s.Value));
+            foreach (KeyValuePair<Tuple<string, string>, double> s in OlapServerFixture.Sums("Quantity", "Product", "Date"))
+                figures[s.Key.Item1 + "|" + s.Key.Item2] = s.Value;
+            List<OlapTableControl> grids = WinControlsFixture.FindAll<OlapTableControl>(center);
+            Assert.That(grids.Select(g => g.Rows.Count - g.Rows.Fixed), Is.EqualTo(new[] { 4, 3, 4, 3 }));
+            foreach (OlapTableControl g in grids)
+                for (int r = g.Rows.Fixed; r < g.Rows.Count; r++)
+                    for (int c = g.Cols.Fixed; c < g.Cols.Count; c++)
+                        Assert.That(double.Parse(g.GetDataDisplay(r, c).Replace(",", ""), CultureInfo.InvariantCulture),
+                            Is.EqualTo(figures[g.GetDataDisplay(r, 0) + "|" + g.GetDataDisplay(0, c)]).Within(0.005));
         }
 
         private static IEnumerable<int> Pixels(Bitmap b)

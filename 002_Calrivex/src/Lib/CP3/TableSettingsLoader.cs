@@ -149,8 +149,10 @@ namespace Calrivex.Lib.CP3
 					uniqueName = CompatibilityHelper.StringFromCData(subNode, "MemberUniqueName");
 					data = CompatibilityHelper.StringFromCData(subNode, "QueryExceptionMaxStyle");
 					maxTableStyle = ParseTableStyle(data);
+					maxTableStyle.Name = "MaxStyle";
 					data = CompatibilityHelper.StringFromCData(subNode, "QueryExceptionMinStyle");
 					minTableStyle = ParseTableStyle(data);
+					minTableStyle.Name = "MinStyle";
 					data = CompatibilityHelper.StringFromCData(subNode, "QueryExceptionMaxValue");
 					maxValue = double.Parse(data, System.Globalization.CultureInfo.InvariantCulture);
 					data = CompatibilityHelper.StringFromCData(subNode, "QueryExceptionMinValue");

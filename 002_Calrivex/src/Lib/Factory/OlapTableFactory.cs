@@ -857,6 +857,9 @@ namespace Calrivex.Lib.Factory
                 resultTable.ErrorMessage = "Cellset is empty.\n";
                 return resultTable;
             }
+            // The measures' types are read from the connection's cube, as the XMLA path reads them
+            // from its structure's cube.
+            this.cube = new CubeFactory().CreateCube(conn);
             bool filterContainsTuple = false;
             // A CellSet with no cells but with tuples on some axis still gets headers; only a
             // fully empty result returns a bare table.

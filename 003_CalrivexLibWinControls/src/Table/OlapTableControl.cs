@@ -1087,20 +1087,7 @@ namespace Calrivex.Lib.WinControls.Table
         public IPopUp PopMenu
         {
             get { return popMenu; }
-            set
-            {
-                if (popMenu != null)
-                    popMenu.OnExecutionRequested -= popMenu_OnExecutionRequested;
-                popMenu = value;
-                if (popMenu != null)
-                    popMenu.OnExecutionRequested += popMenu_OnExecutionRequested;
-            }
-        }
-
-        private void popMenu_OnExecutionRequested(object sender, IExecutableCommand command)
-        {
-            if (OnExecutionRequested != null)
-                OnExecutionRequested(sender, command);
+            set { popMenu = value; }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -31,6 +31,51 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// Drill Down Member on Germany shows its cities in its place, with their sums in the cube;
+        /// Drill Up Member on a city shows Germany again.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void DrillGoesToTheChildrenAndBackToTheParent()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            OlapTable table = OpenReport(center);
+            OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
+            PopUp(grid, RowOf(grid, "Germany"), 0, Calrivex.i18n.Language.WINCTRL_AnalVwCtrl_DrlDwnMem);
+            OlapTable down = Settled(center, table);
+            System.Collections.Generic.Dictionary<string, double> amounts = Amounts(grid);
+            Assert.That(amounts.Keys, Has.Member("Berlin").And.Member("Munich").And.No.Member("Germany"));
+            foreach (string city in new[] { "Berlin", "Munich" })
+                Assert.That(amounts[city], Is.EqualTo(Olap.OlapServerFixture.SampleCube().Elements("Fact")
+                    .Where(f => (string)f.Attribute("Geography") == city).Sum(f => (double)f.Attribute("Amount"))).Within(1e-6), city);
+
+            PopUp(grid, RowOf(grid, "Berlin"), 0, Calrivex.i18n.Language.WINCTRL_AnalVwCtrl_DrlUpMem);
+            Settled(center, down);
+            amounts = Amounts(grid);
+            Assert.That(amounts.Keys, Has.Member("Germany").And.No.Member("Berlin"));
+            Assert.That(amounts["Germany"], Is.EqualTo(Olap.OlapServerFixture.Sums("Amount", "Geography", "Geography")[System.Tuple.Create("Germany", "Germany")]).Within(1e-6));
+        }
+
+        private static int RowOf(OlapTableControl grid, string caption)
+        {
+            for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)
+                if (grid.GetCoord(r, 0).Caption == caption)
+                    return r;
+            Assert.Fail(caption + " is not shown");
+            return -1;
+        }
+
+        /// <summary>
+        /// The first data column's value per row caption.
+        /// </summary>
+        private static System.Collections.Generic.Dictionary<string, double> Amounts(OlapTableControl grid)
+        {
+            System.Collections.Generic.Dictionary<string, double> amounts = new System.Collections.Generic.Dictionary<string, double>();
+            for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)
+                amounts[grid.GetCoord(r, 0).Caption] = (double)grid.GetDecimalValue(r, grid.ColumnsDataFirst).Value;
+            return amounts;
+        }
+
+        /// <summary>
         /// The result once a new one came and no other follows for two seconds.
         /// </summary>
         private static OlapTable Settled(AnalysisCenterControl center, OlapTable previous)

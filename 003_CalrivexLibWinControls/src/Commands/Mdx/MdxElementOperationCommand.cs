@@ -133,7 +133,7 @@ namespace Calrivex.Lib.WinControls.Commands.Mdx
 
         /// <summary>
         /// Takes the clicked coordinate and the selection. Only swapping axes and a new MDX text need
-        /// no coordinate; member operations need a member.
+        /// no coordinate; member operations need a member, a drill also a level to go to.
         /// </summary>
         public bool Initialize(IOlapStructure structure, Coord target, Coords coords)
         {
@@ -150,11 +150,25 @@ namespace Calrivex.Lib.WinControls.Commands.Mdx
                 case MdxElementTransformationType.RemoveMember:
                 case MdxElementTransformationType.IsolateMember:
                 case MdxElementTransformationType.PushToFilter:
+                    isInitialized = target != null && target.IsMember && coords != null && coords.Count > 0;
+                    break;
                 case MdxElementTransformationType.DrillDownMember:
+                case MdxElementTransformationType.DrillDownLevel:
                 case MdxElementTransformationType.DrillDownSet:
                 case MdxElementTransformationType.DrillUpMember:
                 case MdxElementTransformationType.DrillUpSet:
-                    isInitialized = target != null && target.IsMember && coords != null && coords.Count > 0;
+                    // A drill's target is the level it goes to: the one below the member's level,
+                    // or above it for a drill up.
+                    int step = transformationType == MdxElementTransformationType.DrillUpMember || transformationType == MdxElementTransformationType.DrillUpSet ? -1 : 1;
+                    Level level = null;
+                    if (target != null && target.IsMember)
+                        foreach (Level l in structure.Cube[target.Dimension][target.Hierarchy].Levels)
+                            if (l.LevelDepth == target.LevelNumber + step)
+                                level = l;
+                    this.targets = new Coords();
+                    if (level != null)
+                        targets.Add(new Coord { AxisIndex = target.AxisIndex, Caption = target.Caption, Dimension = target.Dimension, Hierarchy = target.Hierarchy, ElementType = CoordType.Level, Level = level.UniqueName, LevelNumber = level.LevelDepth, UniqueName = level.UniqueName });
+                    isInitialized = level != null;
                     break;
                 default:
                     isInitialized = target != null;

@@ -579,7 +579,8 @@ namespace Calrivex.Lib.WinControls.Table
 
         /// <summary>
         /// The structure of the result: the report's cube and axes, the measures met in the table
-        /// (in table order, with the cube's formats and types) and where each one lies.
+        /// (in table order, with the cube's formats and types) and where each one lies, and the
+        /// statistics, which the report's structure shares.
         /// </summary>
         private IOlapStructure CreateStructure(PlayerReport report, OlapTable t)
         {
@@ -592,7 +593,7 @@ namespace Calrivex.Lib.WinControls.Table
             {
                 Utility.E(ex, false);
             }
-            QueryStructure qs = new QueryStructure();
+            QueryStructure qs = new QueryStructure { Statistics = new Olap.ResultStatistics() };
             if (source != null)
             {
                 qs.Cube = source.Cube;
@@ -600,7 +601,7 @@ namespace Calrivex.Lib.WinControls.Table
                 qs.Axis1Hierarchies = source.Axis1Hierarchies;
                 qs.FilterElements = source.FilterElements;
                 qs.KeyPerformanceIndicators = source.KeyPerformanceIndicators;
-                qs.Statistics = source.Statistics;
+                source.Statistics = qs.Statistics;
             }
             switch (t.MeasureLocation)
             {
@@ -752,7 +753,8 @@ namespace Calrivex.Lib.WinControls.Table
 
         /// <summary>
         /// For each measure: the grid rows that hold it and, per row, the names of the columns
-        /// where it stands. With measures on rows a measure's rows list every data column.
+        /// where it stands. With measures on rows a measure's rows list every data column. Each
+        /// measure's smallest and largest value and sum go to the statistics.
         /// </summary>
         private void CreateMeasureMap(OlapTable t)
         {
@@ -780,6 +782,11 @@ namespace Calrivex.Lib.WinControls.Table
                     {
                         if (d.Value > record.MaxValue) record.MaxValue = d.Value;
                         if (d.Value < record.MinValue) record.MinValue = d.Value;
+                        Olap.ResultStatistics s = structure.Statistics;
+                        bool first = !s.MeasureSum.ContainsKey(mi.UniqueName);
+                        s.MeasureMin[mi.UniqueName] = first ? d.Value : Math.Min(s.MeasureMin[mi.UniqueName], d.Value);
+                        s.MeasureMax[mi.UniqueName] = first ? d.Value : Math.Max(s.MeasureMax[mi.UniqueName], d.Value);
+                        s.MeasureSum[mi.UniqueName] = (first ? 0 : s.MeasureSum[mi.UniqueName]) + d.Value;
                     }
                 }
             foreach (string key in map.Keys.ToList())

@@ -6,6 +6,7 @@ using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Finders;
 using Calrivex.Lib.WinControls.Table;
+using Calrivex.Lib.WinControls.Table.Controls;
 using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Merlin;
 using NUnit.Framework;
@@ -53,6 +54,28 @@ namespace Calrivex.Tests.App
             amounts = Amounts(grid);
             Assert.That(amounts.Keys, Has.Member("Germany").And.No.Member("Berlin"));
             Assert.That(amounts["Germany"], Is.EqualTo(Olap.OlapServerFixture.Sums("Amount", "Geography", "Geography")[System.Tuple.Create("Germany", "Germany")]).Within(1e-6));
+        }
+
+        /// <summary>
+        /// A bar mini chart chosen for Amount on the MiniGraph tab starts from Amount's smallest and
+        /// largest value in the result and stands in each Amount cell.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void MiniChartChosenOnTheRibbonIsDrawnInTheMeasuresCells()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            OpenReport(center);
+            OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
+            ToolStripItem bar = Views(window).Single(v => v.Tag is WrappedRibbonButton && ((WrappedRibbonButton)v.Tag).Name == "rbBar"
+                && ((WrappedRibbonGroup)((C1.Win.C1Ribbon.RibbonMenu)((WrappedRibbonButton)v.Tag).Tag).Tag).ReferenceMeasure.UniqueMeasureName == "[Measures].[Amount]");
+            bar.PerformClick();
+            System.Windows.Forms.Application.DoEvents();
+            for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)
+                Assert.That(grid.MiniGraph[r, grid.ColumnsDataFirst], Is.Not.Null, "row " + r);
+            Lib.Configuration.IMiniChartConfiguration drawn = grid.MiniGraph[grid.RowsDataFirst, grid.ColumnsDataFirst].Configuration;
+            System.Collections.Generic.ICollection<double> sums = Olap.OlapServerFixture.Sums("Amount", "Geography", "Geography").Values;
+            Assert.That(drawn.GetValue<double>("measure_min"), Is.EqualTo(sums.Min()).Within(1e-6));
+            Assert.That(drawn.GetValue<double>("measure_max"), Is.EqualTo(sums.Max()).Within(1e-6));
         }
 
         private static int RowOf(OlapTableControl grid, string caption)

@@ -78,6 +78,30 @@ namespace Calrivex.Tests.App
             Assert.That(drawn.GetValue<double>("measure_max"), Is.EqualTo(sums.Max()).Within(1e-6));
         }
 
+        /// <summary>
+        /// Table › Format Short and Short Decimal show each country's Amount in thousands (K),
+        /// whole or with two decimals.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void ShortFormatsShowThousandsAsK()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            OpenReport(center);
+            OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
+            System.Collections.Generic.Dictionary<System.Tuple<string, string>, double> sums = Olap.OlapServerFixture.Sums("Amount", "Geography", "Geography");
+            foreach (string button in new[] { "rbTableFormatShort", "rbTableFormatShortDecimal" })
+            {
+                Click(button);
+                for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)
+                {
+                    string shown = grid.GetDataDisplay(r, grid.ColumnsDataFirst);
+                    string country = grid.GetCoord(r, 0).Caption;
+                    double thousands = sums[System.Tuple.Create(country, country)] / 1000;
+                    Assert.That(shown, Is.EqualTo(thousands.ToString(button == "rbTableFormatShort" ? "#,#0" : "#,#0.00") + " K"), button + " " + country);
+                }
+            }
+        }
+
         private static int RowOf(OlapTableControl grid, string caption)
         {
             for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)

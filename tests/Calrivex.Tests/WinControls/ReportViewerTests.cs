@@ -149,7 +149,7 @@ namespace Calrivex.Tests.WinControls
 
         /// <summary>
         /// The values are shown in the number format the report's "table.values.format" names
-        /// (client_short: whole numbers with groups), and a transformation's own format (rank:
+        /// (client_short: whole thousands, as K), and a transformation's own format (rank:
         /// "#") is kept.
         /// </summary>
         [Test]
@@ -159,7 +159,7 @@ namespace Calrivex.Tests.WinControls
             report.BeginInit();
             report.Settings.SetValue("table.values.format", "client_short");
             report.EndInit();
-            Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#,#0"), "normal");
+            Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#,#0, K"), "normal");
             report.ResultDisplayMode = ResultDisplayModeEnum.Rank;
             Assert.That(table.Cols[table.ColumnsDataFirst].Format, Is.EqualTo("#"));
         }

@@ -53,20 +53,21 @@ namespace Calrivex.Lib.Olap.Structure
         }
 
         /// <summary>
-        /// Format for short (whole number) display of numeric values; other values keep their
-        /// current format.
+        /// Format for short display of numeric values, in whole thousands (1,200.99 -> 1 K); other
+        /// values keep their current format.
         /// </summary>
         public string ShortFormat
         {
-            get { return IsNumeric ? "#,#0" : CurrentFormat; }
+            get { return IsNumeric ? "#,#0, K" : CurrentFormat; }
         }
 
         /// <summary>
-        /// Format for short display of numeric values with two decimals.
+        /// Format for short display of numeric values in thousands with two decimals (1,230.99 ->
+        /// 1.23 K).
         /// </summary>
         public string ShortFormatWithDecimals
         {
-            get { return IsNumeric ? "#,#0.00" : CurrentFormat; }
+            get { return IsNumeric ? "#,#0,.00 K" : CurrentFormat; }
         }
 
         /// <summary>

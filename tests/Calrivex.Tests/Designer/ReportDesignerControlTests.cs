@@ -29,7 +29,7 @@ namespace Calrivex.Tests.Designer
     /// through AnalysisConfigurator.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]
-    public class ReportDesignerControlTests
+    public partial class ReportDesignerControlTests
     {
         Form window;
         ReportDesignerControl designer;

@@ -1,4 +1,5 @@
 using System;
+using Calrivex.Meta;
 
 namespace Calrivex.Lib.Olap.Structure
 {
@@ -21,8 +22,11 @@ namespace Calrivex.Lib.Olap.Structure
         }
 
         /// <summary>
-        /// The hierarchies of this dimension, keyed by unique name.
+        /// The hierarchies of this dimension, keyed by unique name. Not saved: each hierarchy names
+        /// this dimension as its parent, and the hierarchies are read from the cube built when the
+        /// analysis runs.
         /// </summary>
+        [CalrivexIgnoreProperty]
         public new OlapCollection<Hierarchy> Hierarchies
         {
             get { return hierarchies; }

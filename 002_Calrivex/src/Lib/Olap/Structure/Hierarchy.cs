@@ -1,4 +1,5 @@
 using System;
+using Calrivex.Meta;
 
 namespace Calrivex.Lib.Olap.Structure
 {
@@ -43,6 +44,11 @@ namespace Calrivex.Lib.Olap.Structure
         {
         }
 
+        /// <summary>
+        /// Not saved: each level names this hierarchy as its parent, and the levels are read from
+        /// the cube built when the analysis runs.
+        /// </summary>
+        [CalrivexIgnoreProperty]
         public OlapCollection<Level> Levels
         {
             get { return levels; }

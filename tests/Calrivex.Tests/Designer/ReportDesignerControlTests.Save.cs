@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Calrivex.Lib;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Extensions;
+using Calrivex.Lib.Olap.Core;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.WinControls;
+using Calrivex.Lib.WinControls.Commands;
+using Calrivex.Lib.WinControls.Designer;
+using Calrivex.Tests.WinControls;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.Designer
+{
+    public partial class ReportDesignerControlTests
+    {
+        /// <summary>
+        /// An analysis designed by dragging the cube browser's Amount and Quantity to Columns and
+        /// Country to Rows, saved with File › Save › Save to disk, opens again with no error and
+        /// runs as before.
+        /// </summary>
+        [Test]
+        public void DesignedAnalysisSavedToDiskReopensAsDesigned()
+        {
+            Report report = NewAnalysis();
+            AnalysisCenterControl center = designer.AnalysisCenterControl;
+            MdxElementListControl lists = center.SelectedElementList;
+            Drop("[Measures].[Amount]", lists.Axis0Ctrl);
+            Drop("[Measures].[Quantity]", lists.Axis0Ctrl);
+            Drop("[Geography].[Geography].[Country]", lists.Axis1Ctrl);
+            // Each drop runs the analysis again (Auto Run).
+            WaitFor(() => { lock (handled) return handled.OfType<RequeryCommand>().Count() == 3; });
+
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
+            string log = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "CPBIS", "logs", "Errors.log");
+            long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
+            try
+            {
+                // The save dialog is answered with the file's path, as a user types it.
+                using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer() { Interval = 100 })
+                {
+                    answer.Tick += (s, e) =>
+                    {
+                        Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
+                        if (dialog == null)
+                            return;
+                        answer.Stop();
+                        WinControlsFixture.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                        WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
+                    };
+                    answer.Start();
+                    ExportCommand save = center.SelectedAnalysisCommands.SaveCommand;
+                    Item("saveToDiskToolStripMenuItem").PerformClick();
+                    WaitFor(() => save.CommandStatus == CommandStatusEnum.Executed);
+                }
+
+                center.LoadAnalysisFromFile(path);
+                WaitFor(() => center.ActiveAnalysis != report && center.ActiveAnalysis is Report);
+                Report reopened = (Report)center.ActiveAnalysis;
+                WaitFor(() => reopened.Query.DataSource != null && reopened.Query.DataSource.Data is OlapTable);
+
+                lock (errors)
+                    Assert.That(errors, Is.Empty);
+                Assert.That(File.Exists(log) ? new FileInfo(log).Length : 0, Is.EqualTo(logged), "Errors.log");
+                Assert.That(((OlapTable)reopened.Query.DataSource.Data).DataRowCount, Is.EqualTo(((OlapTable)report.Query.DataSource.Data).DataRowCount));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// Drops the cube browser's element of the unique name on the list, after its last item,
+        /// as a drag from the browser does.
+        /// </summary>
+        void Drop(string uniqueName, MdxElementListView list)
+        {
+            TreeView tree = WinControlsFixture.Find<TreeView>(designer.AnalysisCenterControl.SelectedCubeBrowser);
+            Func<TreeNodeCollection, TreeNode> find = null;
+            find = nodes => nodes.Cast<TreeNode>()
+                .Select(n => n.Tag is IOlapElement && ((IOlapElement)n.Tag).UniqueName == uniqueName ? n : find(n.Nodes))
+                .FirstOrDefault(n => n != null);
+            ListView target = WinControlsFixture.Find<ListView>(list);
+            System.Drawing.Point below = target.PointToScreen(new System.Drawing.Point(target.Width - 1, target.Height - 1));
+            DragEventArgs drop = new DragEventArgs(new DataObject(find(tree.Nodes).Tag), 0, below.X, below.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.Copy);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { drop });
+        }
+    }
+}

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Calrivex.Lib;
+using Calrivex.Lib.Compatibility;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Extensions;
@@ -12,6 +13,8 @@ using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Designer;
+using Calrivex.MdxDesigner;
+using Calrivex.Meta.Presentation;
 using Calrivex.Tests.WinControls;
 using NUnit.Framework;
 
@@ -21,8 +24,8 @@ namespace Calrivex.Tests.Designer
     {
         /// <summary>
         /// An analysis designed by dragging the cube browser's Amount and Quantity to Columns and
-        /// Country to Rows, saved with File › Save › Save to disk, opens again with no error and
-        /// runs as before.
+        /// Country to Rows, its legend set East › Vertical, saved with File › Save › Save to disk,
+        /// opens again with no error and the legend where it was set.
         /// </summary>
         [Test]
         public void DesignedAnalysisSavedToDiskReopensAsDesigned()
@@ -35,6 +38,7 @@ namespace Calrivex.Tests.Designer
             Drop("[Geography].[Geography].[Country]", lists.Axis1Ctrl);
             // Each drop runs the analysis again (Auto Run).
             WaitFor(() => { lock (handled) return handled.OfType<RequeryCommand>().Count() == 3; });
+            new AnalysisConfigurator(report).ShowChartLegend = ChartLegendEnum.EastVertical;
 
             string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
             string log = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "CPBIS", "logs", "Errors.log");
@@ -68,6 +72,10 @@ namespace Calrivex.Tests.Designer
                     Assert.That(errors, Is.Empty);
                 Assert.That(File.Exists(log) ? new FileInfo(log).Length : 0, Is.EqualTo(logged), "Errors.log");
                 Assert.That(((OlapTable)reopened.Query.DataSource.Data).DataRowCount, Is.EqualTo(((OlapTable)report.Query.DataSource.Data).DataRowCount));
+                Assert.That(new AnalysisConfigurator(reopened).ShowChartLegend, Is.EqualTo(ChartLegendEnum.EastVertical));
+                // The saved form names the side as CompassEnum (and the legacy loader) mean it.
+                AnalysisDocument saved = new ReportAnalysisTranslator().ReportToAnalysis(reopened).OfType<AnalysisDocument>().First();
+                Assert.That(saved.Meta.Presentation.Default.Settings.OfType<LegendSettings>().Single().Compass, Is.EqualTo(CompassEnum.East));
             }
             finally
             {

@@ -961,10 +961,15 @@ namespace Calrivex.Lib.Compatibility
             LegendSettings ls = new LegendSettings();
             ps.Add(ls);
 
-            ls.Compass = (CompassEnum)report.GraphSettings.Legend.Compass;
-            ls.Orientation = (OrientationEnum)report.GraphSettings.Legend.Orientation;
-            ls.Reversed = report.GraphSettings.Legend.Reversed;
-            ls.Visible = report.GraphSettings.Legend.Enabled;
+            // The legend as the designer, the ribbon and the chart keep it: the graph settings'
+            // "Legend" first, else the report's. Its compass counts from 0 (north, south, east,
+            // west), CompassEnum's from 1; the orientations are numbered alike.
+            IGenericConfiguration graphConfig = report.Settings.GetValue<IGenericConfiguration>("GraphSettings");
+            GraphLegend legend = (graphConfig != null ? graphConfig.GetValue<GraphLegend>("Legend") : null) ?? report.GraphSettings.Legend;
+            ls.Compass = (CompassEnum)(legend.Compass + 1);
+            ls.Orientation = (OrientationEnum)legend.Orientation;
+            ls.Reversed = legend.Reversed;
+            ls.Visible = legend.Enabled;
 
             PieSettings mps = new PieSettings();
             ps.Add(mps);
@@ -1353,7 +1358,8 @@ namespace Calrivex.Lib.Compatibility
                                     .FirstOrDefault()));
             if (ls != null)
             {
-                gs.Legend.Compass = (int)ls.Compass;
+                // CompassEnum North (1) to West (4) is the chart's 0 to 3; Auto stays north (0).
+                gs.Legend.Compass = Math.Max(0, (int)ls.Compass - 1);
                 gs.Legend.Enabled = ls.Visible;
                 gs.Legend.Orientation = (int)ls.Orientation;
                 gs.Legend.Reversed = ls.Reversed;

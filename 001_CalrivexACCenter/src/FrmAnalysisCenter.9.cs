@@ -400,8 +400,8 @@ namespace Calrivex.AC.Center
             a.BeginInit();
 
 
-            // Inside a dashboard, choosing no table means the combined view and any other choice
-            // means chart-only. This mapping is the reverse of the chart handler.
+            // Inside a dashboard, choosing no table view means the combined view and any other
+            // choice means table-only. This mapping is the reverse of the chart handler.
             if (a.IsDashboardReport)
             {
                 if (rbname == "rbtableviewnone")
@@ -410,30 +410,30 @@ namespace Calrivex.AC.Center
                 }
                 else
                 {
-                    a.Mode = VisualizationModeEnum.Graph;
+                    a.Mode = VisualizationModeEnum.Table;
                 }
             }
             else if (rbname == "rbtableviewnone")
             {
-                // Choosing no table moves a chart-only report to the combined view and
-                // every other report to chart-only.
-                if (a.Mode == VisualizationModeEnum.Graph)
+                // Choosing no table view keeps a combined view and shows every other report's
+                // table alone.
+                if (a.Mode == VisualizationModeEnum.TableAndGraph)
                 {
                     a.Mode = VisualizationModeEnum.TableAndGraph;
                 }
                 else
                 {
-                    a.Mode = VisualizationModeEnum.Graph;
+                    a.Mode = VisualizationModeEnum.Table;
                 }
                 
             }
             else if(a.Mode == VisualizationModeEnum.TableAndGraph)
             {
-                a.Mode = VisualizationModeEnum.Graph;
+                a.Mode = VisualizationModeEnum.TableAndGraph;
             }
-            else if (a.Mode != VisualizationModeEnum.Graph)
+            else if (a.Mode != VisualizationModeEnum.TableAndGraph)
             {
-                a.Mode = VisualizationModeEnum.Graph;
+                a.Mode = VisualizationModeEnum.Table;
             }
             
             switch (rbname)

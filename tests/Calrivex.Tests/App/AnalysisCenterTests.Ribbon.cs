@@ -1,0 +1,55 @@
+using System.Linq;
+using System.Windows.Forms;
+using Calrivex.Lib.Configuration;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Objects;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.WinControls;
+using Calrivex.Lib.WinControls.Finders;
+using Calrivex.Lib.WinControls.Forms;
+using Calrivex.Lib.WinControls.Repository.Controls;
+using Calrivex.Lib.WinControls.Repository.Forms;
+using Calrivex.Lib.WinControls.Viewers;
+using Calrivex.Merlin;
+using Calrivex.Merlin.Tests;
+using C1.Win.C1Ribbon;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.App
+{
+    public partial class AnalysisCenterTests
+    {
+        /// <summary>
+        /// A table view shows the table with its transformation; a report showing table and chart
+        /// keeps both.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void TableViewShowsTheTableWithItsTransformation()
+        {
+            Report report = OpenReport();
+            Click("rbTableViewRank1");
+            Assert.That(new object[] { report.Mode, report.ResultDisplayMode }, Is.EqualTo(new object[] { VisualizationModeEnum.Table, ResultDisplayModeEnum.Rank }));
+            ReportViewerControl viewer = WinControls.WinControlsFixture.Find<ReportViewerControl>(Field<AnalysisCenterControl>("analysisCenterControl1"));
+            WaitFor(() => viewer.Mode == VisualizationModeEnum.Table);
+
+            report.Mode = VisualizationModeEnum.TableAndGraph;
+            Click("rbTableViewPercentInSet1");
+            Assert.That(new object[] { report.Mode, report.ResultDisplayMode }, Is.EqualTo(new object[] { VisualizationModeEnum.TableAndGraph, ResultDisplayModeEnum.PercentInSet }));
+        }
+
+        /// <summary>
+        /// Opens the repository's report as a double click on its node does and waits for its
+        /// result.
+        /// </summary>
+        private Report OpenReport()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
+            RootNode root = explorer.NeoRepository.Settings.Single();
+            explorer.OpenNode(((Node)explorer.NeoRepository.Open(root)).Single(n => n.Caption == "Sales by country"));
+            WaitForResult(center, null);
+            return (Report)center.ActiveAnalysis;
+        }
+    }
+}

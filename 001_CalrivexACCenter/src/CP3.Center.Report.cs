@@ -403,9 +403,9 @@ namespace Calrivex.AC.Center {
 			if (selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.Table
 				|| selectedReport.Mode == Calrivex.Lib.Core.VisualizationModeEnum.TableAndGraph) {
 				switch (selectedReport.ResultDisplayMode) {
-					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.Normal:
+					case Calrivex.Lib.Olap.Data.ResultDisplayModeEnum.MaxMin:
 						activeImage = this.rbTableViewNormal1.LargeImage;
-						// In Normal display mode the min and max toggles show pressed, whatever the
+						// In MaxMin display mode the min and max toggles show pressed, whatever the
 						// settings hold.
 						showMin = showMax = true;
 						break;

@@ -39,6 +39,21 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// In the Normal display mode the Max and Min toggles show the stored flags and a click
+        /// switches the highlight on.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void MaxAndMinTogglesSwitchTheHighlightOn()
+        {
+            Report report = OpenReport();
+            Assert.That(report.ResultDisplayMode, Is.EqualTo(ResultDisplayModeEnum.Normal));
+            Click("rtTableMax");
+            Click("rtTableMin");
+            Assert.That(report.Settings.GetValue<bool>("table.values.show_max") && report.Settings.GetValue<bool>("table.values.show_min"), Is.True);
+            Assert.That(Field<RibbonToggleButton>("rtTableMax").Pressed && Field<RibbonToggleButton>("rtTableMin").Pressed, Is.True);
+        }
+
+        /// <summary>
         /// Opens the repository's report as a double click on its node does and waits for its
         /// result.
         /// </summary>

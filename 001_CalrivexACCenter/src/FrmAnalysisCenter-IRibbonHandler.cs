@@ -964,7 +964,7 @@ namespace Calrivex.AC.Center
                 #region New Dashboard without an analysis
                 // New-dashboard items must work with no analysis open. This block is handled
                 // before the null check that ends the method below.
-                if ((rb.Name.StartsWith("rbDash_") && selectedAnalysis == null) || (rb == ramNewDashboard && selectedAnalysis == null))
+                if ((rb.Name.StartsWith("rbDash_") && selectedAnalysis == null) || rb == ramNewDashboard)
                 {
                     if (rb == rbDash_Vertical || rb == rbDash_Vertical_Map || rb == ramNewDashboard)
                     {

@@ -54,6 +54,22 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// The application menu's New dashboard opens one while a report is open.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void NewDashboardOpensWhileAReportIsOpen()
+        {
+            Report report = OpenReport();
+            Click("ramNewDashboard");
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            WaitFor(() => center.ActiveAnalysis is DashBoard);
+            // Its first panel is a copy of the open report, run on its own.
+            Report copy = (Report)((DashBoard)center.ActiveAnalysis).ReportGroups[0][0];
+            Assert.That(copy, Is.Not.SameAs(report));
+            WaitFor(() => copy.Query.DataSource != null && copy.Query.DataSource.Data is OlapTable);
+        }
+
+        /// <summary>
         /// Opens the repository's report as a double click on its node does and waits for its
         /// result.
         /// </summary>

@@ -1486,6 +1486,7 @@ namespace Calrivex.AC.Center
             this.rgChart_1.Items.Add(this.numPeriods);
             this.rgChart_1.Name = "rgChart_1";
             this.rgChart_1.Text = "Chart";
+            this.rgChart_1.DialogLauncherClick += new System.EventHandler(this.rgGraph_DialogLauncherClick);
             // 
             // rsbChartView1
             // 

@@ -705,6 +705,7 @@ namespace Calrivex.AC.Center
 
         private void rgTable_DialogLauncherClick(object sender, EventArgs e)
         {
+            rgExecute_DialogLauncherClick(sender, e);
         }
 
         private void c1NavBar1_CloseButtonClick(object sender, CancelEventArgs e)

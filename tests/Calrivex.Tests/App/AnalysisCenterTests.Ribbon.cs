@@ -70,6 +70,17 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// The Graph and Table groups' launchers open the report's configuration, on the graph and
+        /// on the analysis tab.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void GraphAndTableLaunchersOpenTheReportsConfiguration()
+        {
+            OpenReport();
+            Assert.That(new[] { Launch("rgChart_1"), Launch("rgTable_1") }, Is.EqualTo(new[] { 2, 1 }));
+        }
+
+        /// <summary>
         /// Opens the repository's report as a double click on its node does and waits for its
         /// result.
         /// </summary>
@@ -81,6 +92,45 @@ namespace Calrivex.Tests.App
             explorer.OpenNode(((Node)explorer.NeoRepository.Open(root)).Single(n => n.Caption == "Sales by country"));
             WaitForResult(center, null);
             return (Report)center.ActiveAnalysis;
+        }
+
+        /// <summary>
+        /// Clicks the shown launcher of a ribbon group and gives the tab the configuration dialog
+        /// opened on (-1 when none opened); the dialog is cancelled.
+        /// </summary>
+        private int Launch(string group)
+        {
+            // The group's tab is chosen first, as the user does.
+            Control panel = All(window).Single(c => c.Name == group && c.Parent != null && c.Parent.Parent is TabPage);
+            TabPage page = (TabPage)panel.Parent.Parent;
+            ((TabControl)page.Parent).SelectedTab = page;
+            Button launcher = panel.Controls.OfType<Button>().Single(b => b.Visible);
+            int tab = -1;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (sender, e) =>
+            {
+                FrmConfiguration dialog = System.Windows.Forms.Application.OpenForms.OfType<FrmConfiguration>().FirstOrDefault();
+                if (dialog == null)
+                    return;
+                answer.Stop();
+                tab = dialog.Controls.OfType<TabControl>().Single().SelectedIndex;
+                dialog.CancelButton.PerformClick();
+            };
+            answer.Start();
+            launcher.PerformClick();
+            System.Windows.Forms.Application.DoEvents();
+            answer.Dispose();
+            return tab;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control inner in All(c))
+                    yield return inner;
+            }
         }
     }
 }

@@ -580,6 +580,7 @@ namespace Calrivex.AC.Center
                     _settings.WebDavUsername = settings.WinUsername;
                     _settings.WebDavPassword = settings.WinPassword;
                     _settings.WebDavDomain = settings.WinDomain;
+                    _settings.DefaultWebDavRepoAddress = settings.SharepointLocation;
 
                     break;
                 case Lib.Objects.LocationTypeEnum.HTTP:

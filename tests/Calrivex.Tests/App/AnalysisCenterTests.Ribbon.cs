@@ -81,6 +81,47 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// A WebDAV repository set up in the repository wizard is kept for the next start: its
+        /// address is stored where InitRepositories reads it.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void RepositoryWizardKeepsTheWebDavAddress()
+        {
+            string webDav = RepositoryServers.WebDav;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (sender, e) =>
+            {
+                // Yes to setting up the repository anew, then the wizard on WebDAV.
+                Form box = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !(f is FrmRepoConfWizard));
+                if (box != null)
+                    box.DialogResult = DialogResult.Yes;
+                FrmRepoConfWizard wizard = System.Windows.Forms.Application.OpenForms.OfType<FrmRepoConfWizard>().FirstOrDefault();
+                if (wizard == null)
+                    return;
+                answer.Stop();
+                Button next = (Button)wizard.Controls.Find("btnNext", true)[0];
+                next.PerformClick();
+                ((WizardStep_2)wizard.Pages[1]).RbWebDAVSource.Checked = true;
+                next.PerformClick();
+                WizardStep_3c step = (WizardStep_3c)wizard.Pages[4];
+                step.SharepointAddress = webDav;
+                step.Username = "sampleuser";
+                step.Password = "<webdav-password>";
+                next.PerformClick();
+                next.PerformClick();
+            };
+            answer.Start();
+            // The repository panel's configure button.
+            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
+            ((ToolStripItem)typeof(RepositoryExplorerControl).GetField("ConfigureCtl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(explorer)).PerformClick();
+            answer.Dispose();
+
+            ACSettings saved = new ACSettings();
+            saved.Init();
+            Assert.That(new object[] { saved.RepositoryType, saved.DefaultWebDavRepoAddress }, Is.EqualTo(new object[] { LocationTypeEnum.WebDAV, webDav }));
+        }
+
+        /// <summary>
         /// Opens the repository's report as a double click on its node does and waits for its
         /// result.
         /// </summary>

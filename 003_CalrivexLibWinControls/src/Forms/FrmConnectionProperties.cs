@@ -2,12 +2,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using Calrivex.i18n;
 using Calrivex.Lib.Core;
+using Calrivex.Lib.Olap;
 
 namespace Calrivex.Lib.WinControls.Forms
 {
     /// <summary>
-    /// Edits a copy of a connection's properties; OK hands the edited copy back in ConnectionData,
-    /// Cancel leaves the connection as it was. NewWindow asks for the analysis to be opened again
+    /// Edits a copy of a connection's properties, or a new OLAP connection when given none; OK
+    /// stores the edited copy in the repository and hands it back in ConnectionData, Cancel
+    /// leaves the connection as it was. NewWindow asks for the analysis to be opened again
     /// in a new window with the edited connection.
     /// </summary>
     public class FrmConnectionProperties : C1.Win.C1Ribbon.C1RibbonForm
@@ -27,8 +29,18 @@ namespace Calrivex.Lib.WinControls.Forms
             Controls.AddRange(new Control[] { GridCtl, NewWindowCtl, OKCtl, CancelCtl });
             AcceptButton = OKCtl;
             CancelButton = CancelCtl;
-            this.connectionData = connectionData == null ? null : (IConnectionData)Poly.Clone(connectionData);
+            OKCtl.Click += OKCtl_Click;
+            this.connectionData = connectionData == null ? new OlapConnectionData() : (IConnectionData)Poly.Clone(connectionData);
             GridCtl.SelectedObject = this.connectionData;
+        }
+
+        /// <summary>
+        /// The connection is kept in the engine's repository, where the lists of connections read
+        /// it.
+        /// </summary>
+        private void OKCtl_Click(object sender, System.EventArgs e)
+        {
+            RENDARA.Repository.Put(connectionData);
         }
 
         /// <summary>

@@ -3,16 +3,19 @@ using System.Drawing;
 using System.Windows.Forms;
 using Calrivex.i18n;
 using Calrivex.Lib.Core;
+using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.Olap.Mdx.Parameters;
 
 namespace Calrivex.Lib.WinControls.Parameters
 {
     /// <summary>
     /// Defines a new parameter of the provider's active report, or edits the one with the given
-    /// ID. The fields are edited on a copy, which OK puts into the report's parameters.
+    /// ID. The fields are edited on a copy, which OK puts into the report's parameters and shows
+    /// in the report's parameter bar.
     /// </summary>
     public class FrmDefineParameter : C1.Win.C1Ribbon.C1RibbonForm
     {
+        private IAnalysisProvider provider;
         private IParameterProvider report;
         private QueryParameter original;
         private QueryParameter parameter;
@@ -36,6 +39,7 @@ namespace Calrivex.Lib.WinControls.Parameters
             CancelButton = CancelCtl;
             OKCtl.Click += OKCtl_Click;
 
+            this.provider = provider;
             report = provider == null ? null : provider.ActiveAnalysis as IParameterProvider;
             if (report != null && report.Parameters != null && !string.IsNullOrEmpty(parameterID) && report.Parameters.ContainsParameter(parameterID))
                 original = report.Parameters[parameterID] as QueryParameter;
@@ -53,17 +57,24 @@ namespace Calrivex.Lib.WinControls.Parameters
 
         private void OKCtl_Click(object sender, EventArgs e)
         {
-            // Only a report whose query takes parameters has a parameter list.
-            if (report == null || report.Parameters == null)
+            if (report == null)
             {
                 MessageBox.Show(Language.WINCTRL_RepExpCtrl_NdNtFnd, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             int index = original == null ? -1 : report.Parameters.IndexOf(original);
-            if (index < 0)
+            // A report whose query takes no parameters gets a parameterized query of the same MDX,
+            // with this parameter.
+            if (report.Parameters == null)
+                ((IQueryCommandProvider)report).QueryCommand = new ParameterizedMdx(((IQueryCommandProvider)report).QueryCommand.Code, new QueryParameters(report) { parameter });
+            else if (index < 0)
                 report.Parameters.Add(parameter);
             else
                 report.Parameters[index] = parameter;
+            // The analysis is shown again, so that its layout has the bar of its parameters.
+            IAnalysis shown = provider.ActiveAnalysis;
+            provider.ActiveAnalysis = null;
+            provider.ActiveAnalysis = shown;
             DialogResult = DialogResult.OK;
         }
     }

@@ -1,9 +1,13 @@
 using System.Linq;
 using System.Windows.Forms;
 using Calrivex.Lib;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.CP3;
 using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Mdx.Parameters;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Forms;
+using Calrivex.Lib.WinControls.Parameters;
 using Calrivex.Tests.Olap;
 using NUnit.Framework;
 
@@ -70,6 +74,72 @@ namespace Calrivex.Tests.App
             finally
             {
                 RENDARA.Repository.Delete(kept);
+            }
+        }
+
+        /// <summary>
+        /// Analysis › Add Parameter on a report with a plain MDX query: the report gets the
+        /// parameter, the parameter bar shows it, and a new value given there runs the report
+        /// again with it.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void ParameterAddedToAPlainReportChangesItsResult()
+        {
+            const string countries = "[Geography].[Geography].[Country].Members";
+            const string cities = "[Geography].[Geography].[City].Members";
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            Report report = WinControls.WinControlsFixture.Report(Mdx);
+            center.ShowAnalysis(report);
+            Lib.Olap.Data.OlapTable byCountry = WaitForResult(center, null);
+
+            // The parameter is defined on the rows' set; later its value is changed to the
+            // cities. Any other dialog (an error box) is noted and closed.
+            string box = null;
+            bool defined = false, changed = false;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (sender, e) =>
+            {
+                Form shown = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (shown is FrmDefineParameter && !defined)
+                {
+                    defined = true;
+                    QueryParameter parameter = (QueryParameter)WinControls.WinControlsFixture.Find<PropertyGrid>(shown).SelectedObject;
+                    parameter.Name = parameter.DefaultCaption = "Rows";
+                    parameter.DefaultValue = parameter.CurrentValue = countries;
+                    parameter.SubstitutionMode = SubstitutionMode.All;
+                    shown.BeginInvoke(new System.Action(() => shown.AcceptButton.PerformClick()));
+                }
+                else if (shown is FrmParameters && !changed)
+                {
+                    changed = true;
+                    WinControls.WinControlsFixture.Find<DataGridView>(shown).Rows[0].Cells[2].Value = cities;
+                    shown.BeginInvoke(new System.Action(() => shown.AcceptButton.PerformClick()));
+                }
+                else if (shown != null)
+                {
+                    box = box ?? shown.Text;
+                    shown.Close();
+                }
+            };
+            answer.Start();
+            try
+            {
+                Click("rbAddParameter");
+                Assert.That(box, Is.Null);
+                PGrid bar = null;
+                WaitFor(() => (bar = WinControls.WinControlsFixture.Find<PGrid>(center)) != null && bar.Visible);
+                Control cell = bar.Controls[0].Controls.Cast<Control>().Single();
+                Assert.That(cell.Text, Does.EndWith(": " + countries));
+
+                // A click on the parameter's cell asks for its new value.
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(cell, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                Lib.Olap.Data.OlapTable byCity = WaitForResult(center, byCountry);
+                Assert.That(box, Is.Null);
+                Assert.That(byCity.DataRowCount, Is.EqualTo(WinControls.WinControlsFixture.KeysWithFacts("Geography", 1).Count));
+            }
+            finally
+            {
+                answer.Dispose();
             }
         }
     }

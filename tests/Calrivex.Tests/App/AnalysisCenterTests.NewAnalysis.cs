@@ -142,5 +142,43 @@ namespace Calrivex.Tests.App
                 answer.Dispose();
             }
         }
+
+        /// <summary>
+        /// A report over an ADOMD connection to the stand-in runs without an error box and logs no
+        /// error: the measures of its result are looked up in the cube of its connection.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void AdomdReportRunsWithoutAnError()
+        {
+            string log = RENDARA.BaseFolder + "logs\\Errors.log";
+            long logged = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
+            // An error box is noted and closed.
+            string box = null;
+            Timer close = new Timer { Interval = 100 };
+            close.Tick += (sender, e) =>
+            {
+                Form shown = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (shown != null)
+                {
+                    box = shown.Text;
+                    shown.Close();
+                }
+            };
+            close.Start();
+            try
+            {
+                Report report = new Report(new Query(new Lib.Olap.Mdx.SimpleMdx(Mdx), new ADOMDDataProvider(new OlapConnection(OlapServerFixture.AdomdData()))));
+                AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+                center.ShowAnalysis(report);
+                Lib.Olap.Data.OlapTable table = WaitForResult(center, null);
+                Assert.That(table.DataRowCount, Is.EqualTo(WinControls.WinControlsFixture.KeysWithFacts("Geography", 0).Count));
+            }
+            finally
+            {
+                close.Dispose();
+            }
+            Assert.That(box, Is.Null);
+            Assert.That(System.IO.File.Exists(log) ? System.IO.File.ReadAllText(log).Substring((int)logged) : "", Is.Empty);
+        }
     }
 }

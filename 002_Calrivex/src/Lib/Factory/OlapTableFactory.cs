@@ -866,6 +866,9 @@ namespace Calrivex.Lib.Factory
                     if (a.Set.Tuples != null && a.Set.Tuples.Count > 0) { filterContainsTuple = true; break; }
             }
             if (CellSet.Cells.Count < 1 && !filterContainsTuple) return new OlapTable();
+            // The cube whose measures the headers are looked up in, as the connection's schema
+            // gives it.
+            this.cube = new CubeFactory().CreateCube(conn);
             try
             {
                 List<object[]> rowsHeadersList = new List<object[]>(),

@@ -857,9 +857,6 @@ namespace Calrivex.Lib.Factory
                 resultTable.ErrorMessage = "Cellset is empty.\n";
                 return resultTable;
             }
-            // The measures' types are read from the connection's cube, as the XMLA path reads them
-            // from its structure's cube.
-            this.cube = new CubeFactory().CreateCube(conn);
             bool filterContainsTuple = false;
             // A CellSet with no cells but with tuples on some axis still gets headers; only a
             // fully empty result returns a bare table.
@@ -869,6 +866,9 @@ namespace Calrivex.Lib.Factory
                     if (a.Set.Tuples != null && a.Set.Tuples.Count > 0) { filterContainsTuple = true; break; }
             }
             if (CellSet.Cells.Count < 1 && !filterContainsTuple) return new OlapTable();
+            // The cube whose measures the headers are looked up in, as the connection's schema
+            // gives it.
+            this.cube = new CubeFactory().CreateCube(conn);
             try
             {
                 List<object[]> rowsHeadersList = new List<object[]>(),

@@ -175,12 +175,12 @@ namespace Calrivex.Lib.WinControls.Finders
 
         /// <summary>
         /// Builds the tree from the structure of the report's last result, or from the cube schema
-        /// when it has not run yet.
+        /// when it has not run yet. A report with no connection (a new dashboard panel) has no cube.
         /// </summary>
         private void Fill()
         {
             Report report = Report;
-            if (report == null)
+            if (report == null || report.Connection == null)
             {
                 Clear();
                 return;

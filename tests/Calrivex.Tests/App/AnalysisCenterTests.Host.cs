@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.WinControls;
+using Calrivex.Lib.WinControls.Finders;
+using Calrivex.Lib.WinControls.Repository.Classes;
+using Calrivex.Lib.WinControls.Repository.Controls;
+using TreeNode = System.Windows.Forms.TreeNode;
+using Calrivex.Merlin;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.App
+{
+    public partial class AnalysisCenterTests
+    {
+        /// <summary>
+        /// Adding a panel to a new dashboard, whose reports have no connection yet, shows no error:
+        /// the new panel's cube browser stays empty.
+        /// </summary>
+        [Test, Timeout(60000)]
+        public void AddingAPanelToANewDashboardShowsNoError()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            List<string> boxes = new List<string>();
+            using (Timer closer = CloseMessageBoxes(boxes))
+            {
+                Click("rbDash_Vertical");
+                WaitFor(() => center.ActiveAnalysis is DashBoard);
+                DashBoard dashboard = (DashBoard)center.ActiveAnalysis;
+                int panels = dashboard.Reports.Cast<object>().Count();
+                Click("rbDash_AddPanel");
+                WaitFor(() => dashboard.Reports.Cast<object>().Count() == panels + 1);
+                for (int i = 0; i < 50; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+            Assert.That(boxes, Is.Empty);
+        }
+
+        /// <summary>
+        /// Closes every message box the window shows, keeping its caption.
+        /// </summary>
+        private static Timer CloseMessageBoxes(List<string> captions)
+        {
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    captions.Add(box.Text);
+                    box.Close();
+                }
+            };
+            closer.Start();
+            return closer;
+        }
+    }
+}

@@ -59,5 +59,26 @@ namespace Calrivex.Tests.App
             closer.Start();
             return closer;
         }
+        /// <summary>
+        /// Home › Previous, Next and Home are enabled on the desktop tab and walk the desktop's
+        /// history.
+        /// </summary>
+        [Test, Timeout(60000)]
+        public void DesktopButtonsWalkTheDesktopsHistory()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            Click("rbDesktop");
+            Desktop desktop = center.SelectedViewer as Desktop;
+            Assert.That(desktop, Is.Not.Null);
+            Container home = desktop.Object;
+            Folder opened = new Folder(Path.Combine(folder, "data"));
+            desktop.Object = opened;
+            Click("rbDesktopPrev");
+            Assert.That(desktop.Object, Is.SameAs(home));
+            Click("rbDesktopNext");
+            Assert.That(desktop.Object, Is.SameAs(opened));
+            Click("rbDesktopHome");
+            Assert.That(desktop.Object, Is.SameAs(home));
+        }
     }
 }

@@ -4,7 +4,12 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Calrivex.i18n;
+using Calrivex.Lib.Core;
+using Calrivex.Lib.Extensions;
+using Calrivex.Lib.Layout;
+using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Repository.Classes;
+using Calrivex.Orion.Documents;
 using Object = Calrivex.Lib.WinControls.Repository.Classes.Object;
 
 namespace Calrivex.Lib.WinControls.Repository.Controls
@@ -13,8 +18,9 @@ namespace Calrivex.Lib.WinControls.Repository.Controls
     /// Icon view of a repository container: one Icon per object, placed on a grid of
     /// Application.IconSize plus Application.IconDistance and remembered in the container's
     /// Organization. Containers opened from it are shown in place, with Back, Forward and Home.
+    /// It is the document window of its tab in the document host.
     /// </summary>
-    public class Desktop : UserControl
+    public class Desktop : UserControl, IDocumentWindow
     {
         /// <summary>
         /// A file that could not be moved or copied because the destination already exists.
@@ -371,5 +377,57 @@ namespace Calrivex.Lib.WinControls.Repository.Controls
             SaveOrganization();
             base.OnHandleDestroyed(e);
         }
+
+        #region IDocumentWindow
+
+        // The desktop holds no analysis: its commands and executable are only kept, and it has no
+        // layout.
+        public IExecutableCommand SaveCommand { get; set; }
+        public IExecutableCommand LoadCommand { get; set; }
+        public IExecutableCommand DeleteCommand { get; set; }
+        public IExecutableObject Executable { get; set; }
+        public string Key { get; set; }
+        public string Description { get; set; }
+        public IPID Identification { get; set; } = new PID();
+
+        public string Caption
+        {
+            get { return Text; }
+            set { Text = value; }
+        }
+
+        public void SetCaption(string c)
+        {
+            Text = c;
+        }
+
+        public void Clear()
+        {
+            Object = null;
+        }
+
+        public void CreateLayout(ILayout iLayout)
+        {
+        }
+
+        public void ExecuteCommand(IExecutableCommand command)
+        {
+            command.Execute(this);
+        }
+
+        public IExecutableObjectCollection Find(string key)
+        {
+            return ExecutableFinder.Find(Executable, key);
+        }
+
+        /// <summary>
+        /// Shows the container's objects again.
+        /// </summary>
+        public void Execute()
+        {
+            ShowObjects();
+        }
+
+        #endregion
     }
 }

@@ -417,11 +417,15 @@ namespace Calrivex.Lib.WinControls.Finders
             TreeCtl.SelectedNode = tn;
         }
 
+        /// <summary>
+        /// The tree node of a repository node, by its identifier: reading a folder again makes new
+        /// node objects for its children.
+        /// </summary>
         private static TreeNode FindTreeNode(TreeNodeCollection nodes, Node node)
         {
             foreach (TreeNode tn in nodes)
             {
-                if (tn.Tag == node)
+                if (tn.Tag is Node && ((Node)tn.Tag).Identifier == node.Identifier)
                     return tn;
                 TreeNode found = FindTreeNode(tn.Nodes, node);
                 if (found != null)

@@ -80,5 +80,22 @@ namespace Calrivex.Tests.App
             Click("rbDesktopHome");
             Assert.That(desktop.Object, Is.SameAs(home));
         }
+
+        /// <summary>
+        /// Repository panel › Create New Folder opens the new folder's name for typing.
+        /// </summary>
+        [Test, Timeout(60000)]
+        public void NewFolderOfTheRepositoryPanelOpensItsNameForTyping()
+        {
+            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
+            TreeView tree = WinControls.WinControlsFixture.Find<TreeView>(explorer);
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Tag is RootNode);
+            tree.ContextMenuStrip.Show(tree, System.Drawing.Point.Empty);
+            tree.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == i18n.Language.WINCTRL_RepExpCtrl_CrtNwFld).PerformClick();
+            System.Windows.Forms.Application.DoEvents();
+            Assert.That(tree.SelectedNode.Text, Is.EqualTo(i18n.Language.WINCTRL_Dsktp_NwFldr));
+            Assert.That(((Node)tree.SelectedNode.Tag).Identifier, Is.EqualTo(Node.LastCreated.Identifier));
+            Assert.That(tree.SelectedNode.IsEditing, Is.True);
+        }
     }
 }

@@ -15,6 +15,7 @@ using Calrivex.Lib.WinControls.Chart;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Commands.Mdx;
 using Calrivex.Lib.WinControls.Containers;
+using Calrivex.Lib.WinControls.Maps;
 using Calrivex.Lib.WinControls.Table;
 using System.Drawing;
 using System.ComponentModel;
@@ -39,6 +40,7 @@ namespace Calrivex.Lib.WinControls.Viewers
    
         private Font fontActive = null;
         private DocumentViewerControl documentViewerControl = null;
+        private MapViewerControl mapViewerControl = null;
         /// <summary>
         /// Starts true so that OnActiveAnalysisChanged stays silent until EndInit.
         /// </summary>
@@ -618,6 +620,9 @@ namespace Calrivex.Lib.WinControls.Viewers
                         SetPanelVisibility(true, true);
                         break;
                     case VisualizationModeEnum.HorizontalTable:
+                        SetPanelVisibility(true, false);
+                        break;
+                    case VisualizationModeEnum.Map:
                         SetPanelVisibility(true, false);
                         break;
                     default:
@@ -1751,6 +1756,21 @@ namespace Calrivex.Lib.WinControls.Viewers
                     // puts the report caption on it.
                     toolVisible1 = false;
 
+                    break;
+                case VisualizationModeEnum.Map:
+                    // The map of the report's geo members takes the table panel; the table stays
+                    // set up (hidden) as in Chart mode, since the viewer reads its analysis there.
+                    documentViewerControl = null;
+                    InitializeTable(this);
+                    if (mapViewerControl == null)
+                        mapViewerControl = new MapViewerControl() { Dock = DockStyle.Fill };
+                    if (pnlTable.Controls.Contains(mapViewerControl) == false)
+                    {
+                        pnlTable.Controls.Clear();
+                        pnlTable.Controls.Add(mapViewerControl);
+                        pnlTable.Controls.Add(tsInfo1);
+                    }
+                    mapViewerControl.Document = activeReport as IAnalysisDocumentAC;
                     break;
                 case VisualizationModeEnum.None:
                     break;

@@ -33,7 +33,7 @@ namespace Calrivex.Tests.WinControls
     /// the axes, handed to OlapCommandHandler, change its MDX and run it again there.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]
-    public class AnalysisCenterControlTests
+    public partial class AnalysisCenterControlTests
     {
         private const string Mdx = "SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]";
         private const string Germany = "[Geography].[Geography].[Country].&[Germany]";

@@ -32,11 +32,13 @@ namespace Calrivex.Lib.WinControls
     {
         /// <summary>
         /// One document tab: the viewer above, and below it the designer (cube browser and element
-        /// list) and the MDX editor as two tabs, unless the docking type keeps them out.
+        /// list) and the MDX editor as two tabs, unless the docking type keeps them out. The viewer
+        /// is a child of the tab itself, so a canvas's analysis viewer sits six parents below this
+        /// control, where the linked parameters look for it.
         /// </summary>
         private class SimpleTabPage : BaseTabPage
         {
-            internal readonly SimpleSplitContainer Split = new SimpleSplitContainer();
+            internal readonly Splitter Splitter = new Splitter() { Dock = DockStyle.Bottom };
             internal readonly SimpleDockingTab Views = new SimpleDockingTab();
             internal readonly TabPage ElementsPage = new TabPage();
             internal readonly TabPage EditorPage = new TabPage();
@@ -50,15 +52,14 @@ namespace Calrivex.Lib.WinControls
                 Text = caption;
                 viewerCtrl = viewer;
                 Canvas = viewer as AnalysisCanvasControl;
-                topControl = Split;
-                Split.Dock = DockStyle.Fill;
-                Split.Orientation = Orientation.Horizontal;
+                topControl = viewer;
                 viewer.Dock = DockStyle.Fill;
-                Split.Panel1.Controls.Add(viewer);
-                Views.Dock = DockStyle.Fill;
-                Split.Panel2.Controls.Add(Views);
-                Split.Panel2Collapsed = true;
-                Controls.Add(Split);
+                Views.Dock = DockStyle.Bottom;
+                Views.Height = 250;
+                Controls.Add(viewer);
+                Controls.Add(Splitter);
+                Controls.Add(Views);
+                Splitter.Visible = Views.Visible = false;
                 if (Canvas != null)
                 {
                     EditorControl = new MdxEditorControl() { Dock = DockStyle.Fill, AnalysisProvider = Canvas };
@@ -110,7 +111,7 @@ namespace Calrivex.Lib.WinControls
                     Views.TabPages.Add(ElementsPage);
                 if (editor)
                     Views.TabPages.Add(EditorPage);
-                Split.Panel2Collapsed = !designer && !editor;
+                Splitter.Visible = Views.Visible = designer || editor;
             }
 
             internal bool DesignerShown

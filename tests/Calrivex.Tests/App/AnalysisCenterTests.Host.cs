@@ -3,9 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
+using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.Olap.Mdx;
+using Calrivex.Lib.Olap.Mdx.Parameters;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Finders;
+using Calrivex.Lib.WinControls.Parameters;
+using Calrivex.Lib.WinControls.Parameters.LinkedParameters;
 using Calrivex.Lib.WinControls.Repository.Classes;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using TreeNode = System.Windows.Forms.TreeNode;
@@ -16,6 +23,86 @@ namespace Calrivex.Tests.App
 {
     public partial class AnalysisCenterTests
     {
+        /// <summary>
+        /// Dashboard › Linked Parameters: a report's parameter set as master with the other
+        /// report's parameter linked to it; Apply shows the dashboard again with the link, asking for
+        /// the linked parameter's value, and the slave report runs on the new value.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void LinkedParameterRunsTheSlaveReportOnANewMasterValue()
+        {
+            const string Bikes = "[Product].[Categories].[Category].&[Bikes]";
+            const string Clothing = "[Product].[Categories].[Category].&[Clothing]";
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            Report master = Parameterized("Amount", Bikes);
+            Report slave = Parameterized("Quantity", Bikes);
+            DashBoard dashboard = new DashBoard("Linked", Lib.Layout.LayoutOrientationEnum.Vertical);
+            foreach (Report r in new[] { master, slave })
+            {
+                r.Identification.Key = Guid.NewGuid().ToString();
+                r.Lag = 100;
+                ReportGroup group = new ReportGroup(r.Key, 50);
+                group.Add(r);
+                dashboard.ReportGroups.Add(group);
+            }
+            // Parameters need an ADOMD connection; its table factory reports each measure it
+            // looks up in no cube with a box of its own, which is closed here.
+            using (Timer closer = CloseMessageBoxes(new List<string>()))
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                center.ShowAnalysis(dashboard);
+                WaitFor(() => FirstRow(master) == "Bikes" && FirstRow(slave) == "Bikes");
+                bool linked = false;
+                answer.Tick += (sender, e) =>
+                {
+                    LinkedParameterDialog links = System.Windows.Forms.Application.OpenForms.OfType<LinkedParameterDialog>().FirstOrDefault();
+                    FrmParameters values = System.Windows.Forms.Application.OpenForms.OfType<FrmParameters>().FirstOrDefault();
+                    if (links != null && !linked)
+                    {
+                        linked = true;
+                        ListView parameters = WinControls.WinControlsFixture.Find<ListView>(links);
+                        List<Button> buttons = WinControls.WinControlsFixture.FindAll<Button>(links);
+                        parameters.Items[0].Selected = true;
+                        buttons.Single(b => b.Text == "Set as master").PerformClick();
+                        parameters.Items[1].Selected = true;
+                        buttons.Single(b => b.Text == "Link / unlink").PerformClick();
+                        buttons.Single(b => b.Text == i18n.Language.GLBL_Apply).PerformClick();
+                    }
+                    else if (values != null)
+                    {
+                        // The dashboard shown again with the link asks for the linked value.
+                        answer.Stop();
+                        WinControls.WinControlsFixture.Find<DataGridView>(values).Rows[0].Cells[2].Value = Clothing;
+                        values.AcceptButton.PerformClick();
+                    }
+                };
+                answer.Start();
+                Click("LinkParametersButton");
+                WaitFor(() => FirstRow(slave) == "Clothing");
+            }
+            Assert.That(slave.QueryCommand.Code, Does.Contain(Clothing));
+        }
+
+        private static string FirstRow(Report report)
+        {
+            OlapTable table = report.Query.DataSource == null ? null : report.Query.DataSource.Data as OlapTable;
+            return table != null && table.Rows.Count > table.HeaderRowCount ? ((MemberItem)table.Rows[table.HeaderRowCount][0]).Caption : null;
+        }
+
+        /// <summary>
+        /// A report on the sample cube whose category on rows is a parameter.
+        /// </summary>
+        private static Report Parameterized(string measure, string category)
+        {
+            QueryParameter parameter = new QueryParameter() { Name = "Category", DefaultValue = category, CurrentValue = category, CurrentCaption = category, SubstitutionMode = SubstitutionMode.All };
+            QueryParameters parameters = new QueryParameters() { parameter };
+            string mdx = "SELECT {[Measures].[" + measure + "]} ON 0, {" + category + "} ON 1 FROM [Sales]";
+            Query query = new Query((IQueryCommand)new ParameterizedMdx(mdx, parameters), new XmlaDataProvider(new Lib.Factory.ConnectionFactory().NewConnection("adomd", Olap.OlapServerFixture.AdomdData())));
+            Report report = new Report(query) { Caption = measure };
+            parameter.Parent = report;
+            return report;
+        }
+
         /// <summary>
         /// Adding a panel to a new dashboard, whose reports have no connection yet, shows no error:
         /// the new panel's cube browser stays empty.

@@ -591,23 +591,22 @@ namespace Calrivex.Lib.WinControls.Finders
         #region Saving
 
         /// <summary>
-        /// Saves an analysis to a file on disk or into the repository; static saves a copy of a
-        /// report that is no longer executed. Into the repository it writes over the node the
-        /// analysis was opened from (the host's OnSaveAnalysisToRepo), else the save dialog asks
-        /// where.
+        /// Saves an analysis to a file on disk or into the repository; static saves a report, with
+        /// its data, as one that is no longer executed (it is Static for the save only). Into the
+        /// repository it writes over the node the analysis was opened from (the host's
+        /// OnSaveAnalysisToRepo), else the save dialog asks where.
         /// </summary>
         public void SaveAnalysis(IAnalysis analysis, bool toDisk, bool asStatic)
         {
             if (analysis == null)
                 return;
+            Report report = asStatic ? analysis as Report : null;
+            Calrivex.Meta.Document.ReportTypeEnum type = report == null ? Calrivex.Meta.Document.ReportTypeEnum.Undefined : report.ReportType;
             try
             {
                 IAnalysis toSave = analysis;
-                if (asStatic && analysis is Report)
-                {
-                    toSave = (IAnalysis)Poly.Clone(analysis);
-                    ((Report)toSave).ReportType = Calrivex.Meta.Document.ReportTypeEnum.Static;
-                }
+                if (report != null)
+                    report.ReportType = Calrivex.Meta.Document.ReportTypeEnum.Static;
                 if (toDisk)
                 {
                     using (SaveFileDialog dialog = new SaveFileDialog() { Filter = "Analysis file|*.analysis", FileName = toSave.Caption })
@@ -625,6 +624,11 @@ namespace Calrivex.Lib.WinControls.Finders
             catch (Exception ex)
             {
                 ShowError(ex);
+            }
+            finally
+            {
+                if (report != null)
+                    report.ReportType = type;
             }
         }
 

@@ -189,8 +189,10 @@ namespace Calrivex.Lib.Olap.Data
         }
 
         /// <summary>
-        /// The hierarchies and levels of the axes the table was built from.
+        /// The hierarchies and levels of the axes the table was built from. Not stored: the XML
+        /// serializer skips it (its elements refer to each other, which the reader can't take).
         /// </summary>
+        [Calrivex.Meta.CalrivexIgnoreProperty]
         public OlapData OlapData
         {
             get { return olapData; }

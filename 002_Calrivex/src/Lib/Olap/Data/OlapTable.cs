@@ -735,14 +735,16 @@ namespace Calrivex.Lib.Olap.Data
         #region New tables
 
         /// <summary>
-        /// Copies the cells and the header counts; hierarchies, formats, measure location,
-        /// subtotals and calculated rows and columns stay with this table.
+        /// Copies the cells, the header counts and the filter (whose measure is the cells' measure
+        /// when it is in WHERE); hierarchies, formats, measure location, subtotals and calculated
+        /// rows and columns stay with this table.
         /// </summary>
         public new OlapTable Copy()
         {
             OlapTable copy = (OlapTable)base.Copy();
             copy.headerRowCount = headerRowCount;
             copy.headerColumnCount = headerColumnCount;
+            copy.filterItems = new List<OlapDataItem>(filterItems);
             return copy;
         }
 

@@ -37,8 +37,9 @@ namespace Calrivex.Lib.WinControls.Commands
             try
             {
                 // Commands already in error go straight to the notifier and count as handled, so
-                // they are disposed below.
-                if (cmd.CommandStatus == CommandStatusEnum.Error)
+                // they are disposed below. An export is asked for anew each time (its viewer keeps
+                // one command), so it runs whatever its last run ended in.
+                if (cmd.CommandStatus == CommandStatusEnum.Error && !(cmd is ExportCommand))
                 {
                     Utility.Log(String.Format("OHC: CommandStatus=ERROR Command: {0} '{1}' pid={2}", cmd, cmd.Caption, cmd.Identification), new object[] { });
                     Notify(cmd);

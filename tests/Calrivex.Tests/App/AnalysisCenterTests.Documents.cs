@@ -91,6 +91,22 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// Each Export runs anew: after an export that failed (here every export fails at its last
+        /// step, opening the written workbook, for no program opens it), the next one writes its
+        /// workbook too.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void ExportAfterAFailedExportRunsAgain()
+        {
+            OpenReport("Sales by country", null);
+            string first = Path.Combine(folder, "first.xlsx"), second = Path.Combine(folder, "second.xlsx");
+            Export(first);
+            Assert.That(File.Exists(first), Is.True, "no workbook; " + box);
+            Export(second);
+            Assert.That(File.Exists(second), Is.True, "no workbook; " + box);
+        }
+
+        /// <summary>
         /// Opens the report of the repository's root named caption, first saving one of the MDX
         /// there when mdx is given, and waits for its result.
         /// </summary>

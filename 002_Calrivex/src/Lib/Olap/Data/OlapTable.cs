@@ -189,8 +189,10 @@ namespace Calrivex.Lib.Olap.Data
         }
 
         /// <summary>
-        /// The hierarchies and levels of the axes the table was built from.
+        /// The hierarchies and levels of the axes the table was built from. Not stored: the XML
+        /// serializer skips it (its elements refer to each other, which the reader can't take).
         /// </summary>
+        [Calrivex.Meta.CalrivexIgnoreProperty]
         public OlapData OlapData
         {
             get { return olapData; }
@@ -733,14 +735,16 @@ namespace Calrivex.Lib.Olap.Data
         #region New tables
 
         /// <summary>
-        /// Copies the cells and the header counts; hierarchies, formats, measure location,
-        /// subtotals and calculated rows and columns stay with this table.
+        /// Copies the cells, the header counts and the filter (whose measure is the cells' measure
+        /// when it is in WHERE); hierarchies, formats, measure location, subtotals and calculated
+        /// rows and columns stay with this table.
         /// </summary>
         public new OlapTable Copy()
         {
             OlapTable copy = (OlapTable)base.Copy();
             copy.headerRowCount = headerRowCount;
             copy.headerColumnCount = headerColumnCount;
+            copy.filterItems = new List<OlapDataItem>(filterItems);
             return copy;
         }
 

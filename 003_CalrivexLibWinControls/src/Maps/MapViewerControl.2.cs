@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
@@ -13,6 +14,7 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Map;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Mdx.Transformations;
+using Calrivex.Lib.WinControls.Viewers;
 using Calrivex.Orion.Documents;
 
 namespace Calrivex.Lib.WinControls.Maps
@@ -30,6 +32,11 @@ namespace Calrivex.Lib.WinControls.Maps
         private const string WorldMap = "worldLow";
 
         private IAnalysisDocumentAC document;
+
+        /// <summary>
+        /// The report's GeoQuery, whose changes (from the Map tab) are heard here.
+        /// </summary>
+        private GeoQuery geoQuery;
 
         /// <summary>
         /// Polygon layer names with their number of polygons.
@@ -77,14 +84,30 @@ namespace Calrivex.Lib.WinControls.Maps
             get { return document; }
             set
             {
+                if (geoQuery != null)
+                    geoQuery.PropertyChanged -= GeoQuery_PropertyChanged;
                 document = value;
+                geoQuery = document is PlayerReport ? ((PlayerReport)document).GeoQuery : null;
+                if (geoQuery != null)
+                    geoQuery.PropertyChanged += GeoQuery_PropertyChanged;
                 ShowDocument();
             }
         }
 
         /// <summary>
-        /// Reads the world map once, then marks and colours the countries of the report's geo
-        /// members.
+        /// The Map tab's settings (Bars/Bubbles, their size, the table toggle, the selection, the
+        /// layers and polygons dialog, Colorize) draw the map again.
+        /// </summary>
+        private void GeoQuery_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (new[] { "PinViewType", "BubblesDiameter", GeoQuery.TableViewProperty, "Selection", "LayersAndPolygons", "Colorize" }.Contains(e.PropertyName))
+                ShowDocument();
+        }
+
+        /// <summary>
+        /// Reads the world map and the polygon sets chosen for the report once, then marks (in
+        /// the GeoQuery's PinViewType) and colours the countries of the report's geo members, the
+        /// report's table below the map while TableVisible.
         /// </summary>
         private void ShowDocument()
         {
@@ -92,12 +115,9 @@ namespace Calrivex.Lib.WinControls.Maps
             PlayerReport report = document as PlayerReport;
             if (report == null || report.GeoQuery == null)
                 return;
-            if (!polygonList.ContainsKey(WorldMap))
-            {
-                byte[] world = Calrivex.Lib.Map.Resources.SvgPolygons.worldLow;
-                if (world != null)
-                    TestPolys(WorldMap, true, world);
-            }
+            foreach (string set in new[] { WorldMap }.Union(report.GeoQuery.Polygons ?? new List<string>()))
+                if (!polygonList.ContainsKey(set) && Calrivex.Lib.Map.Resources.SvgPolygons.ResourceManager.GetObject(set) is byte[] data)
+                    TestPolys(set, true, data);
             List<string> notFound = new List<string>();
             foreach (GeoMember gm in report.GeoQuery)
             {
@@ -107,13 +127,30 @@ namespace Calrivex.Lib.WinControls.Maps
                     notFound.Add(gm.Caption);
                     continue;
                 }
-                GMarkerGoogle marker = new GMarkerGoogle(Centre(polygon.Points), GMarkerGoogleType.blue) { Tag = gm, ToolTipText = gm.Caption };
+                GMapMarker marker = report.GeoQuery.PinViewType == PinViewType.Undefined ? (GMapMarker)new GMarkerGoogle(Centre(polygon.Points), GMarkerGoogleType.blue) : new GeoMemberMarker(Centre(polygon.Points), report.GeoQuery.PinViewType, report.GeoQuery.BubblesDiameter);
+                marker.Tag = gm;
+                marker.ToolTipText = gm.Caption;
                 Markers.Markers.Add(marker);
             }
             NotFound.Visible = notFound.Count > 0;
             ColorPolys();
             CenterAll_Click(this, EventArgs.Empty);
             UpdateLayers();
+            ShowTable(report.GeoQuery.TableVisible);
+        }
+
+        /// <summary>
+        /// Shows the table of the report viewer this map sits in (kept set up in Map mode) below
+        /// the map, or hides it.
+        /// </summary>
+        private void ShowTable(bool visible)
+        {
+            Control c = Parent;
+            while (c != null && !(c is ReportViewerControl))
+                c = c.Parent;
+            if (visible && c != null)
+                TablePanel.Controls.Add(((ReportViewerControl)c).Table);
+            splitContainer3.Panel2Collapsed = !visible;
         }
 
         private GMapPolygon PolygonOf(GeoMember gm)

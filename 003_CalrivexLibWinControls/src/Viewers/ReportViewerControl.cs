@@ -1759,7 +1759,8 @@ namespace Calrivex.Lib.WinControls.Viewers
                     break;
                 case VisualizationModeEnum.Map:
                     // The map of the report's geo members takes the table panel; the table stays
-                    // set up (hidden) as in Chart mode, since the viewer reads its analysis there.
+                    // set up as in Chart mode, since the viewer reads its analysis there, and the
+                    // map shows it below itself while the GeoQuery's TableVisible is set.
                     documentViewerControl = null;
                     InitializeTable(this);
                     if (mapViewerControl == null)

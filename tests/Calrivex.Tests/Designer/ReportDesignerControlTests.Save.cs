@@ -27,7 +27,7 @@ namespace Calrivex.Tests.Designer
         /// Country to Rows, its legend set East › Vertical, saved with File › Save › Save to disk,
         /// opens again with no error and the legend where it was set.
         /// </summary>
-        [Test]
+        [Test, Timeout(120000)]
         public void DesignedAnalysisSavedToDiskReopensAsDesigned()
         {
             Report report = NewAnalysis();
@@ -45,7 +45,10 @@ namespace Calrivex.Tests.Designer
             long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
             try
             {
-                // The save dialog is answered with the file's path, as a user types it.
+                // The save dialog is answered with the file's path, as a user types it. Mono's
+                // dialog, with no folder to start in, opens ~/Desktop and saves nothing while that
+                // folder is missing.
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
                 using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer() { Interval = 100 })
                 {
                     answer.Tick += (s, e) =>

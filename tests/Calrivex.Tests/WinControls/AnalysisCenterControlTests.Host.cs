@@ -8,6 +8,7 @@ using Calrivex.Lib.Map;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Maps;
+using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Viewers;
 using GMap.NET.WindowsForms;
 using NUnit.Framework;
@@ -19,6 +20,9 @@ namespace Calrivex.Tests.WinControls
         /// <summary>
         /// Display on map: the map members dialog, confirmed on the geography hierarchy, puts the
         /// report in Map mode, and its viewer shows the map with a marker on each of its countries.
+        /// The Map tab then acts on that map: Bars/Bubbles set the GeoQuery's PinViewType as the
+        /// ribbon does, and the markers are drawn as bars or bubbles; the table toggle's
+        /// TableVisible shows the report's table below the map and hides it again.
         /// </summary>
         [Test]
         public void MapModeShowsTheReportsCountriesOnAMap()
@@ -54,6 +58,22 @@ namespace Calrivex.Tests.WinControls
                 Assert.That(map.Parent.Visible, Is.True);
                 GMapOverlay markers = WinControlsFixture.Find<GMapControl>(map).Overlays.First(o => o.Id == "Markers");
                 Assert.That(markers.Markers.Select(m => ((GeoMember)m.Tag).Caption), Is.EquivalentTo(WinControlsFixture.KeysWithFacts("Geography", 0)));
+
+                // The Map tab's handlers set the GeoQuery of the host's active analysis.
+                GeoQuery geo = ((PlayerReport)center.ActiveAnalysis).GeoQuery;
+                int count = markers.Markers.Count;
+                geo.PinViewType = PinViewType.Bars;
+                Assert.That(markers.Markers.Select(m => (m as GeoMemberMarker)?.ViewType), Is.EqualTo(Enumerable.Repeat<PinViewType?>(PinViewType.Bars, count)));
+                geo.PinViewType = PinViewType.Bubbles;
+                Assert.That(markers.Markers.Select(m => (m as GeoMemberMarker)?.ViewType), Is.EqualTo(Enumerable.Repeat<PinViewType?>(PinViewType.Bubbles, count)));
+
+                OlapTableControl table = WinControlsFixture.Find<ReportViewerControl>(center).Table;
+                geo.TableVisible = true;
+                Assert.That(table.Visible && map.Contains(table), Is.True);
+                Assert.That(ShownRows(table), Is.EquivalentTo(WinControlsFixture.KeysWithFacts("Geography", 0)));
+                geo.TableVisible = false;
+                Assert.That(table.Visible, Is.False);
+                Assert.That(map.Parent.Visible, Is.True);
             }
         }
     }

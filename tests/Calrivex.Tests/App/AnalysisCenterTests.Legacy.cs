@@ -9,7 +9,6 @@ using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Finders;
 using Calrivex.Lib.WinControls.Printing;
 using Calrivex.Lib.WinControls.Table;
-using Calrivex.Merlin;
 using Calrivex.Tests.Olap;
 using Calrivex.Tests.WinControls;
 using NUnit.Framework;
@@ -26,10 +25,7 @@ namespace Calrivex.Tests.App
         public void PrintPreviewPageShowsTheReportsTable()
         {
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
-            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
-            RootNode root = explorer.NeoRepository.Settings.Single();
-            explorer.OpenNode(((Node)explorer.NeoRepository.Open(root)).Single(n => n.Caption == "Sales by country"));
-            WaitForResult(center, null);
+            OpenReport("Sales by country", null);
             // The colour the table draws most, white aside.
             OlapTableControl grid = WinControlsFixture.Find<OlapTableControl>(center);
             int colour;

@@ -11,7 +11,6 @@ using Calrivex.Lib.WinControls.Forms;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using Calrivex.Lib.WinControls.Repository.Forms;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Merlin;
 using Calrivex.Merlin.Tests;
 using C1.Win.C1Ribbon;
 using NUnit.Framework;
@@ -27,7 +26,7 @@ namespace Calrivex.Tests.App
         [Test, Timeout(120000)]
         public void TableViewShowsTheTableWithItsTransformation()
         {
-            Report report = OpenReport();
+            Report report = OpenReport("Sales by country", null);
             Click("rbTableViewRank1");
             Assert.That(new object[] { report.Mode, report.ResultDisplayMode }, Is.EqualTo(new object[] { VisualizationModeEnum.Table, ResultDisplayModeEnum.Rank }));
             ReportViewerControl viewer = WinControls.WinControlsFixture.Find<ReportViewerControl>(Field<AnalysisCenterControl>("analysisCenterControl1"));
@@ -45,7 +44,7 @@ namespace Calrivex.Tests.App
         [Test, Timeout(120000)]
         public void MaxAndMinTogglesSwitchTheHighlightOn()
         {
-            Report report = OpenReport();
+            Report report = OpenReport("Sales by country", null);
             Assert.That(report.ResultDisplayMode, Is.EqualTo(ResultDisplayModeEnum.Normal));
             Click("rtTableMax");
             Click("rtTableMin");
@@ -59,7 +58,7 @@ namespace Calrivex.Tests.App
         [Test, Timeout(120000)]
         public void NewDashboardOpensWhileAReportIsOpen()
         {
-            Report report = OpenReport();
+            Report report = OpenReport("Sales by country", null);
             Click("ramNewDashboard");
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
             WaitFor(() => center.ActiveAnalysis is DashBoard);
@@ -76,7 +75,7 @@ namespace Calrivex.Tests.App
         [Test, Timeout(120000)]
         public void GraphAndTableLaunchersOpenTheReportsConfiguration()
         {
-            OpenReport();
+            OpenReport("Sales by country", null);
             Assert.That(new[] { Launch("rgChart_1"), Launch("rgTable_1") }, Is.EqualTo(new[] { 2, 1 }));
         }
 
@@ -119,20 +118,6 @@ namespace Calrivex.Tests.App
             ACSettings saved = new ACSettings();
             saved.Init();
             Assert.That(new object[] { saved.RepositoryType, saved.DefaultWebDavRepoAddress }, Is.EqualTo(new object[] { LocationTypeEnum.WebDAV, webDav }));
-        }
-
-        /// <summary>
-        /// Opens the repository's report as a double click on its node does and waits for its
-        /// result.
-        /// </summary>
-        private Report OpenReport()
-        {
-            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
-            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
-            RootNode root = explorer.NeoRepository.Settings.Single();
-            explorer.OpenNode(((Node)explorer.NeoRepository.Open(root)).Single(n => n.Caption == "Sales by country"));
-            WaitForResult(center, null);
-            return (Report)center.ActiveAnalysis;
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using Calrivex.Lib.WinControls.Finders;
 using Calrivex.Lib.WinControls.Table;
 using Calrivex.Lib.WinControls.Table.Controls;
 using Calrivex.Lib.WinControls.Viewers;
-using Calrivex.Merlin;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.App
@@ -23,7 +22,7 @@ namespace Calrivex.Tests.App
         public void PopUpCommandRunsOnce()
         {
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
-            OlapTable table = OpenReport(center);
+            OlapTable table = (OlapTable)OpenReport("Sales by country", null).Query.DataSource.Data;
             OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
             PopUp(grid, grid.RowsDataFirst, grid.ColumnsDataFirst, Calrivex.i18n.Language.WINCTRL_AnalVwCtrl_SwpAxs);
             OlapTable swapped = Settled(center, table);
@@ -39,7 +38,7 @@ namespace Calrivex.Tests.App
         public void DrillGoesToTheChildrenAndBackToTheParent()
         {
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
-            OlapTable table = OpenReport(center);
+            OlapTable table = (OlapTable)OpenReport("Sales by country", null).Query.DataSource.Data;
             OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
             PopUp(grid, RowOf(grid, "Germany"), 0, Calrivex.i18n.Language.WINCTRL_AnalVwCtrl_DrlDwnMem);
             OlapTable down = Settled(center, table);
@@ -64,7 +63,7 @@ namespace Calrivex.Tests.App
         public void MiniChartChosenOnTheRibbonIsDrawnInTheMeasuresCells()
         {
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
-            OpenReport(center);
+            OpenReport("Sales by country", null);
             OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
             ToolStripItem bar = Views(window).Single(v => v.Tag is WrappedRibbonButton && ((WrappedRibbonButton)v.Tag).Name == "rbBar"
                 && ((WrappedRibbonGroup)((C1.Win.C1Ribbon.RibbonMenu)((WrappedRibbonButton)v.Tag).Tag).Tag).ReferenceMeasure.UniqueMeasureName == "[Measures].[Amount]");
@@ -86,7 +85,7 @@ namespace Calrivex.Tests.App
         public void ShortFormatsShowThousandsAsK()
         {
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
-            OpenReport(center);
+            OpenReport("Sales by country", null);
             OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
             System.Collections.Generic.Dictionary<System.Tuple<string, string>, double> sums = Olap.OlapServerFixture.Sums("Amount", "Geography", "Geography");
             foreach (string button in new[] { "rbTableFormatShort", "rbTableFormatShortDecimal" })
@@ -143,15 +142,6 @@ namespace Calrivex.Tests.App
             return result;
         }
 
-        private OlapTable OpenReport(AnalysisCenterControl center)
-        {
-            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
-            RootNode root = explorer.NeoRepository.Settings.Single();
-            Node node = ((Node)explorer.NeoRepository.Open(root)).Single(n => n.Caption == "Sales by country");
-            explorer.OpenNode(node);
-            return WaitForResult(center, null);
-        }
-
         /// <summary>
         /// A right click on the table's cell and a click on the pop-up menu's item of the caption.
         /// </summary>
@@ -160,23 +150,11 @@ namespace Calrivex.Tests.App
             grid.Select(row, col, row, col);
             OlapPopUpMenu menu = (OlapPopUpMenu)grid.PopMenu;
             menu.Show(grid, row, col, grid.PointToScreen(Point.Empty));
-            ToolStripItem item = Items(menu.Menu.Items).First(i => i.Text == caption);
+            ToolStripItem item = Views(menu.Menu.Items).First(i => i.Text == caption);
             Assert.That(item.Enabled, Is.True, caption);
             menu.Menu.Close();
             item.PerformClick();
             System.Windows.Forms.Application.DoEvents();
-        }
-
-        private static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                yield return item;
-                ToolStripMenuItem mi = item as ToolStripMenuItem;
-                if (mi != null)
-                    foreach (ToolStripItem inner in Items(mi.DropDownItems))
-                        yield return inner;
-            }
         }
     }
 }

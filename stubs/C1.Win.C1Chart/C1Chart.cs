@@ -723,33 +723,17 @@ namespace C1.Win.C1Chart
                     for (int i = period - 1; i < ys.Count; i++)
                         pts.Add(xs[i], ys.Skip(i - period + 1).Take(period).Average());
                     break;
-                case TrendLineTypeEnum.Log:
-                    // Least squares fit of y = a + b ln(x) over the points with x > 0.
-                    List<int> use = Enumerable.Range(0, xs.Count).Where(i => xs[i] > 0).ToList();
-                    if (use.Count < 2)
-                        return;
-                    double n = use.Count, sl = use.Sum(i => Math.Log(xs[i])), sy = use.Sum(i => ys[i]);
-                    double sll = use.Sum(i => Math.Log(xs[i]) * Math.Log(xs[i])), sly = use.Sum(i => Math.Log(xs[i]) * ys[i]);
-                    double den = n * sll - sl * sl;
-                    if (den == 0)
-                        return;
-                    double b = (n * sly - sl * sy) / den, a = (sy - b * sl) / n;
-                    double start = use.Min(i => xs[i]);
-                    for (int k = 0; k <= 20; k++)
-                    {
-                        double x = start + (x1 - start) * k / 20;
-                        pts.Add(x, a + b * Math.Log(x));
-                    }
-                    break;
                 case TrendLineTypeEnum.Polynom:
                 case TrendLineTypeEnum.Exponent:
                 case TrendLineTypeEnum.Power:
                 case TrendLineTypeEnum.Fourier:
+                case TrendLineTypeEnum.Log:
                     // Least squares fit of a polynomial of order 2, of y = a e^(bx) as ln y = ln a + b x
-                    // (y > 0), of y = a x^b as ln y = ln a + b ln x (x, y > 0), or of the Fourier series
-                    // a0 + a1 cos x + b1 sin x.
+                    // (y > 0), of y = a x^b as ln y = ln a + b ln x (x, y > 0), of the Fourier series
+                    // a0 + a1 cos x + b1 sin x, or of y = a + b ln x (x > 0).
                     bool exp = t.TrendLineType == TrendLineTypeEnum.Exponent, pow = t.TrendLineType == TrendLineTypeEnum.Power;
-                    List<int> fit = Enumerable.Range(0, xs.Count).Where(i => (!exp && !pow || ys[i] > 0) && (!pow || xs[i] > 0)).ToList();
+                    bool log = t.TrendLineType == TrendLineTypeEnum.Log;
+                    List<int> fit = Enumerable.Range(0, xs.Count).Where(i => (!exp && !pow || ys[i] > 0) && (!pow && !log || xs[i] > 0)).ToList();
                     Func<double, double>[] basis = t.TrendLineType == TrendLineTypeEnum.Polynom ? new Func<double, double>[] { v => 1, v => v, v => v * v }
                         : t.TrendLineType == TrendLineTypeEnum.Fourier ? new Func<double, double>[] { v => 1, Math.Cos, Math.Sin }
                         : new Func<double, double>[] { v => 1, exp ? (Func<double, double>)(v => v) : Math.Log };

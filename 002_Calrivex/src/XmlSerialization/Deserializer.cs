@@ -785,6 +785,8 @@ reader.Close();
                     return typeof(OlapConnectionData);
                 case ".soapconnectiondata":
                     return typeof(SoapConnectionData);
+                case ".microsoftsqlconnectiondata":
+                    return typeof(MicrosoftSqlConnectionData);
                 case ".repositorylink":
                     return typeof(Merlin.RepositoryLink);
                 case ".cp":

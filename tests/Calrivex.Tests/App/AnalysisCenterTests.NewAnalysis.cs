@@ -78,6 +78,56 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// Analysis › Connection properties › OK on a report over SQL Server keeps its connection:
+        /// Home › New then lists it as it was kept, with no error box.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void KeptSqlConnectionIsListedByNewWithoutAnErrorBox()
+        {
+            // A report on SQL Server, without one here: the opened report's connection is one.
+            OpenReport("Sales by country", null).Connection = new MicrosoftSqlConnection("Data Source=sql.example;Initial Catalog=Sales");
+            string box = null;
+            string[] listed = null;
+            IConnectionData kept = null;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += (sender, e) =>
+            {
+                Form shown = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (shown is FrmConnectionProperties)
+                {
+                    (kept = ((FrmConnectionProperties)shown).ConnectionData).Caption = "Sales on SQL";
+                    shown.AcceptButton.PerformClick();
+                }
+                else if (shown is FrmAnalysisProperties)
+                {
+                    listed = ((ComboBox)shown.Controls["cmbConnections"]).Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                    shown.CancelButton.PerformClick();
+                }
+                else if (shown != null)
+                {
+                    box = box ?? shown.Text;
+                    shown.Close();
+                }
+            };
+            answer.Start();
+            try
+            {
+                Click("rbConnectionProperties");
+                Views(window).OfType<ToolStripSplitButton>().First(v => v.Tag == Field<object>("rsbNew")).PerformButtonClick();
+                WaitFor(() => listed != null);
+            }
+            finally
+            {
+                answer.Dispose();
+                RENDARA.Repository.Delete(kept);
+            }
+            Assert.That(box, Is.Null);
+            Assert.That(listed, Has.Member("Sales on SQL"));
+            // The menu of New too, with the connection read back.
+            Assert.That(Field<C1.Win.C1Ribbon.RibbonSplitButton>("rsbNew").Items.Cast<C1.Win.C1Ribbon.RibbonItem>().Single(i => i.Text == "Sales on SQL").Tag.ToString(), Is.EqualTo("sql.example/Sales"));
+        }
+
+        /// <summary>
         /// Analysis › Add Parameter on a report with a plain MDX query: the report gets the
         /// parameter, the parameter bar shows it, and a new value given there runs the report
         /// again with it.

@@ -95,19 +95,20 @@ namespace Calrivex.Lib.WinControls.Maps
         }
 
         /// <summary>
-        /// The Map tab's settings (Bars/Bubbles, their size, the table toggle, the selection, the
-        /// layers and polygons dialog, Colorize) draw the map again.
+        /// The Map tab's settings (Bars/Bubbles, their size, the table, chart and mini chart
+        /// toggles, the selection, the layers and polygons dialog, Colorize) draw the map again.
         /// </summary>
         private void GeoQuery_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (new[] { "PinViewType", "BubblesDiameter", GeoQuery.TableViewProperty, "Selection", "LayersAndPolygons", "Colorize" }.Contains(e.PropertyName))
+            if (new[] { "PinViewType", "BubblesDiameter", GeoQuery.TableViewProperty, GeoQuery.ChartViewProperty, GeoQuery.MiniChartViewProperty, "Selection", "LayersAndPolygons", "Colorize" }.Contains(e.PropertyName))
                 ShowDocument();
         }
 
         /// <summary>
         /// Reads the world map and the polygon sets chosen for the report once, then marks (in
         /// the GeoQuery's PinViewType) and colours the countries of the report's geo members, the
-        /// report's table below the map while TableVisible.
+        /// report's table below the map while TableVisible or MiniChartVisible, its chart while
+        /// ChartVisible.
         /// </summary>
         private void ShowDocument()
         {
@@ -136,21 +137,32 @@ namespace Calrivex.Lib.WinControls.Maps
             ColorPolys();
             CenterAll_Click(this, EventArgs.Empty);
             UpdateLayers();
-            ShowTable(report.GeoQuery.TableVisible);
+            ShowTable(report.GeoQuery.TableVisible || report.GeoQuery.MiniChartVisible, report.GeoQuery.ChartVisible);
         }
 
         /// <summary>
-        /// Shows the table of the report viewer this map sits in (kept set up in Map mode) below
-        /// the map, or hides it.
+        /// Shows the table of the report viewer this map sits in (kept set up in Map mode, with
+        /// the mini charts of the report's settings) and its chart below the map, or hides them;
+        /// with both shown the table takes the upper half, the chart the rest.
         /// </summary>
-        private void ShowTable(bool visible)
+        private void ShowTable(bool visible, bool chart)
         {
             Control c = Parent;
             while (c != null && !(c is ReportViewerControl))
                 c = c.Parent;
             if (visible && c != null)
                 TablePanel.Controls.Add(((ReportViewerControl)c).Table);
-            splitContainer3.Panel2Collapsed = !visible;
+            if (chart && c != null)
+            {
+                BottomPanel.Controls.Add(((ReportViewerControl)c).Chart);
+                ((ReportViewerControl)c).Chart.BringToFront();
+            }
+            else if (c != null)
+                BottomPanel.Controls.Remove(((ReportViewerControl)c).Chart);
+            TablePanel.Visible = visible;
+            TablePanel.Dock = chart ? DockStyle.Top : DockStyle.Fill;
+            TablePanel.Height = BottomPanel.Height / 2;
+            splitContainer3.Panel2Collapsed = !visible && !chart;
         }
 
         private GMapPolygon PolygonOf(GeoMember gm)

@@ -1758,11 +1758,13 @@ namespace Calrivex.Lib.WinControls.Viewers
 
                     break;
                 case VisualizationModeEnum.Map:
-                    // The map of the report's geo members takes the table panel; the table stays
-                    // set up as in Chart mode, since the viewer reads its analysis there, and the
-                    // map shows it below itself while the GeoQuery's TableVisible is set.
+                    // The map of the report's geo members takes the table panel; the table and
+                    // chart stay set up as in Chart mode, since the viewer reads its analysis
+                    // there, and the map shows them below itself while the GeoQuery's
+                    // TableVisible (or MiniChartVisible) and ChartVisible are set.
                     documentViewerControl = null;
                     InitializeTable(this);
+                    InitializeChart();
                     if (mapViewerControl == null)
                         mapViewerControl = new MapViewerControl() { Dock = DockStyle.Fill };
                     if (pnlTable.Controls.Contains(mapViewerControl) == false)

@@ -13,7 +13,11 @@ using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.Lib.WinControls.Designer;
+using Calrivex.Lib.WinControls.Forms;
+using Calrivex.Lib.WinControls.Repository.Forms;
+using Calrivex.Merlin;
 using Calrivex.MdxDesigner;
+using Calrivex.Meta.Document;
 using Calrivex.Meta.Presentation;
 using Calrivex.Tests.WinControls;
 using NUnit.Framework;
@@ -83,6 +87,62 @@ namespace Calrivex.Tests.Designer
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// Save › Save Static Copy to Repository on a run analysis opens the repository's save
+        /// dialog; the static copy it saves reopens with the figures, and the open analysis stays live.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void StaticCopySavedToTheRepositoryReopensWithItsFigures()
+        {
+            Report report = NewAnalysis();
+            AnalysisCenterControl center = designer.AnalysisCenterControl;
+            Drop("[Measures].[Amount]", center.SelectedElementList.Axis0Ctrl);
+            Drop("[Geography].[Geography].[Country]", center.SelectedElementList.Axis1Ctrl);
+            WaitFor(() => { lock (handled) return handled.OfType<RequeryCommand>().Count() == 2; });
+            // A repository on disk with one folder, loaded into the designer's repository window.
+            string folder = Path.Combine(Path.GetTempPath(), "calrivex-designer-" + Guid.NewGuid());
+            Directory.CreateDirectory(Path.Combine(folder, "data"));
+            FileSystemSource source = new FileSystemSource(Directory.CreateDirectory(Path.Combine(folder, "settings")).FullName);
+            new NeoRepo(new RepositorySettings(source)).AddFileSystemRoot("Reports", Path.Combine(folder, "data"));
+            var explorer = ((FrmRepository)typeof(ReportDesignerControl).GetField("repoForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(designer)).RepositoryControl;
+            explorer.LoadRepository(source, null);
+            RootNode root = explorer.NeoRepository.Settings.Single();
+            try
+            {
+                using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer() { Interval = 100 })
+                {
+                    answer.Tick += (s, e) =>
+                    {
+                        FrmSaveToRepository dialog = System.Windows.Forms.Application.OpenForms.OfType<FrmSaveToRepository>().FirstOrDefault();
+                        if (dialog == null)
+                            return;
+                        answer.Stop();
+                        dialog.Folder = root;
+                        dialog.Save();
+                    };
+                    answer.Start();
+                    Item("saveAsStaticToRepository").PerformClick();
+                }
+                // The engine tells an error after the click; it fails the wait.
+                Node saved = null;
+                WaitFor(() => (saved = ((Node)explorer.NeoRepository.Open(root)).SingleOrDefault()) != null);
+                Assert.That(saved, Is.Not.Null, "nothing was saved");
+
+                explorer.OpenNode(saved);
+                WaitFor(() => center.ActiveAnalysis != report && center.ActiveAnalysis is Report);
+                Report reopened = (Report)center.ActiveAnalysis;
+                Assert.That(reopened.ReportType, Is.EqualTo(ReportTypeEnum.Static));
+                Assert.That(report.ReportType, Is.Not.EqualTo(ReportTypeEnum.Static));
+                OlapTable table = (OlapTable)report.Query.DataSource.Data, copy = (OlapTable)reopened.Query.DataSource.Data;
+                Assert.That(Enumerable.Range(0, copy.DataRowCount).Select(r => copy.GetValueAt(r, 0).DoubleValue),
+                    Is.EqualTo(Enumerable.Range(0, table.DataRowCount).Select(r => table.GetValueAt(r, 0).DoubleValue)).Within(1e-6));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
 

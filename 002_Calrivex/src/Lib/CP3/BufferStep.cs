@@ -8,8 +8,10 @@ namespace Calrivex.Lib.CP3
 {
     /// <summary>
     /// One buffered query step. Steps are equal when buffer type, simple MDX text, mode and
-    /// generated query all match.
+    /// generated query all match. Serializable: a binary copy of the report (Poly.Clone) carries
+    /// its steps.
     /// </summary>
+    [Serializable]
     public class BufferStep
     {
         public string SimpleMdx;

@@ -10,10 +10,10 @@ namespace Calrivex.Lib.Core
 	[Serializable]
 	public class Query : Particle, IQueryCommandProvider
 	{
-		[NonSerialized]
+		// The command and provider are serialized, so a binary copy (Poly.Clone) of a report keeps
+		// its query and connection.
 		private IQueryCommand queryCommand;
 
-		[NonSerialized]
 		private IDataProvider provider;
 
 		public bool ParameterCaptionsInitialized = false;

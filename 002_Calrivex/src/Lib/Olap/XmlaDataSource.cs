@@ -11,6 +11,9 @@ namespace Calrivex.Lib.Olap
     {
         private OlapTable OlapTable;
 
+        // Not binary serialized (XmlaDocument can't be); a binary copy (Poly.Clone) keeps the
+        // table built from it.
+        [NonSerialized]
         private XmlaDocument xmla = new XmlaDocument();
         private IDataContainer _data;
 

@@ -150,15 +150,16 @@ namespace Calrivex.Lib.WinControls.Maps
             Control c = Parent;
             while (c != null && !(c is ReportViewerControl))
                 c = c.Parent;
-            if (visible && c != null)
-                TablePanel.Controls.Add(((ReportViewerControl)c).Table);
-            if (chart && c != null)
+            ReportViewerControl viewer = (ReportViewerControl)c;
+            if (visible && viewer != null)
+                TablePanel.Controls.Add(viewer.Table);
+            if (chart && viewer != null)
             {
-                BottomPanel.Controls.Add(((ReportViewerControl)c).Chart);
-                ((ReportViewerControl)c).Chart.BringToFront();
+                BottomPanel.Controls.Add(viewer.Chart);
+                viewer.Chart.BringToFront();
             }
-            else if (c != null)
-                BottomPanel.Controls.Remove(((ReportViewerControl)c).Chart);
+            else if (viewer != null)
+                BottomPanel.Controls.Remove(viewer.Chart);
             TablePanel.Visible = visible;
             TablePanel.Dock = chart ? DockStyle.Top : DockStyle.Fill;
             TablePanel.Height = BottomPanel.Height / 2;

@@ -19,14 +19,15 @@ namespace Calrivex.Tests.App
         [Test, Timeout(120000)]
         public void MapShowChartAndShowMiniChartShowThemBelowTheMap()
         {
-            Report report = OpenReport("Sales by country", null);
+            OlapTable table = (OlapTable)OpenReport("Sales by country", null).Query.DataSource.Data;
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
             Answer<FrmMapToTable>(() => Click("DisplayOnMap"), dialog =>
             {
                 WinControls.WinControlsFixture.Find<ListView>(dialog).Items.Cast<ListViewItem>().Single(i => ((HierarchyItem)i.Tag).UniqueName == "[Geography].[Geography]").Selected = true;
                 WinControls.WinControlsFixture.FindAll<Button>(dialog).Single(b => b.Text == Calrivex.i18n.Language.GLBL_Ok).PerformClick();
             });
-            WaitFor(() => WinControls.WinControlsFixture.Find<MapViewerControl>(center) != null);
+            // OK runs the report again.
+            Settled(center, table);
             MapViewerControl map = WinControls.WinControlsFixture.Find<MapViewerControl>(center);
             ReportViewerControl viewer = WinControls.WinControlsFixture.Find<ReportViewerControl>(center);
             Click("SelectAllMapItems");

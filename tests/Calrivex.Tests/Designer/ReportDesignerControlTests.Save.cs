@@ -61,8 +61,13 @@ namespace Calrivex.Tests.Designer
                         if (dialog == null)
                             return;
                         answer.Stop();
-                        WinControlsFixture.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                        WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
+                        // The engine's thread shows the dialog (the save is a queued command): it
+                        // is answered on that thread, as a user's typing would reach it.
+                        dialog.Invoke((MethodInvoker)delegate
+                        {
+                            WinControlsFixture.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                            WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
+                        });
                     };
                     answer.Start();
                     ExportCommand save = center.SelectedAnalysisCommands.SaveCommand;

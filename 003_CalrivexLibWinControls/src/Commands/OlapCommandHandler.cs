@@ -54,7 +54,13 @@ namespace Calrivex.Lib.WinControls.Commands
                 }
                 else if (cmd is DuplicateDocumentCommand || cmd is ExportCommand || cmd is PrintPreviewCommand)
                 {
-                    cmd.Execute(null);
+                    // An export shows the save dialog: it runs on its viewer's thread, which draws
+                    // the window, as the viewer's own dialogs do (ExecuteAtTarget).
+                    Control viewer = cmd is ExportCommand ? cmd.Target as Control : null;
+                    if (viewer != null && viewer.InvokeRequired)
+                        viewer.Invoke(new Func<object, object>(cmd.Execute), new object[] { null });
+                    else
+                        cmd.Execute(null);
                 }
                 else if (cmd is DuplicateCommand)
                 {

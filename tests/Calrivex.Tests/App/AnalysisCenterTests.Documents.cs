@@ -161,14 +161,12 @@ namespace Calrivex.Tests.App
                     if (form.GetType().Name == "MessageBoxForm")
                     {
                         box = box ?? (string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                        // Closed, and answered, on the thread that shows it (the engine's, for a
-                        // queued command's dialog and error box).
-                        form.Invoke(new Action(form.Close));
+                        form.Close();
                     }
                     else if (form is T && form.Modal && answer != null && !answered)
                     {
                         answered = true;
-                        form.Invoke(new Action(() => answer((T)form)));
+                        answer((T)form);
                     }
             };
             timer.Start();

@@ -140,7 +140,7 @@ namespace Calrivex.Tests.App
                 foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
                     captions.Add(box.Text);
-                    box.Invoke(new Action(box.Close));
+                    box.Close();
                 }
             };
             closer.Start();

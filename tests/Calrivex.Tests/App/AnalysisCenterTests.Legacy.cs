@@ -63,7 +63,7 @@ namespace Calrivex.Tests.App
                 foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
                     boxes++;
-                    box.Invoke(new Action(box.Close));
+                    box.Close();
                 }
             };
             close.Start();

@@ -53,6 +53,7 @@ namespace Calrivex.Tests.Designer
                 // dialog, with no folder to start in, opens ~/Desktop and saves nothing while that
                 // folder is missing.
                 Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+                bool onWindowsThread = false;
                 using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer() { Interval = 100 })
                 {
                     answer.Tick += (s, e) =>
@@ -61,19 +62,18 @@ namespace Calrivex.Tests.Designer
                         if (dialog == null)
                             return;
                         answer.Stop();
-                        // The engine's thread shows the dialog (the save is a queued command): it
-                        // is answered on that thread, as a user's typing would reach it.
-                        dialog.Invoke((MethodInvoker)delegate
-                        {
-                            WinControlsFixture.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                            WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
-                        });
+                        onWindowsThread = !dialog.InvokeRequired;
+                        WinControlsFixture.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                        WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
                     };
                     answer.Start();
                     ExportCommand save = center.SelectedAnalysisCommands.SaveCommand;
                     Item("saveToDiskToolStripMenuItem").PerformClick();
                     WaitFor(() => save.CommandStatus == CommandStatusEnum.Executed);
                 }
+                // The queued save shows its dialog on the window's thread, which draws the window
+                // (the drawing library takes one thread at a time).
+                Assert.That(onWindowsThread, Is.True, "the save dialog was shown on another thread");
 
                 center.LoadAnalysisFromFile(path);
                 WaitFor(() => center.ActiveAnalysis != report && center.ActiveAnalysis is Report);

@@ -13,8 +13,9 @@ namespace Calrivex.Lib.WinControls.Table
     /// <summary>
     /// The pop-up menu of a table or chart: one item per command of the control's command
     /// collection (a nested collection gives a sub-menu, a NoOperationCommand a separator). A
-    /// command is made ready for the clicked control before it shows (an element operation also
-    /// for the clicked cell and the selected cells of a table); a disabled command, or an element
+    /// command is made ready for the clicked control before it shows (Properties for the clicked
+    /// cell of a table instead, an element operation also for the clicked cell and the selected
+    /// cells of a table); a disabled command, or an element
     /// operation that does not apply to them, shows greyed. Clicking an item raises OnExecutionRequested with the control as sender.
     /// </summary>
     public class OlapPopUpMenu : IPopUp, IDisposable
@@ -77,7 +78,8 @@ namespace Calrivex.Lib.WinControls.Table
                 {
                     try
                     {
-                        ip.Initialize(initiator);
+                        ip.Initialize(command is ShowPropertiesCommand && initiator is OlapTableControl && row >= 0 && col >= 0
+                            ? ((OlapTableControl)initiator).GetCoord(row, col) : initiator);
                         IMdxTransformationProvider tp = command as IMdxTransformationProvider;
                         OlapTableControl table = initiator as OlapTableControl;
                         if (tp != null && table != null && row >= 0 && col >= 0)

@@ -31,6 +31,31 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
+        /// Properties of the table's pop-up menu on Germany's header opens the properties form, on
+        /// the window's thread, with Germany's member: its unique name and level, on the rows.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void PropertiesShowTheClickedMember()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            OpenReport("Sales by country", null);
+            OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
+            Coord shown = null;
+            bool onWindowThread = false;
+            Answer<Lib.WinControls.Forms.FrmOlapElementProperties>(() => PopUp(grid, RowOf(grid, "Germany"), 0, Calrivex.i18n.Language.WINCTRL_ShwPropCom_Capt), form =>
+            {
+                shown = (Coord)WinControls.WinControlsFixture.Find<PropertyGrid>(form).SelectedObject;
+                onWindowThread = !form.InvokeRequired && !window.InvokeRequired;
+                form.Close();
+            });
+            Assert.That(shown, Is.Not.Null, "no properties form");
+            Assert.That(onWindowThread, Is.True);
+            Assert.That(shown.UniqueName, Is.EqualTo("[Geography].[Geography].[Country].&[Germany]"));
+            Assert.That(shown.Level, Is.EqualTo("[Geography].[Geography].[Country]"));
+            Assert.That(shown.Surface, Is.EqualTo(CoordSurface.Rows));
+        }
+
+        /// <summary>
         /// Drill Down Member on Germany shows its cities in its place, with their sums in the cube;
         /// Drill Up Member on a city shows Germany again.
         /// </summary>

@@ -16,6 +16,7 @@ using Calrivex.Lib.WinControls.Parameters.LinkedParameters;
 using Calrivex.Lib.WinControls.Repository.Classes;
 using Calrivex.Lib.WinControls.Repository.Controls;
 using TreeNode = System.Windows.Forms.TreeNode;
+using Icon = Calrivex.Lib.WinControls.Repository.Controls.Icon;
 using Calrivex.Merlin;
 using NUnit.Framework;
 
@@ -166,6 +167,45 @@ namespace Calrivex.Tests.App
             Assert.That(desktop.Object, Is.SameAs(opened));
             Click("rbDesktopHome");
             Assert.That(desktop.Object, Is.SameAs(home));
+        }
+
+        /// <summary>
+        /// Desktop: right click on a file's icon › Delete › Yes deletes the file and its icon, and
+        /// the window stays open.
+        /// </summary>
+        [Test, Timeout(60000)]
+        public void DeletingADesktopIconDeletesItsFileAndTheWindowStays()
+        {
+            AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
+            Click("rbDesktop");
+            Desktop desktop = (Desktop)center.SelectedViewer;
+            string file = Path.Combine(folder, "data", "Doc C.txt");
+            System.IO.File.WriteAllText(file, "C");
+            desktop.Object = new Folder(Path.Combine(folder, "data"));
+            Icon icon = desktop.Controls.OfType<Icon>().Single(i => i.Object.Name == "Doc C.txt");
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(icon, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) });
+            icon.ContextMenuStrip.Show(icon, System.Drawing.Point.Empty);
+            ToolStripItem delete = icon.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == i18n.Language.GLBL_Delete);
+            icon.ContextMenuStrip.Close();
+            using (Timer yes = new Timer { Interval = 100 })
+            {
+                yes.Tick += (sender, e) =>
+                {
+                    foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                        box.DialogResult = DialogResult.Yes;
+                };
+                yes.Start();
+                delete.PerformClick();
+            }
+            for (int i = 0; i < 50; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.That(System.IO.File.Exists(file), Is.False);
+            Assert.That(desktop.Controls.OfType<Icon>().Any(i => i.Object.Name == "Doc C.txt"), Is.False);
+            Assert.That(window.Visible, Is.True, "the window closed");
         }
 
         /// <summary>

@@ -240,6 +240,10 @@ namespace Calrivex.Lib.WinControls.Repository.Controls
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            // A paint queued before the icon left its desktop (deleted) can still come; it draws
+            // nothing.
+            if (Panel == null)
+                return;
             // Painting doubles as a sync check. If the object is no longer in its parent
             // collection, the icon removes itself and draws nothing.
             if (!mvarObject.Parent.Contains(mvarObject))

@@ -305,15 +305,14 @@ namespace Calrivex.Lib.WinControls.Table
         }
 
         /// <summary>
-        /// The element of a header cell; for a data cell an empty coordinate holding the cell's
-        /// value.
+        /// The element of a header cell; for a data cell its measure, holding the cell's value.
         /// </summary>
         public Coord GetCoord(int row, int col)
         {
             Coord c = GetUserData(row, col) as Coord;
             if (c != null)
                 return c;
-            return new Coord(row, col, CoordType.Unknown, CoordSurface.Data, -1, null, null, null, 0, null, null, GetData(row, col));
+            return new Coord(row, col, CoordType.Measure, CoordSurface.Data, -1, null, null, null, 0, GetMeasureUniqueName(row, col), null, GetData(row, col));
         }
 
         /// <summary>

@@ -31,28 +31,38 @@ namespace Calrivex.Tests.App
         }
 
         /// <summary>
-        /// Properties of the table's pop-up menu on Germany's header opens the properties form, on
-        /// the window's thread, with Germany's member: its unique name and level, on the rows.
+        /// Properties of the table's pop-up menu opens the properties form, on the window's thread,
+        /// with the clicked element: on Germany's header its member (unique name and level, on the
+        /// rows), on Germany's Amount cell the measure Amount with the cell's value.
         /// </summary>
         [Test, Timeout(120000)]
-        public void PropertiesShowTheClickedMember()
+        public void PropertiesShowTheClickedElement()
         {
             AnalysisCenterControl center = Field<AnalysisCenterControl>("analysisCenterControl1");
             OpenReport("Sales by country", null);
             OlapTableControl grid = WinControls.WinControlsFixture.Find<ReportViewerControl>(center).Table;
-            Coord shown = null;
-            bool onWindowThread = false;
-            Answer<Lib.WinControls.Forms.FrmOlapElementProperties>(() => PopUp(grid, RowOf(grid, "Germany"), 0, Calrivex.i18n.Language.WINCTRL_ShwPropCom_Capt), form =>
+            System.Func<int, Coord> properties = col =>
             {
-                shown = (Coord)WinControls.WinControlsFixture.Find<PropertyGrid>(form).SelectedObject;
-                onWindowThread = !form.InvokeRequired && !window.InvokeRequired;
-                form.Close();
-            });
-            Assert.That(shown, Is.Not.Null, "no properties form");
-            Assert.That(onWindowThread, Is.True);
-            Assert.That(shown.UniqueName, Is.EqualTo("[Geography].[Geography].[Country].&[Germany]"));
-            Assert.That(shown.Level, Is.EqualTo("[Geography].[Geography].[Country]"));
-            Assert.That(shown.Surface, Is.EqualTo(CoordSurface.Rows));
+                Coord shown = null;
+                bool onWindowThread = false;
+                Answer<Lib.WinControls.Forms.FrmOlapElementProperties>(() => PopUp(grid, RowOf(grid, "Germany"), col, Calrivex.i18n.Language.WINCTRL_ShwPropCom_Capt), form =>
+                {
+                    shown = (Coord)WinControls.WinControlsFixture.Find<PropertyGrid>(form).SelectedObject;
+                    onWindowThread = !form.InvokeRequired && !window.InvokeRequired;
+                    form.Close();
+                });
+                Assert.That(shown, Is.Not.Null, "no properties form for column " + col);
+                Assert.That(onWindowThread, Is.True);
+                return shown;
+            };
+            Coord member = properties(0);
+            Assert.That(member.UniqueName, Is.EqualTo("[Geography].[Geography].[Country].&[Germany]"));
+            Assert.That(member.Level, Is.EqualTo("[Geography].[Geography].[Country]"));
+            Assert.That(member.Surface, Is.EqualTo(CoordSurface.Rows));
+            Coord cell = properties(grid.ColumnsDataFirst);
+            Assert.That(cell.UniqueName, Is.EqualTo("[Measures].[Amount]"));
+            Assert.That(cell.Surface, Is.EqualTo(CoordSurface.Data));
+            Assert.That(System.Convert.ToDouble(cell.Value), Is.EqualTo(Olap.OlapServerFixture.Sums("Amount", "Geography", "Geography")[System.Tuple.Create("Germany", "Germany")]).Within(1e-6));
         }
 
         /// <summary>

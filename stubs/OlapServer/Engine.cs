@@ -24,7 +24,7 @@ namespace OlapServer
         public const string MdNs = "urn:schemas-microsoft-com:xml-analysis:mddataset";
         private const string EngineNs = "http://schemas.microsoft.com/analysisservices/2003/engine";
         private static readonly CultureInfo Culture = CultureInfo.GetCultureInfo("en-US");
-        private static readonly string[] Properties = { "CHILDREN", "MEMBERS", "ALLMEMBERS", "CURRENTMEMBER", "DEFAULTMEMBER", "NAME", "UNIQUENAME", "CAPTION", "PARENT", "FIRSTCHILD", "LASTCHILD", "LEVEL", "HIERARCHY", "DIMENSION", "COUNT", "PREVMEMBER", "NEXTMEMBER", "SIBLINGS", "ORDINAL", "VALUE" };
+        private static readonly string[] Properties = { "CHILDREN", "MEMBERS", "ALLMEMBERS", "CURRENTMEMBER", "DEFAULTMEMBER", "NAME", "UNIQUENAME", "CAPTION", "PARENT", "FIRSTCHILD", "LASTCHILD", "LEVEL", "HIERARCHY", "DIMENSION", "COUNT", "PREVMEMBER", "NEXTMEMBER", "SIBLINGS", "FIRSTSIBLING", "LASTSIBLING", "ORDINAL", "VALUE" };
 
         private readonly Cube cube;
         private readonly MdxParser parser;
@@ -392,7 +392,11 @@ namespace OlapServer
             if (n is SetNode)
             {
                 SetValue r = new SetValue();
-                foreach (Node i in ((SetNode)n).Items) Append(r, ToSet(Eval(i, ctx), i), i);
+                foreach (Node i in ((SetNode)n).Items)
+                {
+                    object v = Eval(i, ctx);
+                    if (v != null) Append(r, ToSet(v, i), i); // a member that does not exist (null) adds nothing
+                }
                 if (r.Hierarchies == null) r.Hierarchies = new List<Hierarchy>();
                 return r;
             }
@@ -402,6 +406,7 @@ namespace OlapServer
                 foreach (Node i in ((TupleNode)n).Items)
                 {
                     object v = Eval(i, ctx);
+                    if (v == null) return null; // a member that does not exist makes the tuple empty
                     if (v is TupleValue) ms.AddRange(((TupleValue)v).Members);
                     else ms.Add(ToMember(v, i));
                 }
@@ -445,6 +450,19 @@ namespace OlapServer
             if (v is Member) return (Member)v;
             if (v is TupleValue && ((TupleValue)v).Members.Length == 1) return ((TupleValue)v).Members[0];
             throw parser.Error(n.Pos, "The function expects a member expression for the argument. A " + (v is SetValue ? "tuple set" : "string or numeric") + " expression was used.");
+        }
+
+        private Level ToLevel(object v, Node n)
+        {
+            if (v is Level) return (Level)v;
+            throw parser.Error(n.Pos, "The function expects a level expression for the argument. A " + (v is SetValue ? "tuple set" : v is Member ? "member" : "string or numeric") + " expression was used.");
+        }
+
+        /// <summary>The member's ancestor on the level (itself on its own level); null above it.</summary>
+        private static Member AncestorAt(Member m, Level l)
+        {
+            while (m != null && m.Level != l) m = m.Parent;
+            return m;
         }
 
         private static SetValue SetOf(Hierarchy h, IEnumerable<Member> ms)
@@ -560,6 +578,8 @@ namespace OlapServer
                     case "PARENT": return m.Parent;
                     case "FIRSTCHILD": return m.Children.FirstOrDefault();
                     case "LASTCHILD": return m.Children.LastOrDefault();
+                    case "FIRSTSIBLING": return m.Parent == null ? level[0] : m.Parent.Children[0];
+                    case "LASTSIBLING": return m.Parent == null ? level[level.Count - 1] : m.Parent.Children[m.Parent.Children.Count - 1];
                     case "PREVMEMBER": return at > 0 ? level[at - 1] : null;
                     case "NEXTMEMBER": return at >= 0 && at + 1 < level.Count ? level[at + 1] : null;
                     case "LAG": case "LEAD":
@@ -613,6 +633,8 @@ namespace OlapServer
             List<Node> a = c.Args;
             Func<int, SetValue> set = i => ToSet(Eval(a[i], ctx), a[i]);
             Func<int, object> scalar = i => Value(a[i], ctx);
+            // A member argument; the time hierarchy's current member where it is left out.
+            Func<int, Member> member = i => a.Count > i ? ToMember(Eval(a[i], ctx), a[i]) : ctx[cube.Hierarchies.First(h => h.DimensionType == 1).Ordinal];
             Action<int> count = k => { if (a.Count < k) throw parser.Error(c.Pos, string.Format("The {0} function expects {1} arguments.", c.Name, k)); };
             switch (u)
             {
@@ -659,18 +681,22 @@ namespace OlapServer
                     }
                 case "AGGREGATE":
                 case "SUM":
+                case "AVG":
                     {
+                        // Avg: the total over the tuples with a value, divided by their number.
                         count(1);
                         SetValue s = set(0);
                         object total = null;
+                        int values = 0;
                         foreach (Member[] t in s.Tuples)
                         {
                             Member[] tc = Override(ctx, t);
                             object v = a.Count > 1 ? Value(a[1], tc) : CellValue(tc);
                             if (v == null) continue;
+                            values++;
                             total = total == null ? v : (total is int && v is int ? (object)((int)total + (int)v) : Number(total) + Number(v));
                         }
-                        return total;
+                        return u == "AVG" && total != null ? Number(total) / values : total;
                     }
                 case "COUNT":
                     count(1);
@@ -678,14 +704,136 @@ namespace OlapServer
                 case "DESCENDANTS":
                     {
                         // The members of the level (a level, or a distance below the member) under
-                        // the member; the member's own level when none is given. The flag (SELF,
-                        // AFTER...) is read as SELF.
+                        // the member, or under each member of a set; the member's own level when
+                        // none is given. The flag (SELF, AFTER...) is read as SELF.
                         count(1);
-                        Member m = ToMember(Eval(a[0], ctx), a[0]);
+                        SetValue s = set(0);
                         object lv = a.Count > 1 ? Eval(a[1], ctx) : null;
-                        int depth = lv is Level ? ((Level)lv).Number : lv == null ? m.Level.Number : m.Level.Number + Convert.ToInt32(Scalar(lv, a[1], ctx), CultureInfo.InvariantCulture);
-                        return SetOf(m.Hierarchy, m.Hierarchy.Members.Where(x => x.Level.Number == depth && m.IsSelfOrAncestorOf(x)));
+                        Func<Member, int> depth = m => lv is Level ? ((Level)lv).Number : lv == null ? m.Level.Number : m.Level.Number + Convert.ToInt32(Scalar(lv, a[1], ctx), CultureInfo.InvariantCulture);
+                        return new SetValue { Hierarchies = s.Hierarchies, Tuples = s.Tuples.SelectMany(t => t[0].Hierarchy.Members.Where(x => x.Level.Number == depth(t[0]) && t[0].IsSelfOrAncestorOf(x))).Select(x => new[] { x }).ToList() };
                     }
+                case "ASCENDANTS":
+                    {
+                        // The member and its ancestors up to the top, the member first.
+                        count(1);
+                        List<Member> up = new List<Member>();
+                        for (Member m = member(0); m != null; m = m.Parent) up.Add(m);
+                        return SetOf(up[0].Hierarchy, up);
+                    }
+                case "ANCESTOR":
+                    {
+                        // The ancestor on the level, or the distance above the member.
+                        count(2);
+                        Member m = member(0);
+                        object lv = Eval(a[1], ctx);
+                        if (lv is Level) return AncestorAt(m, (Level)lv);
+                        for (int k = Convert.ToInt32(Scalar(lv, a[1], ctx), CultureInfo.InvariantCulture); k > 0 && m != null; k--) m = m.Parent;
+                        return m;
+                    }
+                case "ISANCESTOR":
+                    {
+                        count(2);
+                        Member m = member(0), of = member(1);
+                        return m != of && m.IsSelfOrAncestorOf(of);
+                    }
+                case "TOPCOUNT":
+                case "BOTTOMCOUNT":
+                case "TOPPERCENT":
+                case "BOTTOMPERCENT":
+                case "TOPSUM":
+                case "BOTTOMSUM":
+                    {
+                        // The tuples by the numeric value (an empty one as 0), the highest first for
+                        // Top, the lowest for Bottom, breaking the hierarchy; Count takes n of them
+                        // (in the set's order without a numeric value), Sum and Percent as many as
+                        // bring the running total up to the value or to that percent of the total.
+                        count(u.EndsWith("COUNT") ? 2 : 3);
+                        SetValue s = set(0);
+                        double n = Number(scalar(1));
+                        List<KeyValuePair<Member[], double>> keyed = s.Tuples.Select(t => new KeyValuePair<Member[], double>(t, a.Count > 2 ? Number(Value(a[2], Override(ctx, t))) : 0)).ToList();
+                        if (a.Count > 2) keyed = (u.StartsWith("TOP") ? keyed.OrderByDescending(k => k.Value) : keyed.OrderBy(k => k.Value)).ToList();
+                        if (u.EndsWith("COUNT")) keyed = keyed.Take((int)n).ToList();
+                        else
+                        {
+                            double limit = u.EndsWith("PERCENT") ? keyed.Sum(k => k.Value) * n / 100 : n, run = 0;
+                            keyed = keyed.TakeWhile(k => { bool below = run < limit; run += k.Value; return below; }).ToList();
+                        }
+                        return new SetValue { Hierarchies = s.Hierarchies, Tuples = keyed.Select(k => k.Key).ToList() };
+                    }
+                case "NONEMPTY":
+                    {
+                        // The tuples of the first set with a value at some tuple of the second set
+                        // (in the current context when there is none).
+                        count(1);
+                        SetValue s = set(0);
+                        List<List<Member[]>> with = new List<List<Member[]>> { a.Count > 1 ? set(1).Tuples : new List<Member[]> { new Member[0] } };
+                        return new SetValue { Hierarchies = s.Hierarchies, Tuples = s.Tuples.Where(t => AnyValue(Override(ctx, t), with, 0)).ToList() };
+                    }
+                case "VISUALTOTALS":
+                    {
+                        // Each member of the set with descendants in the set shows the aggregate of
+                        // the lowest of them, its caption the pattern with * for its name and **
+                        // for an asterisk; the other members stay as they are.
+                        count(1);
+                        SetValue s = set(0);
+                        string pattern = a.Count > 1 ? Convert.ToString(scalar(1), CultureInfo.InvariantCulture) : "*";
+                        List<Member> ms = s.Tuples.Select(t => t[0]).ToList();
+                        return SetOf(s.Hierarchies[0], ms.Select(m =>
+                        {
+                            List<Member> below = ms.Where(x => x != m && m.IsSelfOrAncestorOf(x) && !ms.Any(y => y != x && x.IsSelfOrAncestorOf(y))).ToList();
+                            if (below.Count == 0) return m;
+                            return new Member
+                            {
+                                Hierarchy = m.Hierarchy, Level = m.Level, Parent = m.Parent, Children = m.Children, Key = m.Key, UniqueName = m.UniqueName, Ordinal = m.Ordinal,
+                                Name = string.Join("*", pattern.Split(new[] { "**" }, StringSplitOptions.None).Select(p => p.Replace("*", m.Name))),
+                                Formula = new CallNode { Name = "Aggregate", Args = { new Literal { Value = SetOf(m.Hierarchy, below) } } }
+                            };
+                        }));
+                    }
+                case "PARALLELPERIOD":
+                    {
+                        // The member at the same place as the member (the time hierarchy's current
+                        // member) under its ancestor on the level (its parent's level) that lies
+                        // the index (1) back on that level; null where there is none.
+                        Member m = member(2);
+                        Member up = AncestorAt(m, a.Count > 0 ? ToLevel(Eval(a[0], ctx), a[0]) : m.Parent == null ? null : m.Parent.Level);
+                        int back = up == null ? -1 : up.Level.Members.IndexOf(up) - (a.Count > 1 ? Convert.ToInt32(scalar(1), CultureInfo.InvariantCulture) : 1);
+                        if (back < 0 || back >= up.Level.Members.Count) return null;
+                        Member then = up.Level.Members[back];
+                        List<Member> now = m.Level.Members.Where(x => up.IsSelfOrAncestorOf(x)).ToList(), past = m.Level.Members.Where(x => then.IsSelfOrAncestorOf(x)).ToList();
+                        return now.IndexOf(m) < past.Count ? past[now.IndexOf(m)] : null;
+                    }
+                case "PERIODSTODATE":
+                case "YTD":
+                case "QTD":
+                case "MTD":
+                case "WTD":
+                    {
+                        // The members of the member's level (the time hierarchy's current member)
+                        // from the first under its ancestor on the level up to the member; the
+                        // level is the member's parent's, for Ytd/Qtd/Mtd/Wtd the one of the level
+                        // type years (20), quarters (68), months (132) or weeks (260). Empty when
+                        // the member lies above the level.
+                        int at = u == "PERIODSTODATE" ? 1 : 0, type = u == "YTD" ? 20 : u == "QTD" ? 68 : u == "MTD" ? 132 : 260;
+                        Member m = member(at);
+                        Level l = at == 0 ? m.Hierarchy.Levels.FirstOrDefault(x => x.Type == type) : a.Count > 0 ? ToLevel(Eval(a[0], ctx), a[0]) : m.Parent == null ? null : m.Parent.Level;
+                        if (at == 0 && l == null) throw parser.Error(c.Pos, string.Format("The {0} function expects a hierarchy with a level of its time type.", c.Name));
+                        Member up = AncestorAt(m, l);
+                        return SetOf(m.Hierarchy, up == null ? new List<Member>() : m.Level.Members.Where(x => up.IsSelfOrAncestorOf(x) && x.Ordinal <= m.Ordinal));
+                    }
+                case "LASTPERIODS":
+                    {
+                        // The n members of the member's level (the time hierarchy's current member)
+                        // up to the member; from the member on for a negative n.
+                        count(1);
+                        int n = Convert.ToInt32(scalar(0), CultureInfo.InvariantCulture);
+                        Member m = member(1);
+                        int at = m.Level.Members.IndexOf(m);
+                        return SetOf(m.Hierarchy, m.Level.Members.Where((x, i) => n > 0 ? i > at - n && i <= at : i >= at && i < at - n));
+                    }
+                case "IIF":
+                    count(3);
+                    return Eval(a[Truth(scalar(0)) ? 1 : 2], ctx);
                 case "EXTRACT":
                     {
                         // The distinct tuples of the set reduced to the given hierarchies, in order.
@@ -763,7 +911,11 @@ namespace OlapServer
                 case "IS": return ToMember(Eval(o.Left, ctx), o.Left) == ToMember(Eval(o.Right, ctx), o.Right);
                 case ":":
                     {
-                        Member f = ToMember(Eval(o.Left, ctx), o.Left), t = ToMember(Eval(o.Right, ctx), o.Right);
+                        // null at one end stands for the first or the last member of the other end's level
+                        object x = Eval(o.Left, ctx), y = Eval(o.Right, ctx);
+                        Member f = x == null ? null : ToMember(x, o.Left), t = y == null ? null : ToMember(y, o.Right);
+                        f = f ?? t.Level.Members[0];
+                        t = t ?? f.Level.Members[f.Level.Members.Count - 1];
                         if (f.Level != t.Level) throw parser.Error(o.Pos, "The members of a range must be on the same level.");
                         int i = f.Level.Members.IndexOf(f), j = f.Level.Members.IndexOf(t);
                         return SetOf(f.Hierarchy, f.Level.Members.Skip(Math.Min(i, j)).Take(Math.Abs(j - i) + 1));

@@ -20,7 +20,7 @@ namespace Calrivex.Tests.Olap
     /// as an OlapTable whose cells are the sums of the cube's fact rows; a bad MDX is an error.
     /// </summary>
     [TestFixture]
-    public class OlapQueryTests
+    public partial class OlapQueryTests
     {
         [OneTimeSetUp]
         public void StartEngine()
@@ -48,24 +48,7 @@ namespace Calrivex.Tests.Olap
         [TestCaseSource(nameof(Connections))]
         public void NewAnalysisWithTwoHierarchiesOnRowsSumsTheFacts(IConnection source)
         {
-            // A new analysis as the program makes one: the new-analysis dialog lists the engine's
-            // connections and asks DocumentFactory for the analysis.
-            IConnectionData connection = source.ConnectionData;
-            RENDARA.Repository.Put(connection);
-            Report report;
-            try
-            {
-                using (FrmAnalysisProperties dialog = new FrmAnalysisProperties())
-                {
-                    dialog.Show();
-                    dialog.ConnectionData = connection;
-                    report = (Report)dialog.Analysis;
-                }
-            }
-            finally
-            {
-                RENDARA.Repository.Delete(connection);
-            }
+            Report report = NewAnalysis(source.ConnectionData);
             Cube cube = new CubeFactory().CreateCube(report.Query.Connection);
             MdxStructure layout = ((GeneratedMdx)report.Query.QueryCommand).Structure;
             layout.Axis0.Add(new MdxDesignElement(cube.Measures["[Measures].[Amount]"]));
@@ -84,6 +67,28 @@ namespace Calrivex.Tests.Olap
                 string country = ((MemberItem)table.Rows[table.HeaderRowCount + r][1]).UniqueName;
                 Tuple<string, string> key = Tuple.Create(OlapServerFixture.Key(year), OlapServerFixture.Key(country));
                 Assert.That(table.GetValueAt(r, 0).DoubleValue, Is.EqualTo(sums[key]).Within(1e-6), year + " " + country);
+            }
+        }
+
+        /// <summary>
+        /// A new analysis as the program makes one: the new-analysis dialog lists the engine's
+        /// connections and asks DocumentFactory for the analysis.
+        /// </summary>
+        private static Report NewAnalysis(IConnectionData connection)
+        {
+            RENDARA.Repository.Put(connection);
+            try
+            {
+                using (FrmAnalysisProperties dialog = new FrmAnalysisProperties())
+                {
+                    dialog.Show();
+                    dialog.ConnectionData = connection;
+                    return (Report)dialog.Analysis;
+                }
+            }
+            finally
+            {
+                RENDARA.Repository.Delete(connection);
             }
         }
 

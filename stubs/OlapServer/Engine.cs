@@ -64,22 +64,15 @@ namespace OlapServer
                 if (specs[i].Number != i)
                     throw new MdxException("Query (1, 1) Axis numbers specified in a query must be sequentially specified, and cannot contain gaps.");
             Member[] ctx = DefaultContext();
-            List<SetValue> axes = specs.Select(a => ToSet(Eval(a.Set, ctx), a.Set)).ToList();
-            HashSet<Hierarchy> used = new HashSet<Hierarchy>();
-            for (int i = 0; i < axes.Count; i++)
-                foreach (Hierarchy h in axes[i].Hierarchies)
-                    if (!used.Add(h))
-                        throw new MdxException(string.Format("Query (1, 1) The {0} hierarchy already appears in the Axis{1} axis.", h.UniqueName, axes.FindIndex(a => a.Hierarchies.Contains(h))));
 
             // The slicer: a member or tuple sets the context; a set of several tuples is aggregated.
+            // The axes are evaluated in its context.
             Member[] slicer = ctx;
             List<Member> slicerMembers = new List<Member>();
+            SetValue ws = null;
             if (s.Where != null)
             {
-                SetValue ws = ToSet(Eval(s.Where, ctx), s.Where);
-                foreach (Hierarchy h in ws.Hierarchies)
-                    if (used.Contains(h))
-                        throw new MdxException(string.Format("Query (1, 1) The {0} hierarchy already appears in the Axis{1} axis.", h.UniqueName, axes.FindIndex(a => a.Hierarchies.Contains(h))));
+                ws = ToSet(Eval(s.Where, ctx), s.Where);
                 if (ws.Tuples.Count == 1)
                     slicerMembers.AddRange(ws.Tuples[0]);
                 else if (ws.Tuples.Count > 1)
@@ -90,6 +83,16 @@ namespace OlapServer
                 }
                 slicer = Override(ctx, slicerMembers);
             }
+            List<SetValue> axes = specs.Select(a => ToSet(Eval(a.Set, slicer), a.Set)).ToList();
+            HashSet<Hierarchy> used = new HashSet<Hierarchy>();
+            for (int i = 0; i < axes.Count; i++)
+                foreach (Hierarchy h in axes[i].Hierarchies)
+                    if (!used.Add(h))
+                        throw new MdxException(string.Format("Query (1, 1) The {0} hierarchy already appears in the Axis{1} axis.", h.UniqueName, axes.FindIndex(a => a.Hierarchies.Contains(h))));
+            if (ws != null)
+                foreach (Hierarchy h in ws.Hierarchies)
+                    if (used.Contains(h))
+                        throw new MdxException(string.Format("Query (1, 1) The {0} hierarchy already appears in the Axis{1} axis.", h.UniqueName, axes.FindIndex(a => a.Hierarchies.Contains(h))));
 
             for (int i = 0; i < axes.Count; i++)
                 if (specs[i].NonEmpty) axes[i] = NonEmpty(axes, i, slicer);

@@ -35,6 +35,10 @@ namespace Calrivex.Tests.Olap
             // function, its value, the rows (a level or members), the member it is called on (or
             // the rows' hierarchy), the level the function works to, and the rows it gives
             yield return Case(MdxDesignElementTypeEnum.AxisBestN, 2, Country, null, null, "Croatia", "France");
+            // with 2024 in the filter, ranked on 2024's Amount (Germany 15,009.61, Croatia 12,104.50)
+            TestCaseData filtered = Case(MdxDesignElementTypeEnum.AxisBestN, 2, Country, null, null, "Germany", "Croatia").SetName("AxisBestNInTheFilter");
+            filtered.Arguments[5] = Year + ".&[2024]";
+            yield return filtered;
             yield return Case(MdxDesignElementTypeEnum.HierarchyWorstN, 3, Country, null, null, "Italy", "United States", "Germany");
             yield return Case(MdxDesignElementTypeEnum.HierarchyBestInPercent, 50, Country, null, null, "Croatia", "France");
             yield return Case(MdxDesignElementTypeEnum.AxisWorstInPercent, 30, Country, null, null, "Italy", "United States", "Germany");
@@ -53,7 +57,7 @@ namespace Calrivex.Tests.Olap
 
         private static TestCaseData Case(MdxDesignElementTypeEnum function, decimal value, string rows, string on, string level, params string[] expected)
         {
-            return new TestCaseData(function, value, rows, on, level, expected).SetName(function.ToString());
+            return new TestCaseData(function, value, rows, on, level, null, expected).SetName(function.ToString());
         }
 
         /// <summary>
@@ -63,7 +67,7 @@ namespace Calrivex.Tests.Olap
         /// Amount (Italy and Rome have none).
         /// </summary>
         [TestCaseSource(nameof(SetFunctions)), Timeout(60000)]
-        public void SetFunctionsGiveTheRowsOfAnalysisServices(MdxDesignElementTypeEnum function, decimal value, string rows, string on, string level, string[] expected)
+        public void SetFunctionsGiveTheRowsOfAnalysisServices(MdxDesignElementTypeEnum function, decimal value, string rows, string on, string level, string filter, string[] expected)
         {
             Report report = NewAnalysis(OlapServerFixture.AdomdData());
             Cube cube = new CubeFactory().CreateCube(report.Query.Connection);
@@ -74,6 +78,8 @@ namespace Calrivex.Tests.Olap
             if (rows != null)
                 foreach (string row in rows.Split(','))
                     layout.Axis1.Add(new MdxDesignElement(Element(cube, row)));
+            if (filter != null)
+                layout.Where.Add(new MdxDesignElement(Element(cube, filter)));
             IOlapElement initiator = on != null ? Element(cube, on) : layout.Axis1[0].Hierarchy;
             MdxDesignCollection tuple = new MdxDesignCollection();
             if (function > MdxDesignElementTypeEnum.MdxOperation)
@@ -105,7 +111,7 @@ namespace Calrivex.Tests.Olap
             OlapTable table = (OlapTable)report.Query.DataSource.Data;
             Assert.That(Enumerable.Range(0, table.DataRowCount).Select(r => OlapServerFixture.Key(((MemberItem)table.Rows[table.HeaderRowCount + r][0]).UniqueName)), Is.EqualTo(expected));
             for (int r = 0; r < expected.Length; r++)
-                Assert.That(Convert.ToDouble(table.GetValueAt(r, 0).ObjectValue ?? 0.0), Is.EqualTo(AmountUnder(expected[r])).Within(1e-6), expected[r]);
+                Assert.That(Convert.ToDouble(table.GetValueAt(r, 0).ObjectValue ?? 0.0), Is.EqualTo(AmountUnder(expected[r], filter)).Within(1e-6), expected[r]);
         }
 
         /// <summary>
@@ -172,7 +178,7 @@ namespace Calrivex.Tests.Olap
             OlapTable table = (OlapTable)report.Query.DataSource.Data;
             string[] months = OlapServerFixture.SampleCube().Elements("Dimension").First(d => (string)d.Attribute("Name") == "Date")
                 .Elements("M").Elements("M").Select(m => (string)m.Attribute("Key")).ToArray();
-            double[] amounts = months.Select(AmountUnder).ToArray();
+            double[] amounts = months.Select(m => AmountUnder(m)).ToArray();
             Assert.That(table.DataRowCount, Is.EqualTo(months.Length));
             Assert.That(table.DataColumnCount, Is.EqualTo(2));
             for (int r = 0; r < months.Length; r++)
@@ -219,11 +225,16 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>The Amount of the facts under the member of a key (of any dimension) in SampleCube.xml.</summary>
-        private static double AmountUnder(string key)
+        private static double AmountUnder(string key, string filter = null)
         {
             XElement cube = OlapServerFixture.SampleCube();
-            HashSet<string> keys = new HashSet<string>(cube.Descendants("M").Where(m => (string)m.Attribute("Key") == key).DescendantsAndSelf("M").Select(m => (string)m.Attribute("Key")));
-            return cube.Elements("Fact").Where(f => new[] { "Date", "Product", "Geography" }.Any(d => keys.Contains((string)f.Attribute(d)))).Sum(f => (double)f.Attribute("Amount"));
+            Func<string, Func<XElement, bool>> under = k =>
+            {
+                HashSet<string> keys = new HashSet<string>(cube.Descendants("M").Where(m => (string)m.Attribute("Key") == k).DescendantsAndSelf("M").Select(m => (string)m.Attribute("Key")));
+                return f => new[] { "Date", "Product", "Geography" }.Any(d => keys.Contains((string)f.Attribute(d)));
+            };
+            Func<XElement, bool> inKey = under(key), inFilter = filter == null ? (f => true) : under(OlapServerFixture.Key(filter));
+            return cube.Elements("Fact").Where(f => inKey(f) && inFilter(f)).Sum(f => (double)f.Attribute("Amount"));
         }
     }
 }

@@ -200,10 +200,10 @@ namespace Calrivex.Lib.WinControls.Forms
                         return null;
                     
                     MdxDesignElement fx = (MdxDesignElement)this.tree.SelectedNode.Tag;
-                    // Element and member functions (types after AxisFunction up to MdxOperation)
+                    // Element and member functions (types after ElementFunction up to MdxOperation)
                     // use their target element as initiator when it is an IOlapElement; other
                     // functions are themselves the initiator.
-                    if(fx.Type > MdxDesignElementTypeEnum.AxisFunction  && fx.Type <= MdxDesignElementTypeEnum.MdxOperation)
+                    if(fx.Type > MdxDesignElementTypeEnum.ElementFunction  && fx.Type <= MdxDesignElementTypeEnum.MdxOperation)
                     {
                         if (fx.Target is IOlapElement)
                             return (IOlapElement)fx.Target;
@@ -489,11 +489,11 @@ namespace Calrivex.Lib.WinControls.Forms
             while (parent.Parent != null)
                 parent = parent.Parent;
 
-            // is an axis function
-            if (ft >= MdxDesignElementTypeEnum.AxisFunction && ft <= MdxDesignElementTypeEnum.AxisFunctionManage)
+            // is an element function
+            if (ft >= MdxDesignElementTypeEnum.ElementFunction && ft <= MdxDesignElementTypeEnum.CubeMember)
             {
-                // Axis functions go into the collection held in the root node's Tag, for example
-                // structure.Axis0 for the columns node.
+                // Element functions go into the collection held in the root node's Tag, for
+                // example structure.Axis0 for the columns node.
                 coll = (IMdxDesignCollection)parent.Tag;
             }
                 // can be an hierarchy function or an axis function
@@ -515,7 +515,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 }
             }
                 // can be an axis function or an element function
-            else if (ft >= MdxDesignElementTypeEnum.ElementFunction && ft <= MdxDesignElementTypeEnum.ElementFunctionManage)
+            else if (ft >= MdxDesignElementTypeEnum.AxisFunction && ft <= MdxDesignElementTypeEnum.AxisFunctionManage)
             {
 
                 if (parent == this.nAxis0)
@@ -592,8 +592,8 @@ namespace Calrivex.Lib.WinControls.Forms
             while (parent.Parent != null)
                 parent = parent.Parent;
 
-            // is an axis function
-            if (ft >= MdxDesignElementTypeEnum.AxisFunction && ft <= MdxDesignElementTypeEnum.AxisFunctionManage)
+            // is an element function
+            if (ft >= MdxDesignElementTypeEnum.ElementFunction && ft <= MdxDesignElementTypeEnum.CubeMember)
             {
                 coll = (IMdxDesignCollection)parent.Tag;
             }
@@ -616,7 +616,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 }
             }
                 // can be an axis function or an element function
-            else if (ft >= MdxDesignElementTypeEnum.ElementFunction && ft <= MdxDesignElementTypeEnum.ElementFunctionManage)
+            else if (ft >= MdxDesignElementTypeEnum.AxisFunction && ft <= MdxDesignElementTypeEnum.AxisFunctionManage)
             {
 
                 if (parent == this.nAxis0)
@@ -1025,7 +1025,7 @@ namespace Calrivex.Lib.WinControls.Forms
                 {
                     // With no initiator the hierarchy menu lists the hierarchies of the collection
                     // in the root node's Tag.
-                    menuGen.CreateHierarchyFunctions(this.FindCollection(MdxDesignElementTypeEnum.AxisFunction).Hierarchies, this.miAddHierarchy.DropDown.Items, functionClick);
+                    menuGen.CreateHierarchyFunctions(this.FindCollection(MdxDesignElementTypeEnum.ElementFunction).Hierarchies, this.miAddHierarchy.DropDown.Items, functionClick);
                 }
                 else
                 {
@@ -1181,7 +1181,7 @@ namespace Calrivex.Lib.WinControls.Forms
         {
 
 
-            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.AxisFunction);
+            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.ElementFunction);
             IMdxDesignCollection myColl = FindCollection(functionType);
 
 
@@ -1212,7 +1212,7 @@ namespace Calrivex.Lib.WinControls.Forms
         {
 
 
-            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.AxisFunction);
+            IMdxDesignCollection elements = FindCollection(MdxDesignElementTypeEnum.ElementFunction);
             IMdxDesignCollection myColl = FindCollection(functionType);
 
 

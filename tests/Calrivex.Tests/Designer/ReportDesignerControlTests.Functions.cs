@@ -54,10 +54,21 @@ namespace Calrivex.Tests.Designer
         /// </summary>
         List<string> RowsWithFunction(Func<TreeView, TreeNode> node, string menu, MdxDesignElementTypeEnum function)
         {
+            return Rows(TableWithFunction("[Geography].[Geography].[Country]", node, menu, function,
+                dialog => WinControlsFixture.Find<NumericUpDown>(dialog).Value = 2));
+        }
+
+        /// <summary>
+        /// Amount on Columns and the element on Rows, then the Rows list's Manual Functions: the
+        /// tree node's right-click menu adds the function (found in the menu's submenus too), edit
+        /// sets its editor, Select, then OK. The table of the run that follows.
+        /// </summary>
+        OlapTable TableWithFunction(string rows, Func<TreeView, TreeNode> node, string menu, MdxDesignElementTypeEnum function, Action<FrmManageMdxFunctions> edit)
+        {
             Report report = NewAnalysis();
             MdxElementListControl lists = designer.AnalysisCenterControl.SelectedElementList;
             Drop("[Measures].[Amount]", lists.Axis0Ctrl);
-            Drop("[Geography].[Geography].[Country]", lists.Axis1Ctrl);
+            Drop(rows, lists.Axis1Ctrl);
             WaitFor(() => { lock (handled) return handled.OfType<RequeryCommand>().Count() == 2; });
             Exception failed = null;
             using (Timer answer = new Timer() { Interval = 100 })
@@ -76,8 +87,8 @@ namespace Calrivex.Tests.Designer
                         typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree,
                             new object[] { new TreeNodeMouseClickEventArgs(target, MouseButtons.Right, 1, target.Bounds.X + 2, target.Bounds.Y + 2) });
                         ToolStripMenuItem add = (ToolStripMenuItem)typeof(FrmManageMdxFunctions).GetField(menu, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                        add.DropDownItems[function.ToString()].PerformClick();
-                        WinControlsFixture.Find<NumericUpDown>(dialog).Value = 2;
+                        add.DropDownItems.Find(function.ToString(), true)[0].PerformClick();
+                        edit(dialog);
                         WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "Select").PerformClick();
                         WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "OK").PerformClick();
                     }
@@ -96,9 +107,16 @@ namespace Calrivex.Tests.Designer
             WaitFor(() => { lock (handled) return handled.OfType<RequeryCommand>().Count() == 3; });
             lock (errors)
                 Assert.That(errors, Is.Empty);
-            OlapTable table = (OlapTable)report.Query.DataSource.Data;
-            return Enumerable.Range(0, table.DataRowCount).Select(r => ((MemberItem)table.Rows[table.HeaderRowCount + r][0]).Caption + " "
-                + table.GetValueAt(r, 0).DoubleValue.ToString("#,0.00", CultureInfo.InvariantCulture)).ToList();
+            return (OlapTable)report.Query.DataSource.Data;
+        }
+
+        /// <summary>
+        /// The table's rows, as caption and each column's value.
+        /// </summary>
+        static List<string> Rows(OlapTable table)
+        {
+            return Enumerable.Range(0, table.DataRowCount).Select(r => ((MemberItem)table.Rows[table.HeaderRowCount + r][0]).Caption
+                + string.Concat(Enumerable.Range(0, table.DataColumnCount).Select(c => " " + table.GetValueAt(r, c).DoubleValue.ToString("#,0.00", CultureInfo.InvariantCulture)))).ToList();
         }
     }
 }

@@ -421,6 +421,7 @@ namespace Calrivex.Lib.Factory
                       functionCaptionTuple(tupleElements, numericExpression, false);
                   break;
      
+              case MdxDesignElementTypeEnum.AxisIsolateMembers:
               case MdxDesignElementTypeEnum.HierarchyIsolateMembers:
               case MdxDesignElementTypeEnum.ElementIsolateMembers:
                   string stringConditionCode = "";

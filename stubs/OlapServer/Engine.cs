@@ -667,12 +667,23 @@ namespace OlapServer
                         SetValue s = set(0);
                         string flag = a.Count > 2 && a[2] is PathNode ? ((PathNode)a[2]).Segs[0].Text.ToUpperInvariant() : "ASC";
                         bool desc = flag.EndsWith("DESC");
-                        List<KeyValuePair<Member[], object>> keyed = s.Tuples.Select(t => new KeyValuePair<Member[], object>(t, Value(a[1], Override(ctx, t)))).ToList();
-                        // ASC/DESC keep the hierarchy (siblings sorted under their parent); BASC/BDESC break it.
-                        Func<Member[], int> group = t => flag.StartsWith("B") || t[0].Parent == null ? 0 : t[0].Parent.Ordinal;
-                        IOrderedEnumerable<KeyValuePair<Member[], object>> o = keyed.OrderBy(k => group(k.Key));
-                        o = desc ? o.ThenByDescending(k => k.Value, Comparer<object>.Create(Compare)) : o.ThenBy(k => k.Value, Comparer<object>.Create(Compare));
-                        return new SetValue { Hierarchies = s.Hierarchies, Tuples = o.Select(k => k.Key).ToList() };
+                        // ASC/DESC keep the hierarchy: a member follows its ancestors, and members
+                        // under different ones go by the value of their ancestors below the one they
+                        // share; BASC/BDESC break it, the tuple's value alone.
+                        Func<Member[], List<KeyValuePair<Member, object>>> path = t =>
+                        {
+                            List<KeyValuePair<Member, object>> p = new List<KeyValuePair<Member, object>>();
+                            for (Member m = t[0]; m != null && (m == t[0] || !flag.StartsWith("B")); m = m.Parent)
+                                p.Insert(0, new KeyValuePair<Member, object>(m, Value(a[1], Override(Override(ctx, t), new[] { m }))));
+                            return p;
+                        };
+                        return new SetValue { Hierarchies = s.Hierarchies, Tuples = s.Tuples.OrderBy(path, Comparer<List<KeyValuePair<Member, object>>>.Create((x, y) =>
+                        {
+                            int i = 0;
+                            while (i < x.Count - 1 && i < y.Count - 1 && x[i].Key == y[i].Key) i++;
+                            if (x[i].Key == y[i].Key && x.Count != y.Count) return x.Count.CompareTo(y.Count);
+                            return (desc ? -1 : 1) * Compare(x[i].Value, y[i].Value);
+                        })).ToList() };
                     }
                 case "HIERARCHIZE":
                     {

@@ -59,11 +59,12 @@ namespace Calrivex.Tests.Designer
         }
 
         /// <summary>
-        /// Amount on Columns and the element on Rows, then the Rows list's Manual Functions: the
-        /// tree node's right-click menu adds the function (found in the menu's submenus too), edit
-        /// sets its editor, Select, then OK. The table of the run that follows.
+        /// Amount on Columns and the element on Rows, then the Rows (with columns, the Columns)
+        /// list's Manual Functions: the tree node's right-click menu adds the function (found in
+        /// the menu's submenus too), edit sets its editor, Select, then OK. The table of the run
+        /// that follows.
         /// </summary>
-        OlapTable TableWithFunction(string rows, Func<TreeView, TreeNode> node, string menu, MdxDesignElementTypeEnum function, Action<FrmManageMdxFunctions> edit)
+        OlapTable TableWithFunction(string rows, Func<TreeView, TreeNode> node, string menu, MdxDesignElementTypeEnum function, Action<FrmManageMdxFunctions> edit, bool columns = false)
         {
             Report report = NewAnalysis();
             MdxElementListControl lists = designer.AnalysisCenterControl.SelectedElementList;
@@ -87,7 +88,10 @@ namespace Calrivex.Tests.Designer
                         typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree,
                             new object[] { new TreeNodeMouseClickEventArgs(target, MouseButtons.Right, 1, target.Bounds.X + 2, target.Bounds.Y + 2) });
                         ToolStripMenuItem add = (ToolStripMenuItem)typeof(FrmManageMdxFunctions).GetField(menu, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                        add.DropDownItems.Find(function.ToString(), true)[0].PerformClick();
+                        // Mono's Find does not look into a submenu's submenus (Measure › Accumulated Values).
+                        Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> all = null;
+                        all = items => items.OfType<ToolStripMenuItem>().SelectMany(i => all(i.DropDownItems).Concat(new[] { i }));
+                        all(add.DropDownItems).First(i => i.Name == function.ToString()).PerformClick();
                         edit(dialog);
                         WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "Select").PerformClick();
                         WinControlsFixture.FindAll<Button>(dialog).First(b => b.Text == "OK").PerformClick();
@@ -99,7 +103,7 @@ namespace Calrivex.Tests.Designer
                     }
                 };
                 answer.Start();
-                WinControlsFixture.Find<ListView>(lists.Axis1Ctrl).ContextMenuStrip.Items[3].PerformClick();
+                WinControlsFixture.Find<ListView>(columns ? lists.Axis0Ctrl : lists.Axis1Ctrl).ContextMenuStrip.Items[3].PerformClick();
             }
             if (failed != null)
                 throw failed;

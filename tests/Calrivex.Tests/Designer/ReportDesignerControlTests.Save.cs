@@ -160,7 +160,13 @@ namespace Calrivex.Tests.Designer
             TreeView tree = WinControlsFixture.Find<TreeView>(designer.AnalysisCenterControl.SelectedCubeBrowser);
             Func<TreeNodeCollection, TreeNode> find = null;
             find = nodes => nodes.Cast<TreeNode>()
-                .Select(n => n.Tag is IOlapElement && ((IOlapElement)n.Tag).UniqueName == uniqueName ? n : find(n.Nodes))
+                .Select(n =>
+                {
+                    // A member's level lists its members once opened.
+                    if (n.Tag is Lib.Olap.Structure.Level && uniqueName.StartsWith(((IOlapElement)n.Tag).UniqueName + "."))
+                        n.Expand();
+                    return n.Tag is IOlapElement && ((IOlapElement)n.Tag).UniqueName == uniqueName ? n : find(n.Nodes);
+                })
                 .FirstOrDefault(n => n != null);
             ListView target = WinControlsFixture.Find<ListView>(list);
             System.Drawing.Point below = target.PointToScreen(new System.Drawing.Point(target.Width - 1, target.Height - 1));

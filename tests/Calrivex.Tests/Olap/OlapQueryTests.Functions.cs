@@ -193,9 +193,8 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>
-        /// Ascendants of Berlin: Berlin, Germany and the All member, each with its Amount. The
-        /// function menu writes it as Order(Ascendants(member), ASC), which Analysis Services refuses
-        /// (ASC is no sort expression), so the MDX is given here without that Order.
+        /// Ascendants of Berlin: Berlin, Germany and the All member, each with its Amount. The MDX is
+        /// given here without the Order the function menu puts around it.
         /// </summary>
         [Test, Timeout(60000)]
         public void AscendantsListTheMemberAndItsAncestors()

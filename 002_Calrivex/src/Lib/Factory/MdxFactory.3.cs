@@ -198,7 +198,7 @@ namespace Calrivex.Lib.Factory
                     MdxDesignElement.ResultType = Calrivex.Lib.Olap.Mdx.Generator.MdxDesignElementTypeEnum.ResultMember;
                     MdxDesignElement.UniqueName = initiatorUn.Substring(0, initiatorUn.Length - 1) + " (Avg-ALL)]";
                     MdxDesignElement.Code = MdxDesignElement.UniqueName;
-                    MdxDesignElement.WithCode = "MEMBER\r\n" + MdxDesignElement.UniqueName + "\r\nAS\r\n'\r\nPeriodsToDate(Ytd(), " + InitiatorElement.UniqueName + ")\r\n'";
+                    MdxDesignElement.WithCode = "MEMBER\r\n" + MdxDesignElement.UniqueName + "\r\nAS\r\n'\r\nAvg(PeriodsToDate(), " + InitiatorElement.UniqueName + ")\r\n'";
                     MdxDesignElement.Caption = InitiatorElement.Caption + " (Avg-ALL)";
                     break;
 

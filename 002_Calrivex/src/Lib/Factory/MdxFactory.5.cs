@@ -142,9 +142,9 @@ namespace Calrivex.Lib.Factory
                         break;
                     // Ascendants returns the member first and then each ancestor up to the top,
                     // and Order with ASC puts them in a fixed order for display.
-                    case MdxDesignElementTypeEnum.ElementFunctionAscendants:       // Order(Ascendants([H_SHOP].[S13]), ASC)   
+                    case MdxDesignElementTypeEnum.ElementFunctionAscendants:       // Order(Ascendants([H_SHOP].[S13]), 0, ASC)   
                         functionNamePrefix = @"Order(Ascendants(";
-                        functionNameSufix = "), ASC)";
+                        functionNameSufix = "), 0, ASC)";
                         
                         tmpDesignElement.ResultType = MdxDesignElementTypeEnum.ResultSet;
                         caption = "Ascendants(" + InitiatorElement.Caption + ")";

@@ -349,15 +349,14 @@ namespace Calrivex.Lib.Factory
                                 caption, nUName, 0);
                             try
                             {
-                                // SingleOrDefault yields null for a measure the cube does not
-                                // know, so reading IsNumeric throws; the exception is dispatched
-                                // and the item keeps its default.
+                                // A measure the cube does not know (a calculated one) keeps the
+                                // item's default.
                                 measureItem.IsNumeric =
                                     this.cube.Measures.Where(
                                         m1 =>
                                             m1.UniqueName == nUName)
                                         .SingleOrDefault()
-                                        .IsNumeric;
+                                        ?.IsNumeric ?? measureItem.IsNumeric;
                             }
                             catch (Exception e)
                             {
@@ -454,7 +453,7 @@ namespace Calrivex.Lib.Factory
                                         m1 =>
                                             m1.UniqueName == nUName)
                                         .SingleOrDefault()
-                                        .IsNumeric;
+                                        ?.IsNumeric ?? measureItem.IsNumeric;
                             }
                             catch (Exception e)
                             {

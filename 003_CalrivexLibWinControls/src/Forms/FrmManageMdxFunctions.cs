@@ -1227,7 +1227,14 @@ namespace Calrivex.Lib.WinControls.Forms
             if (dMeasure == null)
                 dMeasure = this.cube.DefaultMeasure;
 
-            MdxDesignElement fx = factory.GenerateFunction(false, functionType, elements, dMeasure, 10m, "BDESC", "=", hUname, null);
+            // The measure's Parallel Time cannot be written without a level of the cube's Time
+            // dimension: it gets the first but (All) (LEVEL_TYPE 1) until the editor sets another.
+            MdxDesignCollection tuple = new MdxDesignCollection();
+            Level time = this.cube.Dimensions.Where(d => d.Type == DimensionTypeEnum.Time).SelectMany(d => d.Hierarchies).SelectMany(h => h.Levels).FirstOrDefault(l => l.Type != 1);
+            if (functionType == MdxDesignElementTypeEnum.ElementFunctionMeasureParallelInTime && time != null)
+                tuple.Add(new MdxDesignElement(time));
+            tuple.Add(new MdxDesignElement(dMeasure));
+            MdxDesignElement fx = factory.GenerateFunction(false, functionType, elements, tuple, 10m, "BDESC", "=", hUname, null, null);
 
             myColl.Add(fx);
 

@@ -43,10 +43,6 @@ namespace Calrivex.AC.Center {
 
 			IChartRenderer renderer = matchingRenderers.FirstOrDefault();
 
-			// The returned renderer always has min_max_y switched off here, whatever the toggle
-			// held.
-			renderer.Configuration.SetValue("min_max_y", false);
-
 			return renderer;
 		}
 
@@ -137,13 +133,13 @@ namespace Calrivex.AC.Center {
 			if (analysisCenterControl1.ActiveAnalysis is Calrivex.Lib.CP3.Report) {
 				if (((Calrivex.Lib.CP3.Report)analysisCenterControl1.ActiveAnalysis).Mode == Calrivex.Lib.Core.VisualizationModeEnum.Map) {
 					Calrivex.Lib.CP3.Report geoReport = analysisCenterControl1.ActiveAnalysis as Calrivex.Lib.CP3.Report;
-					// There is no break here, so when several geo members are selected the last
-					// one decides which report is changed. SyncMenu_MiniGraph stops at the first
-					// selected member instead.
+					// The first selected geo member decides which report is changed, as in
+					// SyncMenu_MiniGraph.
 					foreach (Calrivex.Lib.Map.GeoMember member in ((Calrivex.Lib.CP3.PlayerReport)geoReport).GeoQuery) {
 						if (member.IsSelected) {
 							selectedReport = member.Report;
 							miniChartConfig = selectedReport.Settings.GetValue<List<Calrivex.Lib.Configuration.C1ChartConfiguration>>("MiniChart");
+							break;
 						}
 					}
 				} else {
@@ -187,6 +183,7 @@ namespace Calrivex.AC.Center {
 
 
 			selectedReport.EndInit();
+			analysisCenterControl1.ActiveAnalysis.EndInit();
 		}
 
 		/// <summary>

@@ -239,8 +239,8 @@ namespace Calrivex.AC.Center
                         rgDashboardParmeters.Enabled = false;
                     }
                     
-                    // If anything above throws, EndUpdate and the Tag reset are skipped, so the
-                    // ribbon stays flagged and every later SyncMenu returns early.
+                    // If anything above throws, the catch below ends the update and clears the
+                    // Tag, so later SyncMenu calls are not blocked.
                     SyncStatus();
                     ribbon.EndUpdate();
                     ribbon.Tag = null;
@@ -264,6 +264,11 @@ namespace Calrivex.AC.Center
                 }
                 catch (Exception e)
                 {
+                    if (ribbon.Tag != null)
+                    {
+                        ribbon.Tag = null;
+                        ribbon.EndUpdate();
+                    }
                     Utility.E(e, true);
                 }
             }

@@ -206,6 +206,8 @@ namespace Calrivex.AC.Center
                             if (folderList.ContainsKey(filePart))
                             {
                                 rmParent = folderList[filePart];
+                                folder = rmParent;
+                                continue;
                             }
                             else
                             {

@@ -352,6 +352,8 @@ namespace Calrivex.Lib {
 			} catch (Exception e) {
 				RENDARA.DispatchException(e, true);
 				exception = e;
+			} finally {
+				IsExecuting = false;
 			}
 
 			if(OnExecutionCompleted != null)

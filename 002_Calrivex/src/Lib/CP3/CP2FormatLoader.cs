@@ -153,9 +153,9 @@ namespace Calrivex.Lib.CP3
 
                         WebdavSession session = new WebdavSession(netCredentials, newProxy);
                         Resource res = new Resource(session, pdc.Location);
-                        Stream docStream = res.GetInputStream();
                         XmlDocument document = new XmlDocument();
-                        document.Load(docStream);
+                        using (Stream docStream = res.GetInputStream())
+                            document.Load(docStream);
 
                         // WebDAV documents are added as ConvertFile returns them, without the
                         // table.merge step used in the default branch.
@@ -225,7 +225,7 @@ namespace Calrivex.Lib.CP3
                 // Briefing books are not XML, so they return here before XmlDocument.Load. They
                 // bypass ConvertFile and get no DocumentConfiguration or post-processing in this
                 // class.
-                if (filePath.EndsWith(PROCLARITY_EXTENSION_DOT))
+                if (filePath.EndsWith(PROCLARITY_EXTENSION_DOT, StringComparison.OrdinalIgnoreCase))
                     return ConvertProclarity(filePath);
                 XmlDocument document = new XmlDocument();
                 document.Load(filePath);
@@ -515,7 +515,7 @@ namespace Calrivex.Lib.CP3
             if (!settings.Values.ContainsKey("table.merge"))
                 settings["table.merge"] = "auto";
             else
-                if ((string)settings.Values["table.merge"] == "false")
+                if ((settings.Values["table.merge"] as string) == "false")
                 {
                     settings["table.merge"] = "none";
                 }

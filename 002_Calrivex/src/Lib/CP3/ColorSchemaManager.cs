@@ -86,7 +86,7 @@ namespace Calrivex.Lib.CP3
 			// Any exception is passed to Utility.E instead of propagating to the caller.
 			try
 			{
-				GraphColorSchema.LoadFromAssembly(path);
+				returnSchema = GraphColorSchema.LoadFromAssembly(path);
 			}
 			catch (Exception ex)
 			{

@@ -171,11 +171,8 @@ namespace Calrivex.Lib.CP3
                                         }
                                         else if (server.ToUpper().StartsWith("HTTPS://"))
                                         {
-                                            server = server.Substring("HTTP://".Length, server.Length - "HTTPS://".Length);
+                                            server = server.Substring("HTTPS://".Length, server.Length - "HTTPS://".Length);
                                         }
-                                        // Whatever was stripped above, a DATA SOURCE entry with
-                                        // exactly one '=' always ends with this fixed server name.
-                                        server = "olap.example";
                                     }
                                     break;
                                 }

@@ -46,8 +46,8 @@ namespace Calrivex.Lib.CP3
                     if (reader.HasRows)
                     {
                         reader.Read();
-                        // GetString throws if panelpath is NULL in the table.
-                        string userpanelpath = reader.GetString(reader.GetOrdinal("panelpath"));
+                        // A NULL panelpath in the table is read as null.
+                        string userpanelpath = reader.IsDBNull(reader.GetOrdinal("panelpath")) ? null : reader.GetString(reader.GetOrdinal("panelpath"));
                         int userid = reader.GetInt32(reader.GetOrdinal("id"));
                         // The reader must be closed before another command runs on this
                         // connection, since only one open reader is allowed without MARS.
@@ -68,8 +68,8 @@ namespace Calrivex.Lib.CP3
                         SqlCommand command4 = new SqlCommand();
                         command4.Connection = conn;
                         command4.CommandText = "INSERT INTO ControlPanels (userid, panelpath) VALUES (@username, @panelpath)";
-                        command4.Parameters.Add(new SqlParameter("username", user));
-                        command4.Parameters.Add(new SqlParameter("panelpath", panelpath));
+                        command4.Parameters.Add(new SqlParameter("username", (object)user ?? DBNull.Value));
+                        command4.Parameters.Add(new SqlParameter("panelpath", (object)panelpath ?? DBNull.Value));
                         command4.ExecuteNonQuery();
                     }
                 }
@@ -108,7 +108,7 @@ namespace Calrivex.Lib.CP3
                     if (reader.HasRows)
                     {
                         reader.Read();
-                        retval = reader.GetString(reader.GetOrdinal("panelpath"));
+                        retval = reader.IsDBNull(reader.GetOrdinal("panelpath")) ? null : reader.GetString(reader.GetOrdinal("panelpath"));
                     }
                 }
             }

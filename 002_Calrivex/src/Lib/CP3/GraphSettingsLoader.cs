@@ -511,9 +511,9 @@ namespace Calrivex.Lib.CP3
 		{
             if (String.IsNullOrEmpty(info)) return;
             String name = info.Split(':')[0];
-			// Only the text up to the first ':' is kept, so a title such as "Sales: 2020" is
-			// loaded as "Sales".
-			String tmp = info.Split (':')[1];
+			// Everything after the first ':' is kept, so a title such as "Sales: 2020" is
+			// loaded in full.
+			String tmp = info.Split (new char[] { ':' }, 2)[1];
 			switch (name) 
 			{
 				case "Compass":

@@ -173,7 +173,7 @@ namespace Calrivex.Lib.CP3 {
                 {
                     // A deleted next row is never read. Reading a field of a deleted row throws,
                     // so a deleted row cannot start a run.
-                    if (i + 1 < dc.Table.Rows.Count && dc.Table.Rows[i + 1].RowState != DataRowState.Deleted)
+                    if (i + 1 < dc.Table.Rows.Count && dc.Table.Rows[i].RowState != DataRowState.Deleted && dc.Table.Rows[i + 1].RowState != DataRowState.Deleted)
                     {
                         if (dc.Table.Rows[i][dc].ToString() == dc.Table.Rows[i + 1][dc].ToString())
                         {

@@ -79,7 +79,7 @@ namespace Calrivex.Lib.CP3 {
                 // The family name is lowercased and single-quoted. For example, the default Tahoma
                 // 8 gives "font-family: 'tahoma'; font-size: 8pt;".
                 r += "font-family: '" + this.Font.FontFamily.Name.ToString().ToLower() + "'; ";
-                r += "font-size: " + this.Font.Size.ToString() + uD + "; ";
+                r += "font-size: " + this.Font.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + uD + "; ";
 
                 return r;
             }

@@ -33,7 +33,7 @@ namespace Calrivex.Lib.CP3
             {
                 // Find Browser section
                 XmlNode n;
-                int index;
+                int index = 0;
                 foreach (BriefingBook3 b in this.BriefingBooks)
                 {
                     // "//Elements" takes the first Elements node anywhere in the book. Only its
@@ -41,8 +41,7 @@ namespace Calrivex.Lib.CP3
                     n = b.SelectSingleNode("//Elements");
                     if (n != null)
                     {
-                        // The count restarts at 0 for each book.
-                        index = 0;
+                        // The count continues across books, following the file order of pages.
                         foreach (XmlNode p in n.ChildNodes)
                         {
                             if (p.Name == "Page")
@@ -342,9 +341,10 @@ namespace Calrivex.Lib.CP3
                             // stream position.
                             if (Math.Sign(j - step) == -1)
                             {
-                                iter -= step;
+                                iter = begin + 1;
                                 fs.Position = iter;
                                 iter -= buffersize;
+                                j = straw.Length;
                             }
                             else
                                 j -= step;
@@ -480,6 +480,11 @@ namespace Calrivex.Lib.CP3
                         string key;
                         foreach (XmlNode n in nameNodes)
                         {
+                            pre = string.Empty;
+                            namedSets.Clear();
+                            members.Clear();
+                            formats.Clear();
+                            orders.Clear();
                             ddlObjects = n.ParentNode.SelectSingleNode("DDLObjects");
                             if (ddlObjects != null)
                             {

@@ -93,6 +93,7 @@ namespace Calrivex.Lib.CP3
             // History is NonSerialized, so every deserialized report starts with an empty undo and
             // redo chain.
             history = new ReportHistory(this);
+            Query.MDXTransforming += new CommandTransformHandler(QueryCommand_CommandChanged);
         }
 
         /// <summary>

@@ -54,7 +54,10 @@ namespace Calrivex.Lib.CP3
 			set
 			{
 				Report report = Last;
-				report.History.Previous.History.Next = value;
+				if (report.History == null || report.History.Previous == null)
+					First = value;
+				else
+					report.History.Previous.History.Next = value;
 			}
 		}
 		#endregion

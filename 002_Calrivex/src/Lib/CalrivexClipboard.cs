@@ -53,9 +53,8 @@ namespace Calrivex.Lib
                 return CalrivexClipboard.Items.Last();
             }
 
-            // Throws when items exist but none has this exact type, because Last on an empty
-            // sequence throws.
-            returnValue = CalrivexClipboard.Items.Where(x => x.GetType() == type).Last();
+            // Returns null when items exist but none has this exact type.
+            returnValue = CalrivexClipboard.Items.Where(x => x.GetType() == type).LastOrDefault();
 
             // Reports are cloned again so that the caller cannot change the stored copy.
             if (returnValue is Calrivex.Lib.CP3.Report)

@@ -48,10 +48,9 @@ namespace Calrivex.Lib.Compatibility
             {
                 return null;
             }
-            // The cast throws InvalidCastException if the child at that index is not a CDATA
-            // section, for example plain text or whitespace. The null check below does not cover
-            // that case.
-            XmlCDataSection childNode = (XmlCDataSection)tempNode.ChildNodes[index];
+            // A child at that index that is not a CDATA section, for example plain text or
+            // whitespace, gives null here and is caught by the null check below.
+            XmlCDataSection childNode = tempNode.ChildNodes[index] as XmlCDataSection;
             if (childNode == null)
             {
                 return null;

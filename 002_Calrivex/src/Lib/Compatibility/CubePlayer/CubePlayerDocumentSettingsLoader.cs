@@ -307,10 +307,13 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
             // The entity text is unescaped by hand. "&amp;" must come last: "&amp;lt;" becomes
             // "&lt;" and stays that way. If "&amp;" were replaced first, the result would turn
             // into "<".
-            q.Command = q.Command.Replace("&quot;", "\"");
-            q.Command = q.Command.Replace("&lt;", "<");
-            q.Command = q.Command.Replace("&gt;", ">");
-            q.Command = q.Command.Replace("&amp;", "&");
+            if (q.Command != null)
+            {
+                q.Command = q.Command.Replace("&quot;", "\"");
+                q.Command = q.Command.Replace("&lt;", "<");
+                q.Command = q.Command.Replace("&gt;", ">");
+                q.Command = q.Command.Replace("&amp;", "&");
+            }
 
 
             XmlNodeList innerQueryNodes = xNode.SelectNodes("InnerQueries/InnerQuery");
@@ -363,9 +366,11 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
             foreach (KeyValuePair<string, string> childParentPair in childParentParameters)
             {
                 // Matching is by exact, case-sensitive Name. If several parameters share a name,
-                // the first one wins.
+                // the first one wins. A linked_to name that matches no parameter is skipped.
                 tempChild = parameters.Where(p => p.Name == childParentPair.Key).FirstOrDefault();
                 tempParent = parameters.Where(p => p.Name == childParentPair.Value).FirstOrDefault();
+                if (tempParent == null)
+                    continue;
                 tempChild.ParentParameterID = tempParent.Identification;
                 // Every linked child has its parent parameter hidden. Unlinked parameters keep the
                 // false set while they are read.
@@ -425,9 +430,11 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
             // The description field packs two parts: the visible description before the first '|',
             // and "key=value" settings after it. For example, "Sales|display_name=Year|limit=10"
             // gives Description "Sales", and the settings text becomes
-            // "display_name=Year|limit=10".
-            parameter.Description = description.Substring(0, description.IndexOf('|'));
-            string extendedData = description.Substring(description.IndexOf('|') + 1, (description.Length - description.IndexOf('|')) - 1).Trim();
+            // "display_name=Year|limit=10". Without a '|' (or without a description) the whole
+            // text is the description and there are no settings.
+            int separatorIndex = description == null ? -1 : description.IndexOf('|');
+            parameter.Description = separatorIndex < 0 ? description : description.Substring(0, separatorIndex);
+            string extendedData = separatorIndex < 0 ? string.Empty : description.Substring(separatorIndex + 1, (description.Length - separatorIndex) - 1).Trim();
 
             // Settings are split on "|" and "=". Unknown keys are ignored, and absent keys leave
             // the properties unchanged.

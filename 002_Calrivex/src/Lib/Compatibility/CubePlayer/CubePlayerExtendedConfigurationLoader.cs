@@ -773,9 +773,9 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
                     cfg.Values.ContainsKey("DoWeHaveMax"))
             {
                 TrendSettings tSettings = new TrendSettings();
-                // Trends are marked enabled whenever any trend key exists; the value of
-                // "DoWeHaveTrends" itself is never read.
-                tSettings.TrendEnabled = true;
+                // Trends follow "DoWeHaveTrends" when it is present; otherwise they are marked
+                // enabled whenever any other trend key exists.
+                tSettings.TrendEnabled = !cfg.Values.ContainsKey("DoWeHaveTrends") || CubePlayerParsingHelper.ParseBool(Convert.ToString(cfg.Values["DoWeHaveTrends"]));
                 tSettings.TrendForecastType = cfg.GetValue<string>("ForecastType");
                 // The period count is read as decimal and cast to int, so a stored 2.9 becomes 2.
                 tSettings.TrendPeriods = (int)cfg.GetValue<decimal>("ForecastPeriods");
@@ -797,9 +797,9 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
                     cfg.Values.ContainsKey("PairsM2Format"))
             {
                 MeasurePairSettings mpSetting = new MeasurePairSettings();
-                // Pairs are likewise enabled whenever any pair key is present, whatever
-                // "DoWeHavePairs" holds.
-                mpSetting.MeasurePairEnabled = true;
+                // Pairs likewise follow "DoWeHavePairs" when it is present; otherwise they are
+                // enabled whenever any other pair key is present.
+                mpSetting.MeasurePairEnabled = !cfg.Values.ContainsKey("DoWeHavePairs") || CubePlayerParsingHelper.ParseBool(Convert.ToString(cfg.Values["DoWeHavePairs"]));
                 mpSetting.MeasurePair1 = cfg.GetValue<string>("PairsM1UN");
                 mpSetting.MeasurePair2 = cfg.GetValue<string>("PairsM2UN");
                 mpSetting.MeasurePair1Format = cfg.GetValue<string>("PairsM1Format");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
@@ -22,7 +23,7 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
         /// Splits "key:value;key:value" style text into a dictionary. BORDER and FONT entries are
         /// expanded into several standardized keys, and TEXTALIGN values are rewritten by
         /// ReplaceAlign. The first occurrence of a key wins and later duplicates are ignored. Empty
-        /// or whitespace input returns an empty dictionary. Input lacking either separator is
+        /// or whitespace input returns an empty dictionary. Input lacking the value separator is
         /// passed to RENDARA.DispatchException, and whatever entries were collected so far are
         /// returned.
         /// </summary>
@@ -35,7 +36,7 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
 
             try
             {
-                if (value.Contains(propertySeparator) && value.Contains(valueSeparator) && value != null && value.Length > 0)                
+                if (value.Contains(valueSeparator) && value != null && value.Length > 0)                
                 {
                     List<string> listProperties = new List<string>();
 
@@ -70,9 +71,10 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
                             {
                                 // Only the expanded keys are added, never "BORDER" itself. A
                                 // second BORDER entry therefore passes the ContainsKey check, and
-                                // Add throws on the repeated expanded key.
+                                // expanded keys that are already present are kept.
                                 foreach (KeyValuePair<string, string> nkeyValue in StandardizeBorder(val))
-                                    properties.Add(nkeyValue.Key, nkeyValue.Value);
+                                    if (!properties.ContainsKey(nkeyValue.Key))
+                                        properties.Add(nkeyValue.Key, nkeyValue.Value);
                             }
                             else if (key.ToUpper() == "FONT")
                             {
@@ -282,7 +284,7 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
         /// fontSize must be a valid number twice over. The float TryParse leaves the size at 0 on
         /// failure, which System.Drawing.Font rejects, and the later double.Parse throws on it as
         /// well. Both parses use the current culture, which matters because StandardizeFont turns
-        /// the first dot into a comma.
+        /// the first dot into the current culture's decimal separator.
         /// </summary>
         public static SimpleFont ParseFont(string fontFamily, string fontSize, string fontStyle, string graphicsUnit)
         {
@@ -356,8 +358,8 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
         }
 
         /// <summary>
-        /// Only entries followed by a comma are collected, so the last style in a list without a
-        /// trailing comma is ignored. Example: "Bold, Italic" gives only Bold. A null value is
+        /// Entries are separated by commas, and the last style needs no trailing comma. Example:
+        /// "Bold, Italic" gives Bold and Italic. A null value is
         /// swallowed by the catch and Regular is returned.
         /// </summary>
         public static System.Drawing.FontStyle SetFontStyle(string value)
@@ -372,6 +374,8 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
                 {
                     if (value.IndexOf(',', i) > 0)
                         listFontStyle.Add(value.Substring(i, value.IndexOf(',', i) - i).Trim());
+                    else
+                        listFontStyle.Add(value.Substring(i).Trim());
 
                     i = value.IndexOf(',', i) + 1;
                     if (i <= 0) break;
@@ -734,8 +738,8 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
                 }
 
                 // Digits and dots before the first letter form the size, and the rest is the unit.
-                // The first dot becomes a comma, so "8.25pt" gives "8,25" and "Point", and later
-                // parsing depends on culture.
+                // The first dot becomes the current culture's decimal separator, so "8.25pt" gives
+                // "8,25" or "8.25" and "Point", matching later parsing in the current culture.
                 string fontSizeStandardized = ReplaceFirstDot(fontStyleGraphics.Substring(0, IndexOfFirstLetter(fontStyleGraphics)).Trim());
                 string graphicsUnit = ReplaceGraphicsUnit(fontStyleGraphics.Substring(IndexOfFirstLetter(fontStyleGraphics)).Trim());
 
@@ -841,7 +845,7 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
             if (value.Contains('.'))
             {
                 int intPosition = value.IndexOf('.');
-                string retVal = value.Substring(0, intPosition) + ',' + value.Substring(intPosition + 1, value.Length - intPosition - 1);
+                string retVal = value.Substring(0, intPosition) + CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + value.Substring(intPosition + 1, value.Length - intPosition - 1);
                 return retVal;
             }
             return value;

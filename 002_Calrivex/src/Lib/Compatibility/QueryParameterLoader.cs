@@ -144,9 +144,9 @@ namespace Calrivex.Lib.Compatibility
 				if (i == 0) { qp.Description = params_array[i]; }
 				else 
 				{
-					string[] param_array_value = params_array[i].Split('=');
-					// Pieces without '=' are skipped. Text after a second '=' is dropped, since
-					// only the part between the first two is used.
+					string[] param_array_value = params_array[i].Split(new char[] { '=' }, 2);
+					// Pieces without '=' are skipped. Only the first '=' separates key from value,
+					// so the value may itself contain '='.
 					if (param_array_value.Length > 1)
 					{
 						switch (param_array_value[0])

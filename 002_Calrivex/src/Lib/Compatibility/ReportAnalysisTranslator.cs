@@ -71,10 +71,10 @@ namespace Calrivex.Lib.Compatibility
                                                                typeof(OtherChartSettings), "Visible");
 
 
-            // The value returned by MakeQuery is not stored. The code below dereferences
-            // document.Query, so it must already be non-null here.
+            // The value returned by MakeQuery is stored in document.Query. The code below
+            // dereferences document.Query, so it must be non-null here.
             if (document.Query == null)
-                AnalysisDocumentHelperFunctions.MakeQuery(mq, mc);
+                document.Query = AnalysisDocumentHelperFunctions.MakeQuery(mq, mc);
 
             if (document.Settings.Values.ContainsKey("MiniChart"))
                 report.Settings.SetValue("MiniChart", document.Settings["MiniChart"]);

@@ -181,7 +181,7 @@ namespace Calrivex.Lib.Compatibility
             }
 
             //If we don't show the hierarchy, there will be empty values at x,y.
-            for (int i = 0; i < hs.Length; i++)
+            for (int i = 0; hierarchyRow >= 0 && i < hs.Length; i++)
             {
                 // Property header columns at or left of this index push the label right. E.g. with
                 // a header at column 1 and two hierarchies, the labels go in columns 0 and 2.
@@ -193,6 +193,7 @@ namespace Calrivex.Lib.Compatibility
 
             // Headers are written after the hierarchy labels, so they win on a shared cell. The
             // caption is the property unique name stored by ExtractMember.
+            if (hierarchyRow >= 0)
             foreach (var kvp in memberPropertyHeaders)
             {
                 MemberPropertyItem mpi = new MemberPropertyItem();

@@ -107,8 +107,8 @@ namespace Calrivex.Lib.Compatibility.XmlParsing
                 elementsOnLevel.Add(rootLevel++, underElements);
 
             // Each pass finds children of the previous level by name; the last level added is
-            // always empty.
-            while (underElements.Count > 0)
+            // empty unless the level count reaches the number of recorded entries.
+            while (underElements.Count > 0 && rootLevel <= sortdata.Count)
             {
                 underElements = sortdata.Where(w => w.KeyValueList.Any(w2 => w2.Key == "parentElement" && underElements.Contains(w2.Value))).Select(s => s.ElementName).ToList();
                 elementsOnLevel.Add(rootLevel++, underElements);
@@ -144,6 +144,13 @@ namespace Calrivex.Lib.Compatibility.XmlParsing
                 }
                 // Each top-level element's own path is added after its descendants' paths.
                 listOfXpath.Add(combineXPath);
+                foreach (KeyValuePair<string, string> kval in item.KeyValueList)
+                {
+                    if (!new List<string> { "elementHasAttributes", "parentElement", "ValueOfTag" }.Contains(kval.Key.ToString())) //Skip the Keys from the list below.
+                    {
+                        listOfXpath.Add(combineXPath + "/@" + kval.Key.ToString());
+                    }
+                }
             }
         }
 
@@ -225,7 +232,7 @@ namespace Calrivex.Lib.Compatibility.XmlParsing
                     }
                 }
                 resultlist = datalist.Where(w => w.KeyValueList.Any(w2 => w2.Key == "parentElement" && w2.Value == listElement.ElementName)).ToList();
-                if (resultlist.Count() > 0)
+                if (resultlist.Count() > 0 && !(rootPreFix + "/").Contains("/" + listElement.ElementName + "/"))
                 {
                     recursiveStringGenerator(datalist, resultlist, combineXPath, listOfXpath, combineXPath);
                 }

@@ -67,7 +67,11 @@ namespace Calrivex.Lib.Configuration
 
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      unchecked
+      {
+        return ((measureName != null ? measureName.GetHashCode() : 0) * 397)
+          ^ (uniqueMeasureName != null ? uniqueMeasureName.GetHashCode() : 0);
+      }
     }
     public static bool operator !=(MeasureIdentity obj1, MeasureIdentity obj2)
     {

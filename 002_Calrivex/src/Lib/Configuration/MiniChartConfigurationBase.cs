@@ -139,7 +139,7 @@ namespace Calrivex.Lib.Configuration {
 
 		public bool MergeRowsAndColumns {
 			get { return this.MergeColumns
-				== this.MergeRows; }
+				&& this.MergeRows; }
 		}
 
 		#endregion

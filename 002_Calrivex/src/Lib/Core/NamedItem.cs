@@ -49,7 +49,6 @@ namespace Calrivex.Lib.Core
         public int CompareTo(object obj)
         {
             if (obj == null) return -1;
-            if (Value == null) return -1;
             // Uses culture-sensitive string comparison. Throws InvalidCastException when obj is
             // not a NamedItem of the same T.
             return this.Name.CompareTo(((NamedItem<T>)obj).Name);

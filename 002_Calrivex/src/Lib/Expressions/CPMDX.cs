@@ -128,8 +128,9 @@ namespace Calrivex.Lib.Expressions
         }
         /// <summary>
         /// Depth-first walk of Expression. It returns false as soon as a parameter reference
-        /// repeats a name already in Dictionary; otherwise it adds that parameter's name and
-        /// follows its default value. Names are compared in lower case. References to undeclared
+        /// repeats a name already in Dictionary; otherwise it adds that parameter's name, follows
+        /// its default value and removes the name again, so Dictionary holds only the current
+        /// chain. Names are compared in lower case. References to undeclared
         /// parameters are passed over without error.
         /// </summary>
         private bool m_ParametersCheckFor(Dictionary<string, string> Dictionary, Expression Expression)
@@ -149,6 +150,7 @@ namespace Calrivex.Lib.Expressions
                         tmpRetVal = this.m_ParametersCheckFor(Dictionary, this.mvarParameters[Expression.Value.ToLower()].DefaultValue);
                         if (!tmpRetVal)
                             return false;
+                        Dictionary.Remove(Expression.Value.ToLower());
                     }
                 }
             }

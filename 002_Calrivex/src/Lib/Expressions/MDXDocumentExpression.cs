@@ -179,7 +179,8 @@ namespace Calrivex.Lib.Expressions
                         break;
                     }
                 }
-                // A new select is appended only when none exists yet.
+                // A new select is appended only when none exists yet; otherwise it replaces the
+                // old one in place.
                 if (tmpExp == null)
                 {
                     tmpExp = value;
@@ -187,7 +188,8 @@ namespace Calrivex.Lib.Expressions
                 }
                 else
                 {
-                    tmpExp = value;
+                    Arguments[Arguments.IndexOf(tmpExp)] = value;
+                    value.ParentExpression = this;
                 }
             }
 

@@ -590,18 +590,16 @@ namespace Calrivex.Lib.Expressions
                                             // If not, create one. Then we are in the same document.
                                             scope = Argument;
                                             // The loop body is empty; the header alone walks up
-                                            // until a document or the root is reached.
-                                            for (; !(scope is MDXDocumentExpression) && scope != null; scope = scope.ParentExpression)
+                                            // until a document list or the root is reached.
+                                            for (; !(scope is MDXDocumentsExpression) && scope != null; scope = scope.ParentExpression)
                                             {
                                             }
 
                                             // There was a document, if not create one.
                                             if (scope is MDXDocumentsExpression)
                                             {
-                                                // This branch tests for a document list, while the
-                                                // walk above stops at a single document. It only
-                                                // matches when the current argument is itself a
-                                                // document list.
+                                                // Under a document list, the new document is added
+                                                // there and that list becomes the argument.
                                                 Argument = scope;
                                                 Document = new MDXDocumentExpression();
                                                 scope.OnArgument(Document);

@@ -26,7 +26,10 @@ namespace Calrivex.Lib.Factory
             {
                 // The connection overload stores the loaded DataSet in CubeSchema, which the lines
                 // below read.
+                this.CubeSchema = null;
                 cube = CreateCube(report.Connection);
+                if (this.CubeSchema == null)
+                    return cube;
                 report.CubeSchema = this.CubeSchema.Tables["Cubes"];
                 report.DimensionsSchema = this.CubeSchema.Tables["Dimensions"];
                 report.HierarchiesSchema = this.CubeSchema.Tables["Hierarchies"];
@@ -45,15 +48,15 @@ namespace Calrivex.Lib.Factory
             try
             {
                 DataSet schema = new DataSet();
-                // A DataTable can belong to only one DataSet at a time, so the cached tables are
-                // detached again once the cube is built.
-                schema.Tables.Add(report.CubeSchema);
-                schema.Tables.Add(report.DimensionsSchema);
-                schema.Tables.Add(report.HierarchiesSchema);
-                schema.Tables.Add(report.LevelsSchema);
-                schema.Tables.Add(report.MeasuresSchema);
-                schema.Tables.Add(report.KPIsSchema);
-                schema.Tables.Add(report.SetsSchema);
+                // A DataTable can belong to only one DataSet at a time, so copies of the cached
+                // tables are added and the cached ones stay free for the next cube.
+                schema.Tables.Add(report.CubeSchema.Copy());
+                schema.Tables.Add(report.DimensionsSchema.Copy());
+                schema.Tables.Add(report.HierarchiesSchema.Copy());
+                schema.Tables.Add(report.LevelsSchema.Copy());
+                schema.Tables.Add(report.MeasuresSchema.Copy());
+                schema.Tables.Add(report.KPIsSchema.Copy());
+                schema.Tables.Add(report.SetsSchema.Copy());
                 IConnection conn = report.Connection;
                 if (schema == null)
                     throw new Exception("Schema does not exist.\r\nExamine previous exceptions for more information.\r\nDatabase connection string: " + conn.ConnectionString);
@@ -683,10 +686,11 @@ namespace Calrivex.Lib.Factory
                         cube.BaseCubeName = cube.Name;
                     if (set.Tables["Cubes"].Columns.Contains("BASE_CUBE_NAME"))
                         cube.CubeSource = SqlBaza.Cast<string>(rows[0]["BASE_CUBE_NAME"]);
-                    // Unlike SetSchema, a string-typed column holding DBNull is parsed here as
-                    // well.
+                    // As in SetSchema, a string-typed column holding DBNull goes through
+                    // SqlBaza.Cast.
                     if (set.Tables["Cubes"].Columns.Contains("LAST_SCHEMA_UPDATE"))
-                        if (set.Tables["Cubes"].Columns["LAST_SCHEMA_UPDATE"].DataType == typeof(string))
+                        if (set.Tables["Cubes"].Columns["LAST_SCHEMA_UPDATE"].DataType == typeof(string) &&
+                            rows[0]["LAST_SCHEMA_UPDATE"].GetType() != typeof(DBNull))
                         {
                             cube.LastSchemaUpdate = Convert.ToDateTime(rows[0]["LAST_SCHEMA_UPDATE"].ToString());
                         }
@@ -695,7 +699,8 @@ namespace Calrivex.Lib.Factory
                             cube.LastSchemaUpdate = SqlBaza.Cast<DateTime>(rows[0]["LAST_SCHEMA_UPDATE"]);
                         }
                     if (set.Tables["Cubes"].Columns.Contains("LAST_DATA_UPDATE"))
-                        if (set.Tables["Cubes"].Columns["LAST_DATA_UPDATE"].DataType == typeof(string))
+                        if (set.Tables["Cubes"].Columns["LAST_DATA_UPDATE"].DataType == typeof(string) &&
+                            rows[0]["LAST_DATA_UPDATE"].GetType() != typeof(DBNull))
                         {
                             cube.LastDataUpdate = Convert.ToDateTime(rows[0]["LAST_DATA_UPDATE"].ToString());
                         }

@@ -509,8 +509,8 @@ namespace Calrivex.Lib.Factory
             // Overrides the ResultSet set above. The final result is always a member.
             result.ResultType = MdxDesignElementTypeEnum.ResultMember;
             // Drops the closing bracket and appends the suffix inside it. For example
-            // "[Measures].[Sales]" becomes "[Measures].[Sales (Sum-YTD)]".
-            result.UniqueName = temp.Substring(0, temp.Length - 1) + " (Sum-YTD)]";
+            // "[Measures].[Sales]" becomes "[Measures].[Sales (Parallel-In-Time)]".
+            result.UniqueName = temp.Substring(0, temp.Length - 1) + " (Parallel-In-Time)]";
 
             // The expression is wrapped in single quotes as the body of the MEMBER ... AS clause.
             // ParallelPeriod with lag 1 at the time element's level gives the previous period.
@@ -524,7 +524,7 @@ namespace Calrivex.Lib.Factory
             // WithCode.
             result.Code = result.UniqueName;
             result.WithCode = "MEMBER" + "\r\n" + result.UniqueName + "\r\n" + "AS" + "\r\n" + code;
-            result.Caption = InitiatorElement.Caption + " (Sum-YTD)";
+            result.Caption = InitiatorElement.Caption + " (Parallel-In-Time)";
             if (!string.IsNullOrEmpty(format))
             {
                 // The percent format is added only when the source measure has a format of its

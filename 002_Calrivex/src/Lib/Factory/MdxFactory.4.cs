@@ -1,5 +1,6 @@
 #region IMPORTS
 using System;
+using System.Globalization;
 
 using Calrivex.Lib.Olap.Core;
 using Calrivex.Lib.Olap.Structure;
@@ -82,7 +83,7 @@ namespace Calrivex.Lib.Factory
               hierarchyName = level.Name;
           }
 
-          generatedDesignElement.Caption = expressionContext + "(" + level.Parent.Caption + ")";
+          generatedDesignElement.Caption = expressionContext + "(" + (level != null ? level.Parent.Caption : "") + ")";
           return generatedDesignElement;
         }
 
@@ -133,7 +134,7 @@ namespace Calrivex.Lib.Factory
               hierarchyName = level.Name;
           }
           
-          generatedDesignElement.Caption = "DUSet(" + level.Parent.Caption + ")";                    
+          generatedDesignElement.Caption = "DUSet(" + (level != null ? level.Parent.Caption : "") + ")";                    
           return generatedDesignElement;
         }
 
@@ -439,7 +440,7 @@ namespace Calrivex.Lib.Factory
                           functionTemplate.ExtendedProperties["stringCondition_expression"] != null)
                           useValueExpresion = functionTemplate.ExtendedProperties.GetValue<string>("stringCondition_expression");
                       else
-                          useValueExpresion = generatedDesignElement.ExtendedProperties.GetValue<string>("stringCondition_expression");
+                          useValueExpresion = generatedDesignElement.ExtendedProperties.GetValue<string>("stringCondition_expression") ?? "";
 
                       generatedDesignElement.ExtendedProperties.SetValue("stringCondition_expression", useValueExpresion);
                       stringConditionCode = stringCondition(p, hierarchyUniquename, useValueExpresion);
@@ -519,10 +520,10 @@ namespace Calrivex.Lib.Factory
                   string conditionExpression = numericExpression.Code;                  
                   // The numeric condition is written as (numeric expression, operator, value). For
                   // example, a measure with ">" and 100 gives (measure > 100). The decimal p is
-                  // written in its default string form.
+                  // written in its invariant-culture string form.
                   conditionExpression = "(" + conditionExpression + " " +
                         filterExpression + " " +
-                        p + ")";
+                        p.ToString(CultureInfo.InvariantCulture) + ")";
 
                   generatedDesignElement.Code =
                       expressionContext + this.vbCrLf +

@@ -96,9 +96,9 @@ namespace Calrivex.Lib.Factory
                     hrhTuple.Add(i);
             }
             MdxDesignElement axis0Hrh = this.GenerateTuple(axisElements, hrhTuple, false);
-            // Drilling up a set uses the same Descendants form as drilling down, applied to the
-            // target at the destination level.
-            string drillUpExpression = "Descendants(" + target.Code + ", " + destinationLevelUniqueName + ", SELF)";
+            // Drilling up a set replaces each member of the target with its ancestor at the
+            // destination level; Generate keeps each distinct ancestor once.
+            string drillUpExpression = "Generate({" + target.Code + "}, {Ancestor(" + target.Hierarchy.UniqueName + ".CurrentMember, " + destinationLevelUniqueName + ")})";
             return new MdxDesignElement(
                             MdxDesignElementTypeEnum.MdxOperationDrillUpSet, //type
                             drillUpExpression, //code

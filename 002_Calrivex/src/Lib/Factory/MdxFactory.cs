@@ -109,7 +109,7 @@ namespace Calrivex.Lib.Factory
                 // fwCode is trimmed only when more than three characters were collected; with no
                 // WITH members it stays empty and the caller gets no WITH text.
                 if (fwCode.Length > 3)
-                    fwCode = fwCode.Substring(0, fwCode.Length - 3) + vbCrLf + ")";
+                    fwCode = fwCode.Substring(0, fwCode.Length - 3) + vbCrLf;
 
             }
 

@@ -571,8 +571,9 @@ namespace Calrivex.Lib.Factory
                             if (format.ToUpper() == "\"SHORT DATE\"")
                                 format = "d";
                             // Single quotes are stripped only when the string is longer than three
-                            // characters. Double-quoted formats are kept with their quotes.
-                            if (format.Length > 3 && format[0] == '\'' && format[format.Length - 1] == '\'')
+                            // characters. Double quotes around a format are stripped as well.
+                            if ((format.Length > 3 && format[0] == '\'' && format[format.Length - 1] == '\'')
+                                || (format.Length > 1 && format[0] == '"' && format[format.Length - 1] == '"'))
                                 mSet.DefaultFormat = format.Substring(1, format.Length - 2);
                             else
                                 mSet.DefaultFormat = format;

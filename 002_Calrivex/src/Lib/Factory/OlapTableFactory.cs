@@ -1017,7 +1017,7 @@ namespace Calrivex.Lib.Factory
                 for (int i = 0; i < fixedRows + measuresRow; i++)
                     rowsHeadersList.Add(new object[columnTotal]);
 
-                for (int i = fixedRows + measuresRow; i < rowTotal; i++)
+                for (int i = fixedRows; i < rowTotal; i++)
                     columnsHeadersList.Add(new object[fixedColumns + measuresColumn]);
 
                 this.columnOffset = this.extraColumns;
@@ -1093,7 +1093,7 @@ namespace Calrivex.Lib.Factory
                                     }
 
                                     measureItem.LevelUniqueName = m.ParentLevel.UniqueName;
-                                    rowsHeadersList[rowOffset][columnOffset] = measureItem;
+                                    rowsHeadersList[rowOffset + c1][columnOffset] = measureItem;
 
                                     string measureFormat = null;
                                     try
@@ -1521,8 +1521,13 @@ namespace Calrivex.Lib.Factory
                 if (dataTable.HeaderColumnCount == 1)
                 {
                     item = new UserHeaderItem(m);
+                    item.UniqueName = "Custom_" + m.UniqueName + "_" + Guid.NewGuid().ToString();
+                    item.Caption = "User row";
                     data[i] = item;
                     coords.Add(item.UniqueName);
+                    item.Coordinates = coords;
+
+                    analysis.Meta.UserItemSettings.RowItems.Add(item);
                 }
                 else
                 {
@@ -1584,6 +1589,8 @@ namespace Calrivex.Lib.Factory
                         if (dataTable.HeaderRowCount == 1)
                         {
                             item = new UserHeaderItem(m);
+                            item.UniqueName = "Custom_" + m.UniqueName + "_" + Guid.NewGuid().ToString();
+                            item.Caption = "User column";
                             data[i][j] = item;
                             customHeader = item;
                         }
@@ -1710,6 +1717,7 @@ namespace Calrivex.Lib.Factory
                 for (int i = 0; i < targetTable.HeaderRowCount - 1; i++)
                 {
                     var cohifcoining = targetTable[i, insertionIndex] as UserHeaderItem;
+                    if (cohifcoining == null) continue;
                     int customIndex = -1;
                     foreach (string uname in ci.CustomHeadersUniqueNames)
                     {
@@ -1829,10 +1837,10 @@ namespace Calrivex.Lib.Factory
                     if (j > headers.Count - 1) break;
                     MemberItem h = table[j, i] as MemberItem;
                     if (h == null) break;
-                    // Only the last header row that is compared decides the result, because a
-                    // mismatch resets it to -1 and a later match sets it again.
+                    // Every compared header row must match; a mismatch resets the result to -1
+                    // and ends the comparison.
                     if (headers[j] == h.UniqueName) result = i;
-                    else result = -1;
+                    else { result = -1; break; }
                 }
                 if (result != -1) break;
             }
@@ -1849,10 +1857,10 @@ namespace Calrivex.Lib.Factory
                     if (j > headers.Count - 1) break;
                     MemberItem h = table[i, j] as MemberItem;
                     if (h == null) break;
-                    // As with columns, only the last compared header column decides; a null header
+                    // As with columns, every compared header column must match; a null header
                     // cell stops the comparison early.
                     if (headers[j] == h.UniqueName) result = i;
-                    else result = -1;
+                    else { result = -1; break; }
                 }
                 if (result != -1) break;
             }
@@ -1874,7 +1882,7 @@ namespace Calrivex.Lib.Factory
                     // On the last coordinate level, after every parent level has matched, the cell
                     // is compared with the member name taken from the user item's name instead of
                     // with the coordinate.
-                    if (j == item.Coordinates.Count - 1 && result != -1)
+                    if (j == item.Coordinates.Count - 1)
                     {
                         MemberItem last = targetTable.Rows[j].ItemArray[i] as MemberItem;
                         if (last == null)
@@ -1882,12 +1890,12 @@ namespace Calrivex.Lib.Factory
                             result = -1;
                             break;
                         }
-                        if (last.UniqueName != memberName) result = -1;
+                        result = last.UniqueName == memberName ? i : -1;
                         break;
                     }
                     MemberItem m = targetTable.Rows[j].ItemArray[i] as MemberItem;
                     if (m.UniqueName == item.Coordinates[j]) result = i;
-                    else result = -1;
+                    else { result = -1; break; }
                 }
                 if (result != -1) break;
             }
@@ -1910,7 +1918,7 @@ namespace Calrivex.Lib.Factory
                     if (j > item.Coordinates.Count - 1) break;
                     // On the last coordinate level, after every parent level has matched, the row
                     // header is compared with the member name taken from the user item's name.
-                    if (j == item.Coordinates.Count - 1 && result != -1)
+                    if (j == item.Coordinates.Count - 1)
                     {
                         MemberItem last = targetTable.Rows[i].ItemArray[j] as MemberItem;
                         if (last == null)
@@ -1918,12 +1926,12 @@ namespace Calrivex.Lib.Factory
                             result = -1;
                             break;
                         }
-                        if (last.UniqueName != memberName) result = -1;
+                        result = last.UniqueName == memberName ? i : -1;
                         break;
                     }
                     MemberItem m = targetTable.Rows[i].ItemArray[j] as MemberItem;
                     if (m.UniqueName == item.Coordinates[j]) result = i;
-                    else result = -1;
+                    else { result = -1; break; }
                 }
                 if (result != -1) break;
             }

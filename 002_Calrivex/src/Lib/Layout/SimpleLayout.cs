@@ -40,7 +40,7 @@ namespace Calrivex.Lib.Layout
                     sl.Add(right.MaxCount, right.MaxCount);
 
                 // The last key is the largest; the list always holds at least the content entry.
-                return sl.Count > 0 ? sl[sl.Count - 1] : 0;
+                return sl.Count > 0 ? sl.Values[sl.Count - 1] : 0;
             }
             set { maxElements = value; }
         }

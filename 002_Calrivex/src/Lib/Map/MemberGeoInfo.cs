@@ -14,7 +14,7 @@ namespace Calrivex.Lib.Map
         public MemberGeoInfo(Olap.Data.MemberItem m)
         {
             this.member = m;
-            this.ElementQuery = m.Caption;
+            this.keyword = m.Caption;
         }
 
         [DisplayName("Caption")]

@@ -103,6 +103,8 @@ namespace Calrivex.Lib
 
                 try
                 {
+                    if (mdxStructure == null || !ReferenceEquals(mdxStructure.Axis0, axis0Elements) || !ReferenceEquals(mdxStructure.Axis1, axis1Elements) || !ReferenceEquals(mdxStructure.Where, whereElements))
+                        mdxStructure = new MdxStructure(withElements, axis0Elements, axis0Functions, axis0HierarchyFunctions, axis1Elements, axis1Functions, axis1HierarchyFunctions, fromElements, whereElements, new MdxDesignCollection(), new MdxDesignCollection(), new MdxDesignCollection());
                     var selectAxes = GenerateSelectAxes(axis0Elements, axis0Functions, axis0HierarchyFunctions, axis1Elements, axis1Functions, axis1HierarchyFunctions);
                     var from = GenerateSelectFrom(fromElements);
                     var where = GenerateSelectWhere(whereElements);
@@ -131,8 +133,8 @@ namespace Calrivex.Lib
                     if (!String.IsNullOrEmpty(where.Code))
                         code += vbCrLf + where.Code;
                     // This reads mdxStructure instead of taking a parameter, so it reads the
-                    // structure held by the factory, and GenerateSelect(MdxStructure) sets it
-                    // first.
+                    // structure held by the factory, which is made to match the parameters
+                    // at the start of this method.
                     var mdxCellProperties = GenerateCellProperties(mdxStructure.CellProperties);
                     if(mdxCellProperties!=null && !String.IsNullOrEmpty(mdxCellProperties.Code))
                        code += vbCrLf + vbCrLf + "CELL PROPERTIES" + vbCrLf + vbCrLf + mdxCellProperties.Code;

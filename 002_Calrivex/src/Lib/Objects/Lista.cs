@@ -21,12 +21,12 @@ namespace Calrivex.Lib.Objects
         private PropertyDescriptorCollection properties;
 
         /// <summary>
-        /// Rebuilds the cache when it is empty, then looks a property up by name. Returns null when
+        /// Rebuilds the cache when it is missing or empty, then looks a property up by name. Returns null when
         /// T has no browsable property of that name.
         /// </summary>
         private PropertyDescriptor GetPropertyDescriptionSafe(string propName)
         {
-            if (properties.Count == 0)
+            if (properties == null || properties.Count == 0)
                 this.InitProps();
             return properties[propName];
         }

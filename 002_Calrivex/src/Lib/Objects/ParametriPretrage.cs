@@ -55,9 +55,9 @@ namespace Calrivex.Lib.Objects
 
         public static implicit operator ParametriPretrage<T>(String val)
         {
-            // The string is not read. The result comes from Poly.Instanciraj for typeof(T) and
-            // must be castable to ParametriPretrage<T>.
-            return (ParametriPretrage<T>)Poly.Instanciraj(typeof(T));
+            // The string is not read. The result comes from Poly.Instanciraj for
+            // typeof(ParametriPretrage<T>).
+            return (ParametriPretrage<T>)Poly.Instanciraj(typeof(ParametriPretrage<T>));
         }
 
         public static implicit operator string(ParametriPretrage<T> val)
@@ -221,7 +221,7 @@ namespace Calrivex.Lib.Objects
                     string p = "";
                     foreach (string s in putanje)
                         p += string.Format(".{0}",s);
-                    return p;
+                    return p.Substring(1);
                 }
             }
 

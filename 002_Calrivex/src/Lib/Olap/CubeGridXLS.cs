@@ -34,10 +34,11 @@ version=""1.0"">
   <xsl:variable name=""varLastOrdinal"" select=""//xa:CellData/xa:Cell[last()]/@CellOrdinal"" />
 
   
-  <xsl:variable name=""varDataCols"" select=""count(//xa:Axes/xa:Axis[@name='Axis0']/xa:Tuples/xa:Tuple)"" />
+  <xsl:variable name=""varDataCols"" select=""count(//xa:Axes/xa:Axis[@name='Axis0']/xa:Tuples/xa:Tuple) + number($varAxis0Touples = 0 and $varAxis1Touples = 0 and $varHasData)"" />
   <xsl:variable name=""varDataRows"">
     <xsl:choose>
       <xsl:when test=""$varAxis0Touples = 0 and $varAxis1Touples = 0 and $varHasData = false()"">0</xsl:when>
+      <xsl:when test=""$varAxis0Touples = 0 and $varAxis1Touples = 0 and $varHasData = true()"">1</xsl:when>
       <xsl:when test=""$varHasAxis0 = true() and $varHasAxis1 = false() and $varHasData = true()"">1</xsl:when>
       <xsl:when test=""$varAxis0Touples = 0 and $varHasAxis1 = true() and $varHasData = false()""><xsl:value-of select=""$varAxis1Touples"" /></xsl:when>
       <xsl:when test=""$varHasData = false()"">0</xsl:when>

@@ -483,7 +483,7 @@ namespace Calrivex.Lib.Olap.Data
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.UniqueName == null ? 0 : this.UniqueName.GetHashCode();
         }
 
         public override bool Equals(object obj)

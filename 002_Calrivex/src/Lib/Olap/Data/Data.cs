@@ -72,6 +72,7 @@ namespace Calrivex.Lib.Olap.Data
 
         public void ReadXml(XmlReader reader)
         {
+            reader.Skip();
             
         }
     }

@@ -68,6 +68,7 @@ namespace Calrivex.Lib.Olap.Data
             // int.Parse throws when the Axis attribute is absent or not an integer, so any XML
             // read here must carry the attribute that WriteXml writes.
             this.Axis = int.Parse(reader.GetAttribute("Axis"));
+            reader.Skip();
         }
         #endregion
     }

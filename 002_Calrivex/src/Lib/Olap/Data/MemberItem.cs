@@ -359,6 +359,7 @@ namespace Calrivex.Lib.Olap.Data
             this.LevelCaption = reader.GetAttribute("LevelCaption");
             this.LevelDepth = int.Parse(reader.GetAttribute("LevelDepth"));
             this.UniqueName = reader.GetAttribute("UniqueName");
+            reader.Skip();
         }
 
         #endregion

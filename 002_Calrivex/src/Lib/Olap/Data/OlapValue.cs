@@ -699,11 +699,10 @@ namespace Calrivex.Lib.Olap.Data
         /// <returns></returns>
         public string ToInvariantString()
         {
-            // The direct cast only succeeds when val is a boxed int; other integer types fail to
-            // unbox.
+            // Any boxed integer type is formatted through IFormattable without unboxing to int.
             if (this.IsInteger)
             {
-                return ((int)this.val).ToString(String.Empty, System.Globalization.CultureInfo.InvariantCulture);
+                return ((IFormattable)this.val).ToString(String.Empty, System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (this.IsNumeric)
             {

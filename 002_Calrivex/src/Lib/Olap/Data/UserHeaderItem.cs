@@ -16,8 +16,7 @@ namespace Calrivex.Lib.Olap.Data
             get
             {
                 // Built once and cached; because an empty result also re-enters this branch, a
-                // path with no items is rebuilt on each read and Substring(1) on the empty string
-                // throws.
+                // path with no items is rebuilt on each read.
                 if (String.IsNullOrEmpty(coord))
                 {
                     coord = string.Empty;
@@ -29,7 +28,8 @@ namespace Calrivex.Lib.Olap.Data
                     }
                     // Later changes to Coordinates are not reflected once a non-empty value is
                     // cached.
-                    coord = coord.Substring(1);
+                    if (coord.Length > 0)
+                        coord = coord.Substring(1);
                 }
                 return coord;
             }

@@ -97,9 +97,9 @@ namespace Calrivex.Lib.Olap.Data
         public ValueItem(object val, string formattedVal)
             : this(val)
         {
-            // This replaces the OlapValue built by the chained constructor. DBNull is not
-            // converted to null on this path.
-            itemValue = new OlapValue(val);
+            // This replaces the OlapValue built by the chained constructor. DBNull is
+            // converted to null on this path as well.
+            itemValue = new OlapValue(val is System.DBNull ? null : val);
             itemValue.FormattedValue = formattedVal;
         }
 
@@ -463,6 +463,7 @@ namespace Calrivex.Lib.Olap.Data
             // change on one also shows on the other.
             transformedValue = this.Value;
             FormattedTransformedValue = reader.GetAttribute("FormattedTransformedValue");
+            reader.Skip();
         }
 
         #endregion

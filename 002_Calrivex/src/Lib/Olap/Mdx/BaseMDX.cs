@@ -182,8 +182,9 @@ namespace Calrivex.Lib.Olap.Mdx
             bool m = false;
 
             AxisExpression rows = null;
+            MDXDocumentExpression doc = MDXExpression;
 
-            foreach (AxisExpression axis in MDXExpression.SelectExpression.Axes)
+            foreach (AxisExpression axis in doc.SelectExpression.Axes)
             {
                 if (axis.AxisIndex == 1)
                 {
@@ -207,7 +208,7 @@ namespace Calrivex.Lib.Olap.Mdx
                     AddAxisNonEmpty(rows);
                 }
 
-                Code = MDXExpression.Value;
+                Code = doc.Value;
             }
         }
 
@@ -219,8 +220,9 @@ namespace Calrivex.Lib.Olap.Mdx
             bool m = false;
 
             AxisExpression axis0 = null;
+            MDXDocumentExpression doc = MDXExpression;
 
-            foreach (AxisExpression axis in MDXExpression.SelectExpression.Axes)
+            foreach (AxisExpression axis in doc.SelectExpression.Axes)
             {
                 if (axis.AxisIndex == 0)
                 {
@@ -244,7 +246,7 @@ namespace Calrivex.Lib.Olap.Mdx
                     AddAxisNonEmpty(axis0);
                 }
 
-                Code = MDXExpression.Value;
+                Code = doc.Value;
             }
         }
 
@@ -281,25 +283,26 @@ namespace Calrivex.Lib.Olap.Mdx
         public void ChangeShowEmpty()
         {
             bool m = false;
-            foreach (AxisExpression axis in MDXExpression.SelectExpression.Axes)
+            MDXDocumentExpression doc = MDXExpression;
+            foreach (AxisExpression axis in doc.SelectExpression.Axes)
             {
                 if (axis.IsNonEmpty) { m = true; break; }
             }
 
             if (m)
             {
-                foreach (AxisExpression axis in MDXExpression.SelectExpression.Axes)
+                foreach (AxisExpression axis in doc.SelectExpression.Axes)
                 {
                     axis.Arguments.Remove(axis.NonEmptyExpression);
                 }
-                Code = MDXExpression.Value;
+                Code = doc.Value;
             }
             else
             {
                 SpaceExpression sp = new SpaceExpression(" ");
                 KeywordArgumentsExpression ke = new KeywordArgumentsExpression("NON EMPTY");
 
-                foreach (AxisExpression axis in MDXExpression.SelectExpression.Axes)
+                foreach (AxisExpression axis in doc.SelectExpression.Axes)
                 {
                     if (!(axis.Arguments[0] is SecondaryExpression))
                         axis.Arguments.Insert(0, new SpaceExpression(" "));
@@ -307,7 +310,7 @@ namespace Calrivex.Lib.Olap.Mdx
                     if (!(axis.Arguments[2] is SecondaryExpression))
                         axis.Arguments.Insert(2, new SpaceExpression(" "));
                 }
-                Code = MDXExpression.Value;
+                Code = doc.Value;
             }
         }
 

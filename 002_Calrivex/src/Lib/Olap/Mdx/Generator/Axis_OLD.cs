@@ -96,8 +96,8 @@ namespace Calrivex.Lib.Olap.Mdx.Generator
                 }
             }
 
-            // No matching hierarchy gives "{}". One hierarchy lists the raw element codes, so
-            // Level elements appear here without the ".Members" or ".AllMembers" suffix.
+            // No matching hierarchy gives "{}". One hierarchy lists its grouped entries, so
+            // Level elements appear here with the ".Members" or ".AllMembers" suffix.
             if (d.Keys.Count == 0)
             {
                 mdx = "{}";
@@ -105,11 +105,12 @@ namespace Calrivex.Lib.Olap.Mdx.Generator
 
             if (d.Keys.Count == 1)
             {
+                List<string> members = d.Values.First();
                 mdx = "{";
-                for (int i = 0; i < Elements.Count; i++)
+                for (int i = 0; i < members.Count; i++)
                 {
-                    mdx += Elements[i].Code;
-                    if (i < Elements.Count - 1)
+                    mdx += members[i];
+                    if (i < members.Count - 1)
                     {
                         mdx += ", ";
                     }

@@ -648,6 +648,7 @@ namespace Calrivex.Lib.Olap.Mdx.Parameters
                 // quarters.
                 result = result.Replace("QQ", quarter.ToString("00"));
                 result = result.Replace("Q", quarter.ToString());
+                return result;
             }
 
             var finalresult = time.ToString(result);

@@ -92,7 +92,7 @@ namespace Calrivex.Lib.Olap.Mdx
 
             string newMdx = mdx;
             // When the value is not found, the text is left unchanged.
-            if (position > -1)
+            if (position > -1 && parameter.StartingPosition > 0)
             {
               string mdx1 = mdx.Substring(0, position);
               string mdx2 = mdx.Substring(position + value.Length, mdx.Length - position - value.Length);

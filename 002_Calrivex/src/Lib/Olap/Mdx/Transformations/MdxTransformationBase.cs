@@ -100,8 +100,8 @@ namespace Calrivex.Lib.Olap.Mdx.Transformations
         }
 
         /// <summary>
-        /// A missing axis is added only when it would be the next one in order; otherwise the
-        /// existing axis is edited in place.
+        /// A missing axis 1 is added when it would be the next one in order, and a missing axis 0
+        /// or 2 leaves the query as it is; otherwise the existing axis is edited in place.
         /// </summary>
         protected void SetAxisExpression(Type t, int axisIndex, string mdxFragment, bool isUseNonEmpty)
         {
@@ -122,6 +122,7 @@ namespace Calrivex.Lib.Olap.Mdx.Transformations
                     if (axisIndex == 1)
                         newVal = mdxDoc.WithExpression.Value+"SELECT\r\n" + axisExp.Value + "\r\n,\r\n" + nonEmptyStr + mdxFragment + "\r\nON 1\r\n" + mdxDoc.FromExpression.Value + mdxDoc.WhereExpression.Value + mdxDoc.CellProperties.Value;
 
+                    if (newVal == "") return;
                     MDXDocumentExpression mdxNew = new MDXDocumentExpression();
                     mdxNew.Load(newVal);
                     // This swaps in a new document, so any expression fetched earlier from MdxDoc

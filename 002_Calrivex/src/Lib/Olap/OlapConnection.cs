@@ -719,11 +719,12 @@ public class OlapConnection : Particle, IMDXConnection, ISerializable
             }
             catch (AdomdConnectionException aex)
             {
-                if (aex != null)
+                if (aex != null && (String.IsNullOrEmpty(sessionID) || aex.InnerException == null || !aex.InnerException.Message.Contains(SessionID)))
                 {
                     AdomdConnectionException aacEx = (AdomdConnectionException)aex;
-                    // Every AdomdConnectionException becomes a QueryExecutionException, with a
-                    // hint chosen by whether authentication failed.
+                    // Apart from a failed reconnect to the cached session, which is retried below
+                    // with a new session, an AdomdConnectionException becomes a
+                    // QueryExecutionException, with a hint chosen by whether authentication failed.
                     throw new Calrivex.Lib.Core.QueryExecutionException
                         ("A connection cannot be made."
                         , new Exception("Connection to OLAP server can not be established. "

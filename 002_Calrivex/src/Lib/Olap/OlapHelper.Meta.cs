@@ -93,7 +93,7 @@ namespace Calrivex.Lib.Olap
 				dummyCoordCopy = new Coord(srcSurface, srcAxis, srcHierarchyUniqueName, srcElementUniqueName, true, srcRow, srcCol, srcCaption);
 
 
-				dummyCoordDiff = new Coord(targetSurface, targetAxis, targetHierarchyUniqueName, targetElementUniqueName, false, srcRow, srcCol, targetCaption);
+				dummyCoordDiff = new Coord(targetSurface, targetAxis, targetHierarchyUniqueName, targetElementUniqueName, false, targetRow, targetCol, targetCaption);
 
 				targetCoords.Add(dummyCoordDiff);
 

@@ -47,7 +47,7 @@ namespace Calrivex.Lib.Olap {
 			// The lists are public fields and can be set to null; if either is null, the result is
 			// 0.
 			if ((MeasureSum != null) && (MeasureMax != null)) {
-				return MeasureMax.Count + MeasureSum.Count;
+				return MeasureMax.Count;
 			} else {
 				return 0;
 			}
@@ -58,12 +58,11 @@ namespace Calrivex.Lib.Olap {
 		/// </summary>
 		public ResultStatistics() {
 			Min = decimal.MaxValue;
-			// Unlike Clear, a new object starts Avg at decimal.MaxValue and Sum at
-			// decimal.MinValue, not 0, so fresh and cleared objects hold different starting
-			// values.
+			// Unlike Clear, a new object starts Avg at decimal.MaxValue, not 0, so fresh and
+			// cleared objects hold different starting values for Avg.
 			Avg = decimal.MaxValue;
 			Max = decimal.MinValue;
-			Sum = decimal.MinValue;
+			Sum = 0;
 			MeasureMin = new SortedList<string, decimal>();
 			MeasureAvg = new SortedList<string, decimal>();
 			MeasureMax = new SortedList<string, decimal>();

@@ -57,6 +57,7 @@ namespace Calrivex.Lib.Olap
             {
                 // Built from the XMLA document on first read and cached, so later changes to Xmla
                 // are not reflected.
+                if (_data != null) return _data;
                 if (OlapTable == null) OlapTable = OlapTable.FromXmla(xmla, 0, 0);
                 return OlapTable;
             }

@@ -480,16 +480,16 @@ version=""1.0"">
         }
         public string GetValueFormated(int row, int col)
         {
-            // The ordinal is taken as row times column, so different cells share an ordinal, such
-            // as (0,5) and (5,0) both giving 0. Returns null when no formatted value exists.
-            XmlNode xn = doc.SelectSingleNode("//xa:CellData/xa:Cell[@CellOrdinal='" + (row * col).ToString() + "']/xa:FmtValue", Namespace);
+            // The ordinal is row times the number of Axis0 tuples plus column. Returns null when
+            // no formatted value exists.
+            XmlNode xn = doc.SelectSingleNode("//xa:CellData/xa:Cell[@CellOrdinal='" + (row * doc.SelectNodes("//xa:Axes/xa:Axis[@name='Axis0']/xa:Tuples/xa:Tuple", Namespace).Count + col).ToString() + "']/xa:FmtValue", Namespace);
             return (xn != null) ? xn.InnerText : null;
         }
         public object GetValue(int row, int col)
         {
             // Same ordinal rule as GetValueFormated, but a missing cell throws instead of
             // returning null; the value comes back as text.
-            XmlNode xn = doc.SelectSingleNode("//xa:CellData/xa:Cell[@CellOrdinal='" + (row * col).ToString() + "']/xa:Value", Namespace);
+            XmlNode xn = doc.SelectSingleNode("//xa:CellData/xa:Cell[@CellOrdinal='" + (row * doc.SelectNodes("//xa:Axes/xa:Axis[@name='Axis0']/xa:Tuples/xa:Tuple", Namespace).Count + col).ToString() + "']/xa:Value", Namespace);
             return  xn.InnerText;
         }
         /// <summary>

@@ -189,7 +189,7 @@ namespace Calrivex.Lib
 			}
 
 			// convert the memory stream to an array of bytes
-			byte[] rv = stream.GetBuffer();
+			byte[] rv = stream.ToArray();
 
 			// clean up, need to make sure we don't leak resources
 			stream.Close();
@@ -449,7 +449,7 @@ namespace Calrivex.Lib
 				value = fi.GetValue(s);
 				v = Poly.Serializiraj(value);
 
-				fi.SetValue(d, v);
+				d.GetType().GetField(fi.Name, bindings).SetValue(d, v);
 				rv++;
 			}
 

@@ -43,6 +43,7 @@ namespace Calrivex.Lib
         {
             internal Task Task;
             internal CancellationToken Cancelation = new CancellationToken();
+            internal CancellationTokenSource CancelationSource = new CancellationTokenSource();
         }
 
         private static object stopper = new object();
@@ -370,9 +371,8 @@ namespace Calrivex.Lib
                 }
 
                 AdeTask task = new AdeTask();
-                // Every task receives the same shared token. Cancelling it affects all tasks
-                // started here, not only those for one id.
-                task.Cancelation = CTSource.Token;
+                // Every task receives its own token, so cancelling it affects only that task.
+                task.Cancelation = task.CancelationSource.Token;
 
                 task.Task = Task.Factory.StartNew(ExecuteInternal, task, task.Cancelation, TaskCreationOptions.LongRunning, TaskScheduler.Default);
                 // The continuation removes the task from its list and drops the key once the list
@@ -408,7 +408,7 @@ namespace Calrivex.Lib
                     list = AdeTasks[id];
                     foreach (AdeTask task in list)
                     {
-                        CTSource.Cancel();
+                        task.CancelationSource.Cancel();
                     }
                 }
             }
@@ -438,8 +438,9 @@ namespace Calrivex.Lib
                 {
                     if (s.Events.QueuedForOutput.WaitOne(50, false))
                     {
-                        // This drains everything queued before resetting the event. Items that are
-                        // not IExecutableCommand are dequeued and dropped.
+                        // The event is reset before the drain, so an item enqueued during the drain
+                        // signals again. Items that are not IExecutableCommand are dequeued and dropped.
+                        s.Events.QueuedForOutput.Reset();
                         while ((org = s.Dequeue()) != null)
                         {
                             // One failing command is reported and the loop goes on with the next
@@ -489,9 +490,6 @@ namespace Calrivex.Lib
                                 DispatchException(ex);
                             }
                         }
-                        // Reset comes after the drain. An item enqueued between the last Dequeue
-                        // and this Reset waits until another signal arrives.
-                        s.Events.QueuedForOutput.Reset();
                     }
                 }
                 // ShutdownDone is signalled only on a normal exit. If an exception escapes the

@@ -9,7 +9,7 @@ namespace Calrivex.Lib
     /// <summary>
     /// The engine's task queue (RENDARA.Organizer): particles are enqueued from any thread and
     /// taken, in order, by the worker loop that Start runs on its own thread (RENDARA.SanjaLoop).
-    /// Events.QueuedForOutput is set whenever something is enqueued; the loop resets it after
+    /// Events.QueuedForOutput is set whenever something is enqueued; the loop resets it before
     /// draining the queue.
     /// </summary>
     public class Sanja : SubParticle

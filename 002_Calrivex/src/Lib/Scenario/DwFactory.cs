@@ -505,6 +505,8 @@ end
                 // collide with the source constraint names.
                 var q = r + "_" + t;
 
+                if (destinationTable.Checks.Contains(q)) continue;
+
                 var df = new Check(destinationTable, q);
                 df.IsChecked = s.IsChecked;
                 df.IsEnabled = s.IsEnabled;
@@ -524,6 +526,8 @@ end
                 var t = s.Name;
 
                 var q = r + "_" + t;
+
+                if (destinationTable.ForeignKeys.Contains(q)) continue;
 
                 var df = new ForeignKey(destinationTable, q);
                 df.DeleteAction = s.DeleteAction;
@@ -564,6 +568,8 @@ end
 
                 var q = r + "_" + t;
 
+                if (destinationTable.Indexes.Contains(q)) continue;
+
                 {
                     var idx = new Index(destinationTable, q);
                     idx.IndexKeyType = s.IndexKeyType;
@@ -582,6 +588,10 @@ end
                         f.IsIncluded = c.IsIncluded;
                         idx.IndexedColumns.Add(f);
                     }
+
+                    // Unique keys include the plan version, so each version can hold the same source keys.
+                    if (idx.IsUnique || idx.IndexKeyType != IndexKeyType.None)
+                        idx.IndexedColumns.Add(new IndexedColumn(idx, Settings.PlanVersionColumnName));
 
                     idx.Create();
                 }

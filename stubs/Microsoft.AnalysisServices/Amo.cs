@@ -335,7 +335,9 @@ namespace Microsoft.AnalysisServices
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
 
-    public class RegularMeasureGroupDimension
+    public class MeasureGroupDimension { }
+
+    public class RegularMeasureGroupDimension : MeasureGroupDimension
     {
         public RegularMeasureGroupDimension(string cubeDimensionId)
         {

@@ -225,7 +225,7 @@ namespace Calrivex.Lib.Scenario
                 // Add Measure Group Dimension Attribute
                 MeasureGroupAttribute mga = md.Attributes.Add(dim.Attributes.GetByName(Settings.PlanVersionColumnName).ID);
                 mga.Type = MeasureGroupAttributeType.Granularity;
-                mga.KeyColumns.Add(CreateDataItem(dsv, Settings.PlanVersionsTable, Settings.PlanVersionColumnName));
+                mga.KeyColumns.Add(CreateDataItem(dsv, ((DsvTableBinding)mg.Partitions[Settings.ScenarioSuffix].Source).TableID, Settings.PlanVersionColumnName));
             }
         }
 
@@ -279,8 +279,11 @@ namespace Calrivex.Lib.Scenario
             if (!measureGroupExists)
             {
                 // Add Measure Group dimensions
-                foreach (RegularMeasureGroupDimension dimension in mgOriginal.Dimensions)
+                foreach (MeasureGroupDimension mgd in mgOriginal.Dimensions)
                 {
+                    RegularMeasureGroupDimension dimension = mgd as RegularMeasureGroupDimension;
+                    if (dimension == null)
+                        continue;
                     RegularMeasureGroupDimension rd = new RegularMeasureGroupDimension(dimension.CubeDimensionID);
                     dimension.CopyTo(rd);
                     mgCreated.Dimensions.Add(rd);

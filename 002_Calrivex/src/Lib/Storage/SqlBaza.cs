@@ -286,7 +286,7 @@ namespace Calrivex.Lib.Storage
 					result=(T)(object)Convert.ToBoolean(p,System.Globalization.NumberFormatInfo.InvariantInfo);
 				}
 				else if (typeof(T)==typeof(Guid)){
-					result=(T)(object)Guid.NewGuid();
+					result=(T)(object)(p is Guid ? (Guid)p : new Guid(Convert.ToString(p)));
 				}				
 				else
 					result=(T)p;

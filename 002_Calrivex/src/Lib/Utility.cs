@@ -131,9 +131,9 @@ namespace Calrivex.Lib
 		public static List<string> FindFiles(string dir, string mask){
 			List<string> list=new List<string>();
 			try {
+				foreach(string x in Directory.GetFiles(dir, mask))
+					list.Add(x);
 				foreach(string s in Directory.GetDirectories(dir)){
-					foreach(string x in Directory.GetFiles(s, mask))
-						list.Add(x);
 					list.AddRange(FindFiles(s,mask));
 				}
 			}

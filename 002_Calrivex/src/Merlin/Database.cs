@@ -504,8 +504,7 @@ namespace Calrivex.Merlin
 
         /// <summary>
         /// Inverse of TypeToString for the strings read from the database. Strings it does not
-        /// list, such as "ADESettings", "DynamicDocument" counterparts aside, throw err_xx517 and
-        /// abort the whole list.
+        /// list throw err_xx517 and abort the whole list.
         /// </summary>
         private NodeType GetNodeType(string p)
         {
@@ -537,6 +536,12 @@ namespace Calrivex.Merlin
                     return NodeType.ACSettings;
                 case "MDXDesignerSettings":
                     return NodeType.MDXDesignerSettings;
+                case "ADESettings":
+                    return NodeType.ADESettings;
+                case "GridTemplate":
+                    return NodeType.GridTemplate;
+                case "BipUserSettings":
+                    return NodeType.BipUserSettings;
                 case "C1ChartConfiguration":
                     return NodeType.C1ChartConfiguration;
                 // An unknown stored type stops the whole privilege load rather than skipping the

@@ -172,10 +172,10 @@ namespace Calrivex.Merlin
                         Calrivex.XmlSerialization.Serializer serializer = new Calrivex.XmlSerialization.Serializer();
 
                         DocumentLocation tempLoc = new DocumentLocation();
-                        // The path is built here but never stored on the node, so node.Path keeps
-                        // its old value for the log line. The same holds for the OmniProject and
-                        // report branches.
-                        tempLoc.Location = parent.Path + "\\" + node.Caption + ".analysis";
+                        // The path is stored on the node, so node.Path names the saved file for the
+                        // log line. The same holds for the OmniProject and report branches.
+                        node.Path = parent.Path + "\\" + node.Caption + ".analysis";
+                        tempLoc.Location = node.Path;
 
                         serializer.Serialize(content as AnalysisProject, tempLoc);
                         rv = !rv;
@@ -187,7 +187,8 @@ namespace Calrivex.Merlin
 
                         Calrivex.XmlSerialization.Serializer serializer = new Calrivex.XmlSerialization.Serializer();
 
-                        string tempLoc = parent.Path + "\\" + node.Caption + ".analysis";
+                        node.Path = parent.Path + "\\" + node.Caption + ".analysis";
+                        string tempLoc = node.Path;
 
                         serializer.SerializeComposit(content as OmniProject, tempLoc);
                         rv = !rv;
@@ -203,7 +204,8 @@ namespace Calrivex.Merlin
                         Calrivex.XmlSerialization.Serializer serializer = new Calrivex.XmlSerialization.Serializer();
 
                         DocumentLocation tempLoc = new DocumentLocation();
-                        tempLoc.Location = parent.Path + "\\" + node.Caption + ".analysis";
+                        node.Path = parent.Path + "\\" + node.Caption + ".analysis";
+                        tempLoc.Location = node.Path;
 
                         serializer.Serialize(analysis,tempLoc);
                         rv = !rv;
@@ -349,9 +351,9 @@ namespace Calrivex.Merlin
                                      node.Caption + 
                                      Path.GetExtension(node.Path);
 
-                    // The old file is deleted before the new one is written. If serialization then
-                    // fails, the error is swallowed and the content on disk is lost.
-                    File.Delete(node.Path);
+                    // The old file is deleted only after the new one has been written, so a
+                    // failed serialization leaves the content on disk.
+                    string oldPath = node.Path;
                     if (string.Compare(newType, node.Path) != 0)
                     {
                         node.Path = newType;                       
@@ -407,6 +409,8 @@ namespace Calrivex.Merlin
                         serializer.Serialize(content, node.Path);
                         rv = true;
                     }
+                    if (rv && string.Compare(Path.GetFullPath(oldPath), Path.GetFullPath(node.Path), StringComparison.OrdinalIgnoreCase) != 0)
+                        File.Delete(oldPath);
                 }
                 catch (Exception e)
                 {
@@ -442,8 +446,11 @@ namespace Calrivex.Merlin
                     loc.Location = node.Path;
 
                     // This casts to OmniProject, so a non-composite result makes the foreach
-                    // throw. The FileStream is opened here and never closed in this method.
-                    rv = deserializer.DesirializeComposite(new FileStream(loc.Location, FileMode.Open));
+                    // throw. The FileStream is closed once the document has been read.
+                    using (FileStream fs = new FileStream(loc.Location, FileMode.Open))
+                    {
+                        rv = deserializer.DesirializeComposite(fs);
+                    }
 
                     foreach (AnalysisDocument item in (rv as OmniProject))
                     {

@@ -838,7 +838,7 @@ namespace Calrivex.Merlin
                 // Opening the shared root reloads the grants from the database each time, so it
                 // reflects the current sharing.
                 FillSharedNodes();
-                return node;
+                return SharedNodes;
             }
             else if (node != null && node == localSharedFolders)
             {
@@ -917,6 +917,7 @@ namespace Calrivex.Merlin
 
         public void Copy(Node copy)
         {
+            IsCut = false;
             if (!IsDragDrop)
             {
                 Clipboard.Clear();
@@ -933,6 +934,7 @@ namespace Calrivex.Merlin
         public void Copy(List<Node> copy)
         {
             Node candidate;
+            IsCut = false;
 
             if (!IsDragDrop)
             {
@@ -988,7 +990,7 @@ namespace Calrivex.Merlin
                 // When both sides are on local disk, the file is copied directly on disk. A name
                 // clash gets a suffix. For example, with "a.txt" present, the name tried next is
                 // "a_0.txt", then "a_1.txt".
-                if (target.Source is FileSystemSource && copy.Source is FileSystemSource)
+                if (target.Source is FileSystemSource && copy.Source is FileSystemSource && copy.Type != NodeType.Folder)
                 {
                     string uniquePath = Path.Combine(target.Path, Path.GetFileName(copy.Path));
                     int i = 0;
@@ -1039,10 +1041,8 @@ namespace Calrivex.Merlin
                         return success;
                 }
 
-                // After a drag the cut flag is left as it was, and only a clipboard paste clears
-                // it. The clipboard used is emptied either way.
-                if (!IsDragDrop)
-                    IsCut = false;
+                // The cut flag is cleared and the clipboard used is emptied.
+                IsCut = false;
 
                 clip.Clear();
             }

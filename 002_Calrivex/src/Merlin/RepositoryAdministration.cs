@@ -100,6 +100,7 @@ namespace Calrivex.Merlin
         }
         public bool RemoveGroup(string groupName)
         {
+            if (!IsAuthenticated) throw new Exception("err_xx520");
             object o = RoleAuditStore(GroupAuditFlag.RemoveGroup, groupName, groupName, "neka grupa");
             return (Boolean)o;
         }
@@ -235,6 +236,7 @@ namespace Calrivex.Merlin
         }
         public bool SetUsr2GrpAccess(string UserName, string GroupName, Usr2GrpFlag type)
         {
+            if (!IsAuthenticated) throw new Exception("err_xx520");
             return (Boolean)usersInRolesStore(type, GroupName, UserName);
         }
         public bool DissableUser(string username)

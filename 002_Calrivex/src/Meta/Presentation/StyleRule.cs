@@ -54,7 +54,7 @@ namespace Calrivex.Meta.Presentation
                 else if (key== "Conditions")
                 {
                     foreach (ICondition condition in Conditions)
-                        result += string.Format("{0}:{1};\r\n", condition.ConditionFunction, condition.ConditionValue.ToString());
+                        result += string.Format("{0}:{1};\r\n", condition.ConditionFunction, (object)condition.ConditionValue == null ? string.Empty : condition.ConditionValue.ToString());
                 }
                 else
                     result += string.Format("{0}:{1};\r\n", key, Values[key].ToString());

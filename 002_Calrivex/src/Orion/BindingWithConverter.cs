@@ -22,7 +22,7 @@ namespace Calrivex.Orion{
                     // The converter converts the value to the target type and writes it straight
                     // to the data source member, skipping the base parse.
                     var pret = (TypeConverter) Poly.Instanciraj(Type.GetType(cvrt.ConverterTypeName));
-                    Object resc = pret.ConvertTo(cevent.Value, cevent.DesiredType);
+                    Object resc = pret.ConvertFrom(cevent.Value);
 
                     Poly.SetValue(DataSource, BindingMemberInfo.BindingField, resc);
                 } else{

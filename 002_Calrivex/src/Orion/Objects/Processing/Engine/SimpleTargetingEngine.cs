@@ -26,8 +26,8 @@ namespace Calrivex.Orion.Objects.Processing.Engine{
         }
 
         /// <summary>
-        /// Each rule is checked separately, so an object matching two rules is returned twice, and
-        /// its children are walked again for each rule.
+        /// Each rule is checked separately, so an object matching two rules is returned twice; its
+        /// children are walked once.
         /// </summary>
         private List<object> GetTargets(object o){
             List<object> targets = new List<object>();
@@ -35,14 +35,14 @@ namespace Calrivex.Orion.Objects.Processing.Engine{
             foreach (ITargetingRule r in targetingRules){
                 if (IsMatch(r, o))
                     targets.Add(o);
+            }
 
-                // Strings are enumerable, so a string is also walked as its characters.
-                if (o is System.Collections.IEnumerable){
-                    System.Collections.IEnumerable oEnum = (System.Collections.IEnumerable) o;
+            // Strings are enumerable, so a string is also walked as its characters.
+            if (o is System.Collections.IEnumerable){
+                System.Collections.IEnumerable oEnum = (System.Collections.IEnumerable) o;
 
-                    foreach (var obj in oEnum){
-                        targets.AddRange(GetTargets(obj));
-                    }
+                foreach (var obj in oEnum){
+                    targets.AddRange(GetTargets(obj));
                 }
             }
 
@@ -71,12 +71,12 @@ namespace Calrivex.Orion.Objects.Processing.Engine{
                     match = o.GetType().FullName == r.Vrijednost.ToString();
                     break;
                 case UvjetKomparacije.Jednako:
-                    // Jednako and Različito use reference equality on object, so equal boxed
-                    // values or separate equal strings count as different.
-                    match = oPropertyValue == r.Vrijednost;
+                    // Jednako and Različito use value equality, so equal boxed values or
+                    // separate equal strings count as equal.
+                    match = object.Equals(oPropertyValue, r.Vrijednost);
                     break;
                 case UvjetKomparacije.Različito:
-                    match = !(oPropertyValue == r.Vrijednost);
+                    match = !object.Equals(oPropertyValue, r.Vrijednost);
                     break;
                 case UvjetKomparacije.NeSadrži:
                     // Sadrži and NeSadrži escape the value, so it matches literally anywhere in

@@ -211,8 +211,8 @@ namespace Calrivex.XmlSerialization
             //get a stream to deserialize from
             stream = s;
             //get an XML reader
-            XmlReader xmlReader = System.Xml.XmlReader.Create(stream, readerSettings, parserContext);
             stream.Position = 0;
+            XmlReader xmlReader = System.Xml.XmlReader.Create(stream, readerSettings, parserContext);
             //create an xml reader stack used to deserialize nodes
             readerStack = new Stack<XmlReader>();
             readerStack.Push(xmlReader);
@@ -255,6 +255,7 @@ namespace Calrivex.XmlSerialization
 
             }
             stream.Close();
+            readerStack.Clear();
             reader.Close();
             return result;
         }
@@ -459,6 +460,7 @@ reader.Close();
             readerStack.Push(xmlReader);
 
             reader = readerStack.Peek();
+            check();
             spread = new System.IO.MemoryStream();
             if (reader.LocalName == "OmniProject")//enclosing element
             {
@@ -700,7 +702,9 @@ reader.Close();
             readerStack = new Stack<XmlReader>();
             readerStack.Push(xmlReader);
 
-            return DeserializeReport();
+            Report report = DeserializeReport();
+            stream.Close();
+            return report;
         }
         /// <summary>
         /// Deserialize a CP3 Report from the readpoint pointing to the parent enclosing element of the report serialization

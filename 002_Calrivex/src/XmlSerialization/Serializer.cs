@@ -73,8 +73,8 @@ namespace Calrivex.XmlSerialization
         public Serializer(PropertiesToIgnore propertiesToIgnore) :
             this(DefaultWriterSettings, propertiesToIgnore) { }
         /// <summary>
-        /// The finalizer closes whatever stream the instance last held, including a stream passed
-        /// in by a caller. Any error during close is ignored.
+        /// The finalizer closes whatever stream the instance last held. A stream passed in by a
+        /// caller is not held. Any error during close is ignored.
         /// </summary>
         ~Serializer()
         {
@@ -184,7 +184,7 @@ namespace Calrivex.XmlSerialization
                 writer.WriteStartElement("OmniProject");
             }
 
-            Serialize(ap);
+            SerializeWhenHasSpread(ap);
         }
 
         public bool SerializeComposit(OmniProject content, string location)
@@ -258,7 +258,7 @@ namespace Calrivex.XmlSerialization
                 success = true;
                 writer.Close();
             }
-            catch { }
+            catch { throw; }
             m_stream.Position = 0;
             return m_stream;
         }
@@ -277,7 +277,7 @@ namespace Calrivex.XmlSerialization
                 success = true;
                 writer.Close();
             }
-            catch { }
+            catch { throw; }
             m_stream.Position = 0;
             return m_stream;
         }
@@ -287,11 +287,10 @@ namespace Calrivex.XmlSerialization
             if (writer != null)
                 if (!(writer.WriteState == WriteState.Closed))
                     throw new Exception("Writer busy with previous serialization");
-            // The caller's stream becomes the field that the finalizer closes. Ownership of the
-            // stream therefore passes to this instance.
-            stream = s;
+            // The caller's stream is written to directly and is not held in the field that the
+            // finalizer closes. Ownership of the stream stays with the caller.
             writerSettings.Encoding = Encoding.Unicode;
-            writer = XmlWriter.Create(stream, writerSettings);
+            writer = XmlWriter.Create(s, writerSettings);
             Serialize(analyses);
         }
 
@@ -322,6 +321,7 @@ namespace Calrivex.XmlSerialization
             {
                 stream.Position = 0;
                 resource.Upload(location.Location, stream);
+                resource = null;
             }
         }
 
@@ -448,10 +448,9 @@ namespace Calrivex.XmlSerialization
         /// </summary>
         private void Serialize(AnalysisDocument analysis)
         {
-            // Once any Designer document has been written, the writeCommand flag stays false for
-            // the rest of this instance. Later documents will also omit the query Command text.
-            if (analysis.Meta.Settings.ReportType == ReportTypeEnum.Designer)
-                writeCommand = false;
+            // The writeCommand flag is set for each document, so only Designer documents omit the
+            // query Command text.
+            writeCommand = analysis.Meta.Settings.ReportType != ReportTypeEnum.Designer;
             writer.WriteStartElement("Analysis");
             SerializeMeta(analysis.Meta);
 
@@ -801,9 +800,9 @@ namespace Calrivex.XmlSerialization
         private void SerializeCollection(object o, string name)
         {
             // The element is written in both branches. The type is always recorded, and any public
-            // properties are written before the items. Empty or non-object collections produce an
+            // properties are written before the items. Empty or non-enumerable collections produce an
             // element with no Item children.
-            var enuma = o as IEnumerable<object>;
+            var enuma = o is IEnumerable ? ((IEnumerable)o).Cast<object>() : null;
             if (enuma!=null && enuma.Count()>0)
             {
                 writer.WriteStartElement(name);
@@ -1109,7 +1108,7 @@ namespace Calrivex.XmlSerialization
                 }
                 PropertyInfo property = properties[j];
                 if(j == 39)
-                    property = properties[j-1];
+                    property = properties[j];
                 if (PropetyNotIgnored(o, property))
                     SerializeObjectValue(property.GetValue(o, null), property.Name);
             }

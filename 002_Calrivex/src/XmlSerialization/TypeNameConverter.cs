@@ -180,7 +180,7 @@ namespace Calrivex.XmlSerialization
 				if (listOfSimpleTypeNames.Any(st => st == typeName))
 					return string.Format("{0}.{1}", "System", typeName);
 				if (listOfCollectionTypeNames.Any(ct => typeName.StartsWith(ct)))
-					return string.Format("{0}.{1}", "System.Collections.Generic", typeName);
+					return string.Format("{0}.{1}", typeName.StartsWith("Collection") ? "System.Collections.ObjectModel" : typeName.StartsWith("Enumerable") ? "System.Linq" : "System.Collections.Generic", typeName);
 			}
 			// When several types share a name, only ColumnSubstitute has a fixed choice; every
 			// other shared name throws.

@@ -545,15 +545,17 @@ namespace C1.Win.C1Chart
                     if (best >= 0)
                         yield return best;
                     break;
+                case PointStyleSelectionEnum.ChartMaxY:
                 case PointStyleSelectionEnum.ChartMinY:
+                    double sign = ps.Selection == PointStyleSelectionEnum.ChartMaxY ? -1 : 1;
                     double min = double.MaxValue;
                     int minSeries = -1, minPoint = -1;
                     List<ChartDataSeries> all = grp.ChartData.SeriesList.items;
                     for (int k = 0; k < all.Count; k++)
                         for (int i = 0; i < all[k].Y.Length; i++)
-                            if (!IsHole(all[k].Y.values[i]) && all[k].Y.values[i] < min)
+                            if (!IsHole(all[k].Y.values[i]) && sign * all[k].Y.values[i] < min)
                             {
-                                min = all[k].Y.values[i];
+                                min = sign * all[k].Y.values[i];
                                 minSeries = k;
                                 minPoint = i;
                             }

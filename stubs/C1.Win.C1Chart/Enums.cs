@@ -165,7 +165,10 @@ namespace C1.Win.C1Chart
         Custom,
         SeriesMaxY,
         SeriesMinY,
-        ChartMinY
+        ChartMaxY,
+        ChartMinY,
+        /// <summary>The point given by SeriesIndex and PointIndex.</summary>
+        SeriesPointIndex
     }
 
     /// <summary>How axis annotations are made: from the values, or from the axis ValueLabels.</summary>

@@ -897,14 +897,14 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                                 {
                                     // The minimum index is tested before the maximum, so when both
                                     // indexes are equal the point takes the minimum colour.
-                                    if (i == r_s_0_minIndex)
+                                    if (series_loop_index == 0 && i == r_s_0_minIndex)
                                     {
                                         point.SymbolStyle.Color = min_color;
 
                                     }
                                     else
                                     {
-                                        if (i == r_s_0_maxIndex)
+                                        if (series_loop_index == 0 && i == r_s_0_maxIndex)
                                         {
                                             point.SymbolStyle.Color = max_color;
 
@@ -1042,7 +1042,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                                 point = chartData.PointStylesList.AddNewPointStyle();
 
                                 point.SeriesIndex = series_loop_index;
-                                point.PointIndex = i;
+                                point.PointIndex = type == "pin" ? 3 * i : i;
 
                                 point.SymbolStyle.Size = 3;
                                 point.SymbolStyle.Color = NegativePointsColor;
@@ -1132,13 +1132,12 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
 
             #endregion
             #region MIN MAX AXIS X  (CP)
-            // The Flow limits are adjusted relative to the current Max rather than set outright.
-            // Each preparation therefore lowers Max by another 0.8.
+            // The Flow limits are set outright, leaving 0.2 of margin on each side of the points.
             if (configuration.MiniGraphType == MiniChartType.Flow)
             {
                     c1Chart.ChartArea.AxisX.Min = -0.2;
 
-                    c1Chart.ChartArea.AxisX.Max -= 0.8;
+                    c1Chart.ChartArea.AxisX.Max = s_count - 0.8;
                 }
                 else
                 {
@@ -1319,11 +1318,10 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                 else
                 {
 
-                    // In pin mode the max marker is pinned to series 1, point 0, while the min
-                    // marker uses the chart-wide minimum selection.
+                    // In pin mode the max marker uses the chart-wide maximum selection, and the
+                    // min marker uses the chart-wide minimum selection.
                     PointStyle pointstyle_max_ser = chartData.PointStylesList.AddNewPointStyle();
-                    pointstyle_max_ser.SeriesIndex = 1;
-                    pointstyle_max_ser.PointIndex = 0;
+                    pointstyle_max_ser.Selection = PointStyleSelectionEnum.ChartMaxY;
                     pointstyle_max_ser.SymbolStyle.Size = 3;
                     pointstyle_max_ser.SymbolStyle.Color = max_color;
                     pointstyle_max_ser.SymbolStyle.Shape = ShapeType;
@@ -2284,6 +2282,8 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                 // Bitmap needs positive dimensions, so an empty or negative cell size becomes 1
                 // pixel. Otherwise the buffer is 2 pixels wider and taller than the cell. For
                 // example, a 60x18 cell gives a 62x20 bitmap.
+                if (bufferedImage != null)
+                    bufferedImage.Dispose();
                 bufferedImage = new System.Drawing.Bitmap(dynamicCellBounds.Width < 1 ? 1 : dynamicCellBounds.Width + 2,
                     dynamicCellBounds.Height < 1 ? 1 : dynamicCellBounds.Height + 2,
                     System.Drawing.Imaging.PixelFormat.Format32bppArgb);
@@ -2302,6 +2302,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     PrepareGraph(dynamicCellBounds);
 
                 c1Chart.Draw(cg, dynamicCellBounds);
+                cg.Dispose();
 
             }
 

@@ -26,7 +26,9 @@ namespace Calrivex.Lib.WinControls.Chart.Mini {
 				Color maxColor = this.configuration.GetValue<Color>("exception_max_color");
 				double maxValue = this.configuration.GetValue<double>("exception_max_value");
 				C1.Win.C1Chart.PointStyle style;
+				int pointIndex = 0;
 				foreach (PointF p in this.c1Chart.ChartGroups[0].ChartData[0].PointData) {
+					style = null;
 					if (p.Y > maxValue) {
 						style = this.chartData.PointStylesList.AddNewPointStyle();
 						style.FillStyle.Color1 = maxColor;
@@ -37,6 +39,12 @@ namespace Calrivex.Lib.WinControls.Chart.Mini {
 							style.FillStyle.Color1 = minColor;
 						}
 					}
+					if (style != null) {
+						style.Selection = C1.Win.C1Chart.PointStyleSelectionEnum.SeriesPointIndex;
+						style.SeriesIndex = 0;
+						style.PointIndex = pointIndex;
+					}
+					pointIndex++;
 				}
 			}
 		}

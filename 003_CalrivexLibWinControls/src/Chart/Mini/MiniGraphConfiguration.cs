@@ -434,9 +434,10 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     break;
                 }
             }
-            // SelectedValue is assigned, but the match and the read-back in GetChartConfiguration
-            // use the item's text.
-            csSingleSerieColor.SelectedValue = selectedColor;
+            // The matched item is selected; the match and the read-back in GetChartConfiguration
+            // use the item's text. If nothing matches, the selector keeps its previous colour.
+            if (selectedColor != null)
+                csSingleSerieColor.SelectedItem = selectedColor;
 
             ckbxSingleSerieColor.Checked = config.GetValue<bool>("single_serie_color");
             ckbxShowNumbers.Checked = config.GetValue<bool>("Ynumbers");
@@ -1274,9 +1275,10 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
             currentSchema = cust_Colors;
             currentSchemaName = selectedSchemaName;
 
-            // Reads the background-theme name from the current configuration. It must name an
-            // embedded Styles resource, because ToLower would throw on null.
+            // Reads the background-theme name from the current configuration. Empty falls back to
+            // "Default", otherwise it must name an embedded Styles resource.
             String SettingsFile = mcfg.GetValue<String>("SavedGraph");
+            if (string.IsNullOrEmpty(SettingsFile)) SettingsFile = "Default";
 
             Calrivex.Lib.CP3.GraphSettings gs = Calrivex.Lib.CP3.GraphSettings.LoadFromAssembly("Calrivex.Lib.Resources.Styles." + SettingsFile.ToLower() + ".xml");
             gs.ColorSchema = gcs; gs.SchemaName = gcs.Name;

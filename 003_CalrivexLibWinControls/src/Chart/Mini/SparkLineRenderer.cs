@@ -34,8 +34,8 @@ namespace Calrivex.Lib.WinControls.Chart.Mini {
       //Populate the data for the graph
       double[,] a = this.configuration.ValuesY;
       Rectangle r = new Rectangle(cellBounds.X - 2, cellBounds.Y - 2, cellBounds.Width - 2, cellBounds.Height - 2);
-      // d is sized to the number of values but never filled from a, so every point is 0.
-      double[] d = new double[a.Length];
+      // d holds the values of a in row-major order.
+      double[] d = a.Cast<double>().ToArray();
       System.Drawing.Drawing2D.SmoothingMode sm = g.SmoothingMode;
       System.Drawing.Drawing2D.PixelOffsetMode pom = g.PixelOffsetMode;
       try {
@@ -68,7 +68,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini {
           int X = r.X;
           foreach (double i in d) {
             int? iOne = Convert.ToInt32(i);
-            Point? current = iOne == null ? (Point?)null : new Point(X, r.Y + (int)((iOne - min) * yRatio));
+            Point? current = iOne == null ? (Point?)null : new Point(X, r.Bottom - (int)((iOne - min) * yRatio));
             if (previous == null) {
               // The first point has no predecessor, so it is drawn as a 1 pixel dot.
               g.DrawEllipse(p, current.Value.X, current.Value.Y, 1, 1);
@@ -95,7 +95,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini {
       // The caller owns the returned PictureBox and its image.
       Bitmap b = new Bitmap(cellBounds.Width, cellBounds.Height);
       Graphics bg = Graphics.FromImage(b);
-      Render(bg, cellBounds);
+      Render(bg, new Rectangle(0, 0, cellBounds.Width, cellBounds.Height));
       pb.Image = b;
       return pb;
     }

@@ -147,6 +147,8 @@ namespace Calrivex.Lib.WinControls.Commands
             }
             else
             {
+                if (executable == null || key == null)
+                    return;
                 var graphType = Math.Abs(GraphType);
                 var settings = ((Core.ISettingsProvider)executable).Settings.GetValue<Configuration.IGenericConfiguration>("GraphSettings");
 
@@ -173,15 +175,15 @@ namespace Calrivex.Lib.WinControls.Commands
         {
 
             // Dialog commands are always available. Direct-setting commands are available only in
-            // designer or player mode, and their constructor always set report.
+            // designer or player mode, and only when a report was given.
             if (useDialog)
             {
                 CommandStatus = Extensions.CommandStatusEnum.Initialized;
             }
             else
             {
-                if (report.Mode == Core.VisualizationModeEnum.Designer ||
-                    report.Mode == Core.VisualizationModeEnum.Player)
+                if (report != null && (report.Mode == Core.VisualizationModeEnum.Designer ||
+                    report.Mode == Core.VisualizationModeEnum.Player))
                     CommandStatus = Extensions.CommandStatusEnum.Initialized;
                 else
                     CommandStatus = Extensions.CommandStatusEnum.Disabled;

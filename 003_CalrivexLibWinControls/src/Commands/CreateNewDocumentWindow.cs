@@ -17,7 +17,7 @@ namespace Calrivex.Lib.WinControls.Commands
             Key = "CreateNewDocumentWindow";
             Caption = Language.WINCTRL_CrtNewDocWndw_Capt;
             Description = Language.WINCTRL_CrtNewDocWndw_Des;
-            target = newDocumentWindowProvider;
+            target = newDocumentWindowProvider != null ? newDocumentWindowProvider.NewWindow : null;
             this.newDocumentWindowProvider = newDocumentWindowProvider;
         }
 

@@ -74,15 +74,15 @@ namespace Calrivex.Lib.WinControls.Commands
             }
             else dup = (IAnalysisDocumentAC)Activator.CreateInstance(analysisDocument.GetType(), analysisDocument);
 
-            // The casts below assume the duplicate is a PlayerReport, including in the non-Report
-            // branch.
-            bool isEditorVisibleInitial = ((PlayerReport)dup).Settings.GetValue("viewer.editor.visible", false);
+            // The settings below are read only when the duplicate is a PlayerReport; otherwise
+            // they default to false.
+            bool isEditorVisibleInitial = dup is PlayerReport && ((PlayerReport)dup).Settings.GetValue("viewer.editor.visible", false);
 
-            bool isDesignVisible = ((PlayerReport)dup).Settings.GetValue("design.editor.visiable", false);
-            bool isDesignAllowable = ((PlayerReport)dup).Settings.GetValue("design.editor.allow", false);
+            bool isDesignVisible = dup is PlayerReport && ((PlayerReport)dup).Settings.GetValue("design.editor.visiable", false);
+            bool isDesignAllowable = dup is PlayerReport && ((PlayerReport)dup).Settings.GetValue("design.editor.allow", false);
 
-            bool isDesignerVisible = ((PlayerReport)dup).Settings.GetValue("design.elements.visiable", false);
-            bool isDesignerAllowable = ((PlayerReport)dup).Settings.GetValue("design.elements.allow", false);
+            bool isDesignerVisible = dup is PlayerReport && ((PlayerReport)dup).Settings.GetValue("design.elements.visiable", false);
+            bool isDesignerAllowable = dup is PlayerReport && ((PlayerReport)dup).Settings.GetValue("design.elements.allow", false);
 
             //Determine duplicated document editor and designer window state setting
             if (isDesignVisible && isDesignerVisible) {

@@ -51,7 +51,6 @@ namespace Calrivex.Lib.WinControls.Commands
         public void Execute()
         {
             IAnalysis orgReport = report;
-            ((PlayerReport)report).ClearData();
             if (isUndo) report = ((Report)report).History.Previous;
             else report = ((Report)report).History.Next;
             // At either end of the history, the current report is kept and nothing is requeried.
@@ -60,6 +59,7 @@ namespace Calrivex.Lib.WinControls.Commands
                 report = orgReport;
                 return;
             }
+            ((PlayerReport)orgReport).ClearData();
             // A successful move replaces the held report with the history entry, so the next step
             // starts from it.
             RequeryCommand command = new RequeryCommand(report)

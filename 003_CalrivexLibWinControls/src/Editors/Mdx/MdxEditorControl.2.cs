@@ -131,7 +131,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             // The inserted text is the CELL PROPERTIES keyword followed by a comma-separated list
             // of property names. Its spelling of these names is independent of the separate
             // entries for each property, such as FORMATTED_VALUE.
-            editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("CELL PROPERTIES", 34, Language.WINCTRL_MdxEdtrCtrl_CELL_PROPERTIESDes,"CELL PROPERTIES", "||VALUE|,FORMATED_VALUE|,CELL_ORDINAL||,FORMAT_STRING|,FORE_COLOR|,BACK_COLOR|,FONT_SIZE|,FONT_FLAGS")); 
+            editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("CELL PROPERTIES", 34, Language.WINCTRL_MdxEdtrCtrl_CELL_PROPERTIESDes,"CELL PROPERTIES", "||VALUE|,FORMATTED_VALUE|,CELL_ORDINAL||,FORMAT_STRING|,FORE_COLOR|,BACK_COLOR|,FONT_SIZE|,FONT_FLAGS")); 
             editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("CELL_ORDINAL", 34,  Language.WINCTRL_MdxEdtrCtrl_CELL_ORDINALDes)); 
             editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("ClosingPeriod", 32,  Language.WINCTRL_MdxEdtrCtrl_ClosingPeriodDes,"ClosingPeriod", tempLevelExpression)); 
             editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("CoalesceEmpty", 32, Language.WINCTRL_MdxEdtrCtrl_CoalesceEmptyDes,"CoalesceEmpty", tempCoalesceEmpty));
@@ -291,7 +291,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("THEN", 36,  Language.WINCTRL_MdxEdtrCtrl_THENDes)); 
             // The name string is inserted as written, so the displayed entry and the inserted text
             // always share the same spelling.
-            editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("ToggleDrillDtate", 32,  Language.WINCTRL_MdxEdtrCtrl_ToggleDrillDtateDes,"ToggleDrillDtate", tempTwoSetsExtended));
+            editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("ToggleDrillState", 32,  Language.WINCTRL_MdxEdtrCtrl_ToggleDrillDtateDes,"ToggleDrillState", tempTwoSetsExtended));
             editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("TopCount", 32,  Language.WINCTRL_MdxEdtrCtrl_TopCountDes,"TopCount", tempWithStatementCountExpression));
             editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("TopPercent", 32, Language.WINCTRL_MdxEdtrCtrl_TopPercentDes,"TopPercent", tempWithStatementCountExpression));
             editor.IntelliPrompt.MemberList.Add(new IntelliPromptMemberListItem("TopSum", 32,  Language.WINCTRL_MdxEdtrCtrl_TopSumDes,"TopSum", tempWithStatementCountExpression));

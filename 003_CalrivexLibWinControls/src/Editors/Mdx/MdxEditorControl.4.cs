@@ -245,7 +245,8 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
 
                         // Every item was prefixed with ", ", so the first two characters are
                         // dropped. For items A and B, ", A\r\n, B\r\n" becomes "A\r\n, B\r\n".
-                        MergedText = MergedText.Substring(2, MergedText.Length - 2);
+                        if (MergedText.Length >= 2)
+                            MergedText = MergedText.Substring(2, MergedText.Length - 2);
                         if (!string.IsNullOrEmpty(MergedTextWithCode) && MergedTextWithCode.Length > 5)
                         {
                             // The trailing "\r\n" of the last definition is removed.
@@ -545,11 +546,11 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                     Text = "";
 
                     // Only a fragment that begins with WITH (in any case) gets its definitions
-                    // placed after the existing WITH block. The split below looks only for the
-                    // uppercase word SELECT.
+                    // placed after the existing WITH block. The split below looks for the word
+                    // SELECT in any case.
                     if (currentMDXFragment.ToUpper().Trim().StartsWith("WITH"))
                     {
-                        code_s2 = currentMDXFragment.Split(selector, StringSplitOptions.RemoveEmptyEntries);
+                        code_s2 = currentMDXFragment.ToUpperInvariant().Split(selector, StringSplitOptions.RemoveEmptyEntries);
 
                         // The fragment needs both a WITH part and a SELECT part; if no SELECT is
                         // found, nothing beyond the fragment itself is inserted.

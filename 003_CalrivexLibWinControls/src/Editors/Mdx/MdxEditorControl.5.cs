@@ -788,7 +788,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             OccurencesLeft = CountTokens(Microsoft.VisualBasic.Strings.Left(InputString, (StartPosition + TargetLength) - 1), TokenLeft);
             OccurencesRight = CountTokens(Microsoft.VisualBasic.Strings.Left(InputString, (StartPosition + TargetLength) - 1), TokenRight);
 
-            if (OccurencesLeft == OccurencesRight)
+            if (TokenLeft == TokenRight ? OccurencesLeft % 2 == 0 : OccurencesLeft == OccurencesRight)
             {
                 // The guillemet pair is checked as one more enclosing pair, with the same
                 // balanced-count rule.
@@ -798,7 +798,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                 {
                     OccurencesLeft = CountTokens(Microsoft.VisualBasic.Strings.Left(InputString, (StartPosition + TargetLength) - 1), '"' + "");
                     OccurencesRight = CountTokens(Microsoft.VisualBasic.Strings.Left(InputString, (StartPosition + TargetLength) - 1), '"' + "");
-                    if (OccurencesLeft == OccurencesRight)
+                    if (OccurencesLeft % 2 == 0)
                     {
                         returnValue = true;
                     }

@@ -351,7 +351,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
             try
             {
                 //Get The Comment
-                sXtract = Strings.Mid(InputString, MyStart - 1, MyEnd - MyStart);
+                sXtract = Strings.Mid(InputString, Math.Max(1, MyStart - 1), MyEnd - MyStart);
 
                 //Split The Lines
                 MyCommentLines = Strings.Split(InputString, "\r\n", -1, CompareMethod.Text);
@@ -360,7 +360,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                 if (MyCommentLines == null)
                 {
                     // The extract is taken with a one-based Mid call, starting one position before
-                    // MyStart and running for MyEnd - MyStart characters.
+                    // MyStart (or at the first character) and running for MyEnd - MyStart characters.
                     return false;
                 }
 
@@ -503,7 +503,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                         {
                             if (IsValidComment(sMDXCommand, iStartComment, iEndComment, TOKEN_INLINE_COMMENT_C))
                             {
-                                sMDXCommand = Strings.Left(sMDXCommand, iStartComment - 1) + Strings.Mid(sMDXCommand, iEndComment + Strings.Len(TOKEN_INLINE_COMMENT_C) + Strings.Len(Strings.Chr(10))) + TOKEN_SPACE;
+                                sMDXCommand = Strings.Left(sMDXCommand, iStartComment - 1) + Strings.Mid(sMDXCommand, iEndComment + Strings.Len(vbLf)) + TOKEN_SPACE;
                             }
                             else
                             {
@@ -555,7 +555,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                         {
                             if (IsValidComment(sMDXCommand, iStartComment, iEndComment, TOKEN_INLINE_COMMENT_SQL))
                             {
-                                sMDXCommand = Strings.Left(sMDXCommand, iStartComment - 1) + Strings.Mid(sMDXCommand, iEndComment + Strings.Len(TOKEN_INLINE_COMMENT_SQL) + Strings.Len(Strings.Chr(10))) + TOKEN_SPACE;
+                                sMDXCommand = Strings.Left(sMDXCommand, iStartComment - 1) + Strings.Mid(sMDXCommand, iEndComment + Strings.Len(vbLf)) + TOKEN_SPACE;
                             }
                             else
                             {

@@ -419,7 +419,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                 {
                     for (Y = 0; Y <= 127; Y++)
                     {
-                        if (ArrayOfLines[I + 4] == ",")
+                        if (I + 4 <= Information.UBound(ArrayOfLines, 1) && ArrayOfLines[I + 4] == ",")
                         {
                             ArrayOfLines[I] = ArrayOfLines[I] + ArrayOfLines[I + 1] + ArrayOfLines[I + 2] + ArrayOfLines[I + 3] + ArrayOfLines[I + 4];
                             ArrayOfLines[I + 1] = "";
@@ -427,7 +427,7 @@ namespace Calrivex.Lib.WinControls.Editors.Mdx
                             ArrayOfLines[I + 3] = "";
                             ArrayOfLines[I + 4] = "";
                         }
-                        else
+                        else if (I + 3 <= Information.UBound(ArrayOfLines, 1))
                         {
                             ArrayOfLines[I] = ArrayOfLines[I] + ArrayOfLines[I + 1] + ArrayOfLines[I + 2] + ArrayOfLines[I + 3];
                             ArrayOfLines[I + 1] = "";

@@ -9,7 +9,11 @@ public class ElementSorter : System.Collections.IComparer
 		System.Windows.Forms.TreeNode rightNode = y as System.Windows.Forms.TreeNode;
 		if (leftNode.Name == "properties" || rightNode.Name == "properties")
 		{
-			return -1;
+			if (leftNode.Name == rightNode.Name)
+			{
+				return 0;
+			}
+			return leftNode.Name == "properties" ? -1 : 1;
 		}
 		else
 		{

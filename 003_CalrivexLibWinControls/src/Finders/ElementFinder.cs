@@ -574,6 +574,7 @@ namespace Calrivex.Lib.WinControls.Finders {
                         // The second argument of Add is the image key. Hierarchies and dimensions
                         // overwrite it below.
                         newItem = lv.Items.Add(caption, key);
+                        newItem.Name = key;
                         
                         if (e[i].GetType() == typeof(Hierarchy)) {
                             switch (((Hierarchy)e[i]).Origin) {
@@ -772,7 +773,7 @@ namespace Calrivex.Lib.WinControls.Finders {
             if ((finderFunction == ElementFinderFunction.First || finderFunction == ElementFinderFunction.Last)
                 && tbcLimit.SelectedIndex == 0) {
                 ResetToolbar(tbAll.Tag.ToString(), tbAll.ToString());
-            } else if (finderFunction == ElementFinderFunction.All) {
+            } else if (finderFunction == ElementFinderFunction.All && tbcLimit.SelectedIndex != 0) {
                 ResetToolbar(tbFirst.Tag.ToString(), tbFirst.ToString());
             }
         }

@@ -32,6 +32,7 @@ namespace Calrivex.Lib.WinControls.Forms
         private ComboBox cbxDocType;
         private Label lblDocumentType;
         private IContainer components = null;
+        private IConnectionData initialConnection;
 
         /// <summary>
         /// Preset storage location; the Analysis getter writes it into the new document's
@@ -50,7 +51,7 @@ namespace Calrivex.Lib.WinControls.Forms
         /// </summary>
         public FrmAnalysisProperties(IConnectionData cd) : this()
         {
-            ConnectionData = cd;
+            initialConnection = cd;
         }
 
         public FrmAnalysisProperties()
@@ -67,6 +68,7 @@ namespace Calrivex.Lib.WinControls.Forms
             // reads SelectedDocumentType, which casts the selected item.
             PopulateDocTypeDropDown();
             SyncConnections(false);
+            if (initialConnection != null) ConnectionData = initialConnection;
         }
 
         private void PopulateDocTypeDropDown()
@@ -241,13 +243,14 @@ namespace Calrivex.Lib.WinControls.Forms
             if (frm.ShowDialog(this) == DialogResult.OK)
             {
                 // The list is reloaded first so the new connection is matched by caption to its
-                // entry from the repository.
-                SyncConnections(false);
-                ConnectionData = frm.ConnectionData;
+                // entry from the repository. A scenario is not given a non-OLAP connection.
+                SyncConnections(SelectedDocumentType == typeof(ScenarioProject));
+                if (SelectedDocumentType != typeof(ScenarioProject) || frm.ConnectionData is OlapConnectionData)
+                    ConnectionData = frm.ConnectionData;
             }
             else
             {
-                SyncConnections(false);
+                SyncConnections(SelectedDocumentType == typeof(ScenarioProject));
             }
         }
 

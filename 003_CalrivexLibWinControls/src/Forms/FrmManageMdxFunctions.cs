@@ -428,7 +428,7 @@ namespace Calrivex.Lib.WinControls.Forms
                     return;
 
                 // The collection is resolved from the new function's type and from the root of
-                // tree.SelectedNode, not of lastTreeNode.
+                // lastTreeNode.
                 IMdxDesignCollection coll1 = FindCollection(function.Type);
 
 
@@ -482,7 +482,7 @@ namespace Calrivex.Lib.WinControls.Forms
 
             IMdxDesignCollection coll = null;
 
-            TreeNode parent = tree.SelectedNode;
+            TreeNode parent = (doIhaveToChangeNode && lastTreeNode != null) ? lastTreeNode : tree.SelectedNode;
 
             // Climbs to the root node (WITH, columns, rows, FROM or WHERE), whose identity picks
             // which axis the collection belongs to. Throws if nothing is selected.
@@ -1065,12 +1065,13 @@ namespace Calrivex.Lib.WinControls.Forms
                 {
                     // is an axis function
                     fx = this.CreateFunction(element, ft);
-                    // Only the columns and rows lists are rebuilt; a function added under WHERE is
-                    // not shown until the tree is rebuilt, and FindTreeNode then returns null.
+                    // The columns, rows and WHERE lists are rebuilt so the new function is shown.
                     nAxis0_AxisFunctions.Nodes.Clear();
                     this.PopulateNode(nAxis0_AxisFunctions, this.structure.Axis0Functions);
                     nAxis1_AxisFunctions.Nodes.Clear();
                     this.PopulateNode(nAxis1_AxisFunctions, this.structure.Axis1Functions);
+                    nWhere_AxisFunctions.Nodes.Clear();
+                    this.PopulateNode(nWhere_AxisFunctions, this.structure.WhereFunctions);
                     this.tree.SelectedNode = this.FindTreeNode(fx);
                     this.tree.SelectedNode.EnsureVisible();
 
@@ -1084,6 +1085,8 @@ namespace Calrivex.Lib.WinControls.Forms
                     this.PopulateNode(nAxis0_HierarchyFunctions, this.structure.Axis0HierarchyFunctions);
                     nAxis1_HierarchyFunctions.Nodes.Clear();
                     this.PopulateNode(nAxis1_HierarchyFunctions, this.structure.Axis1HierarchyFunctions);
+                    nWhere_HierarchyFunctions.Nodes.Clear();
+                    this.PopulateNode(nWhere_HierarchyFunctions, this.structure.WhereHierarchyFunctions);
                     this.tree.SelectedNode = this.FindTreeNode(fx);
                     this.tree.SelectedNode.EnsureVisible();
                 }

@@ -181,6 +181,7 @@ namespace Calrivex.Lib.WinControls.Maps
         private void HierarchysList_SelectedIndexChanged(object sender, EventArgs e)
         {
             items.Clear();
+            GeoInfoGrid.DataSource = null;
 
             if (HierarchysList.SelectedItems.Count > 0)
                 OkButton.Enabled = true;

@@ -81,7 +81,7 @@ namespace Calrivex.Lib.WinControls.Maps
                     {
                         polisName = targetPOI_outcome_filepath;
                     }
-                    if (polygonList.ContainsKey(targetPOI_outcome_filepath))
+                    if (polygonList.ContainsKey(polisName))
                     {
                         MessageBox.Show("Actual map already contains polygon:\r\n          " + polisName,
                             "Business Insights",
@@ -185,16 +185,15 @@ namespace Calrivex.Lib.WinControls.Maps
 
 
                             //parsing polygon contour into list of longit/latit coordinates
-                            string[] strPathPoints = cutindex2.Split('z');
+                            string[] strPathPoints = Regex.Split(cutindex2, @"(?<=z)");
                             // The lookahead splits before each command letter and keeps the
                             // letter, e.g. "M1,2l3,4z" becomes "M1,2", "l3,4", "z".
                             string regex = @"(?=[MZLHVCSQTAmzlhvcsqta])";       // Разделитель
                             foreach (var ps in strPathPoints)
                             {
-                                // This splits the whole d string, not ps, so each piece of the z
-                                // split parses the full path again and adds its polygons once per
-                                // piece.
-                                var splittedArray = Regex.Split(d, regex).Where(t => !String.IsNullOrEmpty(t));
+                                // Each piece of the z split keeps its closing z and is parsed on
+                                // its own.
+                                var splittedArray = Regex.Split(ps, regex).Where(t => !String.IsNullOrEmpty(t));
                                 PointLatLng p = new PointLatLng();
                                 foreach (string str in splittedArray)
                                 {
@@ -545,18 +544,18 @@ namespace Calrivex.Lib.WinControls.Maps
                         string SVGLine = sr.ReadLine();
                         //parsing strings from file
                         //parsing polygon contour into list of longit/latit coordinates
-                        string[] strPathPoints = SVGLine.Split('z');
+                        string[] strPathPoints = Regex.Split(SVGLine, @"(?<=z)");
 
                         //Если строка пустая после разбивки то нечего парсить дальше.
                         string regex = @"(?=[MZLHVCSQTAmzlhvcsqta])";       // Разделитель
                         foreach (var ps in strPathPoints)
                         {
-                            // Empty pieces from a trailing z are skipped, but each other piece
-                            // still parses the whole line again.
+                            // Empty pieces from a trailing z are skipped; each other piece is
+                            // parsed on its own.
                             if (String.IsNullOrEmpty(ps))
                                 continue;
 
-                            var splittedArray = Regex.Split(SVGLine, regex).Where(t => !String.IsNullOrEmpty(t));
+                            var splittedArray = Regex.Split(ps, regex).Where(t => !String.IsNullOrEmpty(t));
                             PointLatLng p = new PointLatLng();
                             foreach (string str in splittedArray)
                             {
@@ -674,8 +673,9 @@ namespace Calrivex.Lib.WinControls.Maps
         private void AddToExistingLayer_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            // The dialog result is not checked, so Cancel passes an empty file name on.
-            ofd.ShowDialog(this);
+            // Cancel leaves the layers as they are.
+            if (ofd.ShowDialog(this) != DialogResult.OK)
+                return;
             TestPolys(ofd.FileName, false);
             UpdateLayers();
         }

@@ -94,13 +94,15 @@ namespace Calrivex.Lib.WinControls.Repository.Classes.CP2
 			if (Item is SoapConnection)
 			{
 				SoapConnection SoapConnection = (SoapConnection)Item;
-				// The SOAP fields are written beside the common ones, not inside a Connection
-				// child as FromXml reads them.
-				Object.GetNode(Node, "Uri").InnerText = SoapConnection.URI;
-				Object.GetNode(Node, "Proxy").InnerText = SoapConnection.Proxy;
-				Object.GetNode(Node, "Username").InnerText = SoapConnection.SoapUserName;
-				Object.GetNode(Node, "DataSourceInfo").InnerText = SoapConnection.DataSourceInfo;
-				Object.GetNode(Node, "ServerType").InnerText = SoapConnection.ServerType;
+				// The SOAP fields are written inside a Connection child typed "SOAP", as FromXml
+				// reads them.
+				XmlNode CP3Connection = Object.GetNode(Node, "Connection");
+				((XmlElement)CP3Connection).SetAttribute("type", "SOAP");
+				Object.GetNode(CP3Connection, "Uri").InnerText = SoapConnection.URI;
+				Object.GetNode(CP3Connection, "Proxy").InnerText = SoapConnection.Proxy;
+				Object.GetNode(CP3Connection, "Username").InnerText = SoapConnection.SoapUserName;
+				Object.GetNode(CP3Connection, "DataSourceInfo").InnerText = SoapConnection.DataSourceInfo;
+				Object.GetNode(CP3Connection, "ServerType").InnerText = SoapConnection.ServerType;
 			}
 		}
 

@@ -78,6 +78,15 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
     {
       if (mvarName != Name)
       {
+        // The key ignores case, so a case-only change keeps the same entry.
+        if (mvarName.ToLower() == Name.ToLower())
+        {
+          mvarName = Name;
+          return;
+        }
+        // A sibling already holds the new name, so the item keeps its current name.
+        if (Parent.Contains(Name))
+          return;
         // Remove looks the entry up by key, so the old name has to be kept.
         string tmpName = mvarName;
         mvarName = Name;
@@ -120,6 +129,8 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
       {
         // Location is reset to the current Path on every read, so renames and moves show up
         // without further calls.
+        if (mvarDocumentConfiguration == null)
+          mvarDocumentConfiguration = new Calrivex.Lib.CP3.DocumentConfiguration(Path);
         mvarDocumentConfiguration.Location = Path;
         return mvarDocumentConfiguration;
       }

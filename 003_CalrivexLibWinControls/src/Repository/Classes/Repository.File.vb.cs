@@ -238,7 +238,9 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
 			{
 				if (Move)
 				{
-					// File.Move throws if the target exists, so Replace on a move still fails.
+					// File.Move throws if the target exists, so an existing target is removed first.
+					if (System.IO.File.Exists(mvarDestinationFile) && !string.Equals(System.IO.Path.GetFullPath(Source), System.IO.Path.GetFullPath(mvarDestinationFile), StringComparison.OrdinalIgnoreCase))
+						System.IO.File.Delete(mvarDestinationFile);
 					System.IO.File.Move(Source, mvarDestinationFile);
 
 				}

@@ -61,6 +61,11 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
 		{
 			if (!(Directory.Exists(Item.Path)))
 				Directory.CreateDirectory(Item.Path);
+			if (m_ObjectsCreated)
+			{
+				Item.Group = (Item is Folder) ? "01Folderi" : "02Fajlovi";
+				base.Add(Item);
+			}
 
 		}
 

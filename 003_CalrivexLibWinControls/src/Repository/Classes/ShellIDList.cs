@@ -21,6 +21,8 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
         public static string[] FromClipboard()
         {
             MemoryStream memoryStream = (MemoryStream)Clipboard.GetData("Shell IDList Array");
+            if (memoryStream == null)
+                return new string[0];
             return FromStream(memoryStream);
         }
 

@@ -49,6 +49,8 @@ namespace Calrivex.Lib.WinControls.Repository.Controls
                     FileWatcherCtl.Path = value.Path;
                     FileWatcherCtl.EnableRaisingEvents = true;
                 }
+                else
+                    FileWatcherCtl.EnableRaisingEvents = false;
             }
             get
             {
@@ -78,9 +80,8 @@ namespace Calrivex.Lib.WinControls.Repository.Controls
             // control sits on no form.
             if (FileWatcherCtl.EnableRaisingEvents && Parent != null)
             {
-                // GetExtension returns only the last dot part, so ".organization.cfg" never
-                // matches here and this test lets every name through.
-                if (Path.GetExtension(e.Name) != ".organization.cfg")
+                // The organization config file is not shown as an icon.
+                if (!e.Name.EndsWith(Organization.Extension, StringComparison.OrdinalIgnoreCase))
                 {
                     // A name already in the container only needs its icon restored, not a second
                     // entry.

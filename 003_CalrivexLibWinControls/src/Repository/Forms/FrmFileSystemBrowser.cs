@@ -52,6 +52,7 @@ namespace Calrivex.Lib.WinControls.Repository.Forms {
       set {mvarCallBack = value;}
     }
     void m_DefaultCallback(FrmFileSystemBrowse Form) {
+      this.DialogResult = DialogResult.OK;
       this.Close();
     }
     public string SelectedPath{

@@ -18,7 +18,7 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
     public struct SHFILEINFO
     {
         public IntPtr hIcon;
-        public IntPtr iIcon;
+        public int iIcon;
         public uint dwAttributes;
         /// <summary>
         /// The string is marshalled as a fixed inline buffer of 260 characters, not as a pointer.

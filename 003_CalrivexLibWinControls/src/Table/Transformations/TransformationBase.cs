@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace Calrivex.Lib.WinControls.Table.Transformations
 {
@@ -45,6 +46,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
         internal void Clear()
         {
             formater.Apply(grid);
+            measuresGrandTotal.Clear();
         }
         /// <summary>
         /// Vypočítá hodnotu pro zadanou metriku v aktuålním niveli
@@ -206,6 +208,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
             // later calls for other measures read cached values.
             if (!measuresGrandTotal.ContainsKey(measure))
             {
+                measuresGrandTotal.Clear();
                 decimal? dc;
                 for (int i = grid.RowsDataFirst; i < grid.RowsDataLast; i++)
                 {
@@ -305,6 +308,12 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
         /// </summary>
         [NonSerialized]
         internal bool active = true;
+        [OnDeserialized]
+        private void RestoreNonSerializedState(StreamingContext context)
+        {
+            measuresGrandTotal = new SortedList<string, CalculationResult>();
+            active = true;
+        }
         /// <summary>
         /// Atribut definuje pořadí provádění transformací - čím menší tím provádění transformace bude spuštěno dříve.
         /// </summary>

@@ -111,6 +111,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 				// keeps its plain total.
 				rnext = -1;
 				prevTotal = null;
+				decimal?[] prevRowVals = new decimal?[this.grid.ColumnsDataLast];
 				for(i = 0; i < this.grid.Structure.MeasureMap.Keys.Count; i++)
 				{
 					measureName = this.grid.Structure.Measures[i].UniqueName;
@@ -136,7 +137,8 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 							for(c = this.grid.ColumnsDataFirst; c < this.grid.ColumnsDataLast; c++)
 							{
 								val = this.grid.GetDecimalValue(row, c);
-								currentVal = this.grid.GetDecimalValue(rnext, c);
+								currentVal = prevRowVals[c];
+								prevRowVals[c] = val;
 								localDelta = (val - currentVal);
 								// A zero previous cell is divided by 1 and yields the plain
 								// difference. Example: 120 after 100 gives (120-100)/100 = 0.2; 30
@@ -154,6 +156,8 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 						}
 						else
 						{
+							for(c = this.grid.ColumnsDataFirst; c < this.grid.ColumnsDataLast; c++)
+								prevRowVals[c] = this.grid.GetDecimalValue(row, c);
 							// The first kept row of a measure shows its absolute total as the
 							// reference for the rows after it.
 							this.grid[row, this.grid.ColumnsTotal - 1] = (decimal?)total.Value;
@@ -186,6 +190,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 
 				rnext = -1;
 				prevColTotal = null;
+				decimal?[] prevColVals = new decimal?[this.grid.RowsDataLast];
 				try
 				{
 					while(measureWrapper.MoveNext())
@@ -210,7 +215,8 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 								for(r = this.grid.RowsDataFirst; r < this.grid.RowsDataLast; r++)
 								{
 									val = this.grid.GetDecimalValue(r, c);
-									currentVal = this.grid.GetDecimalValue(r, rnext);
+									currentVal = prevColVals[r];
+									prevColVals[r] = val;
 									localDelta = (val - currentVal);
 									localDelta = localDelta / (currentVal == 0 ? 1 : currentVal);
 
@@ -224,6 +230,8 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 							}
 							else
 							{
+								for(r = this.grid.RowsDataFirst; r < this.grid.RowsDataLast; r++)
+									prevColVals[r] = this.grid.GetDecimalValue(r, c);
 								this.grid[this.grid.RowsTotal - 1, c] = (decimal?)colTotal.Value;
 							}
 

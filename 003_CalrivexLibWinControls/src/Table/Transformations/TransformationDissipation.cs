@@ -61,7 +61,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 			decimal? val;
 
 			// tmp is indexed by data row and totals by data column, both offset by the first data
-			// row or column. They accumulate deviations across all measures processed.
+			// row or column. They accumulate the deviations of the measure being processed.
 			decimal[] tmp = new decimal[grid.RowsDataLast - grid.RowsDataFirst];
 			decimal[] totals = new decimal[grid.ColumnsDataLast - grid.ColumnsDataFirst];
 
@@ -144,6 +144,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 					mdims = measure.Keys.Count * (this.grid.ColumnsDataLast - this.grid.ColumnsDataFirst);
 					grandTotalValue = (decimal?)GetMeasureGrandTotal(measureName).Value;
 					divider = grandTotalValue.Value / (decimal)mdims;
+					Array.Clear(totals, 0, totals.Length);
 
 					foreach(var r in measure.Keys)
 					{
@@ -214,6 +215,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
 					mdims = measure.Values[0].Count * (this.grid.RowsDataLast - this.grid.RowsDataFirst);
 					grandTotalValue = (decimal?)GetMeasureGrandTotal(measureName).Value;
 					divider = grandTotalValue.Value / (decimal)mdims;
+					Array.Clear(tmp, 0, tmp.Length);
 					for(int r = this.grid.RowsDataFirst; r < this.grid.RowsDataLast; r++)
 					{
 						foreach(string column in measure.Values[0])//--take all visible measures which have no children 

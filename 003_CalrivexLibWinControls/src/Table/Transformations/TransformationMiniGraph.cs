@@ -172,7 +172,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                                 if (tempMNAme.ToLower().StartsWith(measuresHUn.ToLower()))
                                 {
                                     measureRow = h;
-                                    for (int x = firstDataColumn; x < lastDataColumn; x++)
+                                    for (int x = firstDataColumn; x <= lastDataColumn; x++)
                                     {
                                         cellData = grid.GetUserData(measureRow, x);
                                         if (cellData is Coord)
@@ -208,7 +208,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                         }
                     }
 
-                    for (j2 = grid.RowsDataFirst; j2 < bottomDataRow; j2++)
+                    for (j2 = grid.RowsDataFirst; j2 <= bottomDataRow; j2++)
                     {
                         MeasureItem mx = grid.GetUserData(j2, tempColIndex) as MeasureItem;
                         if ((MemberItem)mx != (MemberItem)null)
@@ -1000,7 +1000,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                     currentName = ((Coord)grid.GetUserData(mergeIndex, col)).UniqueName;
                     if (measureRow < 0)
                     {
-                        if (grid.Structure.Cube.DefaultMeasure.UniqueName != null)
+                        if (grid.Structure.Cube.DefaultMeasure != null)
                             currentMeasure = grid.Structure.Cube.DefaultMeasure.UniqueName;
                         else
                             currentMeasure = allMeasures[0].UniqueName;
@@ -1609,7 +1609,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                                 {
                                     // Only rows tagged with this configuration's measure get its
                                     // renderers.
-                                    if (grid.Rows[leftoverSumRows].UserData.ToString() != tempMName)
+                                    if (grid.Rows[leftoverSumRows].UserData == null || grid.Rows[leftoverSumRows].UserData.ToString() != tempMName)
                                     {
                                         continue;
                                     }
@@ -1664,7 +1664,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                         // If the merged range at this cell starts left of column i, the column is
                         // covered by a wider merge. Its width is set to 0 so the merged chart owns
                         // the space.
-                        CellRange c = grid.GetMergedRange(grid.RowsDataCount, i);
+                        CellRange c = grid.GetMergedRange(grid.Rows.Fixed, i);
 
                         if (c.LeftCol != i)
                         {
@@ -1878,7 +1878,8 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                 MeasureItem m = (grid.ActiveAnalysis as CP3.Report).AllMeasures.Where(mi => mi.UniqueName == tempMeasureName).SingleOrDefault();
                 // Each configuration is matched to its measure through the "measure" value set
                 // during SetMiniGraph.
-                m.Display = c;
+                if ((MemberItem)m != (MemberItem)null)
+                    m.Display = c;
                 if(c.GetValue<double>("hight") > currentHight)
                 {
                     currentHight = c.GetValue<double>("hight");

@@ -582,6 +582,11 @@ namespace Calrivex.Lib.WinControls.Viewers
                                 {
                                     pg = parameterGrids[(LinkedParameters.ID)];
                                     pg.Parameters = LinkedParameters;
+                                    if (panels.ContainsKey(LinkedParameters.ID) && pg.Parent != panels[LinkedParameters.ID])
+                                    {
+                                        panels[LinkedParameters.ID].Controls.Clear();
+                                        panels[LinkedParameters.ID].Controls.Add(pg);
+                                    }
                                 }
                                 top.Visible = true;
                             }
@@ -1385,7 +1390,8 @@ namespace Calrivex.Lib.WinControls.Viewers
                 try
                 {
                     string fileName = dialogSave.FileName;
-                    ((IAnalysisDocumentAC) activeAnalysis).DocumentConfiguration.Location = fileName;
+                    if (((IAnalysisDocumentAC) activeAnalysis).DocumentConfiguration != null)
+                        ((IAnalysisDocumentAC) activeAnalysis).DocumentConfiguration.Location = fileName;
                     // The extension check is case-insensitive, so ".CPA" is also saved natively.
                     // Any other extension goes to the Excel writer.
                     if (fileName.ToLower().EndsWith(".cpa"))
@@ -1807,7 +1813,7 @@ namespace Calrivex.Lib.WinControls.Viewers
                     l.TextAlign = ContentAlignment.MiddleCenter;
                     pParameters.Controls.Add(l);
                     pParameters.Tag = pParameters.Name = element.Elements[0].Identification.Key;
-                    panels.Add(pParameters.Name, pParameters);
+                    panels[pParameters.Name] = pParameters;
                     holder.Controls.Add(pParameters);
                 }
             // The grid is built from the query command's parameters; this needs a panel already

@@ -21,7 +21,8 @@ namespace Calrivex.MdxDesigner
         public AnalysisConfigurator(Report report)
         {
             this.report = report;
-            // The "GraphSettings" configuration is fetched once here and held. Chart properties
+            // The "GraphSettings" configuration is fetched here, and again whenever Analysis is
+            // set, and held. Chart properties
             // below read and write this held object, not the report's settings each time.
             this.graphConfig = ((PlayerReport)report).Settings.GetValue<IGenericConfiguration>("GraphSettings");
         }
@@ -34,9 +35,9 @@ namespace Calrivex.MdxDesigner
             }
             set
             {
-                // Only the report reference changes here. graphConfig still points to the
-                // configuration taken from the report passed to the constructor.
+                // The held chart configuration is refreshed so it follows the new report.
                 this.report = value;
+                this.graphConfig = ((PlayerReport)value).Settings.GetValue<IGenericConfiguration>("GraphSettings");
             }
         }
 

@@ -75,8 +75,7 @@ namespace Calrivex.MdxDesigner {
             PlayerReport selectedReport = null;
 
             // ActiveAnalysis is put into init mode before the branch. The report that receives the
-            // settings is put into init mode inside each branch, and only that report gets EndInit
-            // at the end.
+            // settings is put into init mode inside each branch, and both get EndInit at the end.
             analysisCenterControl.ActiveAnalysis.BeginInit();
             if (analysisCenterControl.ActiveAnalysis is Report) {
                 // For a plain report the list is read from SelectedAnalysis, while the branch is
@@ -112,6 +111,7 @@ namespace Calrivex.MdxDesigner {
             // this point.
             selectedReport.Settings.SetValue("MiniChart", chartConfigurations);
             selectedReport.EndInit();
+            analysisCenterControl.ActiveAnalysis.EndInit();
         }
 
         #endregion
@@ -151,10 +151,12 @@ namespace Calrivex.MdxDesigner {
                 // MeasureMax and MeasureMin are indexed by UniqueMeasureName. If ActiveAnalysis is
                 // neither a Report nor a DashBoard, max and min stay at 0.0 and the defaults are
                 // built for the range 0..0.
+                if ((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics == null) return config;
                 max = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMax[measureIdentity.UniqueMeasureName]);
                 min = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMin[measureIdentity.UniqueMeasureName]);
             } else if (analysisCenterControl.ActiveAnalysis is DashBoard) {
                 var report = (analysisCenterControl.ActiveAnalysis as DashBoard).SelectedReport;
+                if ((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics == null) return config;
                 max = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMax[measureIdentity.UniqueMeasureName]);
                 min = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMin[measureIdentity.UniqueMeasureName]);
             }
@@ -360,7 +362,7 @@ namespace Calrivex.MdxDesigner {
                 
             }
             else if (analysisCenterControl.ActiveAnalysis is DashBoard) {
-                var report = (analysisCenterControl.SelectedAnalysis as DashBoard).SelectedReport;
+                var report = (analysisCenterControl.ActiveAnalysis as DashBoard).SelectedReport;
                 if ((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics == null) return config;
                 max = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMax[mi.UniqueMeasureName]);
                 min = Convert.ToDouble((report.DataStructure as Calrivex.Lib.Olap.Structure.QueryStructure).Statistics.MeasureMin[mi.UniqueMeasureName]);
@@ -440,8 +442,8 @@ namespace Calrivex.MdxDesigner {
                 string repoType = mdxSettings.RepositoryType;
 
                 if (string.IsNullOrEmpty(repoType)) {
-                    // invalid repository type - reinitialise and exit
-                    InitRepositories(f);
+                    // invalid repository type - fall back to passive mode and exit
+                    f.RepositoryControl.Passive();
                 } else {
                     // Enum.Parse throws if the stored RepositoryType does not name a
                     // LocationTypeEnum member. The stored value is always written through

@@ -238,12 +238,12 @@ namespace Calrivex.MdxDesigner
          // handle BeginInvoke throws InvalidOperationException.
          IntPtr handle = this.Handle;
 
-         // The posted delegate is empty, so this only queues a message on the UI thread, and
-         // base.OnSizeChanged is never called, so SizeChanged subscribers are not raised from
-         // here.
+         // The posted delegate is empty, so this only queues a message on the UI thread.
          this.BeginInvoke((MethodInvoker)delegate {
 
          });
+
+         base.OnSizeChanged(e);
       }
 
 

@@ -292,10 +292,12 @@ namespace Calrivex.MdxDesigner
                         }
                         source.Checked = true;
 
-                        // The diameter is applied only to a Report. When the active analysis is
-                        // not a Report, report is null and the central handler receives the
-                        // exception.
+                        // The diameter is applied to the active Report, or to the selected report
+                        // of an active DashBoard. When there is no such report, nothing is applied.
                         var report = analysisCenterControl.ActiveAnalysis as Report;
+                        if (analysisCenterControl.ActiveAnalysis is DashBoard)
+                            report = ((DashBoard)analysisCenterControl.ActiveAnalysis).SelectedReport;
+                        if (report == null) return;
                         report.GeoQuery.BubblesDiameter = (int)source.Tag;
                     }
                     else if (source.Name == "BubbleColorSchema")
@@ -309,6 +311,9 @@ namespace Calrivex.MdxDesigner
                         source.Checked = true;
 
                         var report = analysisCenterControl.ActiveAnalysis as Report;
+                        if (analysisCenterControl.ActiveAnalysis is DashBoard)
+                            report = ((DashBoard)analysisCenterControl.ActiveAnalysis).SelectedReport;
+                        if (report == null) return;
                         report.GeoQuery.BubbleSchemaName = source.Tag as string;
                     }
                 }

@@ -109,9 +109,8 @@ namespace Calrivex.Lib.Factory
                             scd2.Password = "YOUR_PASSWORD";                            
                             
                             servername = "";
-                            // The server name lookup repeats the same scan; whatever the scheme
-                            // handling yields, a found data source always ends with the fixed host
-                            // name.
+                            // The server name lookup repeats the same scan; the server name is the
+                            // data source without its http:// or https:// scheme.
                             foreach (string item in spl)
                             {
                                 if (item.ToUpper().StartsWith("DATA SOURCE"))
@@ -127,9 +126,8 @@ namespace Calrivex.Lib.Factory
                                         }
                                         else if (servername.ToUpper().StartsWith("HTTPS://"))
                                         {
-                                            servername = servername.Substring(7, servername.Length - 8);
+                                            servername = servername.Substring(8, servername.Length - 8);
                                         }
-                                        servername = "olap-host.example";
                                     }
                                     break;
                                 }

@@ -722,9 +722,8 @@ namespace Calrivex.Lib.Compatibility
                                     }
                                     else if (ds.ToUpper().StartsWith("HTTPS://"))
                                     {
-                                        ds = ds.Substring(7, ds.Length - 8);
+                                        ds = ds.Substring(8, ds.Length - 8);
                                     }
-                                    ds = "olap-host.example";
                                 }
                                 break;
                             }

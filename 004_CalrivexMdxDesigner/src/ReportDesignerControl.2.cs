@@ -231,9 +231,6 @@ namespace Calrivex.MdxDesigner {
 
             var renderer = otcTableControl.MiniGraph.Renderers.Where(r => ((C1ChartConfiguration)r.Configuration).MeasureIdentity == measureIdentity).FirstOrDefault();
 
-            // The renderer's configuration is changed here, before the dialog opens, so min_max_y
-            // starts switched off for the dialog.
-            renderer.Configuration.SetValue("min_max_y", false);
             #endregion
             return renderer;
         }

@@ -11,7 +11,7 @@ using NUnit.Framework;
 namespace Calrivex.Tests.Services
 {
     [TestFixture]
-    public class LegacyFormatTests
+    public partial class LegacyFormatTests
     {
         static string DataFile(string name)
         {

@@ -134,7 +134,7 @@ namespace Calrivex.Lib.Olap.Mdx
 
       /// <summary>
       /// A hidden parameter takes both its caption and its value from the caption of the parameter
-      /// it is linked to.
+      /// it is linked to. One linked to a name no parameter has keeps its own.
       /// </summary>
       private void ReplaceHiddenParams()
       {
@@ -146,6 +146,8 @@ namespace Calrivex.Lib.Olap.Mdx
               {
                   linkedTo = item.LinkedTo;
                   hpm = parameters.GetParamByName(linkedTo);
+                  if (hpm == null)
+                      continue;
                   item.CurrentCaption = hpm.CurrentCaption;
                   item.CurrentValue = hpm.CurrentCaption;
               }

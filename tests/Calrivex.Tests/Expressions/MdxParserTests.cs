@@ -6,7 +6,7 @@ using NUnit.Framework;
 namespace Calrivex.Tests.Expressions
 {
     [TestFixture]
-    public class MdxParserTests
+    public partial class MdxParserTests
     {
         private static MDXDocumentExpression Load(string mdx)
         {

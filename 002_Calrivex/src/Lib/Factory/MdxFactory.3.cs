@@ -349,7 +349,7 @@ namespace Calrivex.Lib.Factory
             // This produces "TopCount(set, p, numeric)" split across lines. For example, with p =
             // 10 and a sales measure, the code reads TopCount, then (, then the set code, then ",
             // 10, [Measures].[Sales]", then ).
-            MdxDesignElement.Code = string.Format(strFunction + vbCrLf +
+            MdxDesignElement.Code = string.Format(System.Globalization.CultureInfo.InvariantCulture, strFunction + vbCrLf +
                 "(" + vbCrLf +
                 "{0}" + vbCrLf +
                 ", {1}, {2}" + vbCrLf +

@@ -383,7 +383,7 @@ namespace Calrivex.Lib
 
 				v = Poly.Serializiraj(value);
 
-				pi.SetValue(d, v, null);
+				d.GetType().GetProperty(pi.Name).SetValue(d, v, null);
 				rv++;
 
 
@@ -412,7 +412,7 @@ namespace Calrivex.Lib
 
 				v = Poly.Serializiraj(value);
 
-				pi.SetValue(d, v, null);
+				d.GetType().GetProperty(pi.Name, bindings).SetValue(d, v, null);
 				rv++;
 			}
 

@@ -15,7 +15,7 @@ namespace Calrivex.Tests.Olap
     /// OLAP stand-in and read the sample cube Sales of catalog Sample.
     /// </summary>
     [TestFixture]
-    public class OlapConnectionTests
+    public partial class OlapConnectionTests
     {
         private static IEnumerable<IConnection> Connections()
         {

@@ -155,8 +155,10 @@ namespace Calrivex.Lib.WinControls.Chart.Mini {
 			// vertically centred.
 			og.FillRectangle(Brushes.White, rectF1);
 			og.DrawString(percText, f, b, rectF1, stringFormat);
+			og.Dispose();
 			// After this line bufferedImage holds the whole cell, label included, not only the
 			// bar.
+			this.bufferedImage.Dispose();
 			bufferedImage = bitmap;
 			g.DrawImage(bitmap, cellBounds.X, cellBounds.Y);
 		}

@@ -17,7 +17,7 @@ namespace Calrivex.Tests.WinControls
     /// query, whose result then follows the edit.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]
-    public class MdxEditorControlTests
+    public partial class MdxEditorControlTests
     {
         private const string Mdx = "SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]";
 

@@ -16,7 +16,7 @@ namespace Calrivex.Tests.WinControls
     /// country, on that country's polygon of the shipped world map, at its place on the globe.
     /// </summary>
     [TestFixture, Apartment(ApartmentState.STA)]
-    public class MapViewerControlTests
+    public partial class MapViewerControlTests
     {
         private const string Mdx = "SELECT {[Measures].[Amount]} ON 0, NON EMPTY {[Geography].[Geography].[Country].Members} ON 1 FROM [Sales]";
 

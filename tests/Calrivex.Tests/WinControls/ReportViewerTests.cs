@@ -23,7 +23,7 @@ namespace Calrivex.Tests.WinControls
     /// cells, its transformations add totals and ranks, and its chart draws the result.
     /// </summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-    public class ReportViewerTests
+    public partial class ReportViewerTests
     {
         private const string Mdx =
             "SELECT {[Measures].[Amount], [Measures].[Quantity]} ON COLUMNS, " +

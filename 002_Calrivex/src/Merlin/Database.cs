@@ -72,7 +72,12 @@ namespace Calrivex.Merlin
 
         public void SetConnectionString(string server, string database, string username, string password)
         {
-            ConnectionString = "Server=" + server + ";Database=" + database + ";User Id=" + username + ";Password=" + password + ";";
+            SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
+            builder.DataSource = server ?? string.Empty;
+            builder.InitialCatalog = database ?? string.Empty;
+            builder.UserID = username ?? string.Empty;
+            builder.Password = password ?? string.Empty;
+            ConnectionString = builder.ConnectionString;
             Connection = new SqlConnection(ConnectionString);
         }
 

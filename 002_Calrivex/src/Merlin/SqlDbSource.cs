@@ -474,6 +474,8 @@ namespace Calrivex.Merlin
                     return NodeType.MDXDesignerSettings;
                 case "BipUserSettings":
                     return NodeType.BipUserSettings;
+                case "GridTemplate":
+                    return NodeType.GridTemplate;
                 case "C1ChartConfiguration":
                     return NodeType.C1ChartConfiguration;
                 default:

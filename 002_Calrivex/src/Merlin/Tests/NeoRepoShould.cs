@@ -15,7 +15,7 @@ namespace Calrivex.Merlin.Tests
     /// settings and real paths, so each one adds roots and removes them again to leave the settings
     /// count where it started.
     /// </summary>
-    public class NeoRepoShould
+    public partial class NeoRepoShould
     {
         /// <summary>
         /// Empty setup: every test builds its own source, settings and repository, so no state is

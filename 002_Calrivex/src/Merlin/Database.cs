@@ -240,7 +240,7 @@ namespace Calrivex.Merlin
             SqlParameter[] args = {
                 GenParam("@UserName", _tVarChar, 200, username),
                 GenParam("@Flag", _tInt, 0, (int)flag),
-                GenParam("@Output", _tBit, 0, (int)1),
+                GenParam("@Output", _tBit, 0, 1),
                 GenParam("@RoleName", _tVarChar, 200, groupname)
             };
 
@@ -257,7 +257,7 @@ namespace Calrivex.Merlin
                 GenParam("@UserName", _tVarChar, 200, username),
                 GenParam("@PasswordHash", _tVarChar, 200, PasswordHash.CreateHash(password)),
                 GenParam("@Flag", _tInt, 0, (int)flag),
-                GenParam("@Output", _tBit, 0, (int)1),
+                GenParam("@Output", _tBit, 0, 1),
                 GenParam("@MobileAlias", _tVarChar, 200, mobAlias),
                 GenParam("@Domain", _tVarChar, 200, domain),
                 GenParam("@WinUser", _tVarChar, 200, WinUser),
@@ -421,7 +421,7 @@ namespace Calrivex.Merlin
                 GenParam("@RoleId", _tUnqId, 0, id),
                 GenParam("@LoweredRoleName", _tVarChar, 200, loweredGroupName),
                 GenParam("@Description", _tVarChar, 200, description),
-                GenParam("@Output", _tBit, 0, (int)0),
+                GenParam("@Output", _tBit, 0, 0),
                 GenParam("@Flag", _tInt, 0, (int)flag)               
             };
 

@@ -1358,35 +1358,35 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                 c.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)0;
                 // Accepted enum ranges: border 0..11, gradient 0..10, hatch -1..52 (where -1 is
                 // the default), horizontal 0..4, vertical 0..2, rotation 0..3.
-                if (gso.BorderStyle >= (int)0 && gso.BorderStyle <= (int)11)
+                if (gso.BorderStyle >= 0 && gso.BorderStyle <= 11)
                 {
                     c.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)gso.BorderStyle;
                 }
                 c.Style.Border.Color = gso.BorderColor;
                 c.Style.Border.Thickness = gso.BorderWidth;
                 c.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)0;
-                if (gso.Gradient >= (int)0 && gso.Gradient <= (int)10)
+                if (gso.Gradient >= 0 && gso.Gradient <= 10)
                 {
                     c.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)gso.Gradient;
                 }
                 c.Style.HatchStyle = unchecked((C1.Win.C1Chart.HatchStyleEnum)(-1));
-                if (gso.Hatch >= (int)-1 && gso.Hatch <= (int)52)
+                if (gso.Hatch >= -1 && gso.Hatch <= 52)
                 {
                     c.Style.HatchStyle = (C1.Win.C1Chart.HatchStyleEnum)gso.Hatch;
                 }
                 c.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)0;
-                if (gso.Horizontal >= (int)0 && gso.Horizontal <= (int)4)
+                if (gso.Horizontal >= 0 && gso.Horizontal <= 4)
                 {
                     c.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)gso.Horizontal;
                 }
 
                 c.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)1;
-                if (gso.Vertical >= (int)0 && gso.Vertical <= (int)2)
+                if (gso.Vertical >= 0 && gso.Vertical <= 2)
                 {
                     c.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)gso.Vertical;
                 }
                 c.Style.Rotation = (C1.Win.C1Chart.RotationEnum)0;
-                if (gso.Rotation >= (int)0 && gso.Rotation <= (int)3)
+                if (gso.Rotation >= 0 && gso.Rotation <= 3)
                 {
                     c.Style.Rotation = (C1.Win.C1Chart.RotationEnum)gso.Rotation;
                 }
@@ -1401,35 +1401,35 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     c.ChartArea.Style.BackColor = gso.BackColor1; c.ChartArea.Style.BackColor2 = gso.BackColor2;
                     c.ChartArea.Style.Font = gso.Font; c.ChartArea.Style.ForeColor = gso.ForeColor;
                     c.ChartArea.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)0;
-                    if (gso.BorderStyle >= (int)0 && gso.BorderStyle <= (int)11)
+                    if (gso.BorderStyle >= 0 && gso.BorderStyle <= 11)
                     {
                         c.ChartArea.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)gso.BorderStyle;
                     }
                     c.ChartArea.Style.Border.Color = gso.BorderColor;
                     c.ChartArea.Style.Border.Thickness = gso.BorderWidth;
                     c.ChartArea.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)0;
-                    if (gso.Gradient >= (int)0 && gso.Gradient <= (int)10)
+                    if (gso.Gradient >= 0 && gso.Gradient <= 10)
                     {
                         c.ChartArea.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)gso.Gradient;
                     }
                     c.ChartArea.Style.HatchStyle = unchecked((C1.Win.C1Chart.HatchStyleEnum)(-1));
-                    if (gso.Hatch >= (int)-1 && gso.Hatch <= (int)52)
+                    if (gso.Hatch >= -1 && gso.Hatch <= 52)
                     {
                         c.ChartArea.Style.HatchStyle = (C1.Win.C1Chart.HatchStyleEnum)gso.Hatch;
                     }
                     c.ChartArea.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)0;
-                    if (gso.Horizontal >= (int)0 && gso.Horizontal <= (int)4)
+                    if (gso.Horizontal >= 0 && gso.Horizontal <= 4)
                     {
                         c.ChartArea.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)gso.Horizontal;
                     }
 
                     c.ChartArea.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)1;
-                    if (gso.Vertical >= (int)0 && gso.Vertical <= (int)2)
+                    if (gso.Vertical >= 0 && gso.Vertical <= 2)
                     {
                         c.ChartArea.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)gso.Vertical;
                     }
                     c.ChartArea.Style.Rotation = (C1.Win.C1Chart.RotationEnum)0;
-                    if (gso.Rotation >= (int)0 && gso.Rotation <= (int)3)
+                    if (gso.Rotation >= 0 && gso.Rotation <= 3)
                     {
                         c.ChartArea.Style.Rotation = (C1.Win.C1Chart.RotationEnum)gso.Rotation;
                     }
@@ -1503,12 +1503,12 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     c.ChartArea.PlotArea.BackColor = gso.BackColor1; c.ChartArea.PlotArea.BackColor2 = gso.BackColor2;
                     c.ChartArea.PlotArea.ForeColor = gso.ForeColor;
                     c.ChartArea.PlotArea.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)0;
-                    if (gso.Gradient >= (int)0 && gso.Gradient <= (int)10)
+                    if (gso.Gradient >= 0 && gso.Gradient <= 10)
                     {
                         c.ChartArea.PlotArea.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)gso.Gradient;
                     }
                     c.ChartArea.PlotArea.HatchStyle = unchecked((C1.Win.C1Chart.HatchStyleEnum)(-1));
-                    if (gso.Hatch >= (int)-1 && gso.Hatch <= (int)52)
+                    if (gso.Hatch >= -1 && gso.Hatch <= 52)
                     {
                         c.ChartArea.PlotArea.HatchStyle = (C1.Win.C1Chart.HatchStyleEnum)gso.Hatch;
                     }
@@ -1518,7 +1518,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     parb = cds.PlotArea.AreaBar;
 
                     c.ChartGroups.Group0.Bar.Appearance = (C1.Win.C1Chart.BarAppearanceEnum)0;
-                    if (parb.Appearance >= (int)0 && parb.Appearance <= (int)3)
+                    if (parb.Appearance >= 0 && parb.Appearance <= 3)
                     {
                         c.ChartGroups.Group0.Bar.Appearance = (C1.Win.C1Chart.BarAppearanceEnum)parb.Appearance;
                     }
@@ -1527,11 +1527,11 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     // ClusterWidth defaults to 85 and ClusterOverlap to 0 when the stored value
                     // lies outside 0..100.
                     c.ChartGroups.Group0.Bar.ClusterWidth = 85;
-                    if (parb.ClusterOverlap >= (int)0 && parb.ClusterOverlap <= (int)100)
+                    if (parb.ClusterOverlap >= 0 && parb.ClusterOverlap <= 100)
                     {
                         c.ChartGroups.Group0.Bar.ClusterOverlap = parb.ClusterOverlap;
                     }
-                    if (parb.ClusterWidth >= (int)0 && parb.ClusterWidth <= (int)100)
+                    if (parb.ClusterWidth >= 0 && parb.ClusterWidth <= 100)
                     {
                         c.ChartGroups.Group0.Bar.ClusterWidth = parb.ClusterWidth;
                     }
@@ -1543,15 +1543,15 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     c.ChartGroups.Group0.Pie.InnerRadius = 0;
                     c.ChartGroups.Group0.Pie.OtherOffset = 0;
                     c.ChartGroups.Group0.Pie.Start = 0;
-                    if (parp.InnerRadius >= (int)0 && parp.InnerRadius <= (int)100)
+                    if (parp.InnerRadius >= 0 && parp.InnerRadius <= 100)
                     {
                         c.ChartGroups.Group0.Pie.InnerRadius = parp.InnerRadius;
                     }
-                    if (parp.Offset >= (int)0 && parp.Offset <= (int)100)
+                    if (parp.Offset >= 0 && parp.Offset <= 100)
                     {
                         c.ChartGroups.Group0.Pie.OtherOffset = parp.Offset;
                     }
-                    if (parp.Start >= (int)0 && parp.Start <= (int)66)
+                    if (parp.Start >= 0 && parp.Start <= 66)
                     {
                         c.ChartGroups.Group0.Pie.Start = parp.Start;
                     }
@@ -1559,7 +1559,7 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                 }
                 if (cds.PlotArea.AreaFillStyle != null)
                 {
-                    if (cds.PlotArea.AreaFillStyle.Alpha >= (int)0 && cds.PlotArea.AreaFillStyle.Alpha <= (int)255)
+                    if (cds.PlotArea.AreaFillStyle.Alpha >= 0 && cds.PlotArea.AreaFillStyle.Alpha <= 255)
                     {
                         // A newly created chart may have no series yet, in which case the alpha is
                         // not applied anywhere.
@@ -1585,35 +1585,35 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     c.Header.Style.BackColor = gso.BackColor1; c.Header.Style.BackColor2 = gso.BackColor2;
                     c.Header.Style.Font = gso.Font; c.Header.Style.ForeColor = gso.ForeColor;
                     c.Header.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)0;
-                    if (gso.BorderStyle >= (int)0 && gso.BorderStyle <= (int)11)
+                    if (gso.BorderStyle >= 0 && gso.BorderStyle <= 11)
                     {
                         c.Header.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)gso.BorderStyle;
                     }
                     c.Header.Style.Border.Color = gso.BorderColor;
                     c.Header.Style.Border.Thickness = gso.BorderWidth;
                     c.Header.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)0;
-                    if (gso.Gradient >= (int)0 && gso.Gradient <= (int)10)
+                    if (gso.Gradient >= 0 && gso.Gradient <= 10)
                     {
                         c.Header.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)gso.Gradient;
                     }
                     c.Header.Style.HatchStyle = unchecked((C1.Win.C1Chart.HatchStyleEnum)(-1));
-                    if (gso.Hatch >= (int)-1 && gso.Hatch <= (int)52)
+                    if (gso.Hatch >= -1 && gso.Hatch <= 52)
                     {
                         c.Header.Style.HatchStyle = (C1.Win.C1Chart.HatchStyleEnum)gso.Hatch;
                     }
                     c.Header.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)0;
-                    if (gso.Horizontal >= (int)0 && gso.Horizontal <= (int)4)
+                    if (gso.Horizontal >= 0 && gso.Horizontal <= 4)
                     {
                         c.Header.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)gso.Horizontal;
                     }
 
                     c.Header.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)1;
-                    if (gso.Vertical >= (int)0 && gso.Vertical <= (int)2)
+                    if (gso.Vertical >= 0 && gso.Vertical <= 2)
                     {
                         c.Header.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)gso.Vertical;
                     }
                     c.Header.Style.Rotation = (C1.Win.C1Chart.RotationEnum)0;
-                    if (gso.Rotation >= (int)0 && gso.Rotation <= (int)3)
+                    if (gso.Rotation >= 0 && gso.Rotation <= 3)
                     {
                         c.Header.Style.Rotation = (C1.Win.C1Chart.RotationEnum)gso.Rotation;
                     }
@@ -1649,35 +1649,35 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     c.Footer.Style.BackColor = gso.BackColor1; c.Footer.Style.BackColor2 = gso.BackColor2;
                     c.Footer.Style.Font = gso.Font; c.Footer.Style.ForeColor = gso.ForeColor;
                     c.Footer.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)0;
-                    if (gso.BorderStyle >= (int)0 && gso.BorderStyle <= (int)11)
+                    if (gso.BorderStyle >= 0 && gso.BorderStyle <= 11)
                     {
                         c.Footer.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)gso.BorderStyle;
                     }
                     c.Footer.Style.Border.Color = gso.BorderColor;
                     c.Footer.Style.Border.Thickness = gso.BorderWidth;
                     c.Footer.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)0;
-                    if (gso.Gradient >= (int)0 && gso.Gradient <= (int)10)
+                    if (gso.Gradient >= 0 && gso.Gradient <= 10)
                     {
                         c.Footer.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)gso.Gradient;
                     }
                     c.Footer.Style.HatchStyle = unchecked((C1.Win.C1Chart.HatchStyleEnum)(-1));
-                    if (gso.Hatch >= (int)-1 && gso.Hatch <= (int)52)
+                    if (gso.Hatch >= -1 && gso.Hatch <= 52)
                     {
                         c.Footer.Style.HatchStyle = (C1.Win.C1Chart.HatchStyleEnum)gso.Hatch;
                     }
                     c.Footer.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)0;
-                    if (gso.Horizontal >= (int)0 && gso.Horizontal <= (int)4)
+                    if (gso.Horizontal >= 0 && gso.Horizontal <= 4)
                     {
                         c.Footer.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)gso.Horizontal;
                     }
 
                     c.Footer.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)1;
-                    if (gso.Vertical >= (int)0 && gso.Vertical <= (int)2)
+                    if (gso.Vertical >= 0 && gso.Vertical <= 2)
                     {
                         c.Footer.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)gso.Vertical;
                     }
                     c.Footer.Style.Rotation = (C1.Win.C1Chart.RotationEnum)0;
-                    if (gso.Rotation >= (int)0 && gso.Rotation <= (int)3)
+                    if (gso.Rotation >= 0 && gso.Rotation <= 3)
                     {
                         c.Footer.Style.Rotation = (C1.Win.C1Chart.RotationEnum)gso.Rotation;
                     }
@@ -1713,35 +1713,35 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     c.ChartLabels.DefaultLabelStyle.BackColor = gso.BackColor1; c.ChartLabels.DefaultLabelStyle.BackColor2 = gso.BackColor2;
                     c.ChartLabels.DefaultLabelStyle.Font = gso.Font; c.ChartLabels.DefaultLabelStyle.ForeColor = gso.ForeColor;
                     c.ChartLabels.DefaultLabelStyle.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)0;
-                    if (gso.BorderStyle >= (int)0 && gso.BorderStyle <= (int)11)
+                    if (gso.BorderStyle >= 0 && gso.BorderStyle <= 11)
                     {
                         c.ChartLabels.DefaultLabelStyle.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)gso.BorderStyle;
                     }
                     c.ChartLabels.DefaultLabelStyle.Border.Color = gso.BorderColor;
                     c.ChartLabels.DefaultLabelStyle.Border.Thickness = gso.BorderWidth;
                     c.ChartLabels.DefaultLabelStyle.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)0;
-                    if (gso.Gradient >= (int)0 && gso.Gradient <= (int)10)
+                    if (gso.Gradient >= 0 && gso.Gradient <= 10)
                     {
                         c.ChartLabels.DefaultLabelStyle.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)gso.Gradient;
                     }
                     c.ChartLabels.DefaultLabelStyle.HatchStyle = unchecked((C1.Win.C1Chart.HatchStyleEnum)(-1));
-                    if (gso.Hatch >= (int)-1 && gso.Hatch <= (int)52)
+                    if (gso.Hatch >= -1 && gso.Hatch <= 52)
                     {
                         c.ChartLabels.DefaultLabelStyle.HatchStyle = (C1.Win.C1Chart.HatchStyleEnum)gso.Hatch;
                     }
                     c.ChartLabels.DefaultLabelStyle.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)0;
-                    if (gso.Horizontal >= (int)0 && gso.Horizontal <= (int)4)
+                    if (gso.Horizontal >= 0 && gso.Horizontal <= 4)
                     {
                         c.ChartLabels.DefaultLabelStyle.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)gso.Horizontal;
                     }
 
                     c.ChartLabels.DefaultLabelStyle.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)1;
-                    if (gso.Vertical >= (int)0 && gso.Vertical <= (int)2)
+                    if (gso.Vertical >= 0 && gso.Vertical <= 2)
                     {
                         c.ChartLabels.DefaultLabelStyle.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)gso.Vertical;
                     }
                     c.ChartLabels.DefaultLabelStyle.Rotation = (C1.Win.C1Chart.RotationEnum)0;
-                    if (gso.Rotation >= (int)0 && gso.Rotation <= (int)3)
+                    if (gso.Rotation >= 0 && gso.Rotation <= 3)
                     {
                         c.ChartLabels.DefaultLabelStyle.Rotation = (C1.Win.C1Chart.RotationEnum)gso.Rotation;
                     }
@@ -1756,35 +1756,35 @@ namespace Calrivex.Lib.WinControls.Chart.Mini
                     c.Legend.Style.BackColor = gso.BackColor1; c.Legend.Style.BackColor2 = gso.BackColor2;
                     c.Legend.Style.Font = gso.Font; c.Legend.Style.ForeColor = gso.ForeColor;
                     c.Legend.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)0;
-                    if (gso.BorderStyle >= (int)0 && gso.BorderStyle <= (int)11)
+                    if (gso.BorderStyle >= 0 && gso.BorderStyle <= 11)
                     {
                         c.Legend.Style.Border.BorderStyle = (C1.Win.C1Chart.BorderStyleEnum)gso.BorderStyle;
                     }
                     c.Legend.Style.Border.Color = gso.BorderColor;
                     c.Legend.Style.Border.Thickness = gso.BorderWidth;
                     c.Legend.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)0;
-                    if (gso.Gradient >= (int)0 && gso.Gradient <= (int)10)
+                    if (gso.Gradient >= 0 && gso.Gradient <= 10)
                     {
                         c.Legend.Style.GradientStyle = (C1.Win.C1Chart.GradientStyleEnum)gso.Gradient;
                     }
                     c.Legend.Style.HatchStyle = unchecked((C1.Win.C1Chart.HatchStyleEnum)(-1));
-                    if (gso.Hatch >= (int)-1 && gso.Hatch <= (int)52)
+                    if (gso.Hatch >= -1 && gso.Hatch <= 52)
                     {
                         c.Legend.Style.HatchStyle = (C1.Win.C1Chart.HatchStyleEnum)gso.Hatch;
                     }
                     c.Legend.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)0;
-                    if (gso.Horizontal >= (int)0 && gso.Horizontal <= (int)4)
+                    if (gso.Horizontal >= 0 && gso.Horizontal <= 4)
                     {
                         c.Legend.Style.HorizontalAlignment = (C1.Win.C1Chart.AlignHorzEnum)gso.Horizontal;
                     }
 
                     c.Legend.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)1;
-                    if (gso.Vertical >= (int)0 && gso.Vertical <= (int)2)
+                    if (gso.Vertical >= 0 && gso.Vertical <= 2)
                     {
                         c.Legend.Style.VerticalAlignment = (C1.Win.C1Chart.AlignVertEnum)gso.Vertical;
                     }
                     c.Legend.Style.Rotation = (C1.Win.C1Chart.RotationEnum)0;
-                    if (gso.Rotation >= (int)0 && gso.Rotation <= (int)3)
+                    if (gso.Rotation >= 0 && gso.Rotation <= 3)
                     {
                         c.Legend.Style.Rotation = (C1.Win.C1Chart.RotationEnum)gso.Rotation;
                     }

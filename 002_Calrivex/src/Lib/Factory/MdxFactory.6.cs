@@ -103,12 +103,12 @@ namespace Calrivex.Lib.Factory
                 // or below adds no periods, which leaves only the initiator code.
                 for (int i = (int)p; i > 0; i -= 1)
                 {
-                    s = (string)(with + ", ParallelPeriod( "
+                    s = with + ", ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", " + i.ToString() + ", "
                                  + mdeStartMember.Code + ") : ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", " + i.ToString() + ", "
-                                 + mdeEndMember.Code + ")" + vbCrLf);
-                    with = (string)s;
+                                 + mdeEndMember.Code + ")" + vbCrLf;
+                    with = s;
                 }
             }
             else if (((MdxDesignElement)InitiatorElement).Type == MdxDesignElementTypeEnum.ElementAggregate
@@ -116,26 +116,26 @@ namespace Calrivex.Lib.Factory
             {
                 for (int i = (int)p; i > 0; i -= 1)
                 {
-                    memberExpression = (string)("");
-                    s = (string)(memberExpression + "{" + vbCrLf + "ParallelPeriod( "
+                    memberExpression = "";
+                    s = memberExpression + "{" + vbCrLf + "ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", " + i.ToString() + ", "
                                  + mdeStartMember.Code + ") : ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", " + i.ToString() + ", "
-                                 + mdeEndMember.Code + ")" + vbCrLf + "}");
+                                 + mdeEndMember.Code + ")" + vbCrLf + "}";
                     memberExpression = s;
                     // The calculated member name includes the offset i, the level caption and the
                     // range captions. This keeps each of the p members distinct inside one WITH
                     // clause. The reference in the set below has to repeat this exact text inside
                     // brackets.
-                    s = (string)(withMember + vbCrLf + CreateWithMemberMDX(
-                        (string)("PP-" + i.ToString() + "_" + ExtractTimeLevelCaption(timeLevel)
-                        + "(" + mdeStartMember.Caption + " : " + mdeEndMember.Caption + ")"),
-                        hierarchyUniquename, memberExpression, "AGGREGATE", "") + vbCrLf);
+                    s = withMember + vbCrLf + CreateWithMemberMDX(
+                        "PP-" + i.ToString() + "_" + ExtractTimeLevelCaption(timeLevel)
+                        + "(" + mdeStartMember.Caption + " : " + mdeEndMember.Caption + ")",
+                        hierarchyUniquename, memberExpression, "AGGREGATE", "") + vbCrLf;
                     withMember = s;
-                    s = (string)(with + ", " + hierarchyUniquename + ".[PP-" + i.ToString() + "_"
+                    s = with + ", " + hierarchyUniquename + ".[PP-" + i.ToString() + "_"
                                  + ExtractTimeLevelCaption(timeLevel) + "("
-                                 + mdeStartMember.Caption + " : " + mdeEndMember.Caption + ")" + "]" + vbCrLf);
-                    with = (string)s;
+                                 + mdeStartMember.Caption + " : " + mdeEndMember.Caption + ")" + "]" + vbCrLf;
+                    with = s;
                 }
             }
             else if (((MdxDesignElement)InitiatorElement).Type == MdxDesignElementTypeEnum.ElementAggregate
@@ -150,22 +150,22 @@ namespace Calrivex.Lib.Factory
                 withMember += vbCrLf;
                 for (int i = (int)p; i > 0; i -= 1)
                 {
-                    memberExpression = (string)("");
-                    s = (string)(memberExpression + "LastPeriods"
+                    memberExpression = "";
+                    s = memberExpression + "LastPeriods"
                                  + vbCrLf + "(" + lastPeriodsLag.ToString()
                                  + ", ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", " + i.ToString() + ", "
-                                 + mdeSetResult.Code + "))");
+                                 + mdeSetResult.Code + "))";
                     memberExpression = s;
-                    s = (string)(withMember + vbCrLf + CreateWithMemberMDX(
-                        (string)("LastPeriods(" + lastPeriodsLag.ToString() + ", PP-" + i.ToString() + "_"
-                        + ExtractTimeLevelCaption(timeLevel) + "(" + mdeSetResult.Caption + "))"),
-                        hierarchyUniquename, memberExpression, "AGGREGATE", "") + vbCrLf);
+                    s = withMember + vbCrLf + CreateWithMemberMDX(
+                        "LastPeriods(" + lastPeriodsLag.ToString() + ", PP-" + i.ToString() + "_"
+                        + ExtractTimeLevelCaption(timeLevel) + "(" + mdeSetResult.Caption + "))",
+                        hierarchyUniquename, memberExpression, "AGGREGATE", "") + vbCrLf;
                     withMember = s;
-                    s = (string)(with + ", " + hierarchyUniquename + ".[LastPeriods(" + lastPeriodsLag.ToString()
+                    s = with + ", " + hierarchyUniquename + ".[LastPeriods(" + lastPeriodsLag.ToString()
                                  + ", PP-" + i.ToString() + "_" + ExtractTimeLevelCaption(timeLevel) + "("
-                                 + mdeSetResult.Caption + "))" + "]" + vbCrLf);
-                    with = (string)s;
+                                 + mdeSetResult.Caption + "))" + "]" + vbCrLf;
+                    with = s;
                 }
             }
             else if (((MdxDesignElement)InitiatorElement).Type == MdxDesignElementTypeEnum.ElementAggregate
@@ -181,19 +181,19 @@ namespace Calrivex.Lib.Factory
                 if (higherTimeLevel == null) return (null);
                 for (int i = (int)p; i > 0; i -= 1)
                 {
-                    memberExpression = (string)("");
-                    s = (string)(memberExpression + "PeriodsToDate" + vbCrLf + "("
+                    memberExpression = "";
+                    s = memberExpression + "PeriodsToDate" + vbCrLf + "("
                                  + ExtractTimeLevelUN(higherTimeLevel)
                                  + ", ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", "
                                  + i.ToString() + ", "
-                                 + mdeSetResult.Code + "))");
+                                 + mdeSetResult.Code + "))";
                     memberExpression = s;
-                    withMember = (string)(withMember + vbCrLf + CreateWithMemberMDX("PP-" + i.ToString() + "_" + resultAsMdde.Caption,
-                                                                          hierarchyUniquename, memberExpression, "AGGREGATE", "") + vbCrLf);
-                    s = (string)(with + ", " + hierarchyUniquename + ".[PP-" + i.ToString() + "_"
-                                 + resultAsMdde.Caption + "]" + vbCrLf);
-                    with = (string)s;
+                    withMember = withMember + vbCrLf + CreateWithMemberMDX("PP-" + i.ToString() + "_" + resultAsMdde.Caption,
+                                                                          hierarchyUniquename, memberExpression, "AGGREGATE", "") + vbCrLf;
+                    s = with + ", " + hierarchyUniquename + ".[PP-" + i.ToString() + "_"
+                                 + resultAsMdde.Caption + "]" + vbCrLf;
+                    with = s;
                 }
             }
             else if (resultAsMdde.Type == MdxDesignElementTypeEnum.ElementFunctionPeriodsToDate)
@@ -208,39 +208,39 @@ namespace Calrivex.Lib.Factory
                 if (higherTimeLevel == null) return (null);
                 for (int i = (int)p; i > 0; i -= 1)
                 {
-                    memberExpression = (string)("");
-                    s = (string)(memberExpression + "PeriodsToDate" + vbCrLf + "("
+                    memberExpression = "";
+                    s = memberExpression + "PeriodsToDate" + vbCrLf + "("
                                  + ExtractTimeLevelUN(higherTimeLevel)
                                  + ", ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", "
                                  + i.ToString() + ", "
-                                 + mdeResultType1.Code + "))");
+                                 + mdeResultType1.Code + "))";
                     memberExpression = s;
                     // This branch declares each item as a named SET instead of an AGGREGATE
                     // member, so the reference below carries no hierarchy prefix.
-                    withMember = (string)(withMember + vbCrLf + CreateWithMemberMDX("PTD-" + i.ToString() + "_" + mdeSetResult.Caption,
-                                                                          hierarchyUniquename, memberExpression, "SET", "") + vbCrLf);
-                    s = (string)(with + ", [PTD-" + i.ToString() + "_"
-                                 + mdeSetResult.Caption + "]" + vbCrLf);
-                    with = (string)s;
+                    withMember = withMember + vbCrLf + CreateWithMemberMDX("PTD-" + i.ToString() + "_" + mdeSetResult.Caption,
+                                                                          hierarchyUniquename, memberExpression, "SET", "") + vbCrLf;
+                    s = with + ", [PTD-" + i.ToString() + "_"
+                                 + mdeSetResult.Caption + "]" + vbCrLf;
+                    with = s;
                 }
             }
             else
             {
                 for (int i = (int)p; i > 0; i -= 1)
                 {
-                    s = (string)(with + ", ParallelPeriod( "
+                    s = with + ", ParallelPeriod( "
                                  + ExtractTimeLevelUN(timeLevel) + ", "
                                  + i.ToString() + ", "
-                                 + InitiatorElement.Code + ")" + vbCrLf);
-                    with = (string)s;
+                                 + InitiatorElement.Code + ")" + vbCrLf;
+                    with = s;
                 }
             }
 
             // The initiator is appended last in every branch, so the result always holds at least
             // one item and the Substring above never runs on an empty string.
-            s = (string)(with + ", " + InitiatorElement.Code);
-            with = (string)s;
+            s = with + ", " + InitiatorElement.Code;
+            with = s;
 
             // Every fragment, the initiator's own code included, is added with a leading ", ", so
             // the first two characters are dropped. For p = 2 on a plain member m this yields "{
@@ -469,7 +469,7 @@ namespace Calrivex.Lib.Factory
 
             // Removes the trailing ", ". If no hierarchy is left, this instead cuts ",\r\n" or
             // ",\n" from the set line, so the result depends on the length of Environment.NewLine.
-            code = (string)code.Substring(0, code.Length - 2) + Environment.NewLine + ")";
+            code = code.Substring(0, code.Length - 2) + Environment.NewLine + ")";
             MdxDesignElement result = new MdxDesignElement(MdxDesignElementTypeEnum.AxisExtract, code, "Extract");
 
             result.Target = setExpression;

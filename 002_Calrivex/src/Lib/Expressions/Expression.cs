@@ -1195,7 +1195,7 @@ namespace Calrivex.Lib.Expressions
         {
             get
             {
-                return (Expression)this.mvarList[Index];
+                return this.mvarList[Index];
             }
             set
             {
@@ -1228,14 +1228,14 @@ namespace Calrivex.Lib.Expressions
 
         System.Collections.Generic.IEnumerator<Expression> IEnumerable<Expression>.GetEnumerator()
         {
-            return (IEnumerator<Expression>)this.mvarList.GetEnumerator();
+            return this.mvarList.GetEnumerator();
         }
         #endregion
 
         #region IEnumerable Members
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return (System.Collections.IEnumerator)this.mvarList.GetEnumerator();
+            return this.mvarList.GetEnumerator();
         }
         #endregion
     }

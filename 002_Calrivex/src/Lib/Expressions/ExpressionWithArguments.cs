@@ -153,12 +153,12 @@ namespace Calrivex.Lib.Expressions
 							} else if (Expression.Rules[ruleIndex].IsOptional) {
 								ruleIndex++;
 								if (!(ruleIndex < ruleCount)) {
-									Expression.DocumentRuleSet.Messages.Add((ParserMessage)new ErrorInvalidExpression(argument.Value, Expression.Rules[ruleIndex - 1].RuleName, argument.Start + 1,
+									Expression.DocumentRuleSet.Messages.Add(new ErrorInvalidExpression(argument.Value, Expression.Rules[ruleIndex - 1].RuleName, argument.Start + 1,
 										Calrivex.Lib.Expressions.Expression.Mid(Expression.Value, argument.Start + 1, 100), argument));
 									errorRaised = true;
 								}
 							} else {
-								Expression.DocumentRuleSet.Messages.Add((ParserMessage)new ErrorInvalidExpression(argument.Value, Expression.Rules[ruleIndex].RuleName, argument.Start + 1,
+								Expression.DocumentRuleSet.Messages.Add(new ErrorInvalidExpression(argument.Value, Expression.Rules[ruleIndex].RuleName, argument.Start + 1,
 									Calrivex.Lib.Expressions.Expression.Mid(Expression.Value, argument.Start + 1, 100), argument));
 								errorRaised = true;
 								ruleIndex++;
@@ -175,7 +175,7 @@ namespace Calrivex.Lib.Expressions
 					} else {
 						// More primary arguments than rules: each surplus one is reported, but
 						// result is not set to false here.
-						Expression.DocumentRuleSet.Messages.Add((ParserMessage)new ErrorInvalidExpression(argument.Value, argument.Start + 1, argument.Value, argument));
+						Expression.DocumentRuleSet.Messages.Add(new ErrorInvalidExpression(argument.Value, argument.Start + 1, argument.Value, argument));
 						errorRaised = true;
 					}
 				}
@@ -184,7 +184,7 @@ namespace Calrivex.Lib.Expressions
 			// raised above, so one wrong argument does not also produce "missing" messages.
 			while (ruleIndex < ruleCount && !errorRaised) {
 				if (!Expression.Rules[ruleIndex].IsOptional) {
-					Expression.DocumentRuleSet.Messages.Add((ParserMessage)new ErrorExpressionIsMissing(Expression.Rules[ruleIndex].RuleName,
+					Expression.DocumentRuleSet.Messages.Add(new ErrorExpressionIsMissing(Expression.Rules[ruleIndex].RuleName,
 						Expression.Start + (1 + Expression.Value.Length), "", Expression));
 					errorRaised = true;
 					result = false;
@@ -386,11 +386,11 @@ namespace Calrivex.Lib.Expressions
                     SequenceDeclaration oSequence = DocumentRuleSet.GetSequenceFromEndTag(Convert.ToString (b));
                     if (DocumentRuleSet.Stack.Count > 0)
                     {
-                        StackEntry oEntry = (StackEntry)DocumentRuleSet.Stack.Peek();
+                        StackEntry oEntry = DocumentRuleSet.Stack.Peek();
                         
                         if (oSequence.StartTag == oEntry.StartTag)
                         {
-                            oEntry = (StackEntry)DocumentRuleSet.Stack.Pop();
+                            oEntry = DocumentRuleSet.Stack.Pop();
                             ExpressionWithArguments oe = CurrentArgument;
                             // Checks that the opening bracket's function is the current node or
                             // one of its ancestors. If it is not, the closer is in the wrong
@@ -778,7 +778,7 @@ namespace Calrivex.Lib.Expressions
                         }
                     } else if (Sequence.NestingBehaviour == SequenceDeclaration.NestingBehaviourEnum.RaiseError) {
                         if (Calrivex.Lib.Expressions.Expression.Mid(Expression, p, Sequence.StartTag.Length) == Sequence.StartTag) {
-                            DocumentRuleSet.Messages.Add((ParserMessage)new ErrorUnclosedSequence(sequenceType, Sequence.StartTag, Start + Sequence.StartTag.Length,
+                            DocumentRuleSet.Messages.Add(new ErrorUnclosedSequence(sequenceType, Sequence.StartTag, Start + Sequence.StartTag.Length,
                         Calrivex.Lib.Expressions.Expression.Mid(Expression, Start + Sequence.StartTag.Length, 100), MyExpression));
                         }
                     }
@@ -790,7 +790,7 @@ namespace Calrivex.Lib.Expressions
                     }
                     p += 1;
                     if (p > Expression.Length && Level > 0) {
-                        DocumentRuleSet.Messages.Add((ParserMessage)new ErrorUnclosedSequence(sequenceType, Sequence.StartTag, Start,
+                        DocumentRuleSet.Messages.Add(new ErrorUnclosedSequence(sequenceType, Sequence.StartTag, Start,
                         Calrivex.Lib.Expressions.Expression.Mid(Expression, Start + Sequence.StartTag.Length, 100), MyExpression));
                     }
                 }
@@ -805,7 +805,7 @@ namespace Calrivex.Lib.Expressions
         /// </summary>
         public static Expression TryParse(Type t, string expressionText)
         {
-            ExpressionWithArguments ewa = new ExpressionWithArguments((DocumentRuleSet)new MDXDocumentRuleSet());
+            ExpressionWithArguments ewa = new ExpressionWithArguments(new MDXDocumentRuleSet());
             Rule r = new Rule(t.Name, false, -1, false);
             r.Add((Expression)Activator.CreateInstance(t));
             ewa.Rules.Add(r);

@@ -341,7 +341,7 @@ namespace Calrivex.Lib.Factory
                     {                        
                         foreach (MdxDesignElement td in SelectedElements)
                         {
-                            tmpInitElem = (MdxDesignElement)td;
+                            tmpInitElem = td;
                             // Every selected element adds its own WITH code, so members they
                             // depend on are declared before the new member that uses them.
                             tmpAllElements += ", " + tmpInitElem.Code + vbCrLf;
@@ -364,7 +364,7 @@ namespace Calrivex.Lib.Factory
                     {
                         foreach (MdxDesignElement td in SelectedElements)
                         {
-                            tmpInitElem = (MdxDesignElement)td;
+                            tmpInitElem = td;
                             tmpAllElements += "- " + tmpInitElem.Code + vbCrLf;
 
                             // extract WithCode from selected element so we can add it to the WithCode from Target element
@@ -385,7 +385,7 @@ namespace Calrivex.Lib.Factory
                     {
                         foreach (MdxDesignElement td in SelectedElements)
                         {
-                            tmpInitElem = (MdxDesignElement)td;
+                            tmpInitElem = td;
                             tmpAllElements += "+ " + tmpInitElem.Code + vbCrLf;
 
                             // extract WithCode from selected element so we can add it to the WithCode from Target element
@@ -405,7 +405,7 @@ namespace Calrivex.Lib.Factory
                     {
                         foreach (MdxDesignElement td in SelectedElements)
                         {
-                            tmpInitElem = (MdxDesignElement)td;
+                            tmpInitElem = td;
                             tmpAllElements += ", " + tmpInitElem.Code + vbCrLf;
 
                             // extract WithCode from selected element so we can add it to the WithCode from Target element
@@ -452,7 +452,7 @@ namespace Calrivex.Lib.Factory
                             SelectedElements = functionTemplate.ExtendedProperties.GetValue<MdxDesignCollection>("selected_elements");
                             foreach (MdxDesignElement td in SelectedElements)
                             {
-                                tmpInitElem = (MdxDesignElement)td;
+                                tmpInitElem = td;
                                 
                                 // extract WithCode from selected element so we can add it to the WithCode from Target element
 
@@ -578,7 +578,7 @@ namespace Calrivex.Lib.Factory
 
                     foreach (MdxDesignElement td in SelectedElements)
                     {
-                        tmpInitElem = (MdxDesignElement)td;
+                        tmpInitElem = td;
                         tmpAllElements += ", " + tmpInitElem.Code + vbCrLf;
 
                         // extract WithCode from selected element so we can add it to the WithCode from Target element
@@ -618,7 +618,7 @@ namespace Calrivex.Lib.Factory
                             SelectedElements = functionTemplate.ExtendedProperties.GetValue<MdxDesignCollection>("selected_elements");
                             foreach (MdxDesignElement td in SelectedElements)
                             {
-                                tmpInitElem = (MdxDesignElement)td;
+                                tmpInitElem = td;
 
                                 // extract WithCode from selected element so we can add it to the WithCode from Target element
 

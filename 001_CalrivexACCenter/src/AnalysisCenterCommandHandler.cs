@@ -67,12 +67,12 @@ namespace Calrivex.AC.Center
         {
           Report report2 = new Report(report1, !(report1.QueryCommand is ParameterizedMdx), false, false);
           report2.IsDashboardReport = false;
-          report2.QueryCommand = (IQueryCommand)new SimpleMdx(report1.QueryCommand.Code);
-          report2.Settings.SetValue("viewer.editor.visible", (object)true);
-          report2.Settings.SetValue("design.elements.allow", (object)false);
-          report2.Settings.SetValue("design.elements.visiable", (object)false);
-          report2.Settings.SetValue("design.editor.allow", (object)true);
-          report2.Settings.SetValue("design.editor.visiable", (object)true);
+          report2.QueryCommand = new SimpleMdx(report1.QueryCommand.Code);
+          report2.Settings.SetValue("viewer.editor.visible", true);
+          report2.Settings.SetValue("design.elements.allow", false);
+          report2.Settings.SetValue("design.elements.visiable", false);
+          report2.Settings.SetValue("design.editor.allow", true);
+          report2.Settings.SetValue("design.editor.visiable", true);
           report2.ReportType = ReportTypeEnum.Ad_Hoc;
 
           ac.ShowAnalysis(report2);
@@ -82,12 +82,12 @@ namespace Calrivex.AC.Center
         Report rep = new Report(report1, !(report1.QueryCommand is ParameterizedMdx), false, false);
         rep.ReportType = ReportTypeEnum.Ad_Hoc;
         rep.IsDashboardReport = false;
-        rep.QueryCommand = (IQueryCommand)new SimpleMdx(report1.QueryCommand.Code);
-        rep.Settings.SetValue("viewer.editor.visible", (object)true);
-        rep.Settings.SetValue("design.elements.allow", (object)false);
-        rep.Settings.SetValue("design.elements.visiable", (object)false);
-        rep.Settings.SetValue("design.editor.allow", (object)true);
-        rep.Settings.SetValue("design.editor.visiable", (object)true);
+        rep.QueryCommand = new SimpleMdx(report1.QueryCommand.Code);
+        rep.Settings.SetValue("viewer.editor.visible", true);
+        rep.Settings.SetValue("design.elements.allow", false);
+        rep.Settings.SetValue("design.elements.visiable", false);
+        rep.Settings.SetValue("design.editor.allow", true);
+        rep.Settings.SetValue("design.editor.visiable", true);
         rep.ReportType = ReportTypeEnum.Ad_Hoc;
 
         ac.ShowAnalysis(rep);
@@ -115,18 +115,18 @@ namespace Calrivex.AC.Center
           // by a new, empty GeneratedMdx.
           if (!(rep.QueryCommand is GeneratedMdx))
           {
-            report.QueryCommand = (IQueryCommand)new GeneratedMdx();
+            report.QueryCommand = new GeneratedMdx();
           }
           
-          report.Settings.SetValue("design.elements.allow", (object)true);
-          report.Settings.SetValue("design.elements.visiable", (object)true);
-          report.Settings.SetValue("design.editor.allow", (object)false);
-          report.Settings.SetValue("design.editor.visiable", (object)false);
+          report.Settings.SetValue("design.elements.allow", true);
+          report.Settings.SetValue("design.elements.visiable", true);
+          report.Settings.SetValue("design.editor.allow", false);
+          report.Settings.SetValue("design.editor.visiable", false);
           ac.ShowAnalysis(report);
           return true;
         }
         else
-          flag = ac.SetEditMode((IAnalysis) rep, designCommand.DesignerWindowState);
+          flag = ac.SetEditMode(rep, designCommand.DesignerWindowState);
       }
       return flag;
     }

@@ -409,9 +409,8 @@ namespace Calrivex.Lib.Expressions
                 // into an AsExpression, which becomes the current argument.
                 if (Argument.Value.ToLower() == "as")
                 {
-                    foreach (Expression e2 in this.Arguments)
+                    foreach (Expression e in this.Arguments)
                     {
-                        Expression e = (Expression)e2;
                         if (tmpMemberProperties != null)
                             tmpMemberProperties.OnArgument(e);
                         if (e is KeywordArgumentsExpression && e.Value.ToLower() == "as")
@@ -421,9 +420,8 @@ namespace Calrivex.Lib.Expressions
                         base.OnArgument(Argument);
                     else
                     {
-                        foreach (Expression e2 in tmpMemberProperties.Arguments)
+                        foreach (Expression e in tmpMemberProperties.Arguments)
                         {
-                            Expression e = (Expression)e2;
                             this.Arguments.Remove(e);
                         }
                         tmpMemberProperties.OnArgument(Argument);
@@ -603,9 +601,8 @@ namespace Calrivex.Lib.Expressions
                 AsExpression tmpMemberProperties = null;
                 if (Argument.Value.ToLower() == "as")
                 {
-                    foreach (Expression e2 in this.Arguments)
+                    foreach (Expression e in this.Arguments)
                     {
-                        Expression e = (Expression)e2;
                         if (tmpMemberProperties != null)
                             tmpMemberProperties.OnArgument(e);
                         if (e is KeywordArgumentsExpression && e.Value.ToLower() == "as" )
@@ -617,9 +614,8 @@ namespace Calrivex.Lib.Expressions
                     }
                     else
                     {
-                        foreach (Expression e2 in tmpMemberProperties.Arguments)
+                        foreach (Expression e in tmpMemberProperties.Arguments)
                         {
-                            Expression e = (Expression)e2;
                             this.Arguments.Remove(e);
                         }
                         tmpMemberProperties.OnArgument(Argument);

@@ -18,8 +18,8 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
             public string shi1_remark;
         }
 
-        private const int MAX_PREFERRED_LENGTH = -1;
-        private const int NERR_Success = 0;
+        internal const int MAX_PREFERRED_LENGTH = -1;
+        internal const int NERR_Success = 0;
 
         [DllImport("netapi32.dll", CharSet = CharSet.Unicode)]
         private static extern int NetShareEnum(string serverName, int level, out IntPtr bufPtr, int prefMaxLen, out int entriesRead, out int totalEntries, ref int resumeHandle);
@@ -86,7 +86,7 @@ namespace Calrivex.Lib.WinControls.Repository.Classes
             try
             {
                 int read, total;
-                if (NetServerEnum(null, 100, out buffer, -1, out read, out total, SV_TYPE_WORKSTATION | SV_TYPE_SERVER, null, IntPtr.Zero) != 0)
+                if (NetServerEnum(null, 100, out buffer, NetworkShares.MAX_PREFERRED_LENGTH, out read, out total, SV_TYPE_WORKSTATION | SV_TYPE_SERVER, null, IntPtr.Zero) != NetworkShares.NERR_Success)
                     return computers;
                 int size = Marshal.SizeOf(typeof(SERVER_INFO_100));
                 for (int i = 0; i < read; i++)

@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Calrivex.Lib;
@@ -15,19 +14,7 @@ namespace Calrivex.Tests.Services
     {
         static AnalysisDocument LoadChangedSales(string oldText, string newText)
         {
-            string text = File.ReadAllText(DataFile("Sales.dyndoc-cfg"));
-            Assert.That(text, Does.Contain(oldText));
-            string path = Path.Combine(Path.GetTempPath(), "Sales-" + System.Guid.NewGuid().ToString("N") + ".dyndoc-cfg");
-            File.WriteAllText(path, text.Replace(oldText, newText));
-            try
-            {
-                AnalysisProject project = new CubePlayerReportLoader().LoadDocumentFromFile(path);
-                return (AnalysisDocument)project.Single();
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            return LoadChangedSales(oldText, newText, path => (AnalysisDocument)new CubePlayerReportLoader().LoadDocumentFromFile(path).Single());
         }
 
         [Test]

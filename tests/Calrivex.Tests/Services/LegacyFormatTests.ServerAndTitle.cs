@@ -9,10 +9,10 @@ namespace Calrivex.Tests.Services
     public partial class LegacyFormatTests
     {
         /// <summary>
-        /// The sample dynamic document with one piece of its text replaced, loaded as the program
-        /// loads a CubePlayer file.
+        /// The sample dynamic document with one piece of its text replaced, handed to a loader as
+        /// a file.
         /// </summary>
-        static Report LoadVariant(string oldText, string newText)
+        static T LoadChangedSales<T>(string oldText, string newText, Func<string, T> load)
         {
             string text = File.ReadAllText(DataFile("Sales.dyndoc-cfg"));
             Assert.That(text, Does.Contain(oldText));
@@ -20,14 +20,25 @@ namespace Calrivex.Tests.Services
             File.WriteAllText(path, text.Replace(oldText, newText));
             try
             {
-                var docs = new CP2FormatLoader().Convert(path);
-                Assert.That(docs.Count, Is.EqualTo(1));
-                return (Report)docs[0];
+                return load(path);
             }
             finally
             {
                 File.Delete(path);
             }
+        }
+
+        /// <summary>
+        /// The changed sample loaded as the program loads a CubePlayer file.
+        /// </summary>
+        static Report LoadVariant(string oldText, string newText)
+        {
+            return LoadChangedSales(oldText, newText, path =>
+            {
+                var docs = new CP2FormatLoader().Convert(path);
+                Assert.That(docs.Count, Is.EqualTo(1));
+                return (Report)docs[0];
+            });
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ using NUnit.Framework;
 namespace Calrivex.Tests.Services
 {
     [TestFixture]
-    public class ReportSerializationTests
+    public partial class ReportSerializationTests
     {
         [Test]
         public void ReportSurvivesSaveAndLoad()

@@ -65,10 +65,10 @@ namespace Calrivex.Lib.CP3
             switch (strDirection)
             {
                 case "Horizontal":
-                    direction = LayoutOrientationEnum.Vertical;
+                    direction = LayoutOrientationEnum.Horizontal;
                     break;
                 case "Vertical":
-                    direction = LayoutOrientationEnum.Horizontal;
+                    direction = LayoutOrientationEnum.Vertical;
                     break;
             }
 

@@ -40,5 +40,18 @@ namespace Calrivex.Tests.Services
 
             Assert.That(board.Orientation, Is.EqualTo(direction));
         }
+
+        /// <summary>
+        /// A legacy dashboard without a LinkedParameters element loads with its panels and no
+        /// linked parameters.
+        /// </summary>
+        [Test]
+        public void LegacyDashboardWithoutLinkedParametersLoads()
+        {
+            DashBoard board = LoadLegacyDashboard("<LinkedParameters />", "");
+
+            Assert.That(board.Reports.Cast<Report>().Select(r => r.Name), Is.EqualTo(new[] { "Amount panel", "Quantity panel" }));
+            Assert.That(board.LinkedParameters, Is.Empty);
+        }
     }
 }

@@ -142,8 +142,9 @@ namespace Calrivex.Lib.CP3
 
             #region Linkages
             string nodePath = "LinkedParameters";
-            // Only the first LinkedParameters element is read, and the document must contain one.
-            XmlNode linkedParamsNode = rootNode.SelectNodes(nodePath)[0];
+            // Only the first LinkedParameters element is read. Without one the dashboard has no
+            // linkages, and an empty element stands in for it.
+            XmlNode linkedParamsNode = rootNode.SelectNodes(nodePath)[0] ?? rootNode.OwnerDocument.CreateElement(nodePath);
 
             XmlNodeList linkParamNodes = linkedParamsNode.SelectNodes("LinkedParameter");
 

@@ -220,13 +220,13 @@ namespace Calrivex.Lib.CP3
                 switch (this.TextAlign)
                 {
                     case System.Drawing.ContentAlignment.BottomRight:
-                        css += KeyString + ": right; vertical-align: top;";
+                        css += KeyString + ": right; vertical-align: bottom;";
                         break;
                     case System.Drawing.ContentAlignment.BottomLeft:
-                        css += KeyString + ": left; vertical-align: top;";
+                        css += KeyString + ": left; vertical-align: bottom;";
                         break;
                     case System.Drawing.ContentAlignment.BottomCenter:
-                        css += KeyString + ": center; vertical-align: top;";
+                        css += KeyString + ": center; vertical-align: bottom;";
                         break;
                     case System.Drawing.ContentAlignment.MiddleRight:
                         css += KeyString + ": right; vertical-align: middle;";
@@ -238,13 +238,13 @@ namespace Calrivex.Lib.CP3
                         css += KeyString + ": center; vertical-align: middle;";
                         break;
                     case System.Drawing.ContentAlignment.TopRight:
-                        css += KeyString + ": right; vertical-align: bottom;";
+                        css += KeyString + ": right; vertical-align: top;";
                         break;
                     case System.Drawing.ContentAlignment.TopLeft:
-                        css += KeyString + ": left; vertical-align: bottom;";
+                        css += KeyString + ": left; vertical-align: top;";
                         break;
                     case System.Drawing.ContentAlignment.TopCenter:
-                        css += KeyString + ": center; vertical-align: bottom;";
+                        css += KeyString + ": center; vertical-align: top;";
                         break;
                 }
                 return css;

@@ -25,7 +25,7 @@ namespace Calrivex.Tests.Services
     /// of C is empty.
     /// </summary>
     [TestFixture]
-    public class ExcelWriterTests
+    public partial class ExcelWriterTests
     {
         [OneTimeSetUp]
         public void StartEngine()

@@ -2811,7 +2811,10 @@ namespace Calrivex.Lib.CP3
                 }
             }
 
-            // If no grid matched, activeBook may still be null here.
+            // If no grid matched, an empty book is saved.
+            if (activeBook == null)
+                activeBook = application.Workbooks.Create(1);
+            activeBook.Version = version;
             activeBook.SaveAs(filePath, ExcelSaveType.SaveAsXLS);
         }
     }

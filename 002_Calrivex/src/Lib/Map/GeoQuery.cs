@@ -537,10 +537,12 @@ namespace Calrivex.Lib.Map
                         }
                         else
                         {
-                            // A new GeoMember is made for every occurrence here. The checks below
-                            // keep only the first one in the list, and later copies add their
-                            // column only to the discarded object.
-                            gMember = CreateGeoMember(mi);
+                            // Without a stored keyword, a repeated member reuses the existing
+                            // entry, so it collects all its columns.
+                            if (!this.Any(x => x.UniqueName == mi.UniqueName))
+                                gMember = CreateGeoMember(mi);
+                            else
+                                gMember = this.FirstOrDefault(x => x.UniqueName == mi.UniqueName);
                         }
 
                         if (gMember != null)

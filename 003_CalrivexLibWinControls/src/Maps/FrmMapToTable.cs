@@ -51,13 +51,13 @@ namespace Calrivex.Lib.WinControls.Maps
 
 
             // The table comes from the query's data source when it holds an OlapTable, otherwise
-            // from the report's own data; the cube is always read from the query structure, so a
-            // report without a data source fails here.
+            // from the report's own data; the cube likewise comes from the query's structure, or
+            // from the report's own when the query has no data source.
             if (((PlayerReport)r).Query.DataSource != null && ((PlayerReport)r).Query.DataSource.Data is OlapTable)
                 Table = ((PlayerReport)r).Query.DataSource.Data as OlapTable;
             else
                 Table = ((PlayerReport)r).data;
-            Cube = ((QueryStructure)((PlayerReport)r).Query.DataSource.DataStructure).Cube;
+            Cube = ((QueryStructure)(((PlayerReport)r).Query.DataSource != null ? ((PlayerReport)r).Query.DataSource.DataStructure : ((PlayerReport)r).DataStructure)).Cube;
             Query = ((PlayerReport)r).Query;
 
             // With cloneDocument true, all later changes go to a copy and the caller's report
@@ -452,7 +452,7 @@ namespace Calrivex.Lib.WinControls.Maps
             // Builds a comma separated path of ancestor captions ending with the member's own
             // caption, for example "France, Ile-de-France, Paris".
             IDataProvider provider = ((PlayerReport)r).Query.Provider;
-            Cube cube = ((QueryStructure)((PlayerReport)r).Query.DataSource.DataStructure).Cube;
+            Cube cube = ((QueryStructure)(((PlayerReport)r).Query.DataSource != null ? ((PlayerReport)r).Query.DataSource.DataStructure : ((PlayerReport)r).DataStructure)).Cube;
 
             //Get MemberElement
             OlapElementFactory elementFactory = new OlapElementFactory(provider, cube, OlapElementFactoryQueryTypeEnum.MembersOfLevel, m.LevelUniqueName);

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Map;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Mdx;
+using Calrivex.Lib.WinControls.Maps;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -30,6 +32,25 @@ namespace Calrivex.Tests.WinControls
             {
                 List<int> columns = Enumerable.Range(0, table.Columns.Count).Where(c => table.Rows[table.HeaderRowCount - 1].ItemArray[c] is MemberItem mi && mi.UniqueName == gm.UniqueName).ToList();
                 Assert.That(gm.GeoMemberTableLocation, Is.EquivalentTo(columns).And.Count.EqualTo(3), gm.Caption);
+            }
+        }
+
+        /// <summary>
+        /// The map members dialog opens for a report whose last run failed: its query has no
+        /// data source, so the table and the cube come from the report itself.
+        /// </summary>
+        [Test]
+        public void TheMapMembersDialogOpensForAReportWhoseQueryHasNoDataSource()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            report.Execute();
+            report.QueryCommand = new SimpleMdx("SELECT {[Measures].[Amount]} ON 0, {[Geography].[Geography].[Nowhere].Members} ON 1 FROM [Sales]");
+            Assert.That(() => report.Execute(), Throws.Exception);
+            Assert.That(report.Query.DataSource, Is.Null);
+            using (FrmMapToTable frm = new FrmMapToTable(report, false))
+            {
+                ListView hierarchies = WinControlsFixture.Find<ListView>(frm);
+                Assert.That(hierarchies.Items.Cast<ListViewItem>().Select(i => ((HierarchyItem)i.Tag).UniqueName), Does.Contain("[Geography].[Geography]"));
             }
         }
     }

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Map;
+using Calrivex.Lib.Olap.Data;
+using Calrivex.Lib.Olap.Mdx;
+using Calrivex.Lib.WinControls.Maps;
+using NUnit.Framework;
+
+namespace Calrivex.Tests.WinControls
+{
+    public partial class MapViewerControlTests
+    {
+        /// <summary>
+        /// Mapped again after a drill from countries to cities under the categories on columns,
+        /// each city (which has no keyword yet) keeps every column it heads, not only its first.
+        /// </summary>
+        [Test]
+        public void KeepsEveryColumnOfAMemberMappedWithoutAKeyword()
+        {
+            Report report = WinControlsFixture.Report("SELECT {[Geography].[Geography].[Country].Members} ON 0 FROM [Sales]");
+            report.Execute();
+            report.GeoQuery = new GeoQuery(report, "[Geography].[Geography]", null);
+            report.QueryCommand = new SimpleMdx("SELECT {[Product].[Categories].[Category].Members} * {[Geography].[Geography].[City].Members} ON 0 FROM [Sales]");
+            report.Execute();
+            report.GeoQuery.UpdateFromDataSource(report);
+
+            OlapTable table = (OlapTable)report.Data;
+            Assert.That(report.GeoQuery.Select(m => m.Caption), Is.SupersetOf(WinControlsFixture.KeysWithFacts("Geography", 1)));
+            foreach (GeoMember gm in report.GeoQuery)
+            {
+                List<int> columns = Enumerable.Range(0, table.Columns.Count).Where(c => table.Rows[table.HeaderRowCount - 1].ItemArray[c] is MemberItem mi && mi.UniqueName == gm.UniqueName).ToList();
+                Assert.That(gm.GeoMemberTableLocation, Is.EquivalentTo(columns).And.Count.EqualTo(3), gm.Caption);
+            }
+        }
+
+        /// <summary>
+        /// The map members dialog opens for a report whose last run failed: its query has no
+        /// data source, so the table and the cube come from the report itself.
+        /// </summary>
+        [Test]
+        public void TheMapMembersDialogOpensForAReportWhoseQueryHasNoDataSource()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            report.Execute();
+            report.QueryCommand = new SimpleMdx("SELECT {[Measures].[Amount]} ON 0, {[Geography].[Geography].[Nowhere].Members} ON 1 FROM [Sales]");
+            Assert.That(() => report.Execute(), Throws.Exception);
+            Assert.That(report.Query.DataSource, Is.Null);
+            using (FrmMapToTable frm = new FrmMapToTable(report, false))
+            {
+                ListView hierarchies = WinControlsFixture.Find<ListView>(frm);
+                Assert.That(hierarchies.Items.Cast<ListViewItem>().Select(i => ((HierarchyItem)i.Tag).UniqueName), Does.Contain("[Geography].[Geography]"));
+            }
+        }
+    }
+}

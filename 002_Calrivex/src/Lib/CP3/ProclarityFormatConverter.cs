@@ -543,7 +543,7 @@ namespace Calrivex.Lib.CP3
                                         , formats.ContainsKey(key) ? ",\r\nFORMAT_STRING = " + formats[key] : string.Empty
                                         , orders.ContainsKey(key) ? ",\r\nSOLVE_ORDER = " + orders[key] : string.Empty);
 
-                                    mdx.Replace(key, members[key].Key);
+                                    mdx = mdx.Replace(key, members[key].Key);
                                 }
                             }
                             // WITH is added only when a definition exists, so a command without

@@ -130,12 +130,12 @@ namespace Calrivex.Lib.Factory
         /// <returns></returns>
         public MdxDesignElement GenerateCrossJoin(IMdxDesignCollection axisElements, IMdxDesignCollection setElements, bool useNestedMethod)
         {
-            // Fewer than two hierarchies still produce a CrossJoin call, with an empty set
-            // standing in for the missing side(s).
+            // No hierarchy gives a CrossJoin of two empty sets, i.e. the empty set. A single
+            // hierarchy has nothing to join with, so its elements make up the set themselves.
             if (setElements.Hierarchies.Count == 0)
                 return new MdxDesignElement(MdxDesignElementTypeEnum.CubeRangeMember, "CrossJoin({}, {})");
             else if (setElements.Hierarchies.Count == 1)
-                return new MdxDesignElement(MdxDesignElementTypeEnum.CubeRangeMember, "CrossJoin({" + setElements[0].Code + "}, {})");
+                return new MdxDesignElement(MdxDesignElementTypeEnum.CubeRangeMember, "{" + GenerateSet(setElements).Code + "}");
             else if (useNestedMethod)
                 return GenerateCrossJoin_Nested(setElements);
             else

@@ -174,10 +174,14 @@ namespace Calrivex.Lib.Storage
 		/// <summary>
 		/// Execute sql statement
 		/// </summary>
-		/// <param name="sql">SQL statement</param>
+		/// <param name="sql">SQL statement, {0}, {1}... standing for the values (unquoted)</param>
+		/// <param name="args">Values, passed as parameters @p0, @p1...</param>
 		public void ExecuteNQSql(string sql,params object[] args)
 		{
-			ExecuteNQSql(String.Format(sql,args));
+			SqlConnection sqlConn=this.Connection();
+			SqlCommand sqlCmnd=Command(sql,sqlConn,args);
+			sqlCmnd.ExecuteNonQuery();
+			sqlConn.Close();
 		}
 
 		/// <summary>
@@ -195,21 +199,52 @@ namespace Calrivex.Lib.Storage
 		/// <summary>
 		/// Execute query on database 
 		/// </summary>
-		/// <param name="sql">SQL statement</param>
+		/// <param name="sql">SQL statement, {0}, {1}... standing for the values (unquoted)</param>
+		/// <param name="args">Values, passed as parameters @p0, @p1...</param>
 		/// <returns>A DataTable with returned values</returns>
 		public DataTable ExecuteQSql(string sql,params object[] args)
 		{
-			return ExecuteQSql(String.Format(sql,args));
+			DataTable dt=null;
+			try
+			{
+				SqlConnection sqlConn=this.Connection();
+				
+				SqlDataAdapter da=new SqlDataAdapter(Command(sql,sqlConn,args));
+				dt=new DataTable();
+				da.Fill(dt);
+				sqlConn.Close();
+			}
+			catch(Exception ex)
+			{
+				Utility.E(ex);
+			}
+			return dt;
 		}
 
         public object ExecuteSqlScalar(string sql, params object[] args)
         {
             SqlConnection sqlConn = this.Connection();
-            SqlCommand sqlCmnd = new SqlCommand(String.Format(sql, args), sqlConn);
+            SqlCommand sqlCmnd = Command(sql, sqlConn, args);
             object res=sqlCmnd.ExecuteScalar();
             sqlConn.Close();
             return res;
         }
+
+		/// <summary>
+		/// Command whose text has the placeholders {0}, {1}... turned into the parameters @p0, @p1... holding args
+		/// </summary>
+		private static SqlCommand Command(string sql,SqlConnection sqlConn,object[] args)
+		{
+			SqlCommand sqlCmnd=new SqlCommand(null,sqlConn);
+			string[] names=new string[args.Length];
+			for (int i=0;i<args.Length;i++)
+			{
+				names[i]="@p"+i;
+				sqlCmnd.Parameters.Add(new SqlParameter(names[i],args[i]??DBNull.Value));
+			}
+			sqlCmnd.CommandText=String.Format(sql,names);
+			return sqlCmnd;
+		}
 
 		/// <summary>
 		/// Execute custom stored procedure with provided paramenters

@@ -33,9 +33,20 @@ namespace Calrivex.Merlin
         {
         }
 
+        /// <summary>
+        /// A listed item: its id is the one NeoRepo.IdLink holds for the listed path, so a type
+        /// whose computed path is empty still keeps one id of its own across listings.
+        /// </summary>
         public Node(string cap, NodeType typ, Node parent, string pth)
-            : this(cap, typ, parent, Guid.NewGuid(),pth)
+            : this(cap, typ, parent, IdOf(pth),pth)
         {
+        }
+
+        private static Guid IdOf(string pth)
+        {
+            if (!NeoRepo.IdLink.ContainsKey(pth))
+                NeoRepo.IdLink.Add(pth, Guid.NewGuid());
+            return NeoRepo.IdLink[pth];
         }
 
         #region New Properties
@@ -71,14 +82,15 @@ namespace Calrivex.Merlin
                 // "Reports\Sales.analysis" for Analysis and "Reports\Sales\" for a Folder.
                 Path = System.IO.Path.Combine(parent.Path, cap + (string.IsNullOrEmpty(extension) ? separator : extension));
                 // Types without an extension, other than folder-like ones, end with the separator
-                // and get an empty path. The five-argument constructor then substitutes its own.
+                // and get an empty path. They keep the given id, and the five-argument constructor
+                // then substitutes its own path.
                 if (Path.EndsWith(separator) && typ != NodeType.SharedRoot && typ != NodeType.Folder && typ != NodeType.Root)
                     Path = string.Empty;
             }
-            // Root nodes, nodes without a parent and nodes under an SQL source keep the given id.
-            // Other nodes take their id from NeoRepo.IdLink keyed by path, so the first id
-            // registered for a path wins and later ids are ignored.
-            if (typ == NodeType.Root || parent == null || parent.Source!=null && parent.Source is SqlDbSource)
+            // Root nodes, nodes without a parent or a path and nodes under an SQL source keep the
+            // given id. Other nodes take their id from NeoRepo.IdLink keyed by path, so the first
+            // id registered for a path wins and later ids are ignored.
+            if (typ == NodeType.Root || parent == null || Path.Length == 0 || parent.Source!=null && parent.Source is SqlDbSource)
             {
                 identifier = id;
             }
@@ -363,8 +375,8 @@ namespace Calrivex.Merlin
         }
 
         /// <summary>
-        /// The new node's identifier is already resolved from the constructor's path, so replacing
-        /// Path below does not change it.
+        /// The new node's identifier is already settled by the constructor, so replacing Path below
+        /// does not change it.
         /// </summary>
         public Boolean CreateWithString(string caption, string content, NodeType type)
         {

@@ -26,15 +26,17 @@ namespace Calrivex.Orion.Objects.Processing.Engine{
             if (r.Putanja == null){
                 oPropertyValue = target;
             } else{
-                oPropertyValue = Poly.GetPropertyValue(target, r.Putanja);
+                oPropertyValue = Poly.GetPropertyValue(target, r.Putanje);
             }
 
             // A null property value is processed as "".
             oPropertyValueStr = oPropertyValue == null ? "" : oPropertyValue.ToString();
             String processed = r.ExecutionRule.Execute(oPropertyValueStr);
-            // The result is written back through the same path; with a null path the setter
-            // receives the target itself.
-            Poly.SetValue(target, r.Putanja, processed);
+            // The result is written back through the same path. A null path names the target
+            // itself, which cannot be replaced from here, so nothing is written and the rule
+            // reports false.
+            if (r.Putanja == null) return false;
+            Poly.SetValue(target, r.Putanje, processed);
             return true;
         }
     }

@@ -136,6 +136,8 @@ namespace Calrivex.MdxDesigner
 				mitbDesign.Enabled = isReportSelected;
 				tbDuplicate.Enabled = isReportSelected;
 				tbNewWindow.Enabled = isReportSelected;
+				tbUndo.Enabled = isReportSelected;
+				tbRedo.Enabled = isReportSelected;
 
 				tbConfigureAnalysis.Enabled = isReportSelected;
 				mitbConfigureAnalysis.Enabled = isReportSelected;

@@ -355,11 +355,11 @@ namespace Calrivex.MdxDesigner
 
                         // Stacking cannot be combined with min/max/avg lines, a trend, or
                         // trend-as-points. It is disabled when any of these is active.
-                        if (tbChartMin.Pressed || tbChartMax.Pressed || tbChartAvg.Pressed || chartSettings.GetValue<bool>("ShowTrend") || chartSettings.GetValue<bool>("TrendStacked"))
+                        if (tbChartMin.Checked || tbChartMax.Checked || tbChartAvg.Checked || chartSettings.GetValue<bool>("ShowTrend") || chartSettings.GetValue<bool>("TrendStacked"))
                             tbChartStacked.Enabled = false;
                         else
                             tbChartStacked.Enabled = true;
-                        if (tbChartMin.Pressed || tbChartMax.Pressed || tbChartAvg.Pressed || chartSettings.GetValue<bool>("ShowTrend") || chartSettings.GetValue<bool>("TrendStacked"))
+                        if (tbChartMin.Checked || tbChartMax.Checked || tbChartAvg.Checked || chartSettings.GetValue<bool>("ShowTrend") || chartSettings.GetValue<bool>("TrendStacked"))
                             mitbChartStacked.Enabled = false;
                         else
                             mitbChartStacked.Enabled = true;

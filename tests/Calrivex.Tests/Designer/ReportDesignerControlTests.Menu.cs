@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using Calrivex.Lib.CP3;
 using NUnit.Framework;
 
@@ -23,6 +24,22 @@ namespace Calrivex.Tests.Designer
 
             Assert.That(Item("tbUndo").Enabled, Is.False);
             Assert.That(Item("tbRedo").Enabled, Is.False);
+        }
+
+        /// <summary>
+        /// A chart with its minimum line shown: the chart menu's Stacked item is disabled, since
+        /// stacking does not go with the minimum, average and maximum lines.
+        /// </summary>
+        [Test]
+        public void StackedMenuItemIsDisabledWhileTheMinimumLineIsShown()
+        {
+            NewAnalysis();
+            Item("tbChartLine").PerformClick();
+
+            Item("mitbChartMin").PerformClick();
+
+            Assert.That(((ToolStripMenuItem)Item("mitbChartMin")).Checked, Is.True);
+            Assert.That(Item("mitbChartStacked").Enabled, Is.False);
         }
     }
 }

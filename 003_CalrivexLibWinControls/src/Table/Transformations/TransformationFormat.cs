@@ -9,7 +9,7 @@ using Calrivex.Lib.Olap.Structure;
 namespace Calrivex.Lib.WinControls.Table.Transformations
 {
     /// <summary>
-    /// Formats are computed once per instance and kept in MeasureFormats, so a serialized copy
+    /// Formats are computed at each application and kept in MeasureFormats, so a serialized copy
     /// carries them while the grid and structure references are dropped.
     /// </summary>
     [Serializable]
@@ -20,10 +20,13 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
         [NonSerialized]
         IOlapStructure structure;
         /// <summary>
-        /// Keyed by measure unique name. Stays null until the first ApplyFormats, which fills it
-        /// for the formatting mode in effect at that time; later mode changes do not rebuild it.
+        /// Keyed by measure unique name. Each ApplyFormats builds it anew for the formatting mode
+        /// and measures in effect at that time, unless a transformation set its own list (percent,
+        /// rank...), which is applied as it is.
         /// </summary>
         internal SortedList<string, string> MeasureFormats = null;
+        /// <summary>The list ApplyFormats built last, told apart from one a transformation set.</summary>
+        SortedList<string, string> builtFormats = null;
         
         public void Reset() { }
 
@@ -90,11 +93,12 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
             int i = 0;
             bool serverFormated = (valueFormating == ValueFormatingEnum.Server);
             
-            // Only the first call builds the list, and adding a duplicate unique name would throw,
-            // so the list relies on measure names being unique.
-            if (MeasureFormats == null)
+            // Unless a transformation set its own list, the list is built at every call, so a changed
+            // mode or a new measure is followed. Adding a duplicate unique name would throw, so the
+            // list relies on measure names being unique.
+            if (MeasureFormats == null || MeasureFormats == builtFormats)
             {
-                MeasureFormats = new SortedList<string, string>();
+                MeasureFormats = builtFormats = new SortedList<string, string>();
                 Measure measure;
 
                 switch (valueFormating)
@@ -162,7 +166,7 @@ namespace Calrivex.Lib.WinControls.Table.Transformations
                 // - Two or more measures.
                 Dictionary<string, MeasureMapRecord>.Enumerator mmEnumerator = structure.MeasureMap.GetEnumerator();
                 // Indexing MeasureFormats by key throws if the measure map names a measure that
-                // was not present when the list was first built.
+                // a transformation's own list lacks.
                 if (structure.Measures.MeasuresLocation == MeasureLocationEnum.Rows)
                     while (mmEnumerator.MoveNext())
                     {

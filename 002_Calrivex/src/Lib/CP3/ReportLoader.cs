@@ -50,7 +50,7 @@ namespace Calrivex.Lib.CP3
 					{
 						var buffer = Convert.FromBase64String(upgrade);
 						var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-						formatter.Binder = new Lib.Core.GenericDeserializationBinder();
+						formatter.Binder = new Lib.Core.DocumentDeserializationBinder();
 						var ms = new System.IO.MemoryStream(buffer);
 						converted = (GenericConfiguration)formatter.Deserialize(ms);
 					}

@@ -603,7 +603,7 @@ namespace Calrivex.Lib.Factory
         {
 
             IFormatter bf = new BinaryFormatter();
-            bf.Binder = new GenericDeserializationBinder();
+            bf.Binder = new DocumentDeserializationBinder();
 
             IAnalysis analysis = (IAnalysis)Poly.DeserializeObject(bf, data);
 

@@ -320,7 +320,7 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
             try
             {
                 var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                formatter.Binder = new GenericDeserializationBinder();
+                formatter.Binder = new DocumentDeserializationBinder();
                 using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(data)))
                     return (GenericConfiguration)formatter.Deserialize(ms);
             }

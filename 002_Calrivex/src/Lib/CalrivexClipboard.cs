@@ -81,11 +81,8 @@ namespace Calrivex.Lib
             {
                 CalrivexClipboard.Items.RemoveAll(x => x.GetType() == o.GetType());
             }
+            // Items stay in the order they were copied, so Last() is the most recent item.
             CalrivexClipboard.Items.Add(Clone(o));
-            // After sorting by type name, Last() returns the most recent item of a type but not of
-            // the whole list.
-            CalrivexClipboard.Items.Sort(delegate (object a, object b)
-            { return a.GetType().FullName.CompareTo(b.GetType().FullName); });
         }
 
 

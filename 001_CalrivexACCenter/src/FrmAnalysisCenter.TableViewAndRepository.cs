@@ -45,24 +45,24 @@ namespace Calrivex.AC.Center
             ribbon.UseWaitCursor = true;
             rep.BeginInit();
             
-            // "None" takes tables out of the view: TableAndGraph becomes Table, and any other
-            // mode becomes Graph.
+            // "None" takes tables out of the view: TableAndGraph, like any other mode, becomes
+            // Graph.
             if (rbtSender == this.rbTableViewNone)
             {
                 if (rep.Mode == VisualizationModeEnum.TableAndGraph)
-                    rep.Mode = VisualizationModeEnum.Table;
+                    rep.Mode = VisualizationModeEnum.Graph;
                 else
                     rep.Mode = VisualizationModeEnum.Graph;
 
             }
             else
             {
-                // Any other button keeps tables in view: Table becomes TableAndGraph,
-                // TableAndGraph is left as is, and any other mode becomes Graph.
+                // Any other button shows tables: Table, Graph and any other mode become
+                // TableAndGraph, and TableAndGraph is left as is.
                 if (rep.Mode == VisualizationModeEnum.Table)
                     rep.Mode = VisualizationModeEnum.TableAndGraph;
                 else if (rep.Mode != VisualizationModeEnum.TableAndGraph)
-                    rep.Mode = VisualizationModeEnum.Graph;
+                    rep.Mode = VisualizationModeEnum.TableAndGraph;
 
             }
 

@@ -415,15 +415,15 @@ namespace Calrivex.AC.Center
             }
             else if (rbname == "rbtableviewnone")
             {
-                // Choosing no table view keeps a combined view and shows every other report's
-                // table alone.
+                // Choosing no table view takes the table out: a combined view, like any other,
+                // shows the chart alone.
                 if (a.Mode == VisualizationModeEnum.TableAndGraph)
                 {
-                    a.Mode = VisualizationModeEnum.TableAndGraph;
+                    a.Mode = VisualizationModeEnum.Graph;
                 }
                 else
                 {
-                    a.Mode = VisualizationModeEnum.Table;
+                    a.Mode = VisualizationModeEnum.Graph;
                 }
                 
             }

@@ -136,6 +136,26 @@ namespace Calrivex.Tests.App
             }
         }
 
+        /// <summary>
+        /// Table › None takes the table out of the view: a report showing its chart and table
+        /// shows the chart alone, and so does one showing only its chart.
+        /// </summary>
+        [Test, Timeout(120000)]
+        public void TableViewNoneShowsTheChartAlone()
+        {
+            RepositoryExplorerControl explorer = Field<RepositoryExplorerControl>("repositoryExplorerControl1");
+            Report saved = WinControls.WinControlsFixture.Report(Mdx);
+            saved.Name = saved.Caption = "Chart and table";
+            saved.Mode = Calrivex.Lib.Core.VisualizationModeEnum.TableAndGraph;
+            Assert.That(explorer.NeoRepository.Create(saved.Name, saved, explorer.NeoRepository.Settings.Single()), Is.True);
+            Report report = OpenReport("Chart and table", null);
+            Assert.That(report.Mode, Is.EqualTo(Calrivex.Lib.Core.VisualizationModeEnum.TableAndGraph));
+            Click("rbTableViewNone");
+            Assert.That(report.Mode, Is.EqualTo(Calrivex.Lib.Core.VisualizationModeEnum.Graph));
+            Click("rbTableViewNone1");
+            Assert.That(report.Mode, Is.EqualTo(Calrivex.Lib.Core.VisualizationModeEnum.Graph));
+        }
+
         private static int RowOf(OlapTableControl grid, string caption)
         {
             for (int r = grid.RowsDataFirst; r < grid.RowsDataLast; r++)

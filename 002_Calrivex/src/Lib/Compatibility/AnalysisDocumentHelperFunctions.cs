@@ -140,10 +140,10 @@ namespace Calrivex.Lib.Compatibility
         public static System.Drawing.Font ToDrawingFont(this SimpleFont font)
         {
             System.Drawing.FontStyle fStyle = System.Drawing.FontStyle.Regular;
-            // Bold is set only when the weight string equals the WPF Bold name. Italic is taken
-            // from the FontStretch string compared to the WPF Italic name.
+            // Bold is set only when the weight string equals the WPF Bold name, Italic only when
+            // the style string equals the WPF Italic name.
             if (font.FontWeight == System.Windows.FontWeights.Bold.ToString()) fStyle |= System.Drawing.FontStyle.Bold;
-            if (font.FontStretch == System.Windows.FontStyles.Italic.ToString()) fStyle |= System.Drawing.FontStyle.Italic;
+            if (font.FontStyle == System.Windows.FontStyles.Italic.ToString()) fStyle |= System.Drawing.FontStyle.Italic;
             return new System.Drawing.Font(new System.Drawing.FontFamily(font.FontFamily), (float)font.FontSize, fStyle);
         }
 

@@ -216,19 +216,19 @@ namespace Calrivex.Lib.Compatibility
             return tt;
         }
 
-        public static void FromString(this System.Windows.FontWeight fontWeight, string stringWeight)
+        public static void FromString(this ref System.Windows.FontWeight fontWeight, string stringWeight)
         {
             System.Windows.FontWeightConverter fwc = new System.Windows.FontWeightConverter();
             fontWeight = (System.Windows.FontWeight)fwc.ConvertFromString(stringWeight);
         }
 
-        public static void FromString(this System.Windows.FontStyle fontStyle, string stringStyle)
+        public static void FromString(this ref System.Windows.FontStyle fontStyle, string stringStyle)
         {
             System.Windows.FontStyleConverter fsc = new System.Windows.FontStyleConverter();
             fontStyle = (System.Windows.FontStyle)fsc.ConvertFromString(stringStyle);
         }
 
-        public static void FromString(this System.Windows.FontStretch fontStretch, string stringStretch)
+        public static void FromString(this ref System.Windows.FontStretch fontStretch, string stringStretch)
         {
             System.Windows.FontStretchConverter fsc = new System.Windows.FontStretchConverter();
             fontStretch = (System.Windows.FontStretch)fsc.ConvertFromString(stringStretch);

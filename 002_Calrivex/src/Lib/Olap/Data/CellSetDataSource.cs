@@ -26,8 +26,8 @@ namespace Calrivex.Lib.Olap.Data
 
         #region Constructor
         /// <summary>
-        /// Runs the conversion immediately; any exception is swallowed, so a failed conversion
-        /// leaves dataTable at whatever the base class holds rather than failing construction.
+        /// Runs the conversion immediately; a failed conversion is thrown to the caller, as the
+        /// XMLA source's error is, instead of leaving the source without its table.
         /// </summary>
         public CellSetDataSource(CellSet cellSet, IMDXConnection connection, IMDX mdx)
         {
@@ -42,7 +42,7 @@ namespace Calrivex.Lib.Olap.Data
             }
             catch (Exception)
             {
-
+                throw;
             }
             hpc.Stop();
         }

@@ -140,10 +140,10 @@ namespace Calrivex.Lib.Compatibility
         public static System.Drawing.Font ToDrawingFont(this SimpleFont font)
         {
             System.Drawing.FontStyle fStyle = System.Drawing.FontStyle.Regular;
-            // Bold is set only when the weight string equals the WPF Bold name. Italic is taken
-            // from the FontStretch string compared to the WPF Italic name.
+            // Bold is set only when the weight string equals the WPF Bold name, Italic only when
+            // the style string equals the WPF Italic name.
             if (font.FontWeight == System.Windows.FontWeights.Bold.ToString()) fStyle |= System.Drawing.FontStyle.Bold;
-            if (font.FontStretch == System.Windows.FontStyles.Italic.ToString()) fStyle |= System.Drawing.FontStyle.Italic;
+            if (font.FontStyle == System.Windows.FontStyles.Italic.ToString()) fStyle |= System.Drawing.FontStyle.Italic;
             return new System.Drawing.Font(new System.Drawing.FontFamily(font.FontFamily), (float)font.FontSize, fStyle);
         }
 
@@ -216,19 +216,19 @@ namespace Calrivex.Lib.Compatibility
             return tt;
         }
 
-        public static void FromString(this System.Windows.FontWeight fontWeight, string stringWeight)
+        public static void FromString(this ref System.Windows.FontWeight fontWeight, string stringWeight)
         {
             System.Windows.FontWeightConverter fwc = new System.Windows.FontWeightConverter();
             fontWeight = (System.Windows.FontWeight)fwc.ConvertFromString(stringWeight);
         }
 
-        public static void FromString(this System.Windows.FontStyle fontStyle, string stringStyle)
+        public static void FromString(this ref System.Windows.FontStyle fontStyle, string stringStyle)
         {
             System.Windows.FontStyleConverter fsc = new System.Windows.FontStyleConverter();
             fontStyle = (System.Windows.FontStyle)fsc.ConvertFromString(stringStyle);
         }
 
-        public static void FromString(this System.Windows.FontStretch fontStretch, string stringStretch)
+        public static void FromString(this ref System.Windows.FontStretch fontStretch, string stringStretch)
         {
             System.Windows.FontStretchConverter fsc = new System.Windows.FontStretchConverter();
             fontStretch = (System.Windows.FontStretch)fsc.ConvertFromString(stringStretch);

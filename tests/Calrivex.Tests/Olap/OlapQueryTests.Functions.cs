@@ -141,6 +141,31 @@ namespace Calrivex.Tests.Olap
             Assert.That(table.GetValueAt(1, 0).DoubleValue, Is.EqualTo(AmountUnder("Berlin")).Within(1e-6));
         }
 
+        /// <summary>
+        /// Countries alone on rows, Axis Best N (2) on Amount built again with its set, as the
+        /// Manage MDX Functions dialog does when a function is edited: the function's MDX gives the
+        /// two best countries.
+        /// </summary>
+        [Test, Timeout(60000)]
+        public void FunctionOnTheSetOfOneHierarchyGivesItsRows()
+        {
+            Report report = NewAnalysis(OlapServerFixture.AdomdData());
+            Cube cube = new CubeFactory().CreateCube(report.Query.Connection);
+            MdxStructure layout = ((GeneratedMdx)report.Query.QueryCommand).Structure;
+            Measure amount = cube.Measures["[Measures].[Amount]"];
+            layout.Axis0.Add(new MdxDesignElement(amount));
+            layout.Axis1.Add(new MdxDesignElement(Element(cube, Country)));
+            Hierarchy geography = layout.Axis1[0].Hierarchy;
+            MdxDesignCollection tuple = new MdxDesignCollection();
+            tuple.Add(new MdxDesignElement(amount));
+            MdxDesignElement fx = new MdxFactory(geography).GenerateFunction(true, MdxDesignElementTypeEnum.AxisBestN, layout.Axis1, tuple, 2m, "BDESC", "=", geography.UniqueName, null, null);
+
+            OlapTable table = (OlapTable)report.Query.Connection.Execute(new SimpleMdx("SELECT {[Measures].[Amount]} ON 0, " + fx.Code + " ON 1 FROM [Sales]")).Data;
+
+            Assert.That(Enumerable.Range(0, table.DataRowCount).Select(r => OlapServerFixture.Key(((MemberItem)table.Rows[table.HeaderRowCount + r][0]).UniqueName)),
+                Is.EqualTo(new[] { "Croatia", "France" }), fx.Code);
+        }
+
         private static IEnumerable<TestCaseData> MeasureFunctions()
         {
             // the function on Amount and its figure in month i (0 to 7: 2023-01 to 2024-04) of the

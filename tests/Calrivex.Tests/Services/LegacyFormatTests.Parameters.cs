@@ -14,7 +14,7 @@ namespace Calrivex.Tests.Services
     {
         static AnalysisDocument LoadChangedSales(string oldText, string newText)
         {
-            return LoadChangedSales(oldText, newText, path => (AnalysisDocument)new CubePlayerReportLoader().LoadDocumentFromFile(path).Single());
+            return LoadChangedSample("Sales.dyndoc-cfg", oldText, newText, path => (AnalysisDocument)new CubePlayerReportLoader().LoadDocumentFromFile(path).Single());
         }
 
         [Test]

@@ -9,14 +9,13 @@ namespace Calrivex.Tests.Services
     public partial class LegacyFormatTests
     {
         /// <summary>
-        /// The sample dynamic document with one piece of its text replaced, handed to a loader as
-        /// a file.
+        /// A sample document with one piece of its text replaced, handed to a loader as a file.
         /// </summary>
-        static T LoadChangedSales<T>(string oldText, string newText, Func<string, T> load)
+        static T LoadChangedSample<T>(string sample, string oldText, string newText, Func<string, T> load)
         {
-            string text = File.ReadAllText(DataFile("Sales.dyndoc-cfg"));
+            string text = File.ReadAllText(DataFile(sample));
             Assert.That(text, Does.Contain(oldText));
-            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".dyndoc-cfg");
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + Path.GetExtension(sample));
             File.WriteAllText(path, text.Replace(oldText, newText));
             try
             {
@@ -29,11 +28,11 @@ namespace Calrivex.Tests.Services
         }
 
         /// <summary>
-        /// The changed sample loaded as the program loads a CubePlayer file.
+        /// The changed sample dynamic document loaded as the program loads a CubePlayer file.
         /// </summary>
         static Report LoadVariant(string oldText, string newText)
         {
-            return LoadChangedSales(oldText, newText, path =>
+            return LoadChangedSample("Sales.dyndoc-cfg", oldText, newText, path =>
             {
                 var docs = new CP2FormatLoader().Convert(path);
                 Assert.That(docs.Count, Is.EqualTo(1));

@@ -15,7 +15,7 @@ using NUnit.Framework;
 namespace Calrivex.Tests.Services
 {
     [TestFixture]
-    public partial class ReportSerializationTests
+    public class ReportSerializationTests
     {
         [Test]
         public void ReportSurvivesSaveAndLoad()

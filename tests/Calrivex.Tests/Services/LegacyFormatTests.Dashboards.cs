@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Layout;
@@ -7,26 +5,14 @@ using NUnit.Framework;
 
 namespace Calrivex.Tests.Services
 {
-    public partial class ReportSerializationTests
+    public partial class LegacyFormatTests
     {
         /// <summary>
-        /// The legacy dashboard sample with one piece of its text replaced, loaded as the program
-        /// loads a dashboard file.
+        /// The changed sample dashboard loaded as the program loads a dashboard file.
         /// </summary>
-        static DashBoard LoadLegacyDashboard(string oldText, string newText)
+        static DashBoard LoadChangedDashboard(string oldText, string newText)
         {
-            string text = File.ReadAllText(Path.Combine(TestContext.CurrentContext.TestDirectory, "Services", "Data", "Legacy dashboard.dashboard-cfg"));
-            Assert.That(text, Does.Contain(oldText));
-            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".dashboard-cfg");
-            File.WriteAllText(path, text.Replace(oldText, newText));
-            try
-            {
-                return (DashBoard)new CP2FormatLoader().Convert(path).Single();
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            return LoadChangedSample("Legacy dashboard.dashboard-cfg", oldText, newText, path => (DashBoard)new CP2FormatLoader().Convert(path).Single());
         }
 
         /// <summary>
@@ -36,7 +22,7 @@ namespace Calrivex.Tests.Services
         [TestCase(LayoutOrientationEnum.Vertical)]
         public void LegacyDashboardKeepsItsDirection(LayoutOrientationEnum direction)
         {
-            DashBoard board = LoadLegacyDashboard("Direction=\"Horizontal\"", "Direction=\"" + direction + "\"");
+            DashBoard board = LoadChangedDashboard("Direction=\"Horizontal\"", "Direction=\"" + direction + "\"");
 
             Assert.That(board.Orientation, Is.EqualTo(direction));
         }
@@ -48,7 +34,7 @@ namespace Calrivex.Tests.Services
         [Test]
         public void LegacyDashboardWithoutLinkedParametersLoads()
         {
-            DashBoard board = LoadLegacyDashboard("<LinkedParameters />", "");
+            DashBoard board = LoadChangedDashboard("<LinkedParameters />", "");
 
             Assert.That(board.Reports.Cast<Report>().Select(r => r.Name), Is.EqualTo(new[] { "Amount panel", "Quantity panel" }));
             Assert.That(board.LinkedParameters, Is.Empty);

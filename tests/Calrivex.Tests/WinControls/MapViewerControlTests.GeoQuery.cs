@@ -1,11 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
+using Calrivex.Lib.Factory;
 using Calrivex.Lib.Map;
+using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Mdx;
 using Calrivex.Lib.WinControls.Maps;
+using Calrivex.XmlSerialization;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.WinControls
@@ -32,6 +38,32 @@ namespace Calrivex.Tests.WinControls
             {
                 List<int> columns = Enumerable.Range(0, table.Columns.Count).Where(c => table.Rows[table.HeaderRowCount - 1].ItemArray[c] is MemberItem mi && mi.UniqueName == gm.UniqueName).ToList();
                 Assert.That(gm.GeoMemberTableLocation, Is.EquivalentTo(columns).And.Count.EqualTo(3), gm.Caption);
+            }
+        }
+
+        /// <summary>
+        /// A map set to the user's own colour ranges (0 ranges) is saved and opened again with
+        /// them, not with 3 ranges.
+        /// </summary>
+        [Test]
+        public void KeepsTheUserColourRangesThroughSaveAndLoad()
+        {
+            Report report = WinControlsFixture.Report(Mdx);
+            report.Execute();
+            report.GeoQuery = new GeoQuery(report, "[Geography].[Geography]", null);
+            report.GeoQuery.PoligonsColorizeRanges = 0;
+            report.GeoQuery.PoligonsColorizeUserRanges.Add("Low", 100);
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".designer");
+            try
+            {
+                new Serializer().Serialize(report, path);
+                GeoQuery back = ((Report)new DocumentFactory().LoadFromFile(new DocumentLocation(path, LocationTypeEnum.Disk))).GeoQuery;
+                Assert.That(back.PoligonsColorizeRanges, Is.EqualTo(0));
+                Assert.That(back.PoligonsColorizeUserRanges["Low"], Is.EqualTo(100));
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
 

@@ -1186,14 +1186,11 @@ namespace Calrivex.Lib.Map
         {
             get
             {
-                // A stored 0 means user ranges, yet the getter reports 3. A caller cannot tell
-                // user mode from this value and needs the field's real state.
-                if (poligonsColorizeRanges == 0) return 3;
-                else return poligonsColorizeRanges;
+                return poligonsColorizeRanges;
             }
             set
             {
-                // Any value other than 0 is stored and reported unchanged.
+                // Every value, 0 included, is stored and reported unchanged.
                 poligonsColorizeRanges = value;
                 // The event name is lower-case here, unlike the property name; listeners must
                 // match this exact string.

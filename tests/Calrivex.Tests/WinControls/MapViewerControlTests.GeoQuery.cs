@@ -10,6 +10,7 @@ using Calrivex.Lib.Map;
 using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.Olap.Mdx;
+using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Maps;
 using Calrivex.XmlSerialization;
 using NUnit.Framework;
@@ -39,6 +40,21 @@ namespace Calrivex.Tests.WinControls
                 List<int> columns = Enumerable.Range(0, table.Columns.Count).Where(c => table.Rows[table.HeaderRowCount - 1].ItemArray[c] is MemberItem mi && mi.UniqueName == gm.UniqueName).ToList();
                 Assert.That(gm.GeoMemberTableLocation, Is.EquivalentTo(columns).And.Count.EqualTo(3), gm.Caption);
             }
+        }
+
+        /// <summary>
+        /// Mapped with country and state/province levels (here the cities) and no keywords yet, a
+        /// calculated member under a country has no parent among the country's children: it gets
+        /// a keyword without a country, and the others keep theirs.
+        /// </summary>
+        [Test]
+        public void MapsAMemberWithNoParentOnTheCountryLevel()
+        {
+            Report report = WinControlsFixture.Report("WITH MEMBER [Geography].[Geography].[Country].&[Germany].[Rest] AS 1 SELECT {[Measures].[Amount]} ON 0, {[Geography].[Geography].[City].&[Berlin], [Geography].[Geography].[Country].&[Germany].[Rest]} ON 1 FROM [Sales]");
+            report.Execute();
+            Hierarchy geography = ((QueryStructure)report.DataStructure).Cube.Dimensions.SelectMany(d => d.Hierarchies).Single(h => h.UniqueName == "[Geography].[Geography]");
+            GeoQuery geo = new GeoQuery(report, "[Geography].[Geography]", new List<MemberGeoInfo>(), geography.Levels.Single(l => l.Name == "Country"), geography.Levels.Single(l => l.Name == "City"));
+            Assert.That(geo.Select(m => m.ElementQuery), Is.EquivalentTo(new[] { "Germany,Berlin", ",Rest" }));
         }
 
         /// <summary>

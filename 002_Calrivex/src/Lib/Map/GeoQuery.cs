@@ -715,6 +715,9 @@ namespace Calrivex.Lib.Map
                                 // Each parent found becomes the child for the next, higher level,
                                 // so the walk goes up one level at a time.
                                 Olap.Structure.Member res = this.FindParent(parent, level.UniqueName) as Olap.Structure.Member;
+                                // No parent on this level (a ragged hierarchy): the next level up
+                                // is searched for the same member.
+                                if (res == null) continue;
 
                                 // The level that owns the parent decides whether its caption
                                 // counts as the country or the state/province caption.
@@ -783,6 +786,7 @@ namespace Calrivex.Lib.Map
                             if (level.LevelDepth <= (item.LevelDepth - 1) && level.Ordinal != 0)
                             {
                                 Olap.Structure.Member res = this.FindParent(parent, level.UniqueName) as Olap.Structure.Member;
+                                if (res == null) continue;
 
                                 if (((Olap.Structure.Level)res.Parent).UniqueName == coLevel.UniqueName) countryLevelCaption = res.Caption;
 

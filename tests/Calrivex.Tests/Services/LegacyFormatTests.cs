@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -53,6 +54,27 @@ namespace Calrivex.Tests.Services
             Assert.That(new[] { es.UnderValue, es.OverValue }, Is.EqualTo(new[] { 10, 1000.5 }));
             Assert.That(a.Meta.Presentation.Default.StyleRules.Count(r => r.Conditions.OfType<RuleCondition>().Any(c =>
                 c.ConditionFunction == ConditionFunctionEnum.TablePart && TablePartEnum.ExceptionOver.Equals((object)c.ConditionValue))), Is.EqualTo(1));
+        }
+
+        /// <summary>
+        /// The XML path lister of the compatibility code gives a file whose root has no child
+        /// elements the root's path and its attributes' paths.
+        /// </summary>
+        [Test]
+        public void XPathsOfRootWithoutChildElements()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".xml");
+            File.WriteAllText(path, "<Settings Name=\"Sales\" Version=\"2\" />");
+            try
+            {
+                Type generator = typeof(CP2FormatLoader).Assembly.GetType("Calrivex.Lib.Compatibility.XmlParsing.XPathGenerator");
+                object paths = generator.GetProperty("listOfXpath").GetValue(Activator.CreateInstance(generator, path));
+                Assert.That(paths, Is.EqualTo(new[] { "/Settings", "/Settings/@Name", "/Settings/@Version" }));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

@@ -80,17 +80,13 @@ namespace Calrivex.Lib.Compatibility.XmlParsing
                 xml = XElement.Load(reader);
             }
             // Only element and CDATA nodes are recorded, in document order, so the root is always
-            // the first entry. A root without child elements records nothing, and data.First()
-            // then throws.
-            if (xml.HasElements)
+            // the first entry, also when it has no child elements.
+            foreach (XNode item in xml.DescendantNodesAndSelf())
             {
-                foreach (XNode item in xml.DescendantNodesAndSelf())
+                XmlNodeType nType = item.NodeType;
+                if (new List<XmlNodeType> { XmlNodeType.Element, XmlNodeType.CDATA }.Contains(nType))
                 {
-                    XmlNodeType nType = item.NodeType;
-                    if (new List<XmlNodeType> { XmlNodeType.Element, XmlNodeType.CDATA }.Contains(nType))
-                    {
-                        data = XMLReading(data, kvpairs, item);
-                    }
+                    data = XMLReading(data, kvpairs, item);
                 }
             }
 

@@ -53,6 +53,19 @@ namespace Calrivex.Tests.Services
             Assert.That(parameters[1].ParentParameterName, Is.EqualTo("Quarter"));
         }
 
+        [Test]
+        public void ParameterWithoutStartingPositionIsLoaded()
+        {
+            AnalysisDocument a = LoadChangedSales("  </QueryEditor>",
+                "    <QueryParameters>\n" +
+                Parameter("Year", "Year of sale").Replace("<Property name=\"StartingPosition\" value=\"0\" />", "") +
+                "    </QueryParameters>\n  </QueryEditor>");
+
+            MetaQueryParameter parameter = a.Meta.Settings.DocumentQuery.QueryParameters.Single();
+            Assert.That(parameter.Name, Is.EqualTo("Year"));
+            Assert.That(parameter.StartingPosition, Is.EqualTo(0));
+        }
+
         static string Parameter(string name, string description)
         {
             return "      <QueryParameter><Properties>" +

@@ -415,9 +415,11 @@ namespace Calrivex.Lib.Compatibility.CubePlayer
 
             parameter.Name = CompatibilityHelper.StringFromCData(xNode, "Properties/Property[@name='Name']/@value");
             parameter.DefaultValue = CompatibilityHelper.StringFromCData(xNode, "Properties/Property[@name='DefaultValue']/@value");
-            // int.Parse, unlike the TryParse used elsewhere, throws on missing or non-numeric
-            // text.
-            parameter.StartingPosition = int.Parse(CompatibilityHelper.StringFromCData(xNode, "Properties/Property[@name='StartingPosition']/@value"));
+            int startingPosition;
+            // StartingPosition is set only when it parses as an integer, so otherwise it keeps
+            // its default 0 (no starting position).
+            if (int.TryParse(CompatibilityHelper.StringFromCData(xNode, "Properties/Property[@name='StartingPosition']/@value"), out startingPosition))
+                parameter.StartingPosition = startingPosition;
             // The saved values carry a prefix that is stripped before matching the enum name. For
             // example, "MdxParameterMember" becomes "Member".
             parameter.Type = CubePlayerParsingHelper.SetEnum<QueryParameterType>(CompatibilityHelper.StringFromCData(xNode, "Properties/Property[@name='Type']/@value").Replace("MdxParameter", ""));

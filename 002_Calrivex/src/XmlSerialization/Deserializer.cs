@@ -1225,7 +1225,7 @@ reader.Close();
 
             if (type.FullName == "System.Globalization.CultureInfo")
                 result = new System.Globalization.CultureInfo(1);
-            else if (type.FullName == "System.DateTime") { result = new System.DateTime(); readerStack.Pop(); return result; }
+            else if (type.FullName == "System.DateTime") { result = reader.GetAttribute("v") == null ? new System.DateTime() : System.DateTime.Parse(reader.GetAttribute("v"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind); readerStack.Pop(); return result; }
             else
             result = type.GetConstructor(new Type[] { }).Invoke(new object[] { });
                 

@@ -1058,6 +1058,10 @@ namespace Calrivex.XmlSerialization
                 writer.WriteStartElement(name);
                 
                 writer.WriteAttributeString("vt", converter.ConvertToTypeName(type));
+                // A DateTime has no writable property, so its value is written in "v" as
+                // round-trip text.
+                if (type == typeof (DateTime))
+                    writer.WriteAttributeString("v", ((DateTime)o).ToString("o", CultureInfo.InvariantCulture));
             }
 
 

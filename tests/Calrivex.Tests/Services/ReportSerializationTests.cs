@@ -8,6 +8,7 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.XmlSerialization;
 using NUnit.Framework;
@@ -66,6 +67,33 @@ namespace Calrivex.Tests.Services
                 Report back = (Report)lc.Documents.Single();
                 Assert.That(back.Name, Is.EqualTo("Sales by country"));
                 Assert.That(back.QueryCommand.Code, Is.EqualTo(r.QueryCommand.Code));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// A static report keeps its result in the file: a date the cube gave (an xsd:dateTime
+        /// cell) opens again as that date.
+        /// </summary>
+        [Test]
+        public void StaticReportKeepsADateOfItsResult()
+        {
+            Report r = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            r.ReportType = Calrivex.Meta.Document.ReportTypeEnum.Static;
+            r.Data = Calrivex.Tests.Olap.OlapTableTests.Table();
+            ((OlapTable)r.Data).GetValueAt(2, 1).val = new DateTime(2024, 3, 5, 14, 30, 0);
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
+            try
+            {
+                Poly.Save(r, path);
+                LoadCommand lc = LoadCommand.NewLoadCommand(path);
+                lc.Load();
+
+                Report back = (Report)lc.Documents.Single();
+                Assert.That(((OlapTable)back.Data).GetValueAt(2, 1).val, Is.EqualTo(new DateTime(2024, 3, 5, 14, 30, 0)));
             }
             finally
             {

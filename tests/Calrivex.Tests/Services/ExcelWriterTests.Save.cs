@@ -5,6 +5,7 @@ using System.IO;
 using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
 using Calrivex.Lib.Layout;
+using Calrivex.Lib.Olap.Data;
 using C1.Win.C1FlexGrid;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -36,6 +37,43 @@ namespace Calrivex.Tests.Services
                     Assert.That(book, Is.TypeOf<XSSFWorkbook>());
                     Assert.That(book.NumberOfSheets, Is.EqualTo(1));
                     Assert.That(book.GetSheetAt(0).PhysicalNumberOfRows, Is.EqualTo(0));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// A table exported from its grid keeps each column's number format, as the grid shows
+        /// it: Sales with two decimals, Qty with none.
+        /// </summary>
+        [Test]
+        public void GridExportKeepsTheFormatOfEachColumn()
+        {
+            Report report = SalesReport("Sales by product", false);
+            OlapTable table = (OlapTable)report.Data;
+            C1FlexGrid grid = new C1FlexGrid { Tag = report };
+            grid.Rows.Count = table.Rows.Count;
+            grid.Cols.Count = table.Columns.Count;
+            for (int y = 0; y < table.Rows.Count; y++)
+                for (int x = 0; x < table.Columns.Count; x++)
+                {
+                    ValueItem value = table.Rows[y][x] as ValueItem;
+                    grid[y, x] = value == null ? (object)table.Rows[y][x].ToString() : value.Value.ObjectValue;
+                }
+            grid.Cols[1].Format = "#,#0.00";
+            grid.Cols[2].Format = "#,#0";
+            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".xlsx");
+            try
+            {
+                new ExcelWriter().WriteToFile(grid, report, path, new Dictionary<Image, CellRange>());
+                using (FileStream file = File.OpenRead(path))
+                {
+                    ISheet sheet = WorkbookFactory.Create(file).GetSheetAt(0);
+                    Assert.That(sheet.GetRow(2).GetCell(1).CellStyle.GetDataFormatString(), Is.EqualTo("#,#0.00"));
+                    Assert.That(sheet.GetRow(2).GetCell(2).CellStyle.GetDataFormatString(), Is.EqualTo("#,#0"));
                 }
             }
             finally

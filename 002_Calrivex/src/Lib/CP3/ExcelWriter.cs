@@ -2573,6 +2573,7 @@ namespace Calrivex.Lib.CP3
                 for (int x = 0; x < grid.Cols.Count; x++)
                 {
                     var ensta = string.Format("{0}|{1}", y, x);
+                    string format = null;
 
                     // A cell without its own style falls back to the style shown for it. Cells
                     // with neither are skipped and keep no style or border.
@@ -2612,14 +2613,12 @@ namespace Calrivex.Lib.CP3
                         if (report.TableSettings.ExceptionStyles[uname].MaxValue <= cValue)
                         {
                             now = maxStyles[uname];
-                            // NumberFormat is set on the shared named style, so the last cell
-                            // written decides the format for every cell using that style.
-                            now.NumberFormat = cseType.Format;
+                            format = cseType.Format;
                         }
                         else if (report.TableSettings.ExceptionStyles[uname].MinValue >= cValue)
                         {
                             now = minStyles[uname];
-                            now.NumberFormat = cseType.Format;
+                            format = cseType.Format;
                         }
                     }
                     else if (!string.IsNullOrEmpty(cseType.Name) && cseType.Name.Contains("MAXIMUM"))
@@ -2635,25 +2634,26 @@ namespace Calrivex.Lib.CP3
                         if (report.TableSettings.ExceptionStyles[uname].MaxValue <= cValue)
                         {
                             now = maxStyles[uname];
-                            now.NumberFormat = cseType.Format;
+                            format = cseType.Format;
                         }
                         else if (report.TableSettings.ExceptionStyles[uname].MinValue >= cValue)
                         {
                             now = minStyles[uname];
-                            now.NumberFormat = cseType.Format;
+                            format = cseType.Format;
                         }
                     }
                     else
                     {
-                        // The plain data style also takes each cell's format in turn. Cells
-                        // sharing it end up with the format of the last one written.
                         now = cellStyle;
-                        now.NumberFormat = cseType.Format;
+                        format = cseType.Format;
 
                         now_cast = report.TableSettings.DataStyle;
                     }
 
                     worksheet.Range[y + 1, x + 1].CellStyle = now;
+                    // The format goes on the cell itself, after the named style that would reset it.
+                    if (!String.IsNullOrEmpty(format))
+                        worksheet.Range[y + 1, x + 1].NumberFormat = format;
                     worksheet.Range[y + 1, x + 1].BorderAround(ExcelLineStyle.Thin, now_cast.BorderColor);
                 }
             }

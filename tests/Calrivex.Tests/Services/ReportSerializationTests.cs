@@ -8,6 +8,7 @@ using Calrivex.Lib.CP3;
 using Calrivex.Lib.Factory;
 using Calrivex.Lib.Objects;
 using Calrivex.Lib.Olap;
+using Calrivex.Lib.Olap.Data;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.XmlSerialization;
 using NUnit.Framework;
@@ -71,6 +72,24 @@ namespace Calrivex.Tests.Services
             {
                 File.Delete(path);
             }
+        }
+
+        /// <summary>
+        /// The binary copy that "save as static to repository" saves (Poly.Clone) keeps the cell
+        /// values: a cell whose format adds a percent sign keeps its number, an empty cell stays
+        /// empty.
+        /// </summary>
+        [Test]
+        public void ReportCopyKeepsFormattedAndEmptyCellValues()
+        {
+            Report r = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            r.Data = Calrivex.Tests.Olap.OlapTableTests.Table();
+            ((ValueItem)r.data.Rows[1][1]).FormatString = "Percent";
+
+            Report copy = (Report)Poly.Clone(r);
+            Assert.That(((ValueItem)copy.data.Rows[1][1]).Value.DoubleValue, Is.EqualTo(10.5));
+            Assert.That(((ValueItem)copy.data.Rows[1][1]).ToString(), Is.EqualTo(((ValueItem)r.data.Rows[1][1]).ToString()));
+            Assert.That(((ValueItem)copy.data.Rows[3][1]).Value.ObjectValue, Is.Null);
         }
 
         /// <summary>

@@ -439,9 +439,9 @@ namespace Calrivex.Lib.Olap.Data
 
         public void WriteXml(XmlWriter writer)
         {
-            // The Value attribute holds formatted text, not raw invariant text, so it may not
-            // parse back the same way in ReadXml.
-            writer.WriteAttributeString("Value", this.Value.ToString());
+            // The raw value in invariant text, so ReadXml parses it back whatever the format string
+            // adds (a suffix, a percent sign) or the culture; an empty cell writes "".
+            writer.WriteAttributeString("Value", Convert.ToString(this.Value.ObjectValue, System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteAttributeString("FormattedValue", this.FormattedValue);
             writer.WriteAttributeString("FormatString", this.FormatString);
             writer.WriteAttributeString("FormattedTransformedValue", this.FormattedTransformedValue);
@@ -452,9 +452,11 @@ namespace Calrivex.Lib.Olap.Data
             reader.MoveToContent();
 
             double d;
-            // A failed parse leaves d at 0, so the cell reads back as 0 rather than empty.
-            double.TryParse(reader.GetAttribute("Value"), out d);
-            itemValue = new OlapValue(d);
+            // An empty (or non-numeric) Value reads back as an empty cell, not as 0.
+            if (double.TryParse(reader.GetAttribute("Value"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d))
+                itemValue = new OlapValue(d);
+            else
+                itemValue = new OlapValue(null);
 
             FormattedValue = "1111";
             FormatString = reader.GetAttribute("FormatString");

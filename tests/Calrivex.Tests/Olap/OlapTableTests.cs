@@ -114,6 +114,18 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>
+        /// Integer values add, subtract and multiply beyond the int range: a long operand neither
+        /// throws nor is cut, and an int product too large for int does not wrap.
+        /// </summary>
+        [Test]
+        public void IntegerArithmeticGoesBeyondTheIntRange()
+        {
+            Assert.That((new OlapValue(3000000000L) + new OlapValue(1)).DoubleValue, Is.EqualTo(3000000001));
+            Assert.That((new OlapValue(2.5) - new OlapValue(3000000000L)).DoubleValue, Is.EqualTo(-2999999997.5));
+            Assert.That((new OlapValue(100000) * new OlapValue(100000)).DoubleValue, Is.EqualTo(10000000000));
+        }
+
+        /// <summary>
         /// Largest value ranks 1, ties share a rank and the next rank skips, an empty cell gets 0.
         /// </summary>
         [Test]

@@ -392,25 +392,25 @@ namespace Calrivex.Lib.Olap.Data
                 else if (v2.IsInteger)
                 {
                     d1 = Convert.ToDouble(v1.val);
-                    int i2 = Convert.ToInt32(v2.val);
+                    long i2 = Convert.ToInt64(v2.val);
                     o = d1 + i2;
                 }
             }
 
-            // Integer operands go through Convert.ToInt32, so integer types wider than int can
-            // overflow here. For example, 3 + 4 gives int 7, and 3 + 0.5 gives double 3.5.
+            // Integer operands go through Convert.ToInt64, so sums beyond the int range are kept.
+            // For example, 3 + 4 gives long 7, and 3 + 0.5 gives double 3.5.
             if (v1.IsInteger)
             {
-                int i1, i2;
+                long i1, i2;
                 if (v2.IsInteger)
                 {
-                    i1 = Convert.ToInt32(v1.val);
-                    i2 = Convert.ToInt32(v2.val);
+                    i1 = Convert.ToInt64(v1.val);
+                    i2 = Convert.ToInt64(v2.val);
                     o = i1 + i2;
                 }
                 else if (v2.IsFloat)
                 {
-                    i1 = Convert.ToInt32(v1.val);
+                    i1 = Convert.ToInt64(v1.val);
                     double d2 = Convert.ToDouble(v2.val);
                     o = i1 + d2;
                 }
@@ -442,23 +442,23 @@ namespace Calrivex.Lib.Olap.Data
                 else if (v2.IsInteger)
                 {
                     d1 = Convert.ToDouble(v1.val);
-                    int i2 = Convert.ToInt32(v2.val);
+                    long i2 = Convert.ToInt64(v2.val);
                     o = d1 - i2;
                 }
             }
 
             if (v1.IsInteger)
             {
-                int i1, i2;
+                long i1, i2;
                 if (v2.IsInteger)
                 {
-                    i1 = Convert.ToInt32(v1.val);
-                    i2 = Convert.ToInt32(v2.val);
+                    i1 = Convert.ToInt64(v1.val);
+                    i2 = Convert.ToInt64(v2.val);
                     o = i1 - i2;
                 }
                 else if (v2.IsFloat)
                 {
-                    i1 = Convert.ToInt32(v1.val);
+                    i1 = Convert.ToInt64(v1.val);
                     double d2 = Convert.ToDouble(v2.val);
                     o = i1 - d2;
                 }
@@ -494,23 +494,23 @@ namespace Calrivex.Lib.Olap.Data
                 else if (v2.IsInteger)
                 {
                     d1 = Convert.ToDouble(v1.val);
-                    int i2 = Convert.ToInt32(v2.val);
+                    long i2 = Convert.ToInt64(v2.val);
                     o = d1 * i2;
                 }
             }
 
             if (v1.IsInteger)
             {
-                int i1, i2;
+                long i1, i2;
                 if (v2.IsInteger)
                 {
-                    i1 = Convert.ToInt32(v1.val);
-                    i2 = Convert.ToInt32(v2.val);
+                    i1 = Convert.ToInt64(v1.val);
+                    i2 = Convert.ToInt64(v2.val);
                     o = i1 * i2;
                 }
                 else if (v2.IsFloat)
                 {
-                    i1 = Convert.ToInt32(v1.val);
+                    i1 = Convert.ToInt64(v1.val);
                     double d2 = Convert.ToDouble(v2.val);
                     o = i1 * d2;
                 }

@@ -138,6 +138,20 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>
+        /// Sorting orders small numbers by value too (0.00005 is shown by double as "5E-05"); the
+        /// empty cell comes first.
+        /// </summary>
+        [Test]
+        public void SortOrdersSmallNumbersByValue()
+        {
+            OlapTable table = Table();
+            ((ValueItem)table.Rows[1][1]).Value = new OlapValue(0.00005);
+            ((ValueItem)table.Rows[2][1]).Value = new OlapValue(0.00002);
+            OlapTable sorted = table.Sort(1, SortDirection.Ascending);
+            Assert.That(Enumerable.Range(1, 3).Select(r => sorted.Rows[r][0].ToString()), Is.EqualTo(new[] { "C", "B", "A" }));
+        }
+
+        /// <summary>
         /// After SwapAxes the measures are on rows: the measure of a cell is then found through its
         /// row, and the per-measure rows and sums follow.
         /// </summary>

@@ -278,7 +278,8 @@ namespace Calrivex.Lib.Olap.Data
                         return 0;
                     }
 
-                    if (!Decimal.TryParse(val.ToString(), out d)) return 0;
+                    // Exponents are allowed: a small or large double such as 0.00005 gives "5E-05".
+                    if (!Decimal.TryParse(val.ToString(), System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent, System.Globalization.CultureInfo.CurrentCulture, out d)) return 0;
                 }
                 catch
                 {

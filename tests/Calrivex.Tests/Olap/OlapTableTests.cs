@@ -126,6 +126,19 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>
+        /// The comparison operators are strict: equal values are neither less nor greater, and a
+        /// null reference sorts before a value, as in CompareTo.
+        /// </summary>
+        [Test]
+        public void ComparisonOperatorsAreStrict()
+        {
+            Assert.That(new OlapValue(5) < new OlapValue(5), Is.False);
+            Assert.That(new OlapValue(3) < new OlapValue(5), Is.True);
+            Assert.That((OlapValue)null > (OlapValue)null, Is.False);
+            Assert.That((OlapValue)null < new OlapValue(5), Is.True);
+        }
+
+        /// <summary>
         /// Largest value ranks 1, ties share a rank and the next rank skips, an empty cell gets 0.
         /// </summary>
         [Test]

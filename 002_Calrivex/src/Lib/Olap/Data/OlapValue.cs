@@ -603,10 +603,10 @@ namespace Calrivex.Lib.Olap.Data
         /// <returns></returns>
         public static bool operator >(OlapValue v1, OlapValue v2)
         {
-            // Two null references compare as greater than each other under this operator.
+            // A null reference sorts first, as in CompareTo, so it is never greater.
             if (v1 == null)
             {
-                return (v2 == null) ? true : false;
+                return false;
             }
             return (v1.CompareTo(v2) > 0) ? true : false;
         }
@@ -621,10 +621,9 @@ namespace Calrivex.Lib.Olap.Data
         {
             if (v1 == null)
             {
-                return (v2 == null) ? true : false;
+                return (v2 == null) ? false : true;
             }
-            // Anything not greater counts as less, so equal values make this operator return true.
-            return (v1.CompareTo(v2) > 0) ? false : true;
+            return (v1.CompareTo(v2) < 0) ? true : false;
         }
 
         /// <summary>

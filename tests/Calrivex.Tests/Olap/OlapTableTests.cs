@@ -114,6 +114,31 @@ namespace Calrivex.Tests.Olap
         }
 
         /// <summary>
+        /// Integer values add, subtract and multiply beyond the int range: a long operand neither
+        /// throws nor is cut, and an int product too large for int does not wrap.
+        /// </summary>
+        [Test]
+        public void IntegerArithmeticGoesBeyondTheIntRange()
+        {
+            Assert.That((new OlapValue(3000000000L) + new OlapValue(1)).DoubleValue, Is.EqualTo(3000000001));
+            Assert.That((new OlapValue(2.5) - new OlapValue(3000000000L)).DoubleValue, Is.EqualTo(-2999999997.5));
+            Assert.That((new OlapValue(100000) * new OlapValue(100000)).DoubleValue, Is.EqualTo(10000000000));
+        }
+
+        /// <summary>
+        /// The comparison operators are strict: equal values are neither less nor greater, and a
+        /// null reference sorts before a value, as in CompareTo.
+        /// </summary>
+        [Test]
+        public void ComparisonOperatorsAreStrict()
+        {
+            Assert.That(new OlapValue(5) < new OlapValue(5), Is.False);
+            Assert.That(new OlapValue(3) < new OlapValue(5), Is.True);
+            Assert.That((OlapValue)null > (OlapValue)null, Is.False);
+            Assert.That((OlapValue)null < new OlapValue(5), Is.True);
+        }
+
+        /// <summary>
         /// Largest value ranks 1, ties share a rank and the next rank skips, an empty cell gets 0.
         /// </summary>
         [Test]
@@ -123,6 +148,20 @@ namespace Calrivex.Tests.Olap
             Assert.That(table.GetColumnRanks(2), Is.EqualTo(new[] { 2, 2, 1 }));
             Assert.That(table.GetColumnRanks(1), Is.EqualTo(new[] { 2, 1, 0 }));
             Assert.That(table.GetRowRanks(1), Is.EqualTo(new[] { 1, 2 }));
+        }
+
+        /// <summary>
+        /// Sorting orders small numbers by value too (0.00005 is shown by double as "5E-05"); the
+        /// empty cell comes first.
+        /// </summary>
+        [Test]
+        public void SortOrdersSmallNumbersByValue()
+        {
+            OlapTable table = Table();
+            ((ValueItem)table.Rows[1][1]).Value = new OlapValue(0.00005);
+            ((ValueItem)table.Rows[2][1]).Value = new OlapValue(0.00002);
+            OlapTable sorted = table.Sort(1, SortDirection.Ascending);
+            Assert.That(Enumerable.Range(1, 3).Select(r => sorted.Rows[r][0].ToString()), Is.EqualTo(new[] { "C", "B", "A" }));
         }
 
         /// <summary>

@@ -102,6 +102,24 @@ namespace Calrivex.Tests.Services
         }
 
         /// <summary>
+        /// The binary copy that "save as static to repository" saves (Poly.Clone) keeps the cell
+        /// values: a cell whose format adds a percent sign keeps its number, an empty cell stays
+        /// empty.
+        /// </summary>
+        [Test]
+        public void ReportCopyKeepsFormattedAndEmptyCellValues()
+        {
+            Report r = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+            r.Data = Calrivex.Tests.Olap.OlapTableTests.Table();
+            ((ValueItem)r.data.Rows[1][1]).FormatString = "Percent";
+
+            Report copy = (Report)Poly.Clone(r);
+            Assert.That(((ValueItem)copy.data.Rows[1][1]).Value.DoubleValue, Is.EqualTo(10.5));
+            Assert.That(((ValueItem)copy.data.Rows[1][1]).ToString(), Is.EqualTo(((ValueItem)r.data.Rows[1][1]).ToString()));
+            Assert.That(((ValueItem)copy.data.Rows[3][1]).Value.ObjectValue, Is.Null);
+        }
+
+        /// <summary>
         /// A dashboard saved to disk opens again with its groups, each report with a key of its own
         /// (the key its panel is found by) and the dashboard's key as its group; saving leaves the
         /// open reports' keys as they were.

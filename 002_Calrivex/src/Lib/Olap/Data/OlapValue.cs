@@ -278,7 +278,8 @@ namespace Calrivex.Lib.Olap.Data
                         return 0;
                     }
 
-                    if (!Decimal.TryParse(val.ToString(), out d)) return 0;
+                    // Exponents are allowed: a small or large double such as 0.00005 gives "5E-05".
+                    if (!Decimal.TryParse(val.ToString(), System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent, System.Globalization.CultureInfo.CurrentCulture, out d)) return 0;
                 }
                 catch
                 {
@@ -392,25 +393,25 @@ namespace Calrivex.Lib.Olap.Data
                 else if (v2.IsInteger)
                 {
                     d1 = Convert.ToDouble(v1.val);
-                    int i2 = Convert.ToInt32(v2.val);
+                    long i2 = Convert.ToInt64(v2.val);
                     o = d1 + i2;
                 }
             }
 
-            // Integer operands go through Convert.ToInt32, so integer types wider than int can
-            // overflow here. For example, 3 + 4 gives int 7, and 3 + 0.5 gives double 3.5.
+            // Integer operands go through Convert.ToInt64, so sums beyond the int range are kept.
+            // For example, 3 + 4 gives long 7, and 3 + 0.5 gives double 3.5.
             if (v1.IsInteger)
             {
-                int i1, i2;
+                long i1, i2;
                 if (v2.IsInteger)
                 {
-                    i1 = Convert.ToInt32(v1.val);
-                    i2 = Convert.ToInt32(v2.val);
+                    i1 = Convert.ToInt64(v1.val);
+                    i2 = Convert.ToInt64(v2.val);
                     o = i1 + i2;
                 }
                 else if (v2.IsFloat)
                 {
-                    i1 = Convert.ToInt32(v1.val);
+                    i1 = Convert.ToInt64(v1.val);
                     double d2 = Convert.ToDouble(v2.val);
                     o = i1 + d2;
                 }
@@ -442,23 +443,23 @@ namespace Calrivex.Lib.Olap.Data
                 else if (v2.IsInteger)
                 {
                     d1 = Convert.ToDouble(v1.val);
-                    int i2 = Convert.ToInt32(v2.val);
+                    long i2 = Convert.ToInt64(v2.val);
                     o = d1 - i2;
                 }
             }
 
             if (v1.IsInteger)
             {
-                int i1, i2;
+                long i1, i2;
                 if (v2.IsInteger)
                 {
-                    i1 = Convert.ToInt32(v1.val);
-                    i2 = Convert.ToInt32(v2.val);
+                    i1 = Convert.ToInt64(v1.val);
+                    i2 = Convert.ToInt64(v2.val);
                     o = i1 - i2;
                 }
                 else if (v2.IsFloat)
                 {
-                    i1 = Convert.ToInt32(v1.val);
+                    i1 = Convert.ToInt64(v1.val);
                     double d2 = Convert.ToDouble(v2.val);
                     o = i1 - d2;
                 }
@@ -494,23 +495,23 @@ namespace Calrivex.Lib.Olap.Data
                 else if (v2.IsInteger)
                 {
                     d1 = Convert.ToDouble(v1.val);
-                    int i2 = Convert.ToInt32(v2.val);
+                    long i2 = Convert.ToInt64(v2.val);
                     o = d1 * i2;
                 }
             }
 
             if (v1.IsInteger)
             {
-                int i1, i2;
+                long i1, i2;
                 if (v2.IsInteger)
                 {
-                    i1 = Convert.ToInt32(v1.val);
-                    i2 = Convert.ToInt32(v2.val);
+                    i1 = Convert.ToInt64(v1.val);
+                    i2 = Convert.ToInt64(v2.val);
                     o = i1 * i2;
                 }
                 else if (v2.IsFloat)
                 {
-                    i1 = Convert.ToInt32(v1.val);
+                    i1 = Convert.ToInt64(v1.val);
                     double d2 = Convert.ToDouble(v2.val);
                     o = i1 * d2;
                 }
@@ -602,10 +603,10 @@ namespace Calrivex.Lib.Olap.Data
         /// <returns></returns>
         public static bool operator >(OlapValue v1, OlapValue v2)
         {
-            // Two null references compare as greater than each other under this operator.
+            // A null reference sorts first, as in CompareTo, so it is never greater.
             if (v1 == null)
             {
-                return (v2 == null) ? true : false;
+                return false;
             }
             return (v1.CompareTo(v2) > 0) ? true : false;
         }
@@ -620,10 +621,9 @@ namespace Calrivex.Lib.Olap.Data
         {
             if (v1 == null)
             {
-                return (v2 == null) ? true : false;
+                return (v2 == null) ? false : true;
             }
-            // Anything not greater counts as less, so equal values make this operator return true.
-            return (v1.CompareTo(v2) > 0) ? false : true;
+            return (v1.CompareTo(v2) < 0) ? true : false;
         }
 
         /// <summary>

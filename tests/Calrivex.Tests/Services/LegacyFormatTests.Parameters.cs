@@ -4,6 +4,8 @@ using System.Threading;
 using Calrivex.Lib;
 using Calrivex.Lib.Compatibility;
 using Calrivex.Lib.Compatibility.CubePlayer;
+using Calrivex.Lib.CP3;
+using Calrivex.Lib.Olap.Mdx.Parameters;
 using Calrivex.Meta.Document;
 using Calrivex.Meta.Presentation;
 using NUnit.Framework;
@@ -53,17 +55,24 @@ namespace Calrivex.Tests.Services
             Assert.That(parameters[1].ParentParameterName, Is.EqualTo("Quarter"));
         }
 
+        /// <summary>
+        /// A parameter saved without StartingPosition loads with no starting position, both as an
+        /// analysis and as a report.
+        /// </summary>
         [Test]
         public void ParameterWithoutStartingPositionIsLoaded()
         {
-            AnalysisDocument a = LoadChangedSales("  </QueryEditor>",
-                "    <QueryParameters>\n" +
-                Parameter("Year", "Year of sale").Replace("<Property name=\"StartingPosition\" value=\"0\" />", "") +
-                "    </QueryParameters>\n  </QueryEditor>");
+            string parameters = "    <QueryParameters>\n" +
+                Parameter("Year", "Year of sale").Replace("<Property name=\"StartingPosition\" value=\"0\" />", "<Property name=\"AllowExtendedLevelMember\" value=\"false\" />") +
+                "    </QueryParameters>\n  </QueryEditor>";
+            AnalysisDocument a = LoadChangedSales("  </QueryEditor>", parameters);
 
             MetaQueryParameter parameter = a.Meta.Settings.DocumentQuery.QueryParameters.Single();
             Assert.That(parameter.Name, Is.EqualTo("Year"));
             Assert.That(parameter.StartingPosition, Is.EqualTo(0));
+
+            Report r = LoadChangedSample("Sales.dyndoc-cfg", "  </QueryEditor>", parameters, path => (Report)new CP2FormatLoader().Convert(path).Single());
+            Assert.That(r.QueryCommand.Parameters.Cast<QueryParameter>().Single().StartingPosition, Is.EqualTo(0));
         }
 
         static string Parameter(string name, string description)

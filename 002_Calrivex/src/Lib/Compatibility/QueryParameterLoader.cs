@@ -46,9 +46,12 @@ namespace Calrivex.Lib.Compatibility
 			queryParameter.DefaultValue = value.Trim();
 
 			value = CompatibilityHelper.StringFromNode(parameterNode, "Properties/Property[@name='StartingPosition']/@value");
-			// int.Parse and bool.Parse below throw on a missing or malformed value, so one bad
-			// property stops the whole load.
-			queryParameter.StartingPosition = int.Parse(value);
+			// A missing or malformed StartingPosition keeps the default 0 (no starting position);
+			// bool.Parse below throws on a missing or malformed value, so that property stops the
+			// whole load.
+			int startingPosition;
+			if (int.TryParse(value, out startingPosition))
+				queryParameter.StartingPosition = startingPosition;
 			
 			value = CompatibilityHelper.StringFromNode(parameterNode, "Properties/Property[@name='Type']/@value");
 			queryParameter.Type = ParseParameterType(value);

@@ -1018,7 +1018,7 @@ namespace Calrivex.Lib.Factory
                     rowsHeadersList.Add(new object[columnTotal]);
 
                 for (int i = fixedRows; i < rowTotal; i++)
-                    columnsHeadersList.Add(new object[fixedColumns + measuresColumn]);
+                    columnsHeadersList.Add(new object[extraColumns + fixedColumns + measuresColumn]);
 
                 this.columnOffset = this.extraColumns;
                 if (CellSet.Axes.Count > dimensionAxisOrdinal &&
@@ -1287,7 +1287,7 @@ namespace Calrivex.Lib.Factory
                 if (CellSet.Axes.Count > dimensionAxisOrdinal &&
                     CellSet.Axes[dimensionAxisOrdinal] != null)
                 {
-                    columnOffset = CellSet.Axes[dimensionAxisOrdinal].Set.Hierarchies.Count;
+                    columnOffset += CellSet.Axes[dimensionAxisOrdinal].Set.Hierarchies.Count;
                 }
                 columnOffset += measuresColumn;
                 rowOffset = this.extraRows;
@@ -1447,13 +1447,13 @@ namespace Calrivex.Lib.Factory
                     {
                         if (resultTable.Columns.Count > 0)
                         {
-                            // The row just above the first MemberItem in column 0 is the caption
+                            // The row just above the first MemberItem after the extra columns is the caption
                             // row for the axis-1 hierarchy headers. dd skips the property columns
                             // between hierarchies.
                             int correction = -1;
                             for (int i = 0; i < resultTable.Rows.Count; i++)
                             {
-                                if (resultTable.Rows[i][0] is MemberItem) break;
+                                if (resultTable.Rows[i][extraColumns] is MemberItem) break;
                                 correction = i;
                             }
                             int dd = 0;
@@ -1463,7 +1463,7 @@ namespace Calrivex.Lib.Factory
                                 {
                                     var hierarchy = CellSet.Axes[dimensionAxisOrdinal].Set.Hierarchies[i];
                                     var hitem = new HierarchyItem(hierarchy.Caption, hierarchy.UniqueName, 1);
-                                    resultTable.Rows[correction][i + dd] = hitem;
+                                    resultTable.Rows[correction][extraColumns + i + dd] = hitem;
                                     dd += CellSet.Axes[dimensionAxisOrdinal].Set.Tuples[0].Members[i].MemberProperties.Count;
                                 }
                         }

@@ -477,7 +477,7 @@ namespace Calrivex.MdxDesigner
         {
             // connectionDataRow is null when connectionData is not an OlapConnectionDataRow.
             OlapConnectionDataRow connectionDataRow = this.connectionData as OlapConnectionDataRow;
-            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport).GeoQuery as GeoQuery).GeoCommon;
+            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport)?.GeoQuery as GeoQuery)?.GeoCommon;
             var selectedElement = this.xMdxEditorControl.GetSelectedNode() as AttributeItemElement;
             var args = selectedElement.math as CP3.Args;
             var tableConfiguration = TabularConfiguration.FromArgs(args);

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Calrivex.Lib;
@@ -18,6 +20,7 @@ using Calrivex.Lib.Olap.MDX.Generator;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.MdxDesigner;
+using Calrivex.MdxDesigner.XodIntegrationElements;
 using Calrivex.Tests.Olap;
 using NUnit.Framework;
 
@@ -207,6 +210,52 @@ namespace Calrivex.Tests.Designer
                 Item("tbChartLegend_Vertical_" + side).PerformClick();
                 Assert.That(new AnalysisConfigurator(report).ShowChartLegend.ToString(), Is.EqualTo(side + "Vertical"));
             }
+        }
+
+        /// <summary>
+        /// The XOD variant: the host's MDX editor holds the XOD document with the node selected.
+        /// </summary>
+        void SelectInXodEditor(XodElement node)
+        {
+            typeof(ReportDesignerControl).GetField("xMdxEditorControl", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(designer, new XodDocumentEditor() { SelectedNode = node });
+        }
+
+        /// <summary>The designer's connection changed to the given one, as the host changes it.</summary>
+        void ChangeConnection(IConnectionData connection)
+        {
+            designer.DefaultConnectionData = connection;
+            try
+            {
+                typeof(ReportDesignerControl).GetMethod("connectionChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(designer, new object[] { connection });
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
+        }
+
+        /// <summary>The sample cube's connection as a row of the XOD connection list.</summary>
+        static OlapConnectionDataRow SampleRow()
+        {
+            return new OlapConnectionDataRow() { Server = OlapServerFixture.Url, Database = "Sample", Cube = "Sales", ConnectionType = "Xmla" };
+        }
+
+        /// <summary>
+        /// The connection changed with no analysis open: the selected table element takes the new
+        /// connection string in place of the one it had.
+        /// </summary>
+        [Test]
+        public void ConnectionChangedWithNoAnalysisOpenIsStoredOnTheSelectedTable()
+        {
+            TableNormal math = new TableNormal();
+            math.Values["ConnectionInfo"] = "Data Source=http://old/xmla;";
+            SelectInXodEditor(new AttributeItemElement("table") { math = math });
+
+            OlapConnectionDataRow row = SampleRow();
+            ChangeConnection(row);
+
+            Assert.That(math.Values["ConnectionInfo"], Is.EqualTo(row.ConnectionString));
         }
     }
 }

@@ -482,10 +482,11 @@ namespace Calrivex.MdxDesigner
             var args = selectedElement.math as CP3.Args;
             var tableConfiguration = TabularConfiguration.FromArgs(args);
 
-            // failOnUnset is true only when the setting is unset and a row exists. When it is
-            // false, a null row reaches the property access in the comparison and throws.
+            // failOnUnset is true only when the setting is unset and a row exists. With a row, an
+            // unset setting or one that differs from the row's connection string is stored;
+            // without a row nothing is.
             var failOnUnset = (tableConfiguration.IsUnset(CommonProp.ConnectionInfo) && connectionDataRow != null);
-            if (!failOnUnset && (String)tableConfiguration[CommonProp.ConnectionInfo] != connectionDataRow.ConnectionString)
+            if (connectionDataRow != null && (failOnUnset || (String)tableConfiguration[CommonProp.ConnectionInfo] != connectionDataRow.ConnectionString))
             {
                 var message = string.Format("datasource changed from [{0}] to [{1}]", 
                       tableConfiguration[CommonProp.ConnectionInfo], connectionDataRow.ConnectionString);

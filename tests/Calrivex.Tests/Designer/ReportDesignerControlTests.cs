@@ -257,5 +257,23 @@ namespace Calrivex.Tests.Designer
 
             Assert.That(math.Values["ConnectionInfo"], Is.EqualTo(row.ConnectionString));
         }
+
+        /// <summary>
+        /// A table element with no connection stored: a connection that is no row of the XOD list
+        /// stores nothing, the next one that is a row is stored.
+        /// </summary>
+        [Test]
+        public void ConnectionChangedStoresARowsConnectionOnATableWithNone()
+        {
+            TableNormal math = new TableNormal();
+            SelectInXodEditor(new AttributeItemElement("table") { math = math });
+
+            ChangeConnection(new OlapConnectionData(OlapServerFixture.Url, "Sample", "Sales"));
+            Assert.That(math.Values.ContainsKey("ConnectionInfo"), Is.False);
+
+            OlapConnectionDataRow row = SampleRow();
+            ChangeConnection(row);
+            Assert.That(math.Values["ConnectionInfo"], Is.EqualTo(row.ConnectionString));
+        }
     }
 }

@@ -314,10 +314,10 @@ namespace Calrivex.MdxDesigner
             var arguments = getSelectedArgs();
             #region Set the combobox (Tables analysis) state by reading from the MDX code
 
-            // The cast assumes the selected node is an AttributeItemElement; any other node gives
-            // null here and the next line throws. The checks are independent, so a math object
-            // matching several types checks every matching item, and no item is ever unchecked.
-            var selected = arguments.Element as AttributeItemElement;
+            // When the selected node is no AttributeItemElement, an empty one stands in, so no
+            // item is checked. The checks are independent, so a math object matching several
+            // types checks every matching item, and no item is ever unchecked.
+            var selected = arguments.Element as AttributeItemElement ?? new AttributeItemElement("");
             if (selected.math is CP3.TableNormal)
                 tbTableNormal.Checked = true;
             if (selected.math is CP3.TableDissipartion)

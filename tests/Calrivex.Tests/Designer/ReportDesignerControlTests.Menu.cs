@@ -1,5 +1,9 @@
+using System.Linq;
 using System.Windows.Forms;
+using Calrivex.Lib.Core;
 using Calrivex.Lib.CP3;
+using Calrivex.MdxDesigner;
+using Calrivex.MdxDesigner.XodIntegrationElements;
 using NUnit.Framework;
 
 namespace Calrivex.Tests.Designer
@@ -40,6 +44,23 @@ namespace Calrivex.Tests.Designer
 
             Assert.That(((ToolStripMenuItem)Item("mitbChartMin")).Checked, Is.True);
             Assert.That(Item("mitbChartStacked").Enabled, Is.False);
+        }
+
+        /// <summary>
+        /// The XOD variant set up while a members element, no table or graph, is selected in the
+        /// MDX editor: the toolbar is set up with no table item checked, and the execution-time
+        /// line is shown.
+        /// </summary>
+        [Test]
+        public void SetupWithAMembersElementSelectedSetsUpTheToolbar()
+        {
+            SelectInXodEditor(new MembersElement("members1"));
+            designer.DefaultConnectionData = SampleRow();
+
+            designer.SetupControl(ReportDesignerTypeEnum.RD_TABLE, new ModuleWinForms(), null);
+
+            Assert.That(((ToolStripMenuItem)Item("tbTableNormal")).Checked, Is.False);
+            Assert.That(designer.Controls.OfType<TextBox>().Count(), Is.EqualTo(1));
         }
     }
 }

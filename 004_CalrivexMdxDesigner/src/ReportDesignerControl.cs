@@ -479,7 +479,10 @@ namespace Calrivex.MdxDesigner
             OlapConnectionDataRow connectionDataRow = this.connectionData as OlapConnectionDataRow;
             Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport)?.GeoQuery as GeoQuery)?.GeoCommon;
             var selectedElement = this.xMdxEditorControl.GetSelectedNode() as AttributeItemElement;
-            var args = selectedElement.math as CP3.Args;
+            var args = selectedElement?.math as CP3.Args;
+            // With no element holding table arguments selected, there is no setting to store.
+            if (args == null)
+                return;
             var tableConfiguration = TabularConfiguration.FromArgs(args);
 
             // failOnUnset is true only when the setting is unset and a row exists. With a row, an

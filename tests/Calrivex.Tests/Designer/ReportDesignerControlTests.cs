@@ -275,5 +275,17 @@ namespace Calrivex.Tests.Designer
             ChangeConnection(row);
             Assert.That(math.Values["ConnectionInfo"], Is.EqualTo(row.ConnectionString));
         }
+
+        /// <summary>
+        /// The connection changed while a members element, no table, is selected in the MDX
+        /// editor: there is nothing to store it on, and the change goes through with no error.
+        /// </summary>
+        [Test]
+        public void ConnectionChangedWithAMembersElementSelectedGoesThrough()
+        {
+            SelectInXodEditor(new MembersElement("members1"));
+
+            Assert.That(() => ChangeConnection(SampleRow()), Throws.Nothing);
+        }
     }
 }

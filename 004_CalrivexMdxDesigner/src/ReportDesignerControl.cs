@@ -592,9 +592,11 @@ namespace Calrivex.MdxDesigner
         private void SelectMembersOnSilder(MembersElement items, bool resetSelections = false, bool selectVisible = false)
         {
             Calrivex.Lib.Core.ModuleWinForms mr = (Calrivex.Lib.Core.ModuleWinForms)this.ModuleReport;
-            // Assumes ActiveAnalysis is a PlayerReport whose GeoQuery is a GeoQuery; otherwise
-            // this throws.
-            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport).GeoQuery as GeoQuery).GeoCommon;
+            // Members are selected on the map query of the active report; with no such query
+            // there is nothing to select.
+            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport)?.GeoQuery as GeoQuery)?.GeoCommon;
+            if (common == null)
+                return;
 
             MemberId[] memberIds = this.xMdxEditorControl.GetMemberIdFromGuid(items.Id);
 

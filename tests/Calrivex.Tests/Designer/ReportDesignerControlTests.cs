@@ -287,5 +287,20 @@ namespace Calrivex.Tests.Designer
 
             Assert.That(() => ChangeConnection(SampleRow()), Throws.Nothing);
         }
+
+        /// <summary>
+        /// The XOD editor tells of a changed MDX while a members element is selected and the
+        /// analysis shown has no map: the message is handled with no error (one escaping the
+        /// window's message handler ends the program).
+        /// </summary>
+        [Test]
+        public void MdxChangedWithMembersSelectedAndNoMapIsHandled()
+        {
+            NewAnalysis();
+            SelectInXodEditor(new MembersElement("members1") { Status = 1 });
+            Message changed = Message.Create(designer.Handle, (int)XODVMsgs.ID_MSG_MDX_CHANGED, IntPtr.Zero, IntPtr.Zero);
+
+            Assert.That(() => typeof(ReportDesignerControl).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(designer, new object[] { changed }), Throws.Nothing);
+        }
     }
 }

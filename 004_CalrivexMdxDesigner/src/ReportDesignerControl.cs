@@ -314,10 +314,10 @@ namespace Calrivex.MdxDesigner
             var arguments = getSelectedArgs();
             #region Set the combobox (Tables analysis) state by reading from the MDX code
 
-            // The cast assumes the selected node is an AttributeItemElement; any other node gives
-            // null here and the next line throws. The checks are independent, so a math object
-            // matching several types checks every matching item, and no item is ever unchecked.
-            var selected = arguments.Element as AttributeItemElement;
+            // When the selected node is no AttributeItemElement, an empty one stands in, so no
+            // item is checked. The checks are independent, so a math object matching several
+            // types checks every matching item, and no item is ever unchecked.
+            var selected = arguments.Element as AttributeItemElement ?? new AttributeItemElement("");
             if (selected.math is CP3.TableNormal)
                 tbTableNormal.Checked = true;
             if (selected.math is CP3.TableDissipartion)
@@ -477,15 +477,19 @@ namespace Calrivex.MdxDesigner
         {
             // connectionDataRow is null when connectionData is not an OlapConnectionDataRow.
             OlapConnectionDataRow connectionDataRow = this.connectionData as OlapConnectionDataRow;
-            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport).GeoQuery as GeoQuery).GeoCommon;
+            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport)?.GeoQuery as GeoQuery)?.GeoCommon;
             var selectedElement = this.xMdxEditorControl.GetSelectedNode() as AttributeItemElement;
-            var args = selectedElement.math as CP3.Args;
+            var args = selectedElement?.math as CP3.Args;
+            // With no element holding table arguments selected, there is no setting to store.
+            if (args == null)
+                return;
             var tableConfiguration = TabularConfiguration.FromArgs(args);
 
-            // failOnUnset is true only when the setting is unset and a row exists. When it is
-            // false, a null row reaches the property access in the comparison and throws.
+            // failOnUnset is true only when the setting is unset and a row exists. With a row, an
+            // unset setting or one that differs from the row's connection string is stored;
+            // without a row nothing is.
             var failOnUnset = (tableConfiguration.IsUnset(CommonProp.ConnectionInfo) && connectionDataRow != null);
-            if (!failOnUnset && (String)tableConfiguration[CommonProp.ConnectionInfo] != connectionDataRow.ConnectionString)
+            if (connectionDataRow != null && (failOnUnset || (String)tableConfiguration[CommonProp.ConnectionInfo] != connectionDataRow.ConnectionString))
             {
                 var message = string.Format("datasource changed from [{0}] to [{1}]", 
                       tableConfiguration[CommonProp.ConnectionInfo], connectionDataRow.ConnectionString);
@@ -588,9 +592,11 @@ namespace Calrivex.MdxDesigner
         private void SelectMembersOnSilder(MembersElement items, bool resetSelections = false, bool selectVisible = false)
         {
             Calrivex.Lib.Core.ModuleWinForms mr = (Calrivex.Lib.Core.ModuleWinForms)this.ModuleReport;
-            // Assumes ActiveAnalysis is a PlayerReport whose GeoQuery is a GeoQuery; otherwise
-            // this throws.
-            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport).GeoQuery as GeoQuery).GeoCommon;
+            // Members are selected on the map query of the active report; with no such query
+            // there is nothing to select.
+            Common common = ((analysisCenterControl.ActiveAnalysis as CP3.PlayerReport)?.GeoQuery as GeoQuery)?.GeoCommon;
+            if (common == null)
+                return;
 
             MemberId[] memberIds = this.xMdxEditorControl.GetMemberIdFromGuid(items.Id);
 

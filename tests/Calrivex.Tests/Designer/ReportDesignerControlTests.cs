@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Calrivex.Lib;
@@ -18,6 +20,7 @@ using Calrivex.Lib.Olap.MDX.Generator;
 using Calrivex.Lib.Olap.Structure;
 using Calrivex.Lib.WinControls.Commands;
 using Calrivex.MdxDesigner;
+using Calrivex.MdxDesigner.XodIntegrationElements;
 using Calrivex.Tests.Olap;
 using NUnit.Framework;
 
@@ -207,6 +210,97 @@ namespace Calrivex.Tests.Designer
                 Item("tbChartLegend_Vertical_" + side).PerformClick();
                 Assert.That(new AnalysisConfigurator(report).ShowChartLegend.ToString(), Is.EqualTo(side + "Vertical"));
             }
+        }
+
+        /// <summary>
+        /// The XOD variant: the host's MDX editor holds the XOD document with the node selected.
+        /// </summary>
+        void SelectInXodEditor(XodElement node)
+        {
+            typeof(ReportDesignerControl).GetField("xMdxEditorControl", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(designer, new XodDocumentEditor() { SelectedNode = node });
+        }
+
+        /// <summary>The designer's connection changed to the given one, as the host changes it.</summary>
+        void ChangeConnection(IConnectionData connection)
+        {
+            designer.DefaultConnectionData = connection;
+            try
+            {
+                typeof(ReportDesignerControl).GetMethod("connectionChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(designer, new object[] { connection });
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
+        }
+
+        /// <summary>The sample cube's connection as a row of the XOD connection list.</summary>
+        static OlapConnectionDataRow SampleRow()
+        {
+            return new OlapConnectionDataRow() { Server = OlapServerFixture.Url, Database = "Sample", Cube = "Sales", ConnectionType = "Xmla" };
+        }
+
+        /// <summary>
+        /// The connection changed with no analysis open: the selected table element takes the new
+        /// connection string in place of the one it had.
+        /// </summary>
+        [Test]
+        public void ConnectionChangedWithNoAnalysisOpenIsStoredOnTheSelectedTable()
+        {
+            TableNormal math = new TableNormal();
+            math.Values["ConnectionInfo"] = "Data Source=http://old/xmla;";
+            SelectInXodEditor(new AttributeItemElement("table") { math = math });
+
+            OlapConnectionDataRow row = SampleRow();
+            ChangeConnection(row);
+
+            Assert.That(math.Values["ConnectionInfo"], Is.EqualTo(row.ConnectionString));
+        }
+
+        /// <summary>
+        /// A table element with no connection stored: a connection that is no row of the XOD list
+        /// stores nothing, the next one that is a row is stored.
+        /// </summary>
+        [Test]
+        public void ConnectionChangedStoresARowsConnectionOnATableWithNone()
+        {
+            TableNormal math = new TableNormal();
+            SelectInXodEditor(new AttributeItemElement("table") { math = math });
+
+            ChangeConnection(new OlapConnectionData(OlapServerFixture.Url, "Sample", "Sales"));
+            Assert.That(math.Values.ContainsKey("ConnectionInfo"), Is.False);
+
+            OlapConnectionDataRow row = SampleRow();
+            ChangeConnection(row);
+            Assert.That(math.Values["ConnectionInfo"], Is.EqualTo(row.ConnectionString));
+        }
+
+        /// <summary>
+        /// The connection changed while a members element, no table, is selected in the MDX
+        /// editor: there is nothing to store it on, and the change goes through with no error.
+        /// </summary>
+        [Test]
+        public void ConnectionChangedWithAMembersElementSelectedGoesThrough()
+        {
+            SelectInXodEditor(new MembersElement("members1"));
+
+            Assert.That(() => ChangeConnection(SampleRow()), Throws.Nothing);
+        }
+
+        /// <summary>
+        /// The XOD editor tells of a changed MDX while a members element is selected and the
+        /// analysis shown has no map: the message is handled with no error (one escaping the
+        /// window's message handler ends the program).
+        /// </summary>
+        [Test]
+        public void MdxChangedWithMembersSelectedAndNoMapIsHandled()
+        {
+            NewAnalysis();
+            SelectInXodEditor(new MembersElement("members1") { Status = 1 });
+            Message changed = Message.Create(designer.Handle, (int)XODVMsgs.ID_MSG_MDX_CHANGED, IntPtr.Zero, IntPtr.Zero);
+
+            Assert.That(() => typeof(ReportDesignerControl).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(designer, new object[] { changed }), Throws.Nothing);
         }
     }
 }

@@ -57,16 +57,22 @@ namespace Calrivex.Tests.Services
         public void ReportSavedAsAnalysisOpensThroughTheLoadCommand()
         {
             Report r = new Report("Sales by country", "SELECT {[Measures].[Amount]} ON COLUMNS FROM [Sales]", "127.0.0.1", "Sales DW", "Sales");
+
+            Report back = SavedAsAnalysisAndOpened(r);
+            Assert.That(back.Name, Is.EqualTo("Sales by country"));
+            Assert.That(back.QueryCommand.Code, Is.EqualTo(r.QueryCommand.Code));
+        }
+
+        /// <summary>The report saved to disk with Poly.Save and opened again through the load command.</summary>
+        static Report SavedAsAnalysisAndOpened(Report r)
+        {
             string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
             try
             {
                 Poly.Save(r, path);
                 LoadCommand lc = LoadCommand.NewLoadCommand(path);
                 lc.Load();
-
-                Report back = (Report)lc.Documents.Single();
-                Assert.That(back.Name, Is.EqualTo("Sales by country"));
-                Assert.That(back.QueryCommand.Code, Is.EqualTo(r.QueryCommand.Code));
+                return (Report)lc.Documents.Single();
             }
             finally
             {
@@ -85,20 +91,9 @@ namespace Calrivex.Tests.Services
             r.ReportType = Calrivex.Meta.Document.ReportTypeEnum.Static;
             r.Data = Calrivex.Tests.Olap.OlapTableTests.Table();
             ((OlapTable)r.Data).GetValueAt(2, 1).val = new DateTime(2024, 3, 5, 14, 30, 0);
-            string path = Path.Combine(Path.GetTempPath(), "calrivex-" + Guid.NewGuid() + ".analysis");
-            try
-            {
-                Poly.Save(r, path);
-                LoadCommand lc = LoadCommand.NewLoadCommand(path);
-                lc.Load();
 
-                Report back = (Report)lc.Documents.Single();
-                Assert.That(((OlapTable)back.Data).GetValueAt(2, 1).val, Is.EqualTo(new DateTime(2024, 3, 5, 14, 30, 0)));
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            Report back = SavedAsAnalysisAndOpened(r);
+            Assert.That(((OlapTable)back.Data).GetValueAt(2, 1).val, Is.EqualTo(new DateTime(2024, 3, 5, 14, 30, 0)));
         }
 
         /// <summary>
